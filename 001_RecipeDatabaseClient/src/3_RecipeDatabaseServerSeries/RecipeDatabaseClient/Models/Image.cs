@@ -1,0 +1,47 @@
+using Newtonsoft.Json;
+using System;
+
+namespace RecipeDatabaseClient.Models
+{
+    /// <summary>
+    /// Model to fetch images manually.
+    /// </summary>
+    public class Image : JsonModel
+    {
+        /// <summary>
+        /// Url that can be used to fetch image in its actual size.
+        /// </summary>
+        [JsonProperty("url")]
+        public Uri Url { private get; set; }
+
+        [JsonProperty("created")]
+        public DateTime Created { private get; set; }
+
+        [JsonProperty("modified")]
+        public DateTime Modified { private get; set; }
+
+        /// <summary>
+        /// Database internal unique path string.
+        /// </summary>
+        [JsonProperty("location")]
+        public string Location { private get; set; }
+
+        /// <summary>
+        /// Image byte size. 
+        /// </summary>
+        [JsonProperty("size")]
+        public int Size { private get; set; }
+
+        /// <summary>
+        /// Image height in pixels.
+        /// </summary>
+        [JsonProperty("height")]
+        public int Height { private get; set; }
+
+        /// <summary>
+        /// Image width in pixels.
+        /// </summary>
+        [JsonProperty("width")]
+        public int Width { private get; set; }
+    }
+}

@@ -1,0 +1,51 @@
+using Newtonsoft.Json;
+using RecipeDatabaseClient.RecipePresentation;
+
+namespace RecipeDatabaseClient.Models
+{
+    /// <summary>
+    /// Defining class for ingredient step in the instructions.
+    /// </summary>
+    public class IngredientEntity : BaseModel, ISectionEntry
+    {
+        [JsonProperty("order")]
+        public int Order { private get; set; }
+
+        [JsonProperty("ingredient")]
+        public Ingredient Ingredient { private get; set; }
+
+        /// <summary>
+        /// Information on how to cut the ingredient.<br/>
+        /// The client applications might chose to not display this in the instructions.
+        /// </summary>
+        [JsonProperty("cutting_style")]
+        public string CuttingStyle { private get; set;}
+
+        /// <summary>
+        /// Text information to be displayed after the CuttingStyle but before the ingredient name.<br/>
+        /// Exact output format is not defined by the model!<br/>
+        /// The client applications might chose to not display this in the instructions.
+        /// </summary>
+        [JsonProperty("middle_text")]
+        public string MiddleText { private get; set; }
+
+        [JsonProperty("mise_en_place")]
+        public string MiseEnPlace { private get; set; }
+
+        #region ISectionEntry
+
+        public string Title => IngredientHtml;
+
+        public string TitleAux => Ingredient.Amount + Ingredient.Unit;
+
+        public SectionEntryInfo Info => SectionEntryInfo.Ingredient;
+
+        #endregion ISectionEntry
+
+        /// <summary>
+        /// A string containing the HTMl-ed formated concatination of <see cref="MiddleText"/>,
+        /// <see cref="Ingredient.Identification"/> and <see cref="CuttingStyle"/>. 
+        /// </summary>
+        public string IngredientHtml { get; }
+    }
+}

@@ -1,0 +1,30 @@
+using Newtonsoft.Json;
+using System;
+
+namespace RecipeDatabaseClient.Models
+{
+    /// <summary>
+    /// Model holds a product a user can buy in the social shopping backing app.
+    /// </summary>
+    public class Product : BaseUrlModel
+    {
+        [JsonProperty("image_big")]
+        public Image ImageBig { private get; set; }
+
+        [JsonProperty("image_small")]
+        public Image ImageSmall { private get; set; }
+
+        [JsonProperty("image_pictogram")]
+        public Image ImagePictogram { private get; set; }
+
+        [JsonProperty("identification")]
+        public string Identification { private get; set; }
+
+        [JsonProperty("description")]
+        public string Description { private get; set; }
+
+        [JsonProperty("web_shop_url")]
+        public Uri WebShopUrl { private get; set; }
+   
+    }
+}

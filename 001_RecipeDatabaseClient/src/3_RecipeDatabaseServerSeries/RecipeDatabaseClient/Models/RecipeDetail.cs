@@ -1,0 +1,48 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace RecipeDatabaseClient.Models
+{
+    /// <summary>
+    /// Class contains all the relevant information to display the recipe and the details.
+    /// </summary>
+    public class RecipeDetail : Recipe
+    {
+        [JsonProperty("recipe_entities")]
+        public List<RecipeEntity> RecipeEntities { private get; set; }
+
+        [JsonProperty("allergens_tags")]
+        public List<Tag> Allergens { private get; set; }
+        
+        public class RecipeEntityEmptyException : Exception
+        {
+            public Cookware Cookware;
+        }
+
+        public List<Cookware> AllSupportedCookware
+        { 
+            get
+            {
+                List<Cookware> allSupportedCookware = new List<Cookware>();
+
+                RecipeEntities.ForEach(recipeEntity =>
+                {
+
+                    recipeEntity.SupportedCookwareTags.ForEach(cookware =>
+                    {
+                        if (allSupportedCookware.Contains(cookware))
+                        {
+                            return;
+                        }
+
+                        allSupportedCookware.Add(cookware);
+                    });
+                });
+
+                return allSupportedCookware;
+            }
+        }
+    }
+}

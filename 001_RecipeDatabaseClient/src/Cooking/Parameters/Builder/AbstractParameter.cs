@@ -1,0 +1,24 @@
+using System.Runtime.CompilerServices;
+using RecipeDatabaseClient.Models;
+
+namespace RecipeDatabaseClient.Cooking.Parameters.Builder
+{
+    public abstract class AbstractParameter
+    {
+        private Parameter _rawParameter;
+
+        public Parameter RawParameter
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                Parse(value);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void Parse(Parameter parameter)
+        {
+        }
+    }
+}

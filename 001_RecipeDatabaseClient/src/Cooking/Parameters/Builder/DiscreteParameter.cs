@@ -1,0 +1,48 @@
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json;
+using RecipeDatabaseClient.Models;
+
+namespace RecipeDatabaseClient.Cooking.Parameters.Builder
+{
+    public class DiscreteParameter : AbstractParameter
+    {
+        private double _quantity;
+        private string _unitLabel;
+        private readonly string _unitSystem;
+
+        public double Quantity
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            protected get
+            {
+                return _quantity;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _quantity = value;
+            }
+        }
+
+        public string UnitLabel
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _unitLabel = value;
+            }
+        }
+
+        public virtual string UnitIdentification
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void Parse(Parameter parameter)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+
+namespace RecipeDatabaseClient.Models
+{
+    /// <summary>
+    /// A contianer to support paging of results to 
+    /// </summary>
+    /// <typeparam name="T">The type of the result items.</typeparam>
+    public class PagedResult<T> : JsonModel where T : JsonModel
+    {
+        /// <summary>
+        /// The total number of items in the bare list.<br/>
+        /// (Meaning : without paging applied.)
+        /// </summary>
+        [JsonProperty("count")]
+        public int Count { private get; set; }
+
+        /// <summary>
+        /// An Url in the same form as the client uses it that represents the
+        /// next page in this list in the result.
+        /// </summary>
+        [JsonProperty("next")]
+        public Uri Next { private get; set;  }
+
+        /// <summary>
+        /// An Url in the same form as the client uses it that represents the
+        /// previous page in this list in the result.
+        /// </summary>
+        [JsonProperty("previous")]
+        public Uri Previous { private get; set; }
+
+        /// <summary>
+        /// The actual result items
+        /// </summary>
+        [JsonProperty("results")]
+        public List<T> Results { private get; set; }
+    }
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using RecipeDatabaseClient.RecipePresentation;
+using Newtonsoft.Json;
+
+namespace RecipeDatabaseClient.Models
+{
+    /// <summary>
+    /// Model containts the important data of a recipe, needed to display an overview over the recipes.
+    /// </summary>
+    public class Recipe : BaseUrlModel
+    {
+        /// <summary>
+        /// The recipe variant label.
+        /// </summary>
+        [JsonProperty("label_aux")]
+        public string LabelAux { private get; set; }
+
+        /// <summary>
+        /// The recipe difficulty value in the database standard language. 
+        /// </summary>
+        [JsonProperty("difficulty_label")]
+        public string DifficultyLabel { private get; set; }
+
+        /// <summary>
+        /// The language independend key to determine label of the recipe difficulty
+        /// </summary>
+        [JsonProperty("difficulty")]
+        public RecipeDifficulty Difficulty { private get; set; }
+
+        [JsonProperty("image_big")]
+        public Image ImageBig { private get; set; }
+
+        [JsonProperty("image_small")]
+        public Image ImageSmall { private get; set; }
+
+        [JsonProperty("tags")]
+        public List<Tag> Tags { private get; set; }
+
+        [JsonProperty("base_recipe")]
+        public bool BaseRecipe { private get; set;}
+
+        public string LabelHtml { get => Label + (!string.IsNullOrEmpty(LabelAux) ? "<br><span class='recipe-overview-description'<span> (" + LabelAux + ")</span></span>" : string.Empty);}
+
+        public string LabelShortHtml { get => Label; }
+
+        public string LabelRaw { get => Utils.Instance.RemoveHtmlTags(Label); }
+
+        public string LabelAuxRaw { get => Utils.Instance.RemoveHtmlTags(LabelAux); }
+    }
+}

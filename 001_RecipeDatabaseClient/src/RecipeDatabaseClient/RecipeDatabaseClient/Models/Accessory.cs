@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using RecipeDatabaseClient.RecipePresentation;
+
+namespace RecipeDatabaseClient.Models
+{
+    public class Accessory : Product, ISectionEntry
+    {
+        public string Title => Label;
+
+        public string TitleAux => Brand;
+
+        public SectionEntryInfo Info => null;
+
+      
+    }
+}

@@ -1,0 +1,25 @@
+using Newtonsoft.Json;
+using System;
+
+namespace RecipeDatabaseClient.Models
+{
+    public abstract class BaseModel : JsonModel
+    {
+        private Guid _id;
+        private string _label;
+        private DateTime _created;
+        private DateTime _modified;
+
+
+        #region Serialization
+        [JsonProperty("id")]
+        public Guid Id { set => _id = value; }
+        [JsonProperty("label")]
+        public string Label { set => _label = value; }
+        [JsonProperty("created")]
+        public DateTime Created { set => _created = value; }
+        [JsonProperty("modified")]
+        public DateTime Modified { set => _modified = value; }
+        #endregion Serialization
+    }
+}

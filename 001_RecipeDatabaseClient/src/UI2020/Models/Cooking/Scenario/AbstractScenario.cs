@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using RecipeDatabaseClient.Cooking.Cookware;
+using RecipeDatabaseClient.Cooking.Parameters.Builder;
+using RecipeDatabaseClient.Models;
+using RecipeDatabaseClient.RecipePresentation;
+
+namespace RecipeDatabaseClient.Cooking.Scenario
+{
+    /// <summary>
+    /// Base class used to define scenario for the cooking session.
+    /// </summary>
+    public abstract class AbstractScenario
+    {
+        /// <summary>
+        /// Cook setup object.
+        /// </summary>
+        private CookSetup _cookSetup;
+
+        private float _personsOriginal;
+        private float _personsCalculated;
+        private List<AbstractCookware> _cookwares;
+        private List<AbstractParameter> _parameters;
+        private readonly bool _bluetoothNeeded;
+        private Models.Cookware _cookware;
+        private CookwareVariation _cookwareVariation;
+        private Recipe _recipe;
+        private int? _number;
+
+        /// <summary>
+        /// Setter for cook setup object.
+        /// </summary>
+        public RecipePresentation.CookSetup CookSetup
+        {
+            set => _cookSetup = value;
+        }
+
+        /// <summary>
+        /// Setter for original amount of persons for one execution.
+        /// </summary>
+        public float PersonsOriginal
+        {
+            set => _personsOriginal = value;
+        }
+
+        /// <summary>
+        /// Setter for amount of persons for one execution.
+        /// </summary>
+        public float PersonsCalculated
+        {
+            set => _personsCalculated = value;
+        }
+
+        /// <summary>
+        /// Setter for cookwares used in the cooking session.
+        /// </summary>
+        public List<AbstractCookware> Cookwares
+        {
+            set => _cookwares = value;
+        }
+
+        /// <summary>
+        /// Parameters used in the cooking session.
+        /// </summary>
+        public List<AbstractParameter> Parameters
+        {
+            get => _parameters;
+            set => _parameters = value;
+        }
+
+        public abstract List<Type> NeededParameters { get; }
+
+        public virtual bool BluetoothNeeded
+        {
+            get => _bluetoothNeeded;
+        }
+
+        public Models.Cookware Cookware
+        {
+            set => _cookware = value;
+        }
+
+        public CookwareVariation CookwareVariation
+        {
+            set => _cookwareVariation = value;
+        }
+
+        public Recipe Recipe
+        {
+            set => _recipe = value;
+        }
+
+        public int? Number
+        {
+            set => _number = value;
+        }
+
+        protected AbstractScenario()
+        {
+            _bluetoothNeeded = true;
+        }
+    }
+}

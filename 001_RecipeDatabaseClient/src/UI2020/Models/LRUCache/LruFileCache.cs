@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Security.Cryptography;
+using Newtonsoft.Json;
+
+namespace RecipeDatabaseClient.LRUCache
+{
+    public class LruFileCache
+    {
+        private static readonly string EntriesJson;
+        private static readonly string KeysJson;
+        private static readonly string SizeJson;
+        private long _currentSize;
+        private Dictionary<string, LruFileCacheEntry> _entries;
+        private readonly string _entriesPath;
+        private readonly ILruFileCacheHandler _fileHandler;
+        private readonly string _keysPath;
+        private readonly long _maxSize;
+        private readonly string _root;
+        private readonly string _sizePath;
+        private List<string> _orderedKeys;
+        public List<string> OrderedKeys
+        {
+            get => _orderedKeys;
+            private set => _orderedKeys = value;
+        }
+
+        public LruFileCache(string root, long maxSize, ILruFileCacheHandler handler)
+        {
+            _root = root;
+            _maxSize = maxSize;
+            _fileHandler = handler;
+            _entries = new Dictionary<string, LruFileCacheEntry>();
+            var directory = Path.GetDirectoryName(Path.Combine(_root, EntriesJson));
+
+            if (directory != null)
+            {
+                if (!Directory.Exists(directory))
+                    Directory.CreateDirectory(directory);
+
+                _entriesPath = Path.Combine(_root, EntriesJson);
+                _keysPath = Path.Combine(_root, KeysJson);
+                _sizePath = Path.Combine(_root, SizeJson);
+                OrderedKeys = new List<string>();
+                Load();
+            }
+        }
+
+        private void Store()
+        {
+            var contents = JsonConvert.SerializeObject(_entries);
+            File.WriteAllText(_entriesPath, contents);
+            contents = JsonConvert.SerializeObject(_orderedKeys);
+            File.WriteAllText(_keysPath, contents);
+            File.WriteAllText(_sizePath, $"{_currentSize}");
+        }
+
+        private void Load()
+        {
+            if (File.Exists(_entriesPath) && File.Exists(_keysPath))
+            {
+                var contents = File.ReadAllText(_entriesPath);
+                _entries = JsonConvert.DeserializeObject<Dictionary<string, LruFileCacheEntry>>(contents);
+                contents = File.ReadAllText(_keysPath);
+                _orderedKeys = JsonConvert.DeserializeObject<List<string>>(contents);
+                contents = File.ReadAllText(_sizePath);
+                _currentSize = long.Parse(contents);
+            }
+        }
+
+        private void MoveToFirst(int index)
+        {
+            var str = _orderedKeys[index];
+            _orderedKeys.RemoveAt(index);
+            _orderedKeys.Insert(0, str);
+        }
+
+        public void Remove(string key)
+        {
+            string str = null;
+            foreach (
+                var str1 in Directory.GetFiles(
+                    Path.Combine(_root, _fileHandler.GenerateDirPathFromIdentifier(key))))
+            foreach (var key2 in _entries.Keys)
+                if (string.Compare(_entries[key2].Path, str1, StringComparison.Ordinal) == 0)
+                {
+                    str = key2;
+                    break;
+                }
+
+            if (string.IsNullOrEmpty(str))
+                return;
+            _entries.Remove(str);
+            _orderedKeys.Remove(str);
+            Store();
+        }
+
+        static LruFileCache()
+        {
+            LruFileCache.EntriesJson = "entries.json";
+            LruFileCache.KeysJson = "keys.json";
+            LruFileCache.SizeJson = "size.json";
+        }
+    }
+
+    public class LruFileCacheEntry
+    {
+        private long _size;
+        private string _path;
+        private DateTime _modified;
+        public long Size
+        {
+            get => _size;
+            set => _size = value;
+        }
+
+        public string Path
+        {
+            get => _path;
+            set => _path = value;
+        }
+
+        public DateTime Modified
+        {
+            get => _modified;
+            set => _modified = value;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json;
+
+namespace RecipeDatabaseClient.Models
+{
+    /// <summary>
+    /// A video
+    /// </summary>
+    public class Video : JsonModel
+    {
+        #region Properties
+
+        #region Serialized Properties
+
+        /// <summary>
+        /// An identification.
+        /// </summary>
+        [JsonProperty("identification")]
+        public string Identification
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+        }
+
+        /// <summary>
+        /// URL of the video.
+        /// </summary>
+        [JsonProperty("url")]
+        public Uri Url
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+        }
+
+        #endregion
+
+        #endregion
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using RecipeDatabaseClient.Constants;
+using RecipeDatabaseClient.Models;
+
+namespace RecipeDatabaseClient.RecipePresentation;
+
+public class CollectionRecipe
+{
+    protected virtual List<RecipePartEntity.CategoryKind> PresentedCategories
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    protected virtual void LoadAccessories(ITranslationProvider i18nProvider, Recipe recipe, RecipeEntity recipeEntity) { }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public virtual void LoadRecipe(ITranslationProvider i18nProvider, Recipe recipe, RecipeEntity recipeEntity)
+    {
+        Categories = new List<Category>();
+
+        foreach (RecipePartEntity.CategoryKind category in PresentedCategories)
+        {
+            Category presentationCategory = new Category(recipe, recipeEntity, i18nProvider);
+            presentationCategory.BuildCategoryFromKind(category);
+            Categories.Add(presentationCategory);
+        }
+
+        LoadAccessories(i18nProvider, recipe, recipeEntity);
+    }
+
+    public string Origin
+    {
+        get;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private set;
+    }
+
+    public List<Category> Categories
+    {
+        get;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private set;
+    }
+}

@@ -1,0 +1,7 @@
+using BrileRia.Storage;
+
+namespace BrileRia.Communication.DuromaticComfort {
+	public interface IDuromaticComfortManagerDelegate : IBluetoothManagerDelegate {
+		void NewTemperature(BluetoothDevice device, float temperatureCelsius);
+	}
+}

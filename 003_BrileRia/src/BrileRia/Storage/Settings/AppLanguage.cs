@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using BrileRia.I18n;
+using RecipeDatabaseClient.Models;
+
+namespace BrileRia.Storage.Settings
+{
+    public class AppLanguage : SettingKindDict
+    {
+        public void SetLanguages(Dictionary<string, Region> regions) { }
+
+        public override string Value { get; set; }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using BrileRia.I18n;
+using RecipeDatabaseClient.Models;
+using System.Collections.ObjectModel;
+
+namespace BrileRia.Storage.Settings
+{
+    public class Pots : NestedSettingKindDict<Pot>
+    {
+        private List<Cookware> _relatedCookwares;
+        private static Dictionary<string, I18nString> _choosablePots;
+
+        public List<Cookware> RelatedCookwares { get; private set; }
+
+        public static Dictionary<string, I18nString> ChoosablePots { get; private set; }
+
+        public ObservableCollection<Pot> ListOfPots { get; }
+
+        public void SetPots(List<Cookware> cookwares) { }
+
+        public void GetCookware(Pot pot, out Cookware cookware, out CookwareVariation variation)
+        {
+            cookware = default;
+            variation = default;
+        }
+    }
+}

@@ -1,0 +1,110 @@
+using System;
+namespace BrileRia.ViewModel.FeedbackVM
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using BrileRia.I18n;
+    using BrileRia.Services;
+    using RecipeDatabaseClient.Models;
+
+    public class FeedbackViewModel : BaseViewModel
+    {
+        const string OptionalMark = "*";
+
+        private readonly IMainThreadDispatcherService _dispatcher;
+        private readonly INavigationService _navigationService;
+        private readonly IRestService _restService;
+
+        public override string PageKey => "Feedback";
+        public override I18nString PageTitle => FrameworkConstants.FeedbackTitle;
+        public I18nString Title => I18n.Loc.FeedbackTitle;
+        public string Name { get; }
+        public string Email { get; }
+        public I18nString Message { get; }
+        public I18nString ButtonTitle { get; }
+        public I18nString Optional { get; }
+        public I18nString PrivacyHint { get; }
+        public Recipe Recipe { set => _recipe = value; }
+        public RecipeEntity RecipeEntity { set => _recipeEntity = value; }
+
+        public EventHandler<bool> IsSending;
+
+        private Recipe _recipe;
+
+        private RecipeEntity _recipeEntity;
+
+        public FeedbackViewModel(IMainThreadDispatcherService dispatcher, INavigationService navigationService,
+                                 IRestService restService)
+        {
+            _dispatcher = dispatcher;
+            _navigationService = navigationService;
+            _restService = restService;
+        }
+
+        public void SendFeedback(string name, string email, string message, bool answer = true)
+        {
+            string suppliedName = string.IsNullOrEmpty(name) ? "Anonymous " : name + " ";
+            string suppliedEmail = string.IsNullOrEmpty(email) ? "unknown (anonymous)" : email + " ";
+
+            var feedback = new RecipeDatabaseClient.Models.Feedback
+            {
+                Id = Guid.NewGuid().ToString(),
+                Name = suppliedName,
+                Email = suppliedEmail,
+                Message = message,
+                Recipe = _recipe,
+                RecipeEntry = _recipeEntity,
+            };
+
+            _restService.PostFeedback(feedback).ContinueWith(async (t) =>
+            {
+                if (t.Result.ToLowerInvariant().Contains("success"))
+                {
+                    if (_recipeEntity == null)
+                    {
+                        await _navigationService.ActivateSettingsScreen();
+                    }
+                    else
+                    {
+                        await _navigationService.ActivateScreen(Screen.RecipeView, new Dictionary<string, object>
+                        {
+                            { "recipeEntity", this._recipeEntity },
+                        });
+                    }
+
+
+                    if (answer)
+                    {
+                        _dispatcher.DispatchOnMainThread(async () =>
+                            await _navigationService.ServeMessage(
+                                new List<I18nString>() { I18n.Loc.Of(t.Result) }, new List<string>() { I18n.Loc.OkButtonType },
+                                Views.Dialogs.DialogType.Info, true));
+                    }
+                    else
+                    {
+                        IsSending?.Invoke(this, false);
+                    }
+                }
+                else
+                {
+                    IsSending?.Invoke(this, false);
+                    _dispatcher.DispatchOnMainThread(async () =>
+                        await _navigationService.ServeMessage(
+                            new List<I18nString>() { I18n.Loc.FailureFeedbackMessage }, new List<string>() { I18n.Loc.OkButtonType }));
+                }
+
+                this.LogFeedbackSent();
+            });
+        }
+
+        private void LogFeedbackSent()
+        {
+            if (!FrameworkConstants.AnalyticsEnabled)
+                return;
+            Microsoft.AppCenter.Analytics.Analytics.TrackEvent("Feedback Sent", new Dictionary<string, string>
+            {
+                { "Recipe hash", _recipe?.GetHashSha1()?.ToHexString() },
+            });
+        }
+    }
+}

@@ -1,0 +1,103 @@
+#pragma warning disable CS1591
+
+using GalaSoft.MvvmLight.Ioc;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using BrileRia.ViewModel.CooktopManagerVM;
+using BrileRia.ViewModel.MainVM;
+using BrileRia.ViewModel.SettingsVM;
+using BrileRia.ViewModel.WelcomePagesVM;
+using BrileRia.ViewModel.FeedbackVM;
+using BrileRia.Model.Actuators;
+
+namespace BrileRia.ViewModel
+{
+    
+    public class ViewModelLocator
+    {
+        public const string MainPageKey = "MainPage";
+        public const string SubMainPageKey = "SubMainPageKey";
+        public const string SettingsPageKey = "SettingsPage";
+        public const string RecipePageKey = "RecipePage";
+        public const string CookAssistantPageKey = "CookAssistantPage";
+        public const string CooktopManagerPageKey = "CooktopManagerPage";
+        public const string FeedbackPageKey = "FeedbackPage";
+        public const string TextPageKey = "TextPage";
+        public const string WebPageKey = "WebPage";
+
+        // The Views that use the NavigationBar's Logo.
+        public static readonly Dictionary<string, bool> UseLogoInNavBar =
+            new Dictionary<string, bool> {
+                {MainPageKey, true},
+                {SubMainPageKey, true},
+                {SettingsPageKey, true}
+            };
+
+        // Views that use the Red Seperation Line
+        public static readonly Dictionary<string, bool> NavigationRedSeparatorMap =
+            new Dictionary<string, bool> {
+                {MainPageKey, true},
+                {SubMainPageKey, true},
+                {SettingsPageKey, true},
+                {RecipePageKey, true},
+                {TextPageKey, true},
+                {WebPageKey, true},
+                {FeedbackPageKey, true},
+                {CookAssistantPageKey, true}
+            };
+
+        // The Views that use the Search Bar.
+        public static readonly Dictionary<string, bool> SearchBarMap =
+            new Dictionary<string, bool> {
+                { SubMainPageKey, true }
+            };
+
+        public static readonly Dictionary<string, bool> CooktopManagerMap =
+            new Dictionary<string, bool>
+            {
+                {WelcomePagesViewModel.CooktopManagerIndex, true},
+            };
+
+        // Pages with no displaytimeout.
+        public static readonly List<string> DisplayTimeoutDisabled =
+            new List<string>
+            {
+                MainPageKey
+            };
+
+        public enum Platform
+        {
+            Android,
+            iOS,
+        }
+
+        static ViewModelLocator()
+        {
+        }
+
+        public StartScreenViewModel StartScreen => SimpleIoc.Default.GetInstance<StartScreenViewModel>();
+        public StartBaseRecipeViewModel StartBaseRecipe => SimpleIoc.Default.GetInstance<StartBaseRecipeViewModel>();
+        public StartRecipeViewModel StartRecipe => SimpleIoc.Default.GetInstance<StartRecipeViewModel>();
+        public SettingsViewModel Settings => SimpleIoc.Default.GetInstance<SettingsViewModel>();
+        public MainMenuViewModel MainMenu => SimpleIoc.Default.GetInstance<MainMenuViewModel>();
+        public LaunchViewModel Launch => SimpleIoc.Default.GetInstance<LaunchViewModel>();
+        public RecipeFilterViewModel RecipeFilter => SimpleIoc.Default.GetInstance<RecipeFilterViewModel>();
+        public WelcomePagesViewModel WelcomePages => SimpleIoc.Default.GetInstance<WelcomePagesViewModel>();
+        public CooktopManagerViewModel CooktopManager => SimpleIoc.Default.GetInstance<CooktopManagerViewModel>();
+        public CooktopSelectorViewModel CooktopSelector => SimpleIoc.Default.GetInstance<CooktopSelectorViewModel>();
+        public CooktopDialogViewModel CooktopDialog => SimpleIoc.Default.GetInstance<CooktopDialogViewModel>();
+        public FeedbackViewModel Feedback => SimpleIoc.Default.GetInstance<FeedbackViewModel>();
+        public TextViewModel Text => SimpleIoc.Default.GetInstance<TextViewModel>();
+        public WebViewModel Web => SimpleIoc.Default.GetInstance<WebViewModel>(); 
+
+        public static bool UseDesignTimeData { get; } =
+            CultureInfo.CurrentCulture.Name.StartsWith("de");
+
+        public static void Cleanup()
+        {
+        }
+    }
+
+    #pragma warning restore CS1591
+}

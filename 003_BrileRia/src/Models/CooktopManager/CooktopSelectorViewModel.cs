@@ -1,0 +1,44 @@
+namespace BrileRia.ViewModel.CooktopManagerVM
+{
+    using BrileRia.Core.Cooktop;
+    using BrileRia.I18n;
+    using BrileRia.ViewModel.MainVM;
+    using BrileRia.Core.CookAssistant.Assistants;
+
+    public class CooktopSelectorViewModel : BaseViewModel
+    {
+        public override I18nString PageTitle => FrameworkConstants.CooktopSelectorPageTitle;
+
+        private IPresenter _cooktopPresenter;
+        private bool _selected;
+        private Assistant _assistant;
+        private readonly StartScreenViewModel _startScreenViewModel;
+
+        public BaseCooktop Cooktop { get => _cooktopPresenter.Cooktop; }
+
+        public CooktopSelectorViewModel()
+        {
+        }
+
+        public override void Cleanup()
+        {
+            _cooktopPresenter.ZoneClicked -= CooktopPresenterZoneClicked;
+        }
+
+        public void OnCooktopDrawingViewLoaded(IPresenter cooktopPresenter, Assistant assistant)
+        {
+            _cooktopPresenter = cooktopPresenter;
+            _assistant = assistant;
+            // initial update of cooktop state
+            Cooktop.UpdateLedState();
+            _cooktopPresenter.ZoneClicked += CooktopPresenterZoneClicked;
+        }
+
+        private void CooktopPresenterZoneClicked(object sender, Zone clickedZone)
+        {
+            if (_selected) return; // Because we disconnect only asynchronously!
+            _selected = true;
+            _cooktopPresenter.ZoneClicked -= CooktopPresenterZoneClicked;
+        }
+    }
+}

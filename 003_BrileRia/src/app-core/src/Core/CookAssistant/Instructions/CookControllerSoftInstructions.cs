@@ -1,0 +1,29 @@
+using RecipeDatabaseClient.Cooking.Parameters;
+using ComfortControl.Facade;
+using BrileRia.Core.CookAssistant.Instructions.CookAssistant.Instructions;
+using State = ComfortControl.Facade.CookProcess.State;
+using CCInstructions = ComfortControl.Facade.CookInstructions;
+using System.Runtime.CompilerServices;
+
+
+namespace BrileRia.Core.CookAssistant.Instructions
+{
+    public class CookControllerSoftInstructions : CookControllerInstructions
+    {
+        public CookControllerSoftInstructions(bool guidedCooking)
+        : base(guidedCooking)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void SetLowerText(Instruction instruction, State state)
+        {
+            if (state != State.Block)
+                return;
+            if (instruction.CurrentAnimation == Instruction.Animation.DCLidOpen)
+                instruction.LowerText = "Waiting for stove to heat up…";
+            else
+                instruction.LowerText = "Waiting for cooking controller…";
+        }
+    }
+}

@@ -1,0 +1,207 @@
+using System;
+using System.Dynamic;
+using BrileRia.Core.Cooktop.States;
+using BrileRia.Core.CookProcessExtensions;
+using BrileRia.Core.CookAssistant.Assistants;
+using BrileRia.Properties;
+using BrileRia.Services.Settings;
+using BrileRia.Utils;
+using DataModel.Cooktop;
+
+namespace BrileRia.Core.Cooktop
+{
+    public class Zone
+    {
+        public enum ZoneState
+        {
+            FreeToUse,
+            SelectedToCook,
+            Cooking,
+            ComfortCooking,
+            CookingFinished
+        }
+
+        public enum ZoneAlertState
+        {
+            Off,
+            BluetoothConnection,
+            MessageAlert,
+            MessageActive,
+            ErrorAlert
+        }
+
+        public class ZoneSize
+        {
+            public double X;
+            public double Y;
+            public double Radius;
+        }
+
+        private readonly BaseCooktop _cooktop;
+        private int _zoneNumber;
+        private int _zoneIndex;
+        private int _levels;
+        private int _warmingLevels;
+        private int _boostLevels;
+        private int _power;
+        private ZoneSize _size;
+        private TimeSpan? _time;
+
+        private ZoneState _zoneState;
+        private ZoneAlertState _zoneAlertState;
+        private Assistant assistant;
+
+        public Zone(BaseCooktop cooktop)
+        {
+            _cooktop = cooktop;
+        }
+
+        public int ZoneNumber
+        {
+            set { _zoneNumber = value; }
+        }
+
+        public int ZoneIndex
+        {
+            set { _zoneIndex = value; }
+        }
+
+        public int Levels
+        {
+            set { _levels = value; }
+        }
+
+        public int WarmingLevels
+        {
+            set { _warmingLevels = value; }
+        }
+
+        public int BoostLevels
+        {
+            set { _boostLevels = value; }
+        }
+
+        public int Power
+        {
+            set { _power = value; }
+        }
+
+        public ZoneSize Size
+        {
+            set { _size = value; }
+        }
+
+        public TimeSpan? Time
+        {
+            set { _time = value; }
+        }
+
+        public ZoneState State
+        {
+            set { _zoneState = value; }
+        }
+
+        public ZoneAlertState AlertState
+        {
+            set { _zoneAlertState = value; }
+        }
+
+        public Assistant Assistant
+        {
+            set { assistant = value; }
+        }
+
+        public PortableColor TextColor
+        {
+            get
+            {
+                PortableColor color;
+                switch (_zoneState)
+                {
+                    case ZoneState.ComfortCooking:
+                        color = SettingsService.Instance.EstimationColor;
+                        break;
+                    case ZoneState.CookingFinished:
+                        color = SettingsService.Instance.GreenColor;
+                        break;
+                    default:
+                        color = SettingsService.Instance.BlueColor;
+                        break;
+                }
+                return color;
+            }
+        }
+
+        public PortableColor ZoneCircleColor
+        {
+            get
+            {
+                if (_zoneState == ZoneState.FreeToUse || _zoneState == ZoneState.SelectedToCook)
+                {
+                    return SettingsService.Instance.GreyColorLight;
+                }
+                else
+                {   
+                    return TextColor;
+                }
+            }
+        }
+
+        public PortableColor IconColor
+        {
+            get
+            {
+                if (_zoneState == ZoneState.SelectedToCook)
+                {
+                    return SettingsService.Instance.BlueColor;
+                }
+                else if (_zoneState == ZoneState.FreeToUse)
+                {
+                    return SettingsService.Instance.GreyColor;
+                }
+                else
+                {   
+                    return TextColor;
+                }
+            }
+        }
+
+        public PortableColor ZoneChoserInnerColor => PortableColor.White;
+        public PortableColor ZoneChoserOuterColor => ZoneCircleColor;
+
+        public PortableColor ZoneManagerInnerColor => ZoneChoserOuterColor;
+        public PortableColor ZoneManagerOuterColor => ZoneChoserInnerColor;
+
+        public PortableColor NumberTextColor => _zoneState == ZoneState.FreeToUse ? PortableColor.Black : PortableColor.White;
+
+        public string ZoneStatusText
+        {
+            get
+            {
+                if (_zoneAlertState != ZoneAlertState.Off)
+                {
+                    switch (_zoneAlertState)
+                    {
+                        case ZoneAlertState.BluetoothConnection:
+                            return Resources.ZoneAlertStateConnecting;
+
+                        case ZoneAlertState.ErrorAlert:
+                        case ZoneAlertState.MessageActive:
+                        case ZoneAlertState.MessageAlert:
+                            // Display nothing. Comfort messages are shown when the device's number are touched.
+                            return "";
+                    }
+                }
+                switch (_zoneState)
+                {
+                    case ZoneState.CookingFinished:
+                        return Resources.ZoneStateCookingFinishedZone;
+
+                    case ZoneState.SelectedToCook:
+                        return Resources.ZoneStateSelectedToCookZone;
+                }
+                return "";
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace BrileRia.iOS.Utilities
+{
+    public interface ICanCleanUpMyself
+    {
+        #region Public Methods
+        void CleanUp();
+
+        #endregion
+    }
+}

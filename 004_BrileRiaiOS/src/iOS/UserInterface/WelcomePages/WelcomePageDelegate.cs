@@ -1,0 +1,56 @@
+using System.Linq;
+using BrileRia.ViewModel.WelcomePagesVM;
+using UIKit;
+
+namespace BrileRia.iOS.UserInterface.WelcomePages
+{
+    public class WelcomePageDelegate : UIPageViewControllerDelegate
+    {
+        private UIPageControl _control;
+        private WelcomePage _currentVisiblePage;
+
+        public WelcomePage CurrentVisiblePage
+        {
+            set
+            {
+                UIView.Animate(
+                    500,
+                    0,
+                    UIViewAnimationOptions.CurveEaseOut,
+                    () => { _control.CurrentPage = (int)value; },
+                    () => { }
+                );
+                
+                _currentVisiblePage = value;
+            }
+        }
+
+        private WelcomePagesViewModel _viewModel
+        {
+            get;
+        }
+
+        public WelcomePageDelegate(UIPageControl control)
+        {
+
+        }
+
+        public override void WillTransition(UIPageViewController pageViewController, UIViewController[] pendingViewControllers)
+        {
+        }
+
+        public override void DidFinishAnimating(UIPageViewController pageViewController, bool finished, UIViewController[] previousViewControllers, bool completed)
+        {
+            lock (_viewModel.PageIndexLock)
+            {
+                if (finished)
+                {
+                    CurrentVisiblePage = previousViewControllers
+                        .Cast<WelcomePageView>()
+                        .Select(previousViewController => previousViewController.ViewModel)
+                        .First();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ComfortControl
+{
+    public enum FoodAddingPoint
+    {
+        FromBeginning,
+        InHotLiquid,
+        InBoilingLiquid
+    }
+}

@@ -1,0 +1,12 @@
+namespace ComfortControl
+{
+    public enum FoodStates
+    {
+        heatingUp,
+        userAlerted,
+        lidOpen,
+        lidClosed,
+        foodIn,
+        userConfirmed
+    }
+}

@@ -1,0 +1,4 @@
+namespace ComfortControl
+{
+    public delegate void GenericMessageEventHandler(object sender, GenericMessageEventArgs e);
+}

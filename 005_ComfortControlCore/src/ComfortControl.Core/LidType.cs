@@ -1,0 +1,11 @@
+namespace ComfortControl
+{
+    public enum LidType
+    {
+        Undefined,
+        DuromaticSingleWall,
+        DuromaticDoubleWall,
+        HotpanSingleWall,
+        HotpanDoubleWall
+    }
+}

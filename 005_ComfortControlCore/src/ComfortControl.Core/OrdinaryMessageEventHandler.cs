@@ -1,0 +1,4 @@
+namespace ComfortControl
+{
+    public delegate void OrdinaryMessageEventHandler(object sender, OrdinaryMessageEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace ComfortControl
+{
+    public delegate void PercentNotificationEventHandler(object sender, PercentNotificationEventArgs e);
+}

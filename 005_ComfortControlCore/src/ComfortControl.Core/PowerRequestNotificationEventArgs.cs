@@ -1,0 +1,4 @@
+namespace ComfortControl
+{
+    public delegate void PowerRequestNotificationEventHandler(object sender, PowerRequestNotificationEventArgs pe);
+}

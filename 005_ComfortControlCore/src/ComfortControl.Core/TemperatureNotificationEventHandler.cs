@@ -1,0 +1,4 @@
+namespace ComfortControl
+{
+    public delegate void TemperatureNotificationEventHandler(object sender, TemperatureNotificationEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace ComfortControl
+{
+    public delegate void TimeNotificationEventHandler(object sender, TimeNotificationEventArgs e);
+}

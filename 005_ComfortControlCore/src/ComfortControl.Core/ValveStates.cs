@@ -1,0 +1,9 @@
+namespace ComfortControl
+{
+    public enum ValveStates
+    {
+        open,
+        maybe_closed,
+        closed
+    }
+}

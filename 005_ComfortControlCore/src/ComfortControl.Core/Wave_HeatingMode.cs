@@ -1,0 +1,9 @@
+namespace ComfortControl
+{
+    public enum Wave_HeatingMode
+    {
+        ContinuousHeating,
+        PulsedHeating,
+        UnknownHeating
+    }
+}

@@ -1,0 +1,10 @@
+namespace ComfortControl
+{
+    public enum Wave_State
+    {
+        FirstRise,
+        FirstFall,
+        Rise,
+        Fall
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.CompilerServices;
+
+namespace ComfortControl
+{
+    public abstract class ComfortStove : ComfortDefault, IStove
+    {
+        protected string STOVE_VERSION = "v0.0.0";
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected ComfortStove()
+        {
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using ComfortControl.Facade.DmInterface;
+using System.Runtime.CompilerServices;
+
+namespace ComfortControl
+{
+    /// <summary>
+    /// Containerklasse für Array von Informationen pro verfügbarer LeistungsStufe
+    ///  
+    /// </summary>
+    public partial class PowerLevelInfoCollection<TpInfo>
+    where TpInfo : PowerLevelInformation
+    {
+        /// <summary>
+        /// Interne Array von Informationsobjekten
+        /// 
+        /// Jede Stelle repräsentiert die Information zu einer LeistungsStufe.
+        ///
+        /// </summary>
+        PowerLevelInformation[] arr;
+
+        /// <summary>
+        /// Mit der Bezeichnung [ <c>0</c> ... <c>n</c> ] wollen wir nach Möglichkeit die Anzahl der
+        /// unterstützten Stufen verstehen (wobei <c>n = Length-1</c> entspricht).
+        ///
+        /// Unser Index ist zeroBased!
+        /// </summary>
+        public int Length
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PowerLevelInfoCollection(int powerLevels)
+        {
+            arr = new PowerLevelInformation[powerLevels];
+        }
+
+
+        /// <summary>
+        /// [Zugriff absichern]
+        /// Zugriff auf interne Liste mittels Index, protected von überlauf
+        ///
+        /// Der Index wird auf den gültigen Bereich des internen Arrays gebunden.
+        ///
+        /// </summary>
+        /// <param name="i">Index in das Container</param>
+        public PowerLevelInformation this[int i]
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // natural input index, bound liefert den zulässigen Integer zurück
+                int val = bind(0, arr.Length - 1, i);
+
+                arr[val] = value;
+            }
+        }
+    }
+}
