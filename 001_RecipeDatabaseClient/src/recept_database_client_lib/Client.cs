@@ -79,10 +79,37 @@ public class Client : IDisposable
     public double? Seed { private get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
     #endregion
 
+    private bool _connectionLost;
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public async Task<string> GetResponse(Uri url, CancellationToken cancelToken)
     {
-        HttpResponseMessage responseMessage = await _client.GetAsync(url, cancelToken);
+        HttpResponseMessage responseMessage;
+        try
+        {
+            responseMessage = await _client.GetAsync(url, cancelToken);
+        }
+        catch (HttpRequestException ex)
+        {
+            _connectionLost = true;
+            OnClientStateChanged(new ClientEventArgs(ClientEventArgs.ClientEventType.ConnectionClosed, ex));
+            throw;
+        }
+
+        if (_connectionLost)
+        {
+            _connectionLost = false;
+            OnClientStateChanged(new ClientEventArgs(ClientEventArgs.ClientEventType.ConnectionEstablished));
+        }
+
+        if (!responseMessage.IsSuccessStatusCode)
+        {
+            var error = new HttpRequestException($"Failed to load {url}: {(int)responseMessage.StatusCode} ({responseMessage.StatusCode})", null, responseMessage.StatusCode);
+            OnClientStateChanged(new ClientEventArgs(responseMessage.StatusCode == HttpStatusCode.Forbidden
+                ? ClientEventArgs.ClientEventType.NotAuthorized
+                : ClientEventArgs.ClientEventType.ServerError, error));
+            throw error;
+        }
 
         return await responseMessage.Content.ReadAsStringAsync();
     }
@@ -128,7 +155,7 @@ public class Client : IDisposable
     [MethodImpl(MethodImplOptions.NoInlining)]
     public async Task<Stream> GetImage(Image image)
     {
-        HttpResponseMessage responseMessage = await _client.GetAsync(image.Link);
+        HttpResponseMessage responseMessage = await _client.GetAsync(image.Url);
 
         return await responseMessage.Content.ReadAsStreamAsync();
     }
@@ -172,7 +199,7 @@ public class Client : IDisposable
     #endregion
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public Client()
+    public Client(Uri serverUrl = null)
     {
         _serverConnections = new Dictionary<ServerOrigin, ServerConnection>
         {
@@ -191,7 +218,7 @@ public class Client : IDisposable
         
         ServerConnection serverConnection = _serverConnections[Enum.Parse<ServerOrigin>(serverToUse)];
 
-        string url = live ? serverConnection.LiveUrl : serverConnection.StageUrl;
+        string url = serverUrl?.ToString() ?? (live ? serverConnection.LiveUrl : serverConnection.StageUrl);
         BaseUrl = new Uri(url);
         SharingToken = serverConnection.SharingToken;
 
@@ -212,6 +239,24 @@ public class Client : IDisposable
         FeedbackToken = $"?sharingtoken={SharingToken}";
 
         Seed = null;
+    }
+
+    /// <summary>
+    /// Returns the link of a list page: the list's link with the page size, the seed, the sharing token and the
+    /// filter as query. A link that already has a query (the <c>next</c> link of a page) is in this form already.
+    /// </summary>
+    internal Uri GetListLink(Uri list, BaseFilter filter, int pageSize)
+    {
+        if (!string.IsNullOrEmpty(list.Query))
+            return list;
+
+        var query = new List<string> { $"{PageSizeQueryParam}={(pageSize > 0 ? pageSize : DefaultPageSize)}" };
+        if (Seed != null)
+            query.Add($"{SeedQueryParam}={Seed.Value.ToString(System.Globalization.CultureInfo.InvariantCulture)}");
+        query.Add(TokenPrefix + Uri.EscapeDataString(SharingToken));
+        if (filter != null && filter.AnyFilterSet)
+            query.Add(filter.ToQueryString());
+        return new Uri($"{list}?{string.Join("&", query)}");
     }
 
     private void OnClientStateChanged(ClientEventArgs args)

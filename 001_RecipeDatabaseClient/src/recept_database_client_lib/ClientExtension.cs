@@ -15,7 +15,7 @@ public static class ClientExtension
     public static async Task<PagedResult<T>> GetPagedResult<T>(this Client client, BaseFilter filter, int pageSize, Uri uri, Boolean getStandard, CancellationToken cancelToken)
         where T : JsonModel
     {
-        string response = await client.GetResponse(uri, cancelToken);
+        string response = await client.GetResponse(client.GetListLink(uri, filter, pageSize), cancelToken);
         return JsonConvert.DeserializeObject<PagedResult<T>>(response);
     }
 }

@@ -16,26 +16,36 @@ namespace RecipeDatabaseClient.Models
         /// (Meaning : without paging applied.)
         /// </summary>
         [JsonProperty("count")]
-        public int Count { private get; set; }
+        public int Count { get; set; }
 
         /// <summary>
         /// An Url in the same form as the client uses it that represents the
         /// next page in this list in the result.
         /// </summary>
         [JsonProperty("next")]
-        public Uri Next { private get; set;  }
+        public Uri Next { get; set;  }
 
         /// <summary>
         /// An Url in the same form as the client uses it that represents the
         /// previous page in this list in the result.
         /// </summary>
         [JsonProperty("previous")]
-        public Uri Previous { private get; set; }
+        public Uri Previous { get; set; }
 
         /// <summary>
         /// The actual result items
         /// </summary>
         [JsonProperty("results")]
-        public List<T> Results { private get; set; }
+        public List<T> Results { get; set; }
+
+        /// <summary>
+        /// The result items of this page.
+        /// </summary>
+        public List<T> Items => Results;
+
+        /// <summary>
+        /// True when the server answered with a page of results.
+        /// </summary>
+        public bool IsValid => Results != null;
     }
 }

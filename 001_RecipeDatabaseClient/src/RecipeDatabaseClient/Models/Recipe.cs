@@ -13,31 +13,31 @@ namespace RecipeDatabaseClient.Models
         /// The recipe variant label.
         /// </summary>
         [JsonProperty("label_aux")]
-        public string LabelAux { private get; set; }
+        public string LabelAux { get; set; }
 
         /// <summary>
         /// The recipe difficulty value in the database standard language. 
         /// </summary>
         [JsonProperty("difficulty_label")]
-        public string DifficultyLabel { private get; set; }
+        public string DifficultyLabel { get; set; }
 
         /// <summary>
         /// The language independend key to determine label of the recipe difficulty
         /// </summary>
         [JsonProperty("difficulty")]
-        public RecipeDifficulty Difficulty { private get; set; }
+        public RecipeDifficulty Difficulty { get; set; }
 
         [JsonProperty("image_big")]
-        public Image ImageBig { private get; set; }
+        public Image ImageBig { get; set; }
 
         [JsonProperty("image_small")]
-        public Image ImageSmall { private get; set; }
+        public Image ImageSmall { get; set; }
 
         [JsonProperty("tags")]
-        public List<Tag> Tags { private get; set; }
+        public List<Tag> Tags { get; set; }
 
         [JsonProperty("base_recipe")]
-        public bool BaseRecipe { private get; set;}
+        public bool BaseRecipe { get; set;}
 
         public string LabelHtml { get => Label + (!string.IsNullOrEmpty(LabelAux) ? "<br><span class='recipe-overview-description'<span> (" + LabelAux + ")</span></span>" : string.Empty);}
 
@@ -46,5 +46,13 @@ namespace RecipeDatabaseClient.Models
         public string LabelRaw { get => Utils.Instance.RemoveHtmlTags(Label); }
 
         public string LabelAuxRaw { get => Utils.Instance.RemoveHtmlTags(LabelAux); }
+
+        /// <summary>
+        /// The link of the recipe detail, with the amounts for the given number of persons.
+        /// </summary>
+        public System.Uri GetLink(int persons)
+        {
+            return new System.Uri($"{Url}{(string.IsNullOrEmpty(Url.Query) ? "?" : "&")}persons={persons}");
+        }
     }
 }

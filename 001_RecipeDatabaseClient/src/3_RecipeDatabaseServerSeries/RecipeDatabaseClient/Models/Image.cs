@@ -12,36 +12,36 @@ namespace RecipeDatabaseClient.Models
         /// Url that can be used to fetch image in its actual size.
         /// </summary>
         [JsonProperty("url")]
-        public Uri Url { private get; set; }
+        public Uri Url { get; set; }
 
         [JsonProperty("created")]
-        public DateTime Created { private get; set; }
+        public DateTime Created { get; set; }
 
         [JsonProperty("modified")]
-        public DateTime Modified { private get; set; }
+        public DateTime Modified { get; set; }
 
         /// <summary>
         /// Database internal unique path string.
         /// </summary>
         [JsonProperty("location")]
-        public string Location { private get; set; }
+        public string Location { get; set; }
 
         /// <summary>
         /// Image byte size. 
         /// </summary>
         [JsonProperty("size")]
-        public int Size { private get; set; }
+        public int Size { get; set; }
 
         /// <summary>
         /// Image height in pixels.
         /// </summary>
         [JsonProperty("height")]
-        public int Height { private get; set; }
+        public int Height { get; set; }
 
         /// <summary>
         /// Image width in pixels.
         /// </summary>
         [JsonProperty("width")]
-        public int Width { private get; set; }
+        public int Width { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace RecipeDatabaseClient.Models
         /// Identification is a constant over different languages, recipes and databases.
         /// </summary>
         [JsonProperty("unit_identification")]
-        public string UnitIdentification { private get; set; }
+        public string UnitIdentification { get; set; }
 
         [JsonProperty("amount")]
         public float Amount { internal get; set; }

@@ -9,17 +9,17 @@ namespace RecipeDatabaseClient.Models
     public class IngredientEntity : BaseModel, ISectionEntry
     {
         [JsonProperty("order")]
-        public int Order { private get; set; }
+        public int Order { get; set; }
 
         [JsonProperty("ingredient")]
-        public Ingredient Ingredient { private get; set; }
+        public Ingredient Ingredient { get; set; }
 
         /// <summary>
         /// Information on how to cut the ingredient.<br/>
         /// The client applications might chose to not display this in the instructions.
         /// </summary>
         [JsonProperty("cutting_style")]
-        public string CuttingStyle { private get; set;}
+        public string CuttingStyle { get; set;}
 
         /// <summary>
         /// Text information to be displayed after the CuttingStyle but before the ingredient name.<br/>
@@ -27,10 +27,10 @@ namespace RecipeDatabaseClient.Models
         /// The client applications might chose to not display this in the instructions.
         /// </summary>
         [JsonProperty("middle_text")]
-        public string MiddleText { private get; set; }
+        public string MiddleText { get; set; }
 
         [JsonProperty("mise_en_place")]
-        public string MiseEnPlace { private get; set; }
+        public string MiseEnPlace { get; set; }
 
         #region ISectionEntry
 

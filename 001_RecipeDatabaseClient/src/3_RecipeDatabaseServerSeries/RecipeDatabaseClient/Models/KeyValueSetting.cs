@@ -13,18 +13,18 @@ namespace RecipeDatabaseClient.Models
         }
 
         [JsonProperty("id")]
-        public Guid Id { private get; set; }
+        public Guid Id { get; set; }
 
         [JsonProperty("key")]
-        public string Key { private get; set; }
+        public string Key { get; set; }
 
         [JsonProperty("value")]
-        public string Value { private get; set; }
+        public string Value { get; set; }
 
         [JsonProperty("created")]
-        public DateTime Created { private get; set;}
+        public DateTime Created { get; set;}
 
         [JsonProperty("modified")]
-        public DateTime Modified { private get; set; }
+        public DateTime Modified { get; set; }
     }
 }

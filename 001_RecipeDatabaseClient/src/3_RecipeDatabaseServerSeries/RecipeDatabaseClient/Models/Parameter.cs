@@ -26,40 +26,40 @@ namespace RecipeDatabaseClient.Models
         /// The label for the parameter in the database standard language. 
         /// </summary>
         [JsonProperty("parameter")]
-        public string ParameterLabel { private get; set; }
+        public string ParameterLabel { get; set; }
 
         /// <summary>
         /// The language independend key to determine label of the parameter in different languages.
         /// </summary>
         [JsonProperty("parameter_identification")]
-        public string ParameterIdentification { private get; set; }
+        public string ParameterIdentification { get; set; }
 
         /// <summary>
         /// An Icon or similar to represent visually represent the parameter.<br />
         /// Will be <c>null</c> if no image was provided in the model.
         /// </summary>
         [JsonProperty("parameter_img")]
-        public Image ParameterImg { private get; set; }
+        public Image ParameterImg { get; set; }
 
         /// <summary>
         /// The label for the parameter value in the database standard language. <br />
         /// For some parameters <see cref="ParameterValueLabel"/> will be <c>null</c>, e.g., Servings.
         /// </summary>
         [JsonProperty("parameter_value")]
-        public string ParameterValue { private get; set; }
+        public string ParameterValue { get; set; }
 
         /// <summary>
         /// The language independend key to determine label(s) of the parameter value.
         /// </summary>
         [JsonProperty("parameter_value_label")]
-        public string ParameterValueLabel { private get; set; }
+        public string ParameterValueLabel { get; set; }
 
         /// <summary>
         /// An Icon or similar to represent visually represent the parameter value.<br />
         /// Will be <c>null</c> if no image was provided in the model.
         /// </summary>
         [JsonProperty("parameter_value_img")]
-        public Image ParameterValueImg { private get; set; }
+        public Image ParameterValueImg { get; set; }
 
         private float? _quantity;
 
@@ -90,23 +90,23 @@ namespace RecipeDatabaseClient.Models
         }
 
         [JsonProperty("quantity_unit")]
-        public string QuantityUnit { private get; set; }
+        public string QuantityUnit { get; set; }
 
         [JsonProperty("quantity_unit_identification")]
-        public string QuantityUnitIdentification { private get; set; }
+        public string QuantityUnitIdentification { get; set; }
 
         [JsonProperty("parameter_order")]
-        public int Order { private get; set; }
+        public int Order { get; set; }
 
         [JsonProperty("parameter_visibility")]
-        public ParameterVisibility Visibility { private get; set; }
+        public ParameterVisibility Visibility { get; set; }
 
         /// <summary>
         /// The Quantity before the calculation of other referenced quantities (e.g. mealplans).<br/>
         /// This is the value that in the editor might be displayed to the editor.<br/>
         /// The client does not need to set this value.
         /// </summary>
-        public float? OriginalQuantity { private get; set; }
+        public float? OriginalQuantity { get; set; }
 
         public enum SteamReleaseState { Passiv = 0, Manual = 1, Fast = 2, Na = -1 }
 

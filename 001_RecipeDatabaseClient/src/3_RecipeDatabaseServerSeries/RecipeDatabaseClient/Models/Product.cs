@@ -9,22 +9,22 @@ namespace RecipeDatabaseClient.Models
     public class Product : BaseUrlModel
     {
         [JsonProperty("image_big")]
-        public Image ImageBig { private get; set; }
+        public Image ImageBig { get; set; }
 
         [JsonProperty("image_small")]
-        public Image ImageSmall { private get; set; }
+        public Image ImageSmall { get; set; }
 
         [JsonProperty("image_pictogram")]
-        public Image ImagePictogram { private get; set; }
+        public Image ImagePictogram { get; set; }
 
         [JsonProperty("identification")]
-        public string Identification { private get; set; }
+        public string Identification { get; set; }
 
         [JsonProperty("description")]
-        public string Description { private get; set; }
+        public string Description { get; set; }
 
         [JsonProperty("web_shop_url")]
-        public Uri WebShopUrl { private get; set; }
+        public Uri WebShopUrl { get; set; }
    
     }
 }

@@ -11,10 +11,10 @@ namespace RecipeDatabaseClient.Models
     public class RecipeDetail : Recipe
     {
         [JsonProperty("recipe_entities")]
-        public List<RecipeEntity> RecipeEntities { private get; set; }
+        public List<RecipeEntity> RecipeEntities { get; set; }
 
         [JsonProperty("allergens_tags")]
-        public List<Tag> Allergens { private get; set; }
+        public List<Tag> Allergens { get; set; }
         
         public class RecipeEntityEmptyException : Exception
         {
@@ -30,7 +30,7 @@ namespace RecipeDatabaseClient.Models
                 RecipeEntities.ForEach(recipeEntity =>
                 {
 
-                    recipeEntity.SupportedCookwareTags.ForEach(cookware =>
+                    recipeEntity.SupportedCookware.ForEach(cookware =>
                     {
                         if (allSupportedCookware.Contains(cookware))
                         {

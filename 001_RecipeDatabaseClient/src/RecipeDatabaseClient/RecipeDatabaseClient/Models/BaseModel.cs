@@ -13,13 +13,13 @@ namespace RecipeDatabaseClient.Models
 
         #region Serialization
         [JsonProperty("id")]
-        public Guid Id { set => _id = value; }
+        public Guid Id { get => _id; set => _id = value; }
         [JsonProperty("label")]
-        public string Label { set => _label = value; }
+        public string Label { get => _label; set => _label = value; }
         [JsonProperty("created")]
-        public DateTime Created { set => _created = value; }
+        public DateTime Created { get => _created; set => _created = value; }
         [JsonProperty("modified")]
-        public DateTime Modified { set => _modified = value; }
+        public DateTime Modified { get => _modified; set => _modified = value; }
         #endregion Serialization
     }
 }

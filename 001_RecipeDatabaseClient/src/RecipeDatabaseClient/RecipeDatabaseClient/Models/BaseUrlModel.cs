@@ -9,7 +9,7 @@ namespace RecipeDatabaseClient.Models
 
         #region Serialization
         [JsonProperty("url")]
-        public Uri Url { set { _url = value; } }
+        public Uri Url { get { return _url; } set { _url = value; } }
         #endregion Serialization
     }
 }

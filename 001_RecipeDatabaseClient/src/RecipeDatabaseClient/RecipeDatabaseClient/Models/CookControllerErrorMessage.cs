@@ -11,13 +11,13 @@ namespace RecipeDatabaseClient.Models
         #region Serialization   
 
         [JsonProperty("title")]
-        public string Title { set => _title = value; }
+        public string Title { get => _title; set => _title = value; }
 
         [JsonProperty("solve_button")]
-        public bool SolveButton { set => _solveButton = value; }
+        public bool SolveButton { get => _solveButton; set => _solveButton = value; }
 
         [JsonProperty("pause_button")]
-        public bool PauseButton { set => _pauseButton = value; }
+        public bool PauseButton { get => _pauseButton; set => _pauseButton = value; }
 
         #endregion Serialization
     }

@@ -21,16 +21,16 @@ namespace RecipeDatabaseClient.Models
 
         #region Serialization
         [JsonProperty("message_id")]
-        public int MessageId { set => _messageId = value; }
+        public int MessageId { get => _messageId; set => _messageId = value; }
 
         [JsonProperty("text")]
-        public string Text { set => _text = value; }
+        public string Text { get => _text; set => _text = value; }
 
         [JsonProperty("help_text")]
-        public string Help { set => _help = value; }
+        public string Help { get => _help; set => _help = value; }
 
         [JsonProperty("image")]
-        public InstructionImage Image { set => _image = value; }
+        public InstructionImage Image { get => _image; set => _image = value; }
         #endregion
     }
 }

@@ -54,16 +54,16 @@ namespace RecipeDatabaseClient.Models
 
         #region Serialization
         [JsonProperty("animation")]
-        public InstructionAnimation Animation { set => _animation = value; }
+        public InstructionAnimation Animation { get => _animation; set => _animation = value; }
 
         [JsonProperty("play_sound")]
-        public Sound PlaySound { set => _playSound = value; }
+        public Sound PlaySound { get => _playSound; set => _playSound = value; }
 
         [JsonProperty("show_message_text")]
-        public bool ShowMessageText { set => _showMessageText = value; }
+        public bool ShowMessageText { get => _showMessageText; set => _showMessageText = value; }
 
         [JsonProperty("show_local_notification")]
-        public bool ShowLocalNotification { set => _showLocalNotification = value; }
+        public bool ShowLocalNotification { get => _showLocalNotification; set => _showLocalNotification = value; }
         #endregion
     }
 }

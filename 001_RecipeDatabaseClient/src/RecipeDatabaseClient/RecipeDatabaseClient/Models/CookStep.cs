@@ -11,13 +11,13 @@ namespace RecipeDatabaseClient.Models
 
 
         [JsonProperty("order")]
-        public int Order { set => _order = value; }
+        public int Order { get => _order; set => _order = value; }
 
         [JsonProperty("label")]
-        public string Label { set => _label = value; }
+        public string Label { get => _label; set => _label = value; }
 
         [JsonProperty("label_alternative")]
-        public string LabelAlternative { set => _labelAlternative = value; }
+        public string LabelAlternative { get => _labelAlternative; set => _labelAlternative = value; }
         
         public string Title => _label;
 

@@ -13,18 +13,22 @@ namespace RecipeDatabaseClient.Models
         private bool _appSettings = false;
 
         [JsonProperty("variations")]
-        public List<CookwareVariation> Variations { set => _variations = value; }
+        public List<CookwareVariation> Variations { get => _variations; set => _variations = value; }
 
         [JsonProperty("total_recipes")]
-        public int TotalRecipes { set => _totalRecipes = value; }
+        public int TotalRecipes { get => _totalRecipes; set => _totalRecipes = value; }
 
         [JsonProperty("order")]
         public int Order { get => _order; set => _order = value; }
 
         [JsonProperty("app_settings")]
-        public bool AppSettings { set => _appSettings = value; }
+        public bool AppSettings { get => _appSettings; set => _appSettings = value; }
 
         #region IFilterTreeItem
+        public string Title => Label;
+
+        public Guid? ItemId => Id;
+
         public Guid? ParentId => null;
 
         public int TreeId => Convert.ToInt32(this.Id);

@@ -11,15 +11,15 @@ namespace RecipeDatabaseClient.Models
 
 
         [JsonProperty("diameter")]
-        public float? Diameter { set => _diameter = value; }
+        public float? Diameter { get => _diameter; set => _diameter = value; }
 
         [JsonProperty("diameter_unit")]
-        public string DiameterUnit { set => _diameterUnit = value; }
+        public string DiameterUnit { get => _diameterUnit; set => _diameterUnit = value; }
 
         [JsonProperty("volume")]
-        public float? Volume { set => _volume = value; }
+        public float? Volume { get => _volume; set => _volume = value; }
 
         [JsonProperty("volume_unit")]
-        public string VolumeUnit { set => _volumeUnit = value; }
+        public string VolumeUnit { get => _volumeUnit; set => _volumeUnit = value; }
     }
 }

@@ -10,11 +10,11 @@ namespace RecipeDatabaseClient.Models
 
         #region Serialization  
         [JsonProperty("identification")]
-        public string Identification { set => _identification = value; }
+        public string Identification { get => _identification; set => _identification = value; }
         [JsonProperty("label")]
-        public string Text { set => _text = value; }
+        public string Text { get => _text; set => _text = value; }
         [JsonProperty("description")]
-        public string Description { set => _description = value; }
+        public string Description { get => _description; set => _description = value; }
         #endregion Serialization
     }
 }

@@ -12,15 +12,15 @@ namespace RecipeDatabaseClient.Models
 
         #region Serialization  
         [JsonProperty("name")]
-        public string Name { set => _name = value; }
+        public string Name { get => _name; set => _name = value; }
         [JsonProperty("email")]
-        public string Email { set => _email = value; }
+        public string Email { get => _email; set => _email = value; }
         [JsonProperty("message")]
-        public string message { set => _message = value; }
+        public string Message { get => _message; set => _message = value; }
         [JsonProperty("app_version_info")]
-        public string AppVersionInfo { set => _appVersionInfo = value; }
+        public string AppVersionInfo { get => _appVersionInfo; set => _appVersionInfo = value; }
         [JsonProperty("recipient_key")]
-        public string RecipientKey { set => _recipientKey = value; }
+        public string RecipientKey { get => _recipientKey; set => _recipientKey = value; }
         #endregion Serialization
     }
 }

@@ -10,10 +10,15 @@ namespace RecipeDatabaseClient.RecipePresentation
         private Image _image;
 
 
-        public string Description { set => _description = value; }
-        public Uri WebShopUrl { set => _webShopUrl = value; }
-        public Image Image { set => _image = value; }
+        public string Description { get => _description; set => _description = value; }
+        public Uri WebShopUrl { get => _webShopUrl; set => _webShopUrl = value; }
+        public Image Image { get => _image; set => _image = value; }
 
+
+        /// <summary>
+        /// The info of an ingredient entry: it has no description, image or shop link of its own.
+        /// </summary>
+        public static SectionEntryInfo Ingredient => new SectionEntryInfo();
 
         public bool OpenLinkInstantly
         {

@@ -15,6 +15,16 @@ namespace RecipeDatabaseClient.Filters
             get => _multiple;
         }
 
+        /// <summary>
+        /// The filters as the query string the server reads, e.g. <c>search=soup&amp;favorites=1</c>.
+        /// </summary>
+        public string ToQueryString()
+        {
+            return _filters == null
+                ? string.Empty
+                : string.Join("&", _filters.Select(kv => $"{System.Uri.EscapeDataString(kv.Key)}={System.Uri.EscapeDataString(kv.Value)}"));
+        }
+
         public void Reset()
         {
             if (_filters != null)

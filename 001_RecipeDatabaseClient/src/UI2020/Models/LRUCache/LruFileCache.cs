@@ -26,6 +26,13 @@ namespace RecipeDatabaseClient.LRUCache
             private set => _orderedKeys = value;
         }
 
+        private const long DefaultMaxSize = 50L * 1024 * 1024;
+
+        public LruFileCache()
+            : this(Path.Combine(Path.GetTempPath(), "RecipeDatabaseClient", "filecache"), DefaultMaxSize, new LruFileCacheHandler())
+        {
+        }
+
         public LruFileCache(string root, long maxSize, ILruFileCacheHandler handler)
         {
             _root = root;
@@ -94,6 +101,12 @@ namespace RecipeDatabaseClient.LRUCache
             _entries.Remove(str);
             _orderedKeys.Remove(str);
             Store();
+        }
+
+        public void Dispose()
+        {
+            if (_entriesPath != null)
+                Store();
         }
 
         static LruFileCache()

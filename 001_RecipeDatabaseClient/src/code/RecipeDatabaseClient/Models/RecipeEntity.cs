@@ -20,7 +20,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("persons")]
         public int Persons
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("persons_calculated")]
         public float PersonsCalculated
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
 
@@ -39,19 +39,19 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("variable_person_number")]
         public bool VariablePersonNumber
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("show_base_recipe_header")]
         public bool ShowBaseRecipeHeader
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("total_time_minutes")]
         public int TotalTimeMinutes
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("preparation_time_minutes")]
         public int? PreparationTimeMinutes
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("supported_cookware")]
         public List<Cookware> SupportedCookware
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("accessories")]
         public List<Accessory> Accessories
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("ingredient_entities")]
         public List<IngredientEntity> IngredientEntities
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -96,43 +96,43 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("recipe_part_entities")]
         public List<RecipePartEntity> RecipePartEntities
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("energy_to_show")]
         public string EnergyToShow
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("energy_kj")]
         public int? Energy // in kilojoules
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("carbohydrates")]
         public int? Carbohydrates
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("sugar")]
         public int? Sugar
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("protein")]
         public int? Protein
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("fat")]
         public int? Fat
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         #endregion

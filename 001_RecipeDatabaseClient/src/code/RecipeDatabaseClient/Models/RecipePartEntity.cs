@@ -37,7 +37,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("order")]
         public int Order
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -46,13 +46,13 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("category")]
         public CategoryKind? Category
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("category_label")]
         public string CategoryLabel
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("recipe_part")]
         public string RecipePart
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("ingredient_entities")]
         public List<IngredientEntity> IngredientEntities
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -80,13 +80,13 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("steps")]
         public List<CookStep> CookSteps
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("parameters")]
         public List<Parameter> Parameters
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         #endregion

@@ -20,7 +20,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("label_it")]
         public string LabelIt
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("label_de")]
         public string LabelDe
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("label_de_de")]
         public string LabelDeDe
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("label_de_ch")]
         public string LabelDeCh
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("label_en")]
         public string LabelEn
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("label_en_uk")]
         public string LabelEnUk
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -74,25 +74,25 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("label_en_us")]
         public string LabelEnUs
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("label_es")]
         public string LabelEs
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
         
         [JsonProperty("label_fr")]
         public string LabelFr
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("label_zh_hans")]
         public string LabelZhHans
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -101,19 +101,24 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("code")]
         public string Code
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
+
+        /// <summary>
+        /// The region's identifier in the feedback form's meal generator: its locale code.
+        /// </summary>
+        public string GeneratorId => Code;
 
         [JsonProperty("order")]
         public int Order
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("url")]
         public Uri Url
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -122,7 +127,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("language_fallback")]
         public bool LanguageFallback
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -131,7 +136,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("main_fallback")]
         public bool MainFallback
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -140,7 +145,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("active_in_app")]
         public bool ActiveInApp
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         #endregion

@@ -19,7 +19,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("tag")]
         public Uri Tag
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("recipe")]
         public Uri Recipe
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("accessory")]
         public Uri Accessory
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -46,13 +46,13 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("cookware")]
         public Uri Cookware
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("view_element")]
         public Uri ViewElement
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("key_value_setting")]
         public Uri KeyValueSetting
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("video")]
         public Uri Video
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("document")]
         public Uri Document
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("cc_ordinary_message")]
         public Uri CookControllerOrdinaryMessage
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("cc_error_message")]
         public Uri CookControllerErrorMessage
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("gc_cc_ordinary_message")]
         public Uri GCControllerOrdinaryMessage
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("gc_cc_error_message")]
         public Uri GCControllerErrorMessage
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("promotion")]
         public Uri Promotion
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         #endregion

@@ -17,7 +17,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("identification")]
         public string Identification
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -26,31 +26,31 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("parent_url")]
         public Uri ParentUrl
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("parent")]
         public Guid? Parent
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("level")]
         public int Level
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("total_recipes")]
         public int TotalRecipes
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         [JsonProperty("order")]
         public int Order
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -58,10 +58,14 @@ namespace RecipeDatabaseClient.Models
         /// </summary>
         public Guid? ParentId { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 
+        public string Title => Label;
+
+        public Guid? ItemId => Id;
+
         [JsonProperty("tree_id")]
         public int TreeId
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         #endregion

@@ -19,7 +19,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("identification")]
         public string Identification
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("url")]
         public Uri Url
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] set => _ = value;
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
         #endregion
