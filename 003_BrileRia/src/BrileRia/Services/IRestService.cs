@@ -1,0 +1,37 @@
+using System.Threading.Tasks;
+using RecipeDatabaseClient.Filters;
+using RecipeDatabaseClient.Models;
+
+namespace BrileRia.Services
+{
+    /// <summary>
+    /// Provides the data of the recipe database server.
+    /// </summary>
+    public interface IRestService
+    {
+        /// <summary>
+        /// Connects to the server and loads its API root, regions, cookware and tags.
+        /// </summary>
+        Task InitializeAsync();
+
+        /// <summary>
+        /// Initializes again when the last initialization did not complete, e.g. after a lost connection.
+        /// </summary>
+        Task TryReInitializeAsync();
+
+        /// <summary>
+        /// Loads a page of cookware with the given filter.
+        /// </summary>
+        Task<PagedResult<Cookware>> LoadAllCookware(BaseFilter filter);
+
+        /// <summary>
+        /// Loads the first page of the recipes that pass the filter.
+        /// </summary>
+        Task<PagedResult<Recipe>> LoadRecipes(BaseFilter filter, int pageSize);
+
+        /// <summary>
+        /// Loads the page of recipes that follows the given one, or null when it is the last.
+        /// </summary>
+        Task<PagedResult<Recipe>> LoadNextRecipes(PagedResult<Recipe> page);
+    }
+}
