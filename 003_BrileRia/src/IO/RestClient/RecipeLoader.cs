@@ -10,6 +10,9 @@ using RecipeDatabaseClient.Models;
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Messenger = GalaSoft.MvvmLight.Messaging.Messenger;
 
 namespace BrileRia.ViewModel.MainVM
 {
@@ -33,7 +36,56 @@ namespace BrileRia.ViewModel.MainVM
     [MethodImpl(MethodImplOptions.NoInlining)]
     public RecipeLoader() 
     {
+      _restService = DependencyService.Get<IRestService>();
       Messenger.Default.Register<RestClientMessage.Language>(this, HandleRestClientMessageLanguage);
+    }
+
+    /// <summary>
+    /// The page of recipes loaded last.
+    /// </summary>
+    public PagedResult<Recipe> CurrentPage => _currentPage;
+
+    /// <summary>
+    /// Forgets the loaded recipes and pages.
+    /// </summary>
+    public void Reset()
+    {
+      _cancelTokenSource?.Cancel();
+      _cancelTokenSource = null;
+      _currentPage = null;
+      _currentFilter = null;
+      Recipes.Clear();
+    }
+
+    /// <summary>
+    /// Loads a page of the recipes that pass the filter into <see cref="Recipes"/>: the first page for a new filter,
+    /// then each call the page after the current one.
+    /// </summary>
+    public async Task LoadRecipesAsync(BaseFilter filter, int pageSize)
+    {
+      if (filter != _currentFilter)
+        Reset();
+      _currentFilter = filter;
+      _isFirstRecipesPageLoading = _currentPage == null;
+      var cancelTokenSource = _cancelTokenSource = new CancellationTokenSource();
+
+      RecipesLoading?.Invoke(this, true);
+      try
+      {
+        var page = _isFirstRecipesPageLoading
+          ? await _restService.LoadRecipes(filter, pageSize)
+          : await _restService.LoadNextRecipes(_currentPage);
+        if (page != null && !cancelTokenSource.IsCancellationRequested)
+        {
+          _currentPage = page;
+          Recipes.AddRange(page.Items);
+        }
+      }
+      finally
+      {
+        _isFirstRecipesPageLoading = false;
+        RecipesLoading?.Invoke(this, false);
+      }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using BrileRia.Services;
 using BrileRia.Storage;
 using BrileRia.Storage.Settings;
+using Xamarin.Forms;
 
 namespace BrileRia.ViewModel
 {
@@ -40,6 +41,12 @@ namespace BrileRia.ViewModel
                 
                 _mainThreadDispatcher.RunOnMainThread(() =>
                 {
+                    if (!_didShowWelcomePages && !Repository.Instance.WelcomePages.Visited && _loadWelcomePagesAction != null)
+                    {
+                        _didShowWelcomePages = true;
+                        _loadWelcomePagesAction();
+                    }
+                    else
                      _loadMainAction();
                 });
             });

@@ -9,6 +9,9 @@ using RecipeDatabaseClient.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Xamarin.Forms;
 
 namespace BrileRia.Model
 {
@@ -78,6 +81,16 @@ namespace BrileRia.Model
         /// </summary>
         public void CleanUp()
         {
+            _initialized = false;
+            if (_client != null)
+            {
+                _client.ClientStateChanged -= RecipeDBClientStateChanged;
+                _client.Dispose();
+                _client = null;
+            }
+            _currentRoot = null;
+            _recipeDetails = new Dictionary<string, RecipeDetail>();
+            _cachedControllerMessages = new Dictionary<string, IEnumerable<CookControllerMessage>>();
         } 
         /// <summary>
         /// Initializes a new instance of <see cref="RestService"/>.
@@ -85,7 +98,76 @@ namespace BrileRia.Model
         public RestService()
         {
             }
+
+        /// <summary>
+        /// Initializes a new instance of <see cref="RestService"/> for the web service at the given base URL.
+        /// </summary>
+        public RestService(string baseUrl) : this()
+        {
+            BaseUrl = baseUrl;
+        }
         #endregion
+
+        private bool _initialized;
+
+        /// <summary>
+        /// Connects to the web service and loads its API root, the regions, all cookware and all tags.
+        /// </summary>
+        public async Task InitializeAsync()
+        {
+            CleanUp();
+            _client = new Client(string.IsNullOrEmpty(BaseUrl) ? null : new Uri(BaseUrl));
+            _client.ClientStateChanged += RecipeDBClientStateChanged;
+
+            _currentRoot = JsonConvert.DeserializeObject<Root>(await _client.GetFile(_client.BaseUrl, CancellationToken.None));
+            _regions = (await LoadAllPages<Region>(new Uri(_client.BaseUrl, "region/"))).ToDictionary(region => region.Code);
+            AllCookwares = await LoadAllPages<Cookware>(_currentRoot.Cookware);
+            _tags = await LoadAllPages<Tag>(_currentRoot.Tag);
+            _initialized = true;
+        }
+
+        /// <summary>
+        /// Initializes again when the last initialization did not complete.
+        /// </summary>
+        public async Task TryReInitializeAsync()
+        {
+            if (!_initialized)
+                await InitializeAsync();
+        }
+
+        /// <summary>
+        /// Loads the items of a list, following the pages' next links.
+        /// </summary>
+        private async Task<List<T>> LoadAllPages<T>(Uri list) where T : JsonModel
+        {
+            var items = new List<T>();
+            var page = await _client.GetPagedResult<T>(null, MaxPageSize, list, true, CancellationToken.None);
+            items.AddRange(page.Items);
+            while (page.Next != null)
+            {
+                page = await _client.GetPagedResult<T>(null, MaxPageSize, page.Next, true, CancellationToken.None);
+                items.AddRange(page.Items);
+            }
+            return items;
+        }
+
+        /// <inheritdoc/>
+        public Task<PagedResult<Cookware>> LoadAllCookware(BaseFilter filter)
+        {
+            return _client.GetPagedResult<Cookware>(filter, MaxPageSize, _currentRoot.Cookware, true, CancellationToken.None);
+        }
+
+        /// <inheritdoc/>
+        public Task<PagedResult<Recipe>> LoadRecipes(BaseFilter filter, int pageSize)
+        {
+            return _client.GetPagedResult<Recipe>(filter, pageSize, _currentRoot.Recipe, true, CancellationToken.None);
+        }
+
+        /// <inheritdoc/>
+        public async Task<PagedResult<Recipe>> LoadNextRecipes(PagedResult<Recipe> page)
+        {
+            return page.Next == null ? null : await _client.GetPagedResult<Recipe>(null, 0, page.Next, true, CancellationToken.None);
+        }
 
 
 
