@@ -887,15 +887,15 @@ namespace ComfortControl
         /// <summary>
         /// Reference to the core, to call its public functions with restricted access
         /// </summary>
-        public ComfortCore Core { set { } }
+        public ComfortCore Core { get { return core; } set { core = value; } }
 
-        public Comfort Inner { set { } }
+        public Comfort Inner { get { return inner; } set { inner = value; } }
 
-        public Comfort Outer { set { } }
+        public Comfort Outer { get { return outer; } set { outer = value; } }
 
-        public Comfort Shell { set { } }
+        public Comfort Shell { get { return shellInstance; } set { SetShell(value); } }
 
-        public virtual void SetShell(Comfort shell) { }
+        public virtual void SetShell(Comfort shell) { this.shell = shellInstance = shell; }
 
         // event definitions
 

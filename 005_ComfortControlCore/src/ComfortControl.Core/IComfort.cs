@@ -69,6 +69,8 @@ namespace ComfortControl
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         int GetSampleTime();
+
+        int RSSI_Value { get; set; }
     }
 
 }

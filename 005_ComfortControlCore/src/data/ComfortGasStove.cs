@@ -13,6 +13,9 @@ namespace ComfortControl
         public override void InitConstants()
         {
             base.InitConstants();
+            // the flame heats the pot walls too: more overshoot after reducing
+            Core.factorConst.COEFF_GRAD_TEMP_OVERSHOOT_S_PCS = 12;
+#if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
             MISF_MIN = 0.5f;            //ulterior detection misfunction factor for low gradient;
             valve_lower_bound = 73F;
 
@@ -21,18 +24,22 @@ namespace ComfortControl
 
             stagnationGrad = 6.6f; //approximated
             steamMainGrad = 9.6f; //approximated
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void SetStoveSettings(StoveSettings sts)
         {
             base.SetStoveSettings(sts);
+#if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
             ValveThreeSettings = false;
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void MisfMan_CheckDryStart()
         {
+#if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
             if (GasPower == DmMainBoard.GasPower.OFF)
             {
                 errorManager.SetSingleErrorImmediate(ErrorManagement.RaiseErrorDrystart);
@@ -52,6 +59,9 @@ namespace ComfortControl
                 stopManager.Error = ErrorManagement.RaiseErrorDrystart;
                 GasPower = state == DM_State.HeatingState ? DmMainBoard.GasPower.LOW_POWER : DmMainBoard.GasPower.OFF;
             }
+#else
+            base.MisfMan_CheckDryStart();
+#endif
         }
     }
 }

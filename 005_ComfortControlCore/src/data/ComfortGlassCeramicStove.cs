@@ -19,6 +19,10 @@ namespace ComfortControl
         public override void InitConstants()
         {
             base.InitConstants();
+            // the glass ceramic plate stays hot: overshoot and slow reaction to new levels
+            Core.factorConst.COEFF_GRAD_TEMP_OVERSHOOT_S_PCS = 25;
+            Core.timeConst.TIME_NEW_POWER_DELAY = 30;
+#if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
             dms2n = 0.35f;
             dmm2n = 0.4f;
             VavlveCloseWindow = 20; // sec
@@ -41,19 +45,23 @@ namespace ComfortControl
             HasSimmer = true;
 
             LowHeatingFilterKoef = 0.12f;
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void SetProcessData(CookProcessData cpd)
         {
             base.SetProcessData(cpd);
+#if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
 		// FIc_AMA_143_44550                                      Ascending                                 Push
             PowerLevelsGlassCeramic = cpd.Overrides.PowerLevels_GC ? new[] { cpd.Overrides.PowerLevels_GCArray[5], cpd.Overrides.PowerLevels_GCArray[4], cpd.Overrides.PowerLevels_GCArray[3], DM_Power_Level } : new int[] { 3, 2, 9, 5 };
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void WaveReset()
         {
+#if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
             if (DebugWave)
                 DueToWave = true;
 
@@ -66,6 +74,9 @@ namespace ComfortControl
                 temperatureManager.DayTau *= 1.05f;
                 temperatureManager.DayTau = Math.Min(temperatureManager.DayTau, 200.0f);
             }
+#else
+            base.WaveReset();
+#endif
         }
     }
 }

@@ -14,18 +14,33 @@ namespace ComfortControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void DetectBoilTemperature() { }
+        public override void DetectBoilTemperature()
+        {
+            base.DetectBoilTemperature();
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SetCookingTime(float cookTime_min, float? softCook_min, float? newTotalTime_min) { }
+        public override void SetCookingTime(float cookTime_min, float? softCook_min, float? newTotalTime_min)
+        {
+            base.SetCookingTime(cookTime_min, softCook_min, newTotalTime_min);
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void SetPIDParameters() { }
+        public override void SetPIDParameters()
+        {
+            base.SetPIDParameters();
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void ComputeAddFoodTemperature() { }
+        public override void ComputeAddFoodTemperature()
+        {
+            base.ComputeAddFoodTemperature();
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void MisfMan_CheckOverboil() { }
+        public override void MisfMan_CheckOverboil()
+        {
+            base.MisfMan_CheckOverboil();
+        }
     }
 }

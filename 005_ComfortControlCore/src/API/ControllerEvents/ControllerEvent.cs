@@ -26,6 +26,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public System.DateTime Timestamp
         {
+            get { return timestamp; }
             set { timestamp = value; }
 
         }

@@ -44,8 +44,18 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public int ID
         {
+            get { return id; }
             set { id = value; }
 
+        }
+
+
+        /// <summary>
+        /// Message ID
+        /// </summary>
+        public int MessageId
+        {
+            get { return id; }
         }
 
 
@@ -56,6 +66,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public int? Seconds
         {
+            get { return seconds; }
             set { seconds = value; }
 
         }
@@ -95,6 +106,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public override ControllerEventType EventType
         {
+            get { return eventType; }
             set { eventType = value; }
 
         }
@@ -135,12 +147,13 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public override ControllerEventType EventType
         {
+            get { return eventType; }
             set { eventType = value; }
 
         }
 
 
-        public UserMessages UserMessage { get; }
+        public UserMessages UserMessage { get; set; }
         #endregion
     }
 
@@ -175,6 +188,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public override ControllerEventType EventType
         {
+            get { return eventType; }
             set { eventType = value; }
 
         }
@@ -187,6 +201,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public int? PowerLevel
         {
+            get { return powerLevel; }
             set { powerLevel = value; }
 
         }
@@ -199,6 +214,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public bool ShowButton
         {
+            get { return showButton; }
             set { showButton = value; }
 
         }
@@ -211,6 +227,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public bool PlaySound
         {
+            get { return playSound; }
             set { playSound = value; }
 
         }
@@ -223,12 +240,13 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public UserMessageKind UserMessageKind
         {
+            get { return userMessageKind; }
             set { userMessageKind = value; }
 
         }
 
 
-        public UserMessages UserMessage { get; }
+        public UserMessages UserMessage { get; set; }
         #endregion
     }
 }

@@ -44,6 +44,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public int PowerLevel
         {
+            get { return powerLevel; }
             set { powerLevel = value; }
 
         }

@@ -36,6 +36,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public int Percent
         {
+            get { return percent; }
             set { percent = value; }
 
         }

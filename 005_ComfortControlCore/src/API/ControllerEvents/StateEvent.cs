@@ -36,12 +36,13 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public DM_State State
         {
+            get { return state; }
             set { state = value; }
 
         }
 
 
-        public CookProcess.State ProcessState { get; }
+        public CookProcess.State ProcessState { get; set; }
         #endregion
     }
 }

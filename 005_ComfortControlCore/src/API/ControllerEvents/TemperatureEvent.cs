@@ -37,6 +37,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public float Current
         {
+            get { return current; }
             set { current = value; }
 
         }

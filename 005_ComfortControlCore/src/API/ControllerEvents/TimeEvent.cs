@@ -46,12 +46,13 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public int Seconds
         {
+            get { return seconds; }
             set { seconds = value; }
 
         }
 
 
-        public TimeSpan TimeSpan { get; }
+        public TimeSpan TimeSpan { get { return TimeSpan.FromSeconds(seconds); } }
         #endregion
     }
 
@@ -86,6 +87,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public override ControllerEventType EventType
         {
+            get { return eventType; }
             set { eventType = value; }
 
         }
@@ -125,6 +127,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public override ControllerEventType EventType
         {
+            get { return eventType; }
             set { eventType = value; }
 
         }
@@ -164,6 +167,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public override ControllerEventType EventType
         {
+            get { return eventType; }
             set { eventType = value; }
 
         }
@@ -203,6 +207,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public override ControllerEventType EventType
         {
+            get { return eventType; }
             set { eventType = value; }
 
         }
@@ -242,6 +247,7 @@ namespace ComfortControl.Facade.ControllerEvents
         /// </summary>
         public override ControllerEventType EventType
         {
+            get { return eventType; }
             set { eventType = value; }
 
         }

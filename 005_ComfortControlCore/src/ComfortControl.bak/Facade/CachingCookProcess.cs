@@ -23,12 +23,27 @@ namespace ComfortControl.Facade
         List<ControllerEvents.Ordinary> _ordinaryMessages;
         #endregion
 
+        #region Constructors
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CachingCookProcess(StoveParameters sp, CookParameters cp, Action<CookProcess, ControllerEvent> controllerEventHandler)
+            : base(sp, cp, controllerEventHandler)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CachingCookProcess(StoveParameters sp, CookParameters cp, Action<CookProcess, ControllerEvent> controllerEventHandler, string appVersion)
+            : base(sp, cp, controllerEventHandler, appVersion)
+        {
+        }
+        #endregion
+
         #region Getters/Setters
         /// <summary>
         /// The current overall process state.
         /// </summary>
         public DM_State CurrentControllerState
         {
+            get { return _currentControllerState; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -39,13 +54,14 @@ namespace ComfortControl.Facade
         public State CurrentProcessState
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get;
+            get { return ToProcessState(_currentControllerState); }
         }
         /// <summary>
         /// The current heat up time, measured from process start.
         /// </summary>
         public TimeSpan CurrentHeatupTime
         {
+            get { return _currentHeatupTime; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -57,6 +73,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public TimeSpan CurrentCookTime
         {
+            get { return _currentCookTime; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -68,6 +85,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public TimeSpan CurrentSteamTime
         {
+            get { return _currentSteamTime; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -79,6 +97,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public TimeSpan CurrentTotalTime
         {
+            get { return _currentTotalTime; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -90,6 +109,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public float? CurrentTemperature
         {
+            get { return _currentTemperature; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -101,6 +121,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public int? CurrentPowerLevel
         {
+            get { return _currentPowerLevel; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -112,6 +133,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public int? CurrentProgressPercent
         {
+            get { return _currentProgressPercent; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -123,6 +145,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public List<ControllerEvents.Ordinary> OrdinaryMessages
         {
+            get { return _ordinaryMessages; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -140,8 +163,9 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandleControlStateNotification(object sender, ControlStateNotificationEventArgs e)
         {
-            this.CurrentControllerState = e.Mode;
-            if (e.Mode == DM_State.COOKING)
+            base.HandleControlStateNotification(sender, e);
+            this.CurrentControllerState = e.State;
+            if (ToProcessState(e.State) == State.Cooking)
             {
                 this.CurrentHeatupTime = TimeSpan.FromTicks(0);
             }
@@ -154,6 +178,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandlePercentNotification(object sender, PercentNotificationEventArgs e)
         {
+            base.HandlePercentNotification(sender, e);
             this.CurrentProgressPercent = e.Percent;
         }
         /// <summary>
@@ -164,6 +189,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandleTemperatureNotification(object sender, TemperatureNotificationEventArgs e)
         {
+            base.HandleTemperatureNotification(sender, e);
             this.CurrentTemperature = e.Temperature;
 
         }
@@ -175,7 +201,8 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandleHeatUpTimeNotification(object sender, TimeNotificationEventArgs e)
         {
-            this.CurrentHeatupTime = TimeSpan.FromSeconds(e.Seconds);
+            base.HandleHeatUpTimeNotification(sender, e);
+            this.CurrentHeatupTime = TimeSpan.FromSeconds(e.Time_sec);
         }
         /// <summary>
         /// Handler method for cook time notifications: ignored for now.
@@ -185,6 +212,8 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandleCookTimeNotification(object sender, TimeNotificationEventArgs e)
         {
+            base.HandleCookTimeNotification(sender, e);
+            this.CurrentCookTime = TimeSpan.FromSeconds(e.Time_sec);
 
         }
         /// <summary>
@@ -195,6 +224,8 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandleSteamTimeNotification(object sender, TimeNotificationEventArgs e)
         {
+            base.HandleSteamTimeNotification(sender, e);
+            this.CurrentSteamTime = TimeSpan.FromSeconds(e.Time_sec);
 
         }
         /// <summary>
@@ -205,6 +236,8 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandleTotalTimeNotification(object sender, TimeNotificationEventArgs e)
         {
+            base.HandleTotalTimeNotification(sender, e);
+            this.CurrentTotalTime = TimeSpan.FromSeconds(e.Time_sec);
 
         }
         /// <summary>
@@ -215,6 +248,8 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandleOrdinaryMessageNotification(object sender, OrdinaryMessageEventArgs e)
         {
+            base.HandleOrdinaryMessageNotification(sender, e);
+            ControllerEvents.Ordinary ordinary = ToOrdinary(e);
             List<ControllerEvents.Ordinary> ordinaryMessages = this._ordinaryMessages;
             if (ordinaryMessages == null)
             {
@@ -224,9 +259,9 @@ namespace ComfortControl.Facade
             {
                 // Note: this handles the case of requiring two different tags
                 if (ordinaryMessages.Count == 0 
-                    || ordinaryMessages[0].GetType() != e.Ordinary.GetType())
+                    || ordinaryMessages[0].GetType() != ordinary.GetType())
                 {
-                    ordinaryMessages.Add(e.Ordinary);                    
+                    ordinaryMessages.Add(ordinary);                    
                 }
             }
         }
@@ -238,7 +273,8 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandlePowerRequestNotification(object sender, PowerRequestNotificationEventArgs e)
         {
-            this.CurrentPowerLevel = e.Manual;
+            base.HandlePowerRequestNotification(sender, e);
+            this.CurrentPowerLevel = e.PowerLevel;
         }
         #endregion
 

@@ -41,6 +41,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public TimeSpan CookTime 
         {
+            get { return _targetCookTime; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -58,6 +59,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public TimeSpan? SoftCookTime
         {
+            get { return _targetMinimumCookTime; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -70,6 +72,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public TimeSpan? UserCookTime
         {
+            get { return _targetMaximumCookTime; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -83,6 +86,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public int Temperature 
         {
+            get { return _temperature; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -97,6 +101,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public float VolumeFactor 
         {
+            get { return _fillVolumeFactor; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -108,6 +113,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public PotFilling PotFilling 
         {
+            get { return _potFilling; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -121,6 +127,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public FoodKind FoodKind
         {
+            get { return _foodKind; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -135,6 +142,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public CookControlStrategy? CookStrategy
         {
+            get { return _cookStrategy; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -146,6 +154,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public bool FragileFood 
         {
+            get { return _fragileFood; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -157,6 +166,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public FoodAddingPoint? AddPoint 
         {
+            get { return _addPoint; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -168,6 +178,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public bool HotStart 
         {
+            get { return _hotStart; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -179,6 +190,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public Cooling Cooling 
         {
+            get { return _cooling; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -190,6 +202,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public bool Sieve 
         {
+            get { return _sieve; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -204,6 +217,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public int MaxHeat 
         {
+            get { return _maxHeat; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -217,6 +231,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public int Altitude 
         {
+            get { return _altitude; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -228,6 +243,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public PotSize PotSize 
         {
+            get { return _potSize; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -241,6 +257,7 @@ namespace ComfortControl.Facade
         /// </summary>
         public bool FoamOrSwell 
         {
+            get { return _foamOrSwell; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {

@@ -17,6 +17,7 @@ namespace ComfortControl.Facade
         readonly IComfort _controller;
         readonly Action<CookProcess, ControllerEvent> _controllerEventHandler;
         readonly CookParameters _cookParameters;
+        readonly StoveParameters _stoveParameters;
 
         bool _eventHandlersAttached;
 
@@ -31,7 +32,8 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CookProcess(StoveParameters sp, CookParameters cp, Action<CookProcess /* this */, ControllerEvent> controllerEventHandler)
         {
-            _controller = ComfortController.Instance(sp);
+            _controller = ComfortController.Instance(sp, cp);
+            _stoveParameters = sp;
             _cookParameters = cp;
             _controllerEventHandler = controllerEventHandler;
         }
@@ -42,7 +44,8 @@ namespace ComfortControl.Facade
                            Action<CookProcess /* this */, ControllerEvent> controllerEventHandler,
                            string appVersion)
         {
-            _controller = ComfortController.Instance(sp);
+            _controller = ComfortController.Instance(sp, cp);
+            _stoveParameters = sp;
             _cookParameters = cp;
             _controllerEventHandler = controllerEventHandler;
             _appVersion = appVersion;
@@ -104,10 +107,11 @@ namespace ComfortControl.Facade
             // Allocate temperature handling facility
             if (_tempDataBuffer == null)
             {
-                _tempDataBuffer = new TempDataBuffer(_controller);
+                _tempDataBuffer = new TempDataBuffer(_controller, TimeProvider);
             }
             
-            _controller.StartControl(this._cookParameters);
+            _controller.SetProcessData(ToProcessData(this._cookParameters, this._stoveParameters));
+            _controller.StartControl();
             _tempDataBuffer.Start();
             
             if (firstTemperature != null)
@@ -134,7 +138,7 @@ namespace ComfortControl.Facade
                 _tempDataBuffer = null;
             }
             
-            _controller.StopControl();
+            _controller.EndControl();
 
             Debug.Assert(_cookLogger != null);
             this._cookLogger?.Dispose();
@@ -151,7 +155,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnNewTemperature(float temperature)
         {
-            _tempDataBuffer.StoreNewTemperature(temperature);
+            _tempDataBuffer?.StoreNewTemperature(temperature);
         }
         /// <summary>
         /// Called from the application when the measured rssi changes.
@@ -163,7 +167,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnNewRssi(int rssi)
         {
-            _controller.TransferPotConnectStatus(rssi);
+            _controller.SignalStrength(rssi);
         }
         /// <summary>
         /// Called from the application when signal connection is lost.
@@ -172,6 +176,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnConnectionLost()
         {
+            _controller.ConnectionLost();
         }
         #region Button event handling
         /// <summary>
@@ -181,7 +186,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnInstructionButtonClicked()
         {
-            _controller.ButtonHeatupStart();
+            _controller.ButtonPressed();
         }
         /// <summary>
         /// Called from the application when error views (any specialization of it):
@@ -197,7 +202,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnErrorButtonClicked(int errorMessageId, ErrorHandling choice = ErrorHandling.SOLVED)
         {
-            _controller.ErrorSolved((int)choice);
+            _controller.ErrorFeedback(errorMessageId, choice);
         }
         #endregion Button event handling
 
@@ -214,7 +219,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnPowerLevelFeedback(int powerLevel, int warmingLevel, int boostLevel)
         {
-            _controller.TransferAppliedPowerLevel(powerLevel, warmingLevel, boostLevel);
+            _controller.PowerLevelFeedback(powerLevel, warmingLevel, boostLevel);
         }
         /// <summary>
         /// Called from the application when the power percent changes.
@@ -226,7 +231,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnPowerPercentFeedback(int powerPercent)
         {
-            _controller.TransferAppliedPowerPercent(powerPercent);
+            _controller.PowerPercentFeedback(powerPercent);
         }
         /// <summary>
         /// Called from the application to signal whether the cooktop sensor detects a pot on or off the stove.
@@ -235,7 +240,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnPotOnCooktopChanged(bool state)
         {
-            _controller.PotPlacedOnCooktop(state);
+            _controller.OnPotOnCooktopChanged(state);
         }
         /// <summary>
         /// Called from the application to pass in the value of the near-range
@@ -245,7 +250,7 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNewCooktopRssi(int rssi)
         {
-            _controller.TransferStoveConnectStatus(rssi);
+            _controller.RSSI_Value = rssi;
         }
         
         /// <summary>
@@ -257,68 +262,80 @@ namespace ComfortControl.Facade
         public int? CalculatedTargetTemperature
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get;
+            get { return (int?)_controller.GetCookProcessData()?.ModifiedCookTemp_C; }
         }
 
         #region Process event handling
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleControlStateNotification(object sender, ControlStateNotificationEventArgs e)
         {
+            Emit(new ControllerState { EventType = ControllerEventType.ControllerState, State = e.State, ProcessState = ToProcessState(e.State) });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandlePercentNotification(object sender, PercentNotificationEventArgs e)
         {
+            Emit(new Progress { EventType = ControllerEventType.Progress, Percent = e.Percent });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleTemperatureNotification(object sender, TemperatureNotificationEventArgs e)
         {
+            Emit(new Temperature { EventType = ControllerEventType.Temperature, Current = e.Temperature });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleNextInteractionTimeNotification(object sender, TimeNotificationEventArgs e)
         {
+            Emit(new NextInteraction { EventType = ControllerEventType.NextInteraction, Seconds = e.Time_sec });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleSteamTimeNotification(object sender, TimeNotificationEventArgs e)
         {
+            Emit(new Steam { EventType = ControllerEventType.Steam, Seconds = e.Time_sec });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleHeatUpTimeNotification(object sender, TimeNotificationEventArgs e)
         {
+            Emit(new Heatup { EventType = ControllerEventType.Heatup, Seconds = e.Time_sec });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleTotalTimeNotification(object sender, TimeNotificationEventArgs e)
         {
+            Emit(new Total { EventType = ControllerEventType.Total, Seconds = e.Time_sec });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleCookTimeNotification(object sender, TimeNotificationEventArgs e)
         {
+            Emit(new Cook { EventType = ControllerEventType.Cook, Seconds = e.Time_sec });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleErrorMessageNotification(object sender, GenericMessageEventArgs e)
         {
+            Emit(new Error { EventType = ControllerEventType.Error, ID = e.MessageID, Seconds = e.TimeInfo });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleConnectionMessageNotification(object sender, GenericMessageEventArgs e)
         {
+            Emit(new Connection { EventType = ControllerEventType.Connection, ID = e.MessageID, Seconds = e.TimeInfo, UserMessage = (UserMessages)e.MessageID });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleOrdinaryMessageNotification(object sender, OrdinaryMessageEventArgs e)
         {
+            Emit(ToOrdinary(e));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandlePowerRequestNotification(object sender, PowerRequestNotificationEventArgs e)
         {
+            Emit(new Power { EventType = ControllerEventType.Power, PowerLevel = e.PowerLevel });
         }
         #endregion
 

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.CompilerServices;
 
 namespace ComfortControl
@@ -13,6 +14,10 @@ namespace ComfortControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void InitConstants()
         {
+            base.InitConstants();
+            // no pressure in a Hotpan: it cooks at the boiling point at most
+            Core.tempConst.TEMP_TARGET_MAX = Core.tempConst.TEMP_BOIL_DEFAULT;
+            Core.tempConst.TEMP_OVERSHOOT_MAX = 3;
         }
 
         /// <summary>
@@ -21,36 +26,46 @@ namespace ComfortControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void ComputeOverheatTemperature()
         {
+            base.ComputeOverheatTemperature();
+            Core.cTemp.maxT = Math.Min(Core.cTemp.maxT, Core.cTemp.boilTemp + Core.tempConst.TEMP_OVERSHOOT_MAX);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void GradientControl()
         {
+            base.GradientControl();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void SM_ExecuteState_LowPowerEnterFromHeating()
         {
+            base.SM_ExecuteState_LowPowerEnterFromHeating();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void SM_ExecuteState_SteamingEnter()
         {
+            // no valve, no pressure to release: cooking ends at once
+            Core.ChangePowerLevel(Core.cPow.powerLevelOffStove);
+            Core.ChangeState(DM_State.CookingEnd);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void SM_ExecuteState_SteamingControl()
         {
+            base.SM_ExecuteState_SteamingControl();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void MisfMan_CheckValveClosure()
         {
+            base.MisfMan_CheckValveClosure();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void MisfMan_CheckStagnation()
         {
+            base.MisfMan_CheckStagnation();
         }
 
         /// <summary>
@@ -59,16 +74,19 @@ namespace ComfortControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void MisfMan_CheckOpening()
         {
+            base.MisfMan_CheckOpening();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void MisfMan_ClearSolvedError()
         {
+            base.MisfMan_ClearSolvedError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void ExitPause()
         {
+            base.ExitPause();
         }
 
         /// <summary>
@@ -79,6 +97,7 @@ namespace ComfortControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void ValveDetection(int nPoints)
         {
+            base.ValveDetection(nPoints);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -89,6 +108,7 @@ namespace ComfortControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void AdaptCookTempAndTime()
         {
+            base.AdaptCookTempAndTime();
         }
 
         /// <summary>
@@ -100,11 +120,13 @@ namespace ComfortControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void SetCookingTime(float cookTime_min, float? softCook_min, float? newTotalTime_min)
         {
+            base.SetCookingTime(cookTime_min, softCook_min, newTotalTime_min);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void ComputeAddFoodTemperature()
         {
+            base.ComputeAddFoodTemperature();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.CompilerServices;
 
 namespace ComfortControl
@@ -15,6 +16,7 @@ namespace ComfortControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void Init()
         {
+            base.Init();
         }
 
         /// <summary>
@@ -23,6 +25,8 @@ namespace ComfortControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void StateMachine()
         {
+            base.StateMachine();
+            AddFoodProcess();
         }
 
         /// <summary>
@@ -31,11 +35,20 @@ namespace ComfortControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void ComputeOverheatTemperature()
         {
+            base.ComputeOverheatTemperature();
+            // mixed food burns on easily: little overheat allowed
+            Core.cTemp.maxT = Math.Min(Core.cTemp.maxT, Core.cTemp.targetTemperature + Core.tempConst.TEMP_OVERSHOOT_MIN);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddFoodProcess()
         {
+            // the food is in once the user confirmed the add food message
+            if (Core.cState.foodState == FoodStates.userAlerted && Core.cState.userConfirmedLevelChange)
+            {
+                Core.cState.foodState = FoodStates.foodIn;
+                Core.cState.userConfirmedLevelChange = false;
+            }
         }
     }
 }

@@ -10,5 +10,16 @@ namespace ComfortControl
         protected ComfortPan()
         {
         }
+
+        /// <summary>
+        /// Constructor wrapping the given layer
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected ComfortPan(Comfort inner)
+        {
+            Inner = inner;
+            inner.Outer = this;
+            Core = inner.Core;
+        }
     }
 }

@@ -10,5 +10,16 @@ namespace ComfortControl
         protected ComfortStove()
         {
         }
+
+        /// <summary>
+        /// Constructor wrapping the given layer
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected ComfortStove(Comfort inner)
+        {
+            Inner = inner;
+            inner.Outer = this;
+            Core = inner.Core;
+        }
     }
 }

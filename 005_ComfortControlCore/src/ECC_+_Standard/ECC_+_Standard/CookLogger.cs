@@ -34,7 +34,7 @@ namespace ComfortControl
         }
     }
 
-    public sealed class CookLogger
+    public sealed class CookLogger : IDisposable
     {
         private string _cookLog;
         private string _tempLog;
@@ -64,6 +64,43 @@ namespace ComfortControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CookLogger(string appVersion)
         {
+            _appVersion = appVersion;
+        }
+
+        private System.IO.StreamWriter _writer;
+
+        /// <summary>
+        /// Logger writing the cook log to the given file
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CookLogger(string appVersion, string path)
+        {
+            _appVersion = appVersion;
+            _cookLog = path;
+        }
+
+        /// <summary>
+        /// Opens the log file and writes the header
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void StartLogging()
+        {
+            _writer = new System.IO.StreamWriter(_cookLog, false);
+            _writer.WriteLine("Version; " + _appVersion);
+            _writer.WriteLine(LogData.HEADER);
+            _startTime = DateTime.Now;
+            _logStarted = true;
+        }
+
+        /// <summary>
+        /// Closes the log file
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Dispose()
+        {
+            _logStarted = false;
+            _writer?.Dispose();
+            _writer = null;
         }
 
         // INTERFACE

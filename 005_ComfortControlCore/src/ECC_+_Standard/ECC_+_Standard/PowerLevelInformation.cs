@@ -12,8 +12,8 @@ namespace ComfortControl
 
         public TemperaturePoint(double temp, double time) => (this.temp, this.time) = (temp, time);
 
-        public double Temp { set => temp = value; }
-        public double Time { set => time = value; }
+        public double Temp { get => temp; set => temp = value; }
+        public double Time { get => time; set => time = value; }
     }
 
     public class PotInformation
@@ -46,11 +46,11 @@ namespace ComfortControl
             instanceCounter++;
         }
 
-        public double MeanGradient { set => gradientAverage = value; }
-        public bool CausedOvertemp { set => causedOvertemp = value; }
-        public TemperaturePoint PointIn { set => pointIn = value; }
-        public TemperaturePoint PointMin { set => pointMin = value; }
-        public TemperaturePoint PointMax { set => pointMax = value; }
-        public TemperaturePoint PointOut { set => pointOut = value; }
+        public double MeanGradient { get => gradientAverage; set => gradientAverage = value; }
+        public bool CausedOvertemp { get => causedOvertemp; set => causedOvertemp = value; }
+        public TemperaturePoint PointIn { get => pointIn; set => pointIn = value; }
+        public TemperaturePoint PointMin { get => pointMin; set => pointMin = value; }
+        public TemperaturePoint PointMax { get => pointMax; set => pointMax = value; }
+        public TemperaturePoint PointOut { get => pointOut; set => pointOut = value; }
     }
 }

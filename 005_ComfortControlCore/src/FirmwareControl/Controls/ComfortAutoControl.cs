@@ -76,6 +76,9 @@ namespace ComfortControl
                 case cCookingEnd:
                     SM_ExecuteState_CookingEnd();
                     break;
+                default:
+                    base.StateMachine();
+                    break;
             }
         }
 

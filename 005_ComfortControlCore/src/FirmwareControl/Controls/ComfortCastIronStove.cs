@@ -18,7 +18,9 @@ namespace ComfortControl
 
         public override void InitConstants()
         {
+#if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
             MisfunctionManagerTimerValue = 20.0;
+#endif
 
             gradFootPoint = new TemperaturePoint();
             gradTopPoint = new TemperaturePoint();
@@ -26,6 +28,9 @@ namespace ComfortControl
             tempGradPoint = 0;
 
             base.InitConstants();
+            // the cast iron plate stores much heat: large overshoot, very slow reaction
+            Core.factorConst.COEFF_GRAD_TEMP_OVERSHOOT_S_PCS = 40;
+            Core.timeConst.TIME_NEW_POWER_DELAY = 60;
         }
 
         public override void SetProcessData(CookProcessData cpd)
@@ -44,6 +49,7 @@ namespace ComfortControl
 
         protected void GradTopPointDetection()
         {
+#if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
             if (temperatureGradient
                 && lastPowerLevel == boostLevel
                 && bottomSensorTemp > FastWarmingTopBottomMinimumTemp
@@ -57,10 +63,12 @@ namespace ComfortControl
 
                 tempGradPoint = 0;
             }
+#endif
         }
 
         protected void GradFootPointDetection()
         {
+#if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
             if (!setTempGradPoint)
             {
                 tempGradPoint = topSensorTemp;
@@ -78,6 +86,7 @@ namespace ComfortControl
                 gradFootPoint.temp = topSensorTemp;
                 gradFootPoint.time = DateTime.Now;
             }
+#endif
         }        
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using ComfortControl.Facade.DmInterface;
 using System.Runtime.CompilerServices;
 
 namespace ComfortControl
@@ -28,8 +27,14 @@ namespace ComfortControl
         public int Length
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return arr.Length;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                Array.Resize(ref arr, value);
             }
         }
 
@@ -51,6 +56,11 @@ namespace ComfortControl
         public PowerLevelInformation this[int i]
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return arr[bind(0, arr.Length - 1, i)];
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // natural input index, bound liefert den zulässigen Integer zurück
@@ -58,6 +68,14 @@ namespace ComfortControl
 
                 arr[val] = value;
             }
+        }
+
+        /// <summary>
+        /// Binds the index to the range [min, max].
+        /// </summary>
+        static int bind(int min, int max, int i)
+        {
+            return Math.Max(min, Math.Min(max, i));
         }
     }
 }

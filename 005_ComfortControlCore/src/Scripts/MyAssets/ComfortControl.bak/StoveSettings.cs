@@ -1,4 +1,3 @@
-using ComfortControl.Facade.DmInterface;
 using System.Runtime.CompilerServices;
 
 namespace ComfortControl
@@ -21,6 +20,7 @@ namespace ComfortControl
 
 		public StoveKind Stovekind
 		{
+			get { return stovekind; }
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
@@ -29,6 +29,7 @@ namespace ComfortControl
 		}
 		public ControlKind ControlKind
 		{
+			get { return controlKind; }
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
@@ -37,6 +38,7 @@ namespace ComfortControl
 		}
 		public int PowerLevels
 		{
+			get { return powerLevels; }
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
@@ -45,6 +47,7 @@ namespace ComfortControl
 		}
 		public bool HasBoost
 		{
+			get { return hasBoost; }
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
@@ -53,6 +56,7 @@ namespace ComfortControl
 		}
 		public PowerCurve PowerCurve
 		{
+			get { return bh; }
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{

@@ -30,13 +30,26 @@ namespace ComfortControl
 		// Do not make readonly because parameter has influence on historic messurement
 		static readonly float GRADIENT_GROWTH_LIMITATION;
 
+		static TempDataBuffer()
+		{
+			NATIVE_SAMPLE_TIME = 1000;
+			COM_LOSS_ALARM_DELAY = 60000;
+			MAX_TOLERANCE_OFFLINE_VALUES = 6;
+			TIMER_EXECUTION_JITTER_TOLERANCE = 500;
+			VALUE_AGE_TOLERANCE_MS = 20000;
+			GRADIENT_GROWTH_LIMITATION = 0.5f;
+		}
+
 		#endregion
 
 		#region members
 
-		Timer t_alarm;
-		Timer t_controlLoop;
-		Timer t_storeDelay;
+		ITimer t_alarm;
+		ITimer t_controlLoop;
+		ITimer t_storeDelay;
+
+		// source of the time and the timers
+		readonly TimeProvider clock;
 
 		// Value/timestamp buffer and number count of ringly undelivered inValues
 		double inBufferTimestamp;
@@ -87,7 +100,17 @@ namespace ComfortControl
 		public float LastTemperature
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get;
+			get { return lastTemperature; }
+		}
+
+		DateTime Now
+		{
+			get { return clock.GetLocalNow().DateTime; }
+		}
+
+		static TimeSpan Ms(int milliseconds)
+		{
+			return TimeSpan.FromMilliseconds(milliseconds);
 		}
 
 		#endregion
@@ -95,15 +118,19 @@ namespace ComfortControl
 		#region constructor
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public TempDataBuffer(IComfort controller)
+		public TempDataBuffer(IComfort controller, TimeProvider clock = null)
 		{
+			this.clock = clock ?? TimeProvider.System;
+			CONTROLLER_SAMPLE_TIME = controller.GetSampleTime() > 0 ? controller.GetSampleTime() : NATIVE_SAMPLE_TIME;
+			controller.ControlStartedNotification += ControllerStartedHandler;
+
 			lockTimerExecution = new object();
 			lockLSEAccess = new object();
 
 			this.controller = controller;
 
 			// Set System Data
-			startTime = DateTime.Now;
+			startTime = Now;
 
 			// Minutes in DateTime (see ToMinutes(), don't mind at this time)
 			inBufferTimestamp = 0.0;
@@ -124,7 +151,7 @@ namespace ComfortControl
 		{
 			// Control Loop damit der Sample-Counter und der Temperaturnotifier hochzählen 
 			isStarted = true;
-			this.t_controlLoop = new Timer(StoreBufferedTemperature, this, CONTROLLER_SAMPLE_TIME, CONTROLLER_SAMPLE_TIME);
+			this.t_controlLoop = clock.CreateTimer(StoreBufferedTemperature, this, Ms(CONTROLLER_SAMPLE_TIME), Ms(CONTROLLER_SAMPLE_TIME));
 
 			// Now just wait for the signon
 		}
@@ -170,11 +197,11 @@ namespace ComfortControl
 
 			if(t_alarm != null)
 			{
-				t_alarm.Change(COM_LOSS_ALARM_DELAY, Timeout.Infinite);
+				t_alarm.Change(Ms(COM_LOSS_ALARM_DELAY), Timeout.InfiniteTimeSpan);
 			}
 			else
 			{
-				t_alarm = new Timer(ConnectionLost, null, COM_LOSS_ALARM_DELAY, Timeout.Infinite);
+				t_alarm = clock.CreateTimer(ConnectionLost, null, Ms(COM_LOSS_ALARM_DELAY), Timeout.InfiniteTimeSpan);
 			}
 		}
 
@@ -184,11 +211,11 @@ namespace ComfortControl
 		{
 			if(t_storeDelay == null)
 			{
-				t_storeDelay = new Timer(StoreBufferedTemperature, null, 10000 + CONTROLLER_SAMPLE_TIME, Timeout.Infinite);
+				t_storeDelay = clock.CreateTimer(StoreBufferedTemperature, null, Ms(10000 + CONTROLLER_SAMPLE_TIME), Timeout.InfiniteTimeSpan);
 			}
 			else
 			{
-				t_storeDelay.Change(10000 + CONTROLLER_SAMPLE_TIME, Timeout.Infinite);
+				t_storeDelay.Change(Ms(10000 + CONTROLLER_SAMPLE_TIME), Timeout.InfiniteTimeSpan);
 			}
 		}
 
@@ -197,8 +224,8 @@ namespace ComfortControl
 		private void PushNewTempValue(object caller)
 		{
 			timestamp = inBufferTimestamp;
-			t1 = ((DateTime.Now - startTime).TotalMilliseconds);
-			lastTime = DateTime.Now;
+			t1 = ((Now - startTime).TotalMilliseconds);
+			lastTime = Now;
 
 			ConnectionLost(this);
 		}
@@ -218,6 +245,10 @@ namespace ComfortControl
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void StoreNewTemperature(double newTemp)
 		{
+			lock(lockTimerExecution)
+			{
+			lastTemperature = (float)newTemp;
+			NotifyBLETemperature(lastTemperature);
 			if(isStarted == false)
 			{
 				inBufferTemp = newTemp;
@@ -225,14 +256,21 @@ namespace ComfortControl
 			}
 
 			this.inBufferTemp = newTemp;
-			this.inBufferTimestamp = (DateTime.Now - startTime).TotalMilliseconds;
+			this.inBufferTimestamp = (Now - startTime).TotalMilliseconds;
+			lastTime = Now;
 
 			isConnected = true;
+			countOfflineValues = 0;
+			if(t_alarm != null)
+			{
+				t_alarm.Dispose();
+				t_alarm = null;
+			}
 
 			// delay start with sample time
 			if(controllerStarted == false)
 				StartStorageDelay();
-
+			}
 		}
 
 		#endregion
@@ -242,7 +280,9 @@ namespace ComfortControl
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void StoreBufferedTemperature(object caller)
 		{
-			if(controller == null)
+			lock(lockTimerExecution)
+			{
+			if(controller == null || lastTime == default(DateTime))
 				return;
 
 
@@ -250,7 +290,7 @@ namespace ComfortControl
 			// or whether the very last sample was to far away from now
 
 			// first Value OR (real time exceeds) last received value + limit
-			if((lastTime == null) || ((DateTime.Now - lastTime).TotalMilliseconds > VALUE_AGE_TOLERANCE_MS))
+			if((lastTime == null) || ((Now - lastTime).TotalMilliseconds > VALUE_AGE_TOLERANCE_MS))
 			{
 				// if nenough offline counts
 				if(countOfflineValues > MAX_TOLERANCE_OFFLINE_VALUES)
@@ -280,6 +320,9 @@ namespace ComfortControl
 				t1 = 0.00;
 			}
 
+			// feed the sample into the controller
+			controller.ControlLoopSupervision((float)this.inBufferTemp, (Now - startTime).TotalMilliseconds, isConnected);
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -305,7 +348,7 @@ namespace ComfortControl
 		private void ConnectionLost(object sender)
 		{
 #if !STRINGS_V2
-			controller.Error(131, null);
+			controller?.ConnectionLost();
 #endif
 		}
 
