@@ -48,6 +48,23 @@ namespace Tests.Cook
             Assert.Equal(0, run.Process.CurrentPowerLevel);
         }
 
+        [Fact]
+        public void SoftCookingWithTheStoveOffThenSteamingEndTheRun()
+        {
+            CookRun run = new CookRun(ControlKind.Automatic, Cooling.slow, TimeSpan.FromMinutes(5));
+
+            run.RunUntil(() => run.State == DM_State.CookingEnd, TimeSpan.FromMinutes(60));
+
+            DM_State[] states = run.Events.OfType<ControllerState>().Select(s => s.State).ToArray();
+            int off = Array.IndexOf(states, DM_State.PowerOffControl);
+            Assert.True(Array.IndexOf(states, DM_State.LowPowerControl) < off && off < Array.IndexOf(states, DM_State.SteamingEnter));
+            Assert.Equal(DM_State.CookingEnd, states.Last());
+            int offAt = run.Events.FindIndex(e => e is Ordinary o && o.UserMessage == UserMessages.OffSoftCooking);
+            Assert.Equal(0, run.Events.Take(offAt).OfType<Power>().Last().PowerLevel);
+            Assert.DoesNotContain(run.Events.Skip(offAt), e => e is Power);
+            Assert.Contains(run.Events, e => e is Ordinary o && o.UserMessage == UserMessages.SteamSlow);
+        }
+
         [Theory]
         [InlineData("Gas", ControlKind.Automatic, PotSize.HP22_3_L, FoodKind.pasty, typeof(ComfortMiscellaneousFood), typeof(ComfortAutoControl), typeof(ComfortHotpanPan), typeof(ComfortGasStove))]
         [InlineData("Induction", ControlKind.Manual, PotSize.DM22_6_L, FoodKind.liquid, typeof(ComfortStandardFood), typeof(ComfortManualControl), typeof(ComfortTelladexPan), typeof(ComfortInductionStove))]
@@ -95,14 +112,20 @@ namespace Tests.Cook
         }
 
         [Fact]
-        public void StopEndsTheProcess()
+        public void UserStopPausesThenEndsTheProcess()
         {
             CookRun run = new CookRun();
             string log = System.IO.Path.GetTempFileName();
             run.Process.EnableLogging("test", log);
             run.RunUntil(() => run.State == DM_State.LowPowerControl, TimeSpan.FromMinutes(30));
 
-            run.Process.Stop();
+            run.Process.StopClicked();
+            run.RunUntil(() => false, TimeSpan.FromSeconds(10));
+            Assert.Equal(DM_State.Pause, run.State);
+            Assert.Equal(0, run.Level);
+            Assert.Contains(run.Events, e => e is Ordinary o && o.UserMessage == UserMessages.Pause);
+
+            run.Process.EndByUser(CookProcess.StopReason.Cancel);
             int count = run.Events.Count;
             run.RunUntil(() => false, TimeSpan.FromMinutes(5));
 

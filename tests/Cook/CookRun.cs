@@ -22,7 +22,7 @@ namespace Tests.Cook
         public bool Sending = true;
         public TimeSpan Elapsed;
 
-        public CookRun(ControlKind control = ControlKind.Automatic)
+        public CookRun(ControlKind control = ControlKind.Automatic, Cooling cooling = Cooling.passive, TimeSpan? softCookTime = null)
         {
             StoveParameters stove = new StoveParameters("Induction", Levels.ToString(), false, "4", "comfortHigh", new Metrics(0, 1013.25)) { Control = control };
             CookParameters cook = new CookParameters
@@ -32,7 +32,8 @@ namespace Tests.Cook
                 PotFilling = PotFilling.filling_05,
                 FoodKind = FoodKind.small_pieces,
                 PotSize = PotSize.DM22_4_L,
-                Cooling = Cooling.passive,
+                Cooling = cooling,
+                SoftCookTime = softCookTime,
                 AddPoint = FoodAddingPoint.FromBeginning
             };
             Process = new CachingCookProcess(stove, cook, (process, e) =>

@@ -718,7 +718,6 @@ namespace ComfortControl
         {
             cState.LSE_Temperature.AddValue(timestamp / 1000.0, tempIn);
             shell.AddTempCurveValue(this);
-            shell.CheckTempCurve(tempIn, cState.LSE_Temperature.Slope, cGrad.temp2nd_deriv);
         }
 
         public override void AddTempCurveValue(object sender)

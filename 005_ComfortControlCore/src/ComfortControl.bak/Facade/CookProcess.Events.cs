@@ -13,6 +13,31 @@ namespace ComfortControl.Facade
         /// </summary>
         public TimeProvider TimeProvider { get; set; } = TimeProvider.System;
 
+        /// <summary>
+        /// Why the user ends the cook process.
+        /// </summary>
+        public enum StopReason
+        {
+            Cancel
+        }
+
+        /// <summary>
+        /// Called from the application when the user clicks stop: the controller pauses (stove off)
+        /// until the user ends the process (<see cref="EndByUser"/>) or resumes it (<see cref="OnErrorButtonClicked"/>).
+        /// </summary>
+        public void StopClicked()
+        {
+            _controller.ErrorFeedback(0, ErrorHandling.PAUSED);
+        }
+
+        /// <summary>
+        /// Called from the application when the user ends the cook process.
+        /// </summary>
+        public void EndByUser(StopReason reason)
+        {
+            Stop();
+        }
+
         void AttachEventHandlers()
         {
             _controller.ControlStateNotification += HandleControlStateNotification;
