@@ -568,6 +568,14 @@ namespace ComfortControl
         {
             cProc.cookProcessData = cpd;
             cProc.coolingBehaviourUserSelection = cpd.CoolingBehaviour;
+            // pot of the size: its volume in litres, 18 or 22 cm diameter
+            float radius = cpd.Potsize == PotSize.HP18_2_L ? 0.09f : 0.11f;
+            cProc.potAttributes = new PotAttributes
+            {
+                Radius_m = radius,
+                Height_m = (float)((int)cpd.Potsize / 1000.0 / (Math.PI * radius * radius)),
+                Mass_kg = cpd.Pottype == PotType.Hotpan ? 1.5f : 2.5f
+            };
             shell.CalculateBoilTemperature();
             cTemp.targetTemperature = shell.SetTargetTemperature(cpd.CookTemp_C);
             cpd.OrigCookTemp_C = cTemp.targetTemperature;
