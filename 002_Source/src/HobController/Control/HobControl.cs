@@ -338,6 +338,7 @@ namespace HobController.Control
 			_cancellationCountDownSeconds = cancellationCountdown;
 
 			_hobManager = new HobManager(this, hobService);
+			_hobManager.Initialize();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
