@@ -97,9 +97,9 @@ namespace Tests.Hob
             using var hob = new SimulatedHobService();
             var recorder = new RecordingHobDelegate();
             var manager = new HobManager(recorder, hob, maxLevelRetries: 2, scanningDurationMs: WriteTimeoutMs, deviceNames: new List<string> { "EgoHob" });
+            var device = ConnectFirstHob(manager, recorder);
             try
             {
-                var device = ConnectFirstHob(manager, recorder);
 
                 // the hob has no area 7: it takes the write and never reports that area
                 Assert.False(await manager.AdjustLevel(device, new ControlAreaChange(7, ControlArea.LevelType.Normalized, 40)));
@@ -114,6 +114,9 @@ namespace Tests.Hob
             }
             finally
             {
+                // the disconnect, after the hob's last reports, leaves the write lock free for the next test
+                manager.Disconnect(device);
+                Next(recorder.Disconnections);
                 manager.StopDiscovery();
                 manager.Dispose();
             }
@@ -125,9 +128,9 @@ namespace Tests.Hob
             using var hob = new SimulatedHobService();
             var recorder = new RecordingHobDelegate();
             var manager = new HobManager(recorder, hob, maxLevelRetries: 2, scanningDurationMs: WriteTimeoutMs, deviceNames: new List<string> { "EgoHob" });
+            var device = ConnectFirstHob(manager, recorder);
             try
             {
-                var device = ConnectFirstHob(manager, recorder);
 
                 // in extended control HobManager holds level writes back
                 hob.SetExtendedControl(true);
@@ -153,6 +156,9 @@ namespace Tests.Hob
             }
             finally
             {
+                // the disconnect, after the hob's last reports, leaves the write lock free for the next test
+                manager.Disconnect(device);
+                Next(recorder.Disconnections);
                 manager.StopDiscovery();
                 manager.Dispose();
             }

@@ -46,7 +46,6 @@ namespace BrileRia.Platform.Hob
         private List<string> _deviceNamePrefixes = new List<string>();
         private HobDevice _connected;
         private bool _subscribed;
-        private bool _reported;
         private bool _extendedControl;
 
         public event EventHandler<BluetoothAdapterState> OnBluetoothAdapterStateChanged;
@@ -65,7 +64,7 @@ namespace BrileRia.Platform.Hob
         public short HobWidth { get; set; } = 600;
         public short HobHeight { get; set; } = 520;
         public bool IsOn { get; set; } = true;
-        public int AdvertisingIntervalMs { get; set; } = 50;
+        public int AdvertisingIntervalMs { get; set; } = 100;
         public byte[] Curve { get; set; } = { 0, 6, 12, 20, 30, 42, 56, 72, 88, 100 };
         public List<Zone> Zones { get; } = new List<Zone>();
 
@@ -90,7 +89,6 @@ namespace BrileRia.Platform.Hob
             lock (_lock)
             {
                 _deviceNamePrefixes = deviceNamePrefixes ?? new List<string>();
-                _reported = false;
                 if (_advertising != null)
                 {
                     return;
@@ -102,12 +100,12 @@ namespace BrileRia.Platform.Hob
             var token = _advertising.Token;
             Task.Run(async () =>
             {
+                // the hob advertises every interval while it is not connected; the scan reports each advertisement
                 while (!token.IsCancellationRequested)
                 {
-                    // like the platform's scan, each advertising hob is reported once per scan (again after a disconnect)
-                    if (_connected == null && !_reported && MatchesPrefixes())
+                    await Task.Delay(AdvertisingIntervalMs, token).ContinueWith(_ => { });
+                    if (_connected == null && MatchesPrefixes() && !token.IsCancellationRequested)
                     {
-                        _reported = true;
                         Enqueue(() => OnPeripheralDiscovered?.Invoke(this, new BluetoothScanResult
                         {
                             PeripheralIdentifier = Identifier,
@@ -118,7 +116,6 @@ namespace BrileRia.Platform.Hob
                             ManufacturerData = Encoding.UTF8.GetBytes(ModelNumber)
                         }));
                     }
-                    await Task.Delay(AdvertisingIntervalMs, token).ContinueWith(_ => { });
                 }
             });
         }
@@ -152,7 +149,6 @@ namespace BrileRia.Platform.Hob
             }
             _connected = null;
             _subscribed = false;
-            _reported = false;
             device.State = BluetoothPeripheralState.Disconnected;
             Enqueue(() => OnPeripheralDisconnected?.Invoke(this, device));
         }

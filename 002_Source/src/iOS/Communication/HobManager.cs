@@ -81,8 +81,8 @@ namespace HobController.Communication
 
         public void StartScanning()
         {
+            StartScanBatchReporting(); // first, so that the list the scan results go to exists
             _hobService.StartScanning(_deviceNamePrefixes);
-            StartScanBatchReporting();
         }
 
         private async void StartScanBatchReporting()
