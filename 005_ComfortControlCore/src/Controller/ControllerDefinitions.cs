@@ -293,12 +293,5 @@ namespace ComfortControl
         MASK_ERRORKIND = 0x7FFFFFFC
     }
 
-    /// <summary>
-    /// Stove kinds
-    /// </summary>
-    public enum StoveKind
-    {
-        WOK = 0, RHK, BRAZIER, GASSTOVE, VESTA, MARIA, GENERIC
-    }
     #endregion
 }
