@@ -72,12 +72,12 @@ namespace HobController.Control
 					switch (task.TaskKind)
 					{
 						case WriteLevelTask.Kind.Sensor:
-							var okSensor = await _hob.SetSensorLevelAsync(_areaId.Value, task.Percent);
+							var okSensor = await _hobManager.SetSensorLevelAsync(_hob, _areaId.Value, task.Percent);
 							OnDidSetLevel(okSensor);
 							break;
 
 						case WriteLevelTask.Kind.Discrete:
-							var okDiscrete = await _hob.SetDiscreteLevelAsync(_areaId.Value, task.Normal.Value, task.Boost.Value, task.Warming.Value);
+							var okDiscrete = await _hobManager.SetDiscreteLevelAsync(_hob, _areaId.Value, task.Normal.Value, task.Boost.Value, task.Warming.Value);
 							OnDidSetLevel(okDiscrete);
 							break;
 
@@ -107,7 +107,7 @@ namespace HobController.Control
 					var device = _hob;
 					if (device != null)
 					{
-						device.GetRSSI();
+						_hobManager.ReadRssi(device);
 					}
 					await Task.Delay(TimeSpan.FromSeconds(RssiReadIntervalSeconds));
 				}
@@ -148,30 +148,32 @@ namespace HobController.Control
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Connected(HobDevice device)
 		{
+			_hob = device;
+			StartRssiReader();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ServiceDiscoveryFinished(HobDevice device)
 		{
 			// Read Nano HOB Service
-			if (_hob.NanoHobService != null)
-				device.GetHobConfiguration();
+			if (device.Configuration == null)
+				_hobManager.ReadHobConfiguration(device);
 			else
 			{
-				device.GetRSSI();
-				device.GetCurrentStatus();
+				_hobManager.ReadRssi(device);
+				_hobManager.ReadHobStatus(device);
 			}
 
             // Subscribe and get all status and read characteristics.
-            device.SubscribeCharacteristic(device.SerialNumberChar);
-            device.GetSerialNumber();
+            _hobManager.SubscribeToConnectedDevice(device);
+            _hobManager.ReadSerialNumber(device);
 
 			// Subscribe to the control area characteristic for state changes
-			device.SubscribeCharacteristic(device.ControlAreaStatusChar);
+			_hobManager.SubscribeToConnectedDevice(device);
 
 			// Get initial control area state
-			device.GetControlAreaStatus(0x00);
-			device.GetControlAreaStatus(0x01);
+			_hobManager.ReadAreaStatus(device, 0x00);
+			_hobManager.ReadAreaStatus(device, 0x01);
 
 			isConnecting = false;
 
@@ -226,6 +228,13 @@ namespace HobController.Control
 			// Check if extended control timer expired
 			CheckExtendedControlTimeout(device, status);
 
+			// Keep whether a pot stands on the selected control area
+			if (this._areaId == status.AreaId && this._potOnControlArea != status.PotOnArea)
+			{
+				this._potOnControlArea = status.PotOnArea;
+				OnPotOnAreaChanged?.Invoke(this, status.PotOnArea);
+			}
+
 			// Check whether the user intervened on the control area
 			CheckUserIntervention();
 
@@ -274,7 +283,7 @@ namespace HobController.Control
 			if (isHardOff && this.IsAtOnePercent)
 			{
 				CurrentCookingState = CookingState.Recovering;
-				_hob.GetCurrentStatus();
+				_hobManager.ReadHobStatus(_hob);
 			}
 		}
 
@@ -365,7 +374,7 @@ namespace HobController.Control
 		{
 			_hobManager.StopDiscovery();
 			_hobManager.Disconnect(_hob);
-			_hob?.Dispose();
+			_hob?.ResetAllLiveStates();
 
 			_potOnControlArea = null;
 			_areaId = null;
@@ -511,7 +520,7 @@ namespace HobController.Control
 			var device = _hob;
 			
 			// read current status
-			device.GetCurrentStatus();
+			_hobManager.ReadHobStatus(device);
 
 			// compute the target sensor level
 			// adjust the slider menu accordingly
@@ -596,7 +605,7 @@ namespace HobController.Control
 
 					// Issue a status read
 					// (to check on the extendend control state)			
-					_hob.GetCurrentStatus();
+					_hobManager.ReadHobStatus(_hob);
 				}
 				else
 				{
@@ -619,7 +628,7 @@ namespace HobController.Control
 
 					// Issue a status read
 					// (to check on the extendend control state)
-					_hob.GetCurrentStatus();
+					_hobManager.ReadHobStatus(_hob);
 				}
 				else
 				{
@@ -662,7 +671,8 @@ namespace HobController.Control
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ReadControlAreaStatus(byte areadId)
 		{
-			_hob?.GetControlAreaStatus(areadId);
+			if (_hob != null)
+				_hobManager.ReadAreaStatus(_hob, areadId);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -745,7 +755,7 @@ namespace HobController.Control
 
 			if(CurrentCookingState == CookingState.Cancelled) 
 			{
-				_hob.GetCurrentStatus();
+				_hobManager.ReadHobStatus(_hob);
 			} 
 			else 
 			{
@@ -753,7 +763,7 @@ namespace HobController.Control
 				{
 					case CookingState.Running:
 					case CookingState.Setup:
-						this._hob.GetCurrentStatus();
+						_hobManager.ReadHobStatus(this._hob);
 						break;
 
 					case CookingState.InterruptionUserIntervention:
@@ -763,7 +773,7 @@ namespace HobController.Control
 						break;
 
 					case CookingState.Recovering:
-						this._hob.GetCurrentStatus();
+						_hobManager.ReadHobStatus(this._hob);
 						break;
 
                     case CookingState.InterruptionDisconnected:
@@ -791,7 +801,7 @@ namespace HobController.Control
 			{
 				Task.Delay(200).ContinueWith(task => {
 
-					_hob.GetCurrentStatus();
+					_hobManager.ReadHobStatus(_hob);
 
 				});
 			}

@@ -42,7 +42,7 @@ namespace HobController.Communication
         {
             get
             {
-                if(Status == null || !Status.IsOn) 
+                if(Status == null || !Status.On) 
                 {
                     return HobState.Off;
                 }
@@ -61,12 +61,12 @@ namespace HobController.Communication
             {
                 if(Status != null)
                 {
-                    if(!Status.IsOn)
+                    if(!Status.On)
                     {
                         return HistoryHobState.SwitchedOff;
                     }
 
-                    if (PreviousStatus != null && PreviousStatus.IsOn && PreviousStatus.ExtendedControl && !Status.ExtendedControl)
+                    if (PreviousStatus != null && PreviousStatus.On && PreviousStatus.ExtendedControl && !Status.ExtendedControl)
                     {
                         return HistoryHobState.DisabledExtendedControl;
                     }
@@ -164,6 +164,15 @@ namespace HobController.Communication
         {
             get => _modelNumber;
             set => _modelNumber = value;
+        }
+        private ControlCharacteristic _controlCharacteristic;
+        /// <summary>
+        /// the per-area control characteristic of the older hob profile (none for the cooktop service)
+        /// </summary>
+        public ControlCharacteristic ControlCharacteristic
+        {
+            get => _controlCharacteristic;
+            set => _controlCharacteristic = value;
         }
         private string _serialNumber;
         public string SerialNumber

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -58,24 +59,24 @@ namespace HobController.Communication
 
         public void Initialize()
         {
-            _hobService.BluetoothAdapterStateChanged += OnBluetoothAdapterStateChanged;
-            _hobService.PeripheralDiscovered += OnPeripheralDiscovered;
-            _hobService.PeripheralConnected += OnPeripheralConnected;
-            _hobService.PeripheralDisconnected += OnPeripheralDisconnected;
-            _hobService.ServicesDiscovered += OnServicesDiscovered;
-            _hobService.CharacteristicUpdated += OnCharacteristicUpdated;
-            _hobService.RssiRead += OnRssiRead;
+            _hobService.OnBluetoothAdapterStateChanged += OnBluetoothAdapterStateChanged;
+            _hobService.OnPeripheralDiscovered += OnPeripheralDiscovered;
+            _hobService.OnPeripheralConnected += OnPeripheralConnected;
+            _hobService.OnPeripheralDisconnected += OnPeripheralDisconnected;
+            _hobService.OnServicesDiscovered += OnServicesDiscovered;
+            _hobService.OnCharacteristicUpdated += OnCharacteristicUpdated;
+            _hobService.OnRssiRead += OnRssiRead;
         }
 
         public void Dispose()
         {
-            _hobService.BluetoothAdapterStateChanged -= OnBluetoothAdapterStateChanged;
-            _hobService.PeripheralDiscovered -= OnPeripheralDiscovered;
-            _hobService.PeripheralConnected -= OnPeripheralConnected;
-            _hobService.PeripheralDisconnected -= OnPeripheralDisconnected;
-            _hobService.ServicesDiscovered -= OnServicesDiscovered;
-            _hobService.CharacteristicUpdated -= OnCharacteristicUpdated;
-            _hobService.RssiRead -= OnRssiRead;
+            _hobService.OnBluetoothAdapterStateChanged -= OnBluetoothAdapterStateChanged;
+            _hobService.OnPeripheralDiscovered -= OnPeripheralDiscovered;
+            _hobService.OnPeripheralConnected -= OnPeripheralConnected;
+            _hobService.OnPeripheralDisconnected -= OnPeripheralDisconnected;
+            _hobService.OnServicesDiscovered -= OnServicesDiscovered;
+            _hobService.OnCharacteristicUpdated -= OnCharacteristicUpdated;
+            _hobService.OnRssiRead -= OnRssiRead;
         }
 
         public void StartScanning()
@@ -94,7 +95,7 @@ namespace HobController.Communication
             _scanBatchReportingToken = new CancellationTokenSource();
             var token = _scanBatchReportingToken.Token;
             // send out the first collection of scan results received
-            _hobManagerDelegate.AdapterDidDiscoverPeripheral(_scanResults.OrderBy(r => Math.Abs(r.Rssi)));
+            ReportScanBatch(_scanResults.OrderBy(r => Math.Abs(r.Rssi)));
             // clear the results for the next scanning activity
             _scanResults = new List<BluetoothScanResult>();
             try
@@ -102,7 +103,7 @@ namespace HobController.Communication
                 if (!token.IsCancellationRequested)
                 {
                     _hobService.BatchReportingCounter = _hobService.BatchReportingCounter + 1;
-                    await Task.Delay(3000, token);
+                    await Task.Delay(_scanningDurationMs, token);
                     StartScanBatchReporting();  // start scanning pulse
                 }
             }
@@ -110,6 +111,85 @@ namespace HobController.Communication
             {
                 Console.WriteLine($"{_currentTimeString} DEBUG: StartScanBatchReporting: {ex.Message}");
             }
+        }
+
+        /// <summary>
+        /// Hands a batch of scan results to the delegate, each as a hob device
+        /// </summary>
+        private void ReportScanBatch(IEnumerable<BluetoothScanResult> results)
+        {
+            foreach (BluetoothScanResult result in results.ToList())
+            {
+                _hobManagerDelegate.Discovered(new HobDevice(result));
+            }
+        }
+
+        /// <summary>
+        /// Scans until the token is cancelled
+        /// </summary>
+        public void DiscoverDevices(CancellationToken token)
+        {
+            StartScanning();
+            token.Register(StopDiscovery);
+        }
+
+        /// <summary>
+        /// Stops reporting scan batches to the delegate
+        /// </summary>
+        public void StopDiscovery()
+        {
+            _scanBatchReportingToken?.Cancel();
+        }
+
+        /// <summary>
+        /// Starts a fresh scanning session, e.g. to find a hob again after it was lost
+        /// </summary>
+        public void RestartScanningWithHighRate()
+        {
+            StopDiscovery();
+            StartScanning();
+        }
+
+        /// <summary>
+        /// Connects to a discovered hob; its services are discovered once it is connected
+        /// </summary>
+        public void DiscoverDevice(HobDevice device)
+        {
+            Connect(device);
+        }
+
+        public void SubscribeToConnectedDevice(HobDevice device)
+        {
+            _hobService.SubscribeToConnectedDevice(device);
+        }
+
+        public void ReadHobConfiguration(HobDevice device)
+        {
+            _hobService.ReadHobConfiguration(device);
+        }
+
+        /// <summary>
+        /// Sets a sensor controlled level (percent) on a control area
+        /// </summary>
+        public Task<bool> SetSensorLevelAsync(HobDevice device, byte areaId, ushort percent)
+        {
+            return AdjustLevel(device, new ControlAreaChange(areaId, ControlArea.LevelType.Sensor, percent));
+        }
+
+        /// <summary>
+        /// Sets a discrete level on a control area: the boost level if given, else the warming level if given, else the normal level
+        /// </summary>
+        public Task<bool> SetDiscreteLevelAsync(HobDevice device, byte areaId, byte normal, byte boost, byte warming)
+        {
+            if (boost > 0)
+            {
+                return AdjustLevel(device, new ControlAreaChange(areaId, ControlArea.LevelType.Boost, boost));
+            }
+            if (warming > 0)
+            {
+                return AdjustLevel(device, new ControlAreaChange(areaId, ControlArea.LevelType.WarmingFunction, warming));
+            }
+            return AdjustLevel(device, new ControlAreaChange(areaId, ControlArea.LevelType.Normalized, normal));
         }
 
         public void Connect(HobDevice device)
@@ -134,7 +214,7 @@ namespace HobController.Communication
 
         public void ReadHobCharacteristicCurve(HobDevice device)
         {
-            _hobService.ReadHobCharacteristicCurve(device);
+            _hobService.ReadCharacteristicCurve(device);
         }
 
         public void ReadAreaConfiguration(HobDevice device, byte areaId)
@@ -186,7 +266,7 @@ namespace HobController.Communication
                 catch (Exception ex)
                 {
                     Console.WriteLine($"{DateTime.Now} Control Area Change failure with value " + change.LevelValue);
-                    _writeSemaphore.Release();
+                    ReleaseBlockingControlAreaWrites(device);
                 }
             }, cts.Token);
         }
@@ -233,16 +313,16 @@ namespace HobController.Communication
                 device.SetAreaChange(change);
                 // reset the control area write done task
                 device.ControlAreaLevelWriteDone = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-                _hobService.WriteControlArea(device, new WriteRequest(change: change));
+                _ = _hobService.WriteControlAreaChange(device, new WriteRequest(change: change));
                 var controlAreaWriteDone = device.ControlAreaLevelWriteDone.Task; // access value to set watch dog
-                await Task.Delay(_scanningDurationMs);
+                await Task.WhenAny(controlAreaWriteDone, Task.Delay(_scanningDurationMs));
                 if (!controlAreaWriteDone.IsCompleted)
                 {
                     ReleaseLocks(device, writeDoneCompletitionSource);
                     if (retryCount < _maxLevelSetRetries)
                     {
                         Console.WriteLine($"{_currentTimeString} Timeout on area level write {change.AreaId}: targetValue {change.LevelValue} - retry count {retryCount}");
-                        _ = AdjustLevel(device, change, retryCount + 1, writeDoneCompletitionSource);
+                        return await AdjustLevel(device, change, retryCount + 1, writeDoneCompletitionSource);
                     }
                     else
                     {
@@ -250,7 +330,7 @@ namespace HobController.Communication
                     }
                     return false;
                 }
-                writeDoneCompletitionSource.SetResult(true);
+                writeDoneCompletitionSource.TrySetResult(true);
                 return true;
             }
             catch (OperationCanceledException) // control area watchdog did not get back
@@ -263,7 +343,7 @@ namespace HobController.Communication
                 if (retryCount < _maxLevelSetRetries)
                 {
                     Console.WriteLine($"{_currentTimeString} Timeout on area level read {change.AreaId}: targetValue {change.LevelValue} - retry count {retryCount}");
-                    _ = AdjustLevel(device, change, retryCount + 1, writeDoneCompletitionSource);
+                    return await AdjustLevel(device, change, retryCount + 1, writeDoneCompletitionSource);
                 }
                 else
                 {
@@ -304,7 +384,7 @@ namespace HobController.Communication
         /// <param name="device"></param>
         private async void BlockControlAreaWrites(HobDevice device)
         {
-            await _writeSemaphore.WaitAsync();
+            _writeSemaphore.Wait(0); // takes the only entry unless writes are already blocked
         }
         /// <summary>
         /// Signals the waiting write operation to move on and release the semphore for the next control area change (if no watchdog timer went off - complaint from iOS new gatt behavior that does not allow to signal back within the same notify callback)
@@ -321,13 +401,15 @@ namespace HobController.Communication
                     Console.WriteLine($"{_currentTimeString} DEBUG: Signal semaphore for {status.AreaId}");
                     signal.Release();
                 }
+                // the hob reported the area a write waits for: the level is confirmed
+                device.ControlAreaLevelWriteDone?.TrySetResult(true);
                 device.ControlAreaStatusSignals.Remove(status.AreaId);
             }
         }
 
         private void OnBluetoothAdapterStateChanged(object sender, BluetoothAdapterState e)
         {
-            _hobManagerDelegate.BluetoothAdapterDidUpdateState(e);
+            _hobManagerDelegate.AdapterStateChanged(e);
         }
 
         private void OnPeripheralDiscovered(object sender, BluetoothScanResult e)
@@ -340,7 +422,8 @@ namespace HobController.Communication
 
         private void OnPeripheralConnected(object sender, HobDevice e)
         {
-            _hobManagerDelegate.HobDidConnect(e);
+            _hobManagerDelegate.Connected(e);
+            _hobService.DiscoverServices(e);
         }
 
         private void OnPeripheralDisconnected(object sender, HobDevice e)
@@ -348,10 +431,10 @@ namespace HobController.Communication
             if (_scanBatchReportingToken != null && !_scanBatchReportingToken.IsCancellationRequested)
             {
                 _scanBatchReportingToken.Cancel();
-                _hobManagerDelegate.ScanReportingDidFinish();
+                Console.WriteLine($"{_currentTimeString} DEBUG: scan batch reporting finished");
                 Console.WriteLine($"{_currentTimeString} {_scanResults.Count} devices discovered");
             }
-            _hobManagerDelegate.HobDidDisconnect(e); // will remove disconnected hob
+            _hobManagerDelegate.Disconnected(e); // will remove disconnected hob
             _areasToWait = null;
             // release the lock if any API call holds it
             // potential deadlock might arise :(
@@ -361,15 +444,15 @@ namespace HobController.Communication
         private void OnServicesDiscovered(object sender, HobDevice e)
         {
             // letting consumer manage
-            _hobManagerDelegate.HobDidDiscoverServices(e);
+            _hobManagerDelegate.ServiceDiscoveryFinished(e);
         }
 
         private void OnCharacteristicUpdated(object sender, CharacteristicUpdatedEventArgs e)
         {
-            _hobManagerDelegate.HobCharacteristicUpdated(e);
+            DispatchCharacteristic(e);
             #region protocol notification handling
             // check if area status has been retrieved and if so check if desired level was set (by setting values in the inner dictionary based on the control area status
-            if (e.Uuid == CharacteristicConstants.ControlAreaStatusCharacteristicServicesUUID.ToLowerInvariant())
+            if (e.Uuid == EgoCooktopServiceProfile.ControlAreaStatusCharacteristicUUID.ToLowerInvariant())
             {
                 ControlAreaStatus status = new ControlAreaStatus(e.Data);
                 // set the last received status in case we need to do a write (issue #14)
@@ -378,12 +461,12 @@ namespace HobController.Communication
                 SignalNewLevel(e.Device, status);
             }
             // check if status of whole hob has been retrieved
-            if (e.Uuid == CharacteristicConstants.HobStatusCharacteristicServicesUUID.ToLowerInvariant())
+            if (e.Uuid == EgoCooktopServiceProfile.CooktopHobStatusCharacteristicUUID.ToLowerInvariant())
             {
                 e.Device.PreviousStatus = e.Device.Status;
                 e.Device.Status = new HobStatus(e.Data);
                 // reset all configurations since we need to retrieve fresh ones once the hob switched off! additionally we may try prior handled pairing procedures
-                if (!e.Device.Status.IsOn)
+                if (!e.Device.Status.On)
                 {
                     e.Device.ResetAllLiveStates();
                 }
@@ -407,9 +490,49 @@ namespace HobController.Communication
             #endregion protocol notification handling
         }
 
+        /// <summary>
+        /// Parses a characteristic value by its uuid and hands it to the delegate
+        /// </summary>
+        private void DispatchCharacteristic(CharacteristicUpdatedEventArgs e)
+        {
+            switch (e.Uuid)
+            {
+                case EgoCooktopServiceProfile.CooktopHobConfigurationCharacteristicUUID:
+                    e.Device.Configuration = new HobConfiguration(e.Data);
+                    _hobManagerDelegate.HobConfigurationRead(e.Device, e.Device.Configuration);
+                    break;
+                case EgoCooktopServiceProfile.CooktopHobStatusCharacteristicUUID:
+                    _hobManagerDelegate.HobStatusChanged(e.Device, new HobStatus(e.Data));
+                    break;
+                case EgoCooktopServiceProfile.CooktopStatusMessagesCharacteristicUUID:
+                    _hobManagerDelegate.StatusMessageReceived(e.Device, new StatusMessage(e.Data));
+                    break;
+                case EgoCooktopServiceProfile.CooktopCharacteristicCurveCharacteristicUUID:
+                    e.Device.Curve = new CharacteristicCurve(e.Data);
+                    _hobManagerDelegate.HobCharacteristicCurveRead(e.Device, e.Device.Curve);
+                    break;
+                case EgoCooktopServiceProfile.ControlAreaStatusCharacteristicUUID:
+                    _hobManagerDelegate.ControlAreaStatusChanged(e.Device, new ControlAreaStatus(e.Data));
+                    break;
+                case EgoCooktopServiceProfile.ControlAreaConfigurationCharacteristicUUID:
+                    ControlAreaConfiguration config = new ControlAreaConfiguration(e.Data);
+                    e.Device.SetAreaConfiguration(config);
+                    _hobManagerDelegate.ControlAreaConfigurationRead(e.Device, config);
+                    break;
+                case EgoCooktopServiceProfile.DeviceInformationModelNumberUUID:
+                    e.Device.ModelNumber = Encoding.UTF8.GetString(e.Data);
+                    _hobManagerDelegate.ModelNumberRead(e.Device, e.Device.ModelNumber);
+                    break;
+                case EgoCooktopServiceProfile.DeviceInformationSerialNumberUUID:
+                    e.Device.SerialNumber = Encoding.UTF8.GetString(e.Data);
+                    _hobManagerDelegate.SerialNumberRead(e.Device, e.Device.SerialNumber);
+                    break;
+            }
+        }
+
         public void OnRssiRead(object sender, RssiReadEventArgs e)
         {
-            _hobManagerDelegate.HobDidUpdateRssi(e);
+            _hobManagerDelegate.NewRssi(e.Device, e.Rssi);
         }
     }
 }

@@ -21,7 +21,12 @@ namespace HobController.Communication
 
         event EventHandler<RssiReadEventArgs> OnRssiRead;
 
-        void StartScanning();
+        /// <summary>
+        /// counts the scan batches reported since scanning started
+        /// </summary>
+        int BatchReportingCounter { get; set; }
+
+        void StartScanning(List<string> deviceNamePrefixes);
 
         void Connect(HobDevice device);
 
@@ -41,7 +46,7 @@ namespace HobController.Communication
 
         void ReadCharacteristicCurve(HobDevice device);
 
-        Task<bool> WriteControlAreaChange(HobDevice device, ControlAreaChange change);
+        Task<bool> WriteControlAreaChange(HobDevice device, WriteRequest request);
 
         void ReadAreaStatus(HobDevice device, byte areaId);
 

@@ -135,6 +135,11 @@ namespace HobController.Communication.BluetoothServices
 
         public byte AreaId
         {
+            get
+            {
+                return this.areaId;
+            }
+
             set
             {
                 this.areaId = value;
@@ -143,6 +148,11 @@ namespace HobController.Communication.BluetoothServices
 
         public byte Width
         {
+            get
+            {
+                return this.width;
+            }
+
             set
             {
                 this.width = value;
@@ -151,6 +161,11 @@ namespace HobController.Communication.BluetoothServices
 
         public byte Height
         {
+            get
+            {
+                return this.height;
+            }
+
             set
             {
                 this.height = value;
@@ -159,6 +174,11 @@ namespace HobController.Communication.BluetoothServices
 
         public ushort Power
         {
+            get
+            {
+                return this.power;
+            }
+
             set
             {
                 this.power = value;
@@ -167,6 +187,11 @@ namespace HobController.Communication.BluetoothServices
 
         public byte PositionX
         {
+            get
+            {
+                return this.positionX;
+            }
+
             set
             {
                 this.positionX = value;
@@ -175,6 +200,11 @@ namespace HobController.Communication.BluetoothServices
 
         public byte PositionY
         {
+            get
+            {
+                return this.positionY;
+            }
+
             set
             {
                 this.positionY = value;
@@ -183,6 +213,11 @@ namespace HobController.Communication.BluetoothServices
 
         public ControlAreaConfiguration.AreaShape Shape
         {
+            get
+            {
+                return this.shape;
+            }
+
             set
             {
                 this.shape = value;
@@ -191,6 +226,11 @@ namespace HobController.Communication.BluetoothServices
 
         public ControlAreaConfiguration.AreaCapability[] Capabilities
         {
+            get
+            {
+                return this.capabilities;
+            }
+
             set
             {
                 this.capabilities = value;

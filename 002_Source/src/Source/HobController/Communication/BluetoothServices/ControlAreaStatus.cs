@@ -42,6 +42,11 @@ namespace HobController.Communication.BluetoothServices
 
         public int RHI
         {
+            get
+            {
+                return this.rhi;
+            }
+
             set
             {
                 this.rhi = value;
@@ -50,6 +55,11 @@ namespace HobController.Communication.BluetoothServices
 
         public bool PotOnArea
         {
+            get
+            {
+                return this.potOnArea;
+            }
+
             set
             {
                 this.potOnArea = value;
@@ -58,6 +68,11 @@ namespace HobController.Communication.BluetoothServices
 
         public int TemperatureCelsius
         {
+            get
+            {
+                return this.temperatureCelsius;
+            }
+
             set
             {
                 this.temperatureCelsius = value;
@@ -66,6 +81,11 @@ namespace HobController.Communication.BluetoothServices
 
         public byte State
         {
+            get
+            {
+                return this.state;
+            }
+
             set
             {
                 this.state = value;
@@ -97,11 +117,17 @@ namespace HobController.Communication.BluetoothServices
             int index = 0;
             this.rhi = BitConverter.ToInt16(data, index);
             index += 2;
-            this.areaId = data[index++];
+            this.AreaId = data[index++];
             this.potOnArea = data[index++] != 0;
             this.state = data[index++];
             this.temperatureCelsius = BitConverter.ToInt16(data, index);
             index += 4;
+            // the level the area runs at follows in the layout of a control area change: level type, level value
+            if (data.Length >= index + 3)
+            {
+                this.Level = (LevelType)data[index++];
+                this.LevelValue = BitConverter.ToUInt16(data, index);
+            }
         }
     }
 }

@@ -71,6 +71,11 @@ namespace HobController.Communication.BluetoothServices
             Conflicts = 12
         }
 
+        /// <summary>
+        /// Status of a hob that has not reported yet (no flag set)
+        /// </summary>
+        public static readonly HobStatus Unknown = new HobStatus(new byte[0]);
+
         private readonly uint _status;
 
         public bool Standby => ((this._status >> (int)States.Standby) & 0x01) != 0;
