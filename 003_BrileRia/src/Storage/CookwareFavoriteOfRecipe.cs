@@ -5,9 +5,9 @@ namespace BrileRia.Storage
         private string recipeId;
         private string cookwareId;
 
-        public string RecipeID { set => recipeId = value; }
+        public string RecipeID { get => recipeId; set => recipeId = value; }
 
-        public string CookwareID { set => cookwareId = value; }
+        public string CookwareID { get => cookwareId; set => cookwareId = value; }
 
         public CookwareFavoriteOfRecipe(string recipeId, string cookwareId)
         {

@@ -11,6 +11,7 @@ namespace BrileRia.Communication {
 	public abstract partial class BluetoothManager : IDisposable {
 		public const string BluetoothLongUUIDSuffix = "-0000-1000-8000-00805f9b34fb";
 		public const int MinRssiToConnect = -85;
+		protected const string CommonDateTimeFormat = "HH:mm:ss.fff";
 
 		public const string ClientCharacteristicConfigurationUuid = "00002902-0000-1000-8000-00805f9b34fb";
 
@@ -98,11 +99,11 @@ namespace BrileRia.Communication {
 		}
 
 		public virtual void DeviceConnected(IBluetoothService service, BluetoothDevice device, object peripheralObject) {
-			device.ManagerReference = peripheralObject;
+			device.PeripheralObject = peripheralObject;
 			device.Reception = Reception.Good;
 			device.SetState(PeripheralState.ConnectedServiceDiscovery);
 
-			Debug.WriteLine($"DeviceConnected.{device.Identifier}");
+			Debug.WriteLine($"DeviceConnected.{device.PeripheralIdentifier}");
 
 			if (_managerDelegate != null) {
 				SafeDispatcher.Dispatch(() => _managerDelegate.Connected(device));
@@ -121,7 +122,7 @@ namespace BrileRia.Communication {
 			device.SetState(PeripheralState.Disconnected);
 			device.Reception = Reception.NotConnected;
 
-			Debug.WriteLine($"DeviceDisconnected.{device.Identifier}");
+			Debug.WriteLine($"DeviceDisconnected.{device.PeripheralIdentifier}");
 
 			if (_managerDelegate != null) {
 				SafeDispatcher.Dispatch(() => _managerDelegate.Disconnected(device));
@@ -257,7 +258,7 @@ namespace BrileRia.Communication {
 				return;
 			}
 			_bluetoothService.DisconnectDevice(device);
-			device.ManagerReference = null;
+			device.PeripheralObject = null;
 		}
 
 

@@ -17,6 +17,11 @@ namespace BrileRia.Storage
             { "comfortLowSpeed", I18nString.String_ComfortLowSpeed },
         };
 
+        protected NestedSettingKindDict(KeyValuePair<string, string> pair) : base(pair)
+        {
+            NestedSettings = new ObservableCollection<T>();
+        }
+
         public virtual void RegisterSetting(T setting)
         {
             setting.PropertyChanged += SettingChanged;

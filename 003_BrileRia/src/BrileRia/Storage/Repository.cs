@@ -20,6 +20,7 @@ using System.IO;
 using System.Linq;
 using Xamarin.Forms;
 using modelController = ComfortControl.Controllers.ServerModel;
+using StoveKind = BrileRia.Storage.Settings.StoveKind;
 
 namespace BrileRia.Storage
 {
@@ -133,7 +134,7 @@ namespace BrileRia.Storage
                     platformId = 4;
                     break;
             }
-            string path2DefaultDataFolder = Xamarin.Essentials.FileSystem.AppDataDirectory.Replace("6", "2").Remove(36) + platformId + "\\LorriTor.App.UWP_pt4gmqhaf9334\\LocalCache\\defaultfiles";
+            string path2DefaultDataFolder = Path.Combine(Path.GetDirectoryName(_pathRootDataDirectory), "defaultfiles");
 
             // Load Settings file
             if (File.Exists(_pathSettingsFile))
@@ -375,7 +376,7 @@ namespace BrileRia.Storage
 
             //add the new custom parameters to the custom parameters storage, device independent as the parameters refer to the recipedatabase
             foreach (var parameter in parameters)
-                _recipeCustomParameters.Add(new RecipeCustomParameters(recipeEntityId, recipePartOrder, parameter.Value, parameter.Key.Type));
+                _recipeCustomParameters.Add(new RecipeCustomParameters(recipeEntityId, recipePartOrder, parameter.Value, parameter.Key.UnitIdentification));
 
             //save parameters
             SaveRecipeCustomParameters();
@@ -482,7 +483,7 @@ namespace BrileRia.Storage
         {
             get
             {
-                return new StoveParameters(StoveKind.Value, StoveLevels.Value, StoveHasBoost.Value == "true", StoveZones.Value, Pots.Value, new ComfortControl.Facade.Metrics(Altitude.Value.Value, 1013.25));
+                return new StoveParameters(StoveKind.Value, StoveLevels.Value, StoveHasBoost.Value == true.ToString(), StoveZones.Value, Pots.Value, new ComfortControl.Facade.Metrics(Altitude.Meters, 1013.25));
             }
         }
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BrileRia.I18n;
 
 namespace BrileRia.Storage
@@ -6,6 +7,9 @@ namespace BrileRia.Storage
     {
         I18nString _kindTitle;
         string _kindImagePath;
+
+        protected SettingKind(KeyValuePair<string, string> pair) : base(pair) { }
+
         public virtual I18nString ValueTitle { get; }
         public virtual I18nString KindTitle { set => _kindTitle = value; }
         public virtual string KindImagePath { set => _kindImagePath = value; }

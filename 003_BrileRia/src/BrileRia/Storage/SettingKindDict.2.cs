@@ -9,6 +9,16 @@ namespace BrileRia.Storage
         protected Dictionary<string, I18nString> _availableSettings;
         public event EventHandler<KeyValuePair<string, I18nString>> SettingAdded;
 
+        protected SettingKindDict(KeyValuePair<string, string> pair) : base(pair) { }
+
+        /// <summary>
+        /// The text of a setting value, by its text id.
+        /// </summary>
+        protected static I18nString Require(string identification)
+        {
+            return new I18nString(identification);
+        }
+
         public event EventHandler<KeyValuePair<string, I18nString>> SettingRemoved;
 
         public virtual Dictionary<string, I18nString> AvailableSettings { get; }

@@ -10,6 +10,11 @@ namespace BrileRia.Storage
     {
         public virtual string Identifier { get; private set; }
 
+        public FakeSettingKindDict(KeyValuePair<string, string> pair) : base(pair)
+        {
+            Identifier = pair.Key;
+        }
+
         private static Dictionary<string, I18nString> Settings
         {
             get => new Dictionary<string, I18nString>()

@@ -6,6 +6,6 @@ namespace BrileRia.Storage
     {
         public StorableBoolean(KeyValuePair<string, string> pair) : base(pair) { }
 
-        public virtual bool Enabled { get; set; }
+        public virtual bool Enabled { get => Value == true.ToString(); set => Value = value.ToString(); }
     }
 }

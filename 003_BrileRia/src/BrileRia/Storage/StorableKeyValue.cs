@@ -9,13 +9,17 @@ namespace BrileRia.Storage
         private string _value;
         private string _key;
 
-        public StorableKeyValue(KeyValuePair<string, string> pair) { }
+        public StorableKeyValue(KeyValuePair<string, string> pair)
+        {
+            _key = pair.Key;
+            _value = pair.Value;
+        }
 
-        public virtual string Value { get; set; }
+        public virtual string Value { get => _value; set => Set(ref _value, value); }
 
-        public virtual string Key { get; set; }
+        public virtual string Key { get => _key; set => Set(ref _key, value); }
 
         [JsonIgnore]
-        public virtual KeyValuePair<string, string> KeyValue { get; set; }
+        public virtual KeyValuePair<string, string> KeyValue { get => new KeyValuePair<string, string>(Key, Value); set { Key = value.Key; Value = value.Value; } }
     }
 }

@@ -12,9 +12,16 @@ namespace BrileRia.Storage.Settings
 
         private static readonly List<int> Levels;
 
-        public override string Value { get; set; }
+        public Altitude() : base(new KeyValuePair<string, string>("altitude", InitialAltitude.ToString())) { }
+
+        public override string Value { get => base.Value; set => base.Value = value; }
 
         public override I18nString ValueTitle { get; }
+
+        /// <summary>
+        /// The altitude in m: the chosen level, or the measured one when the value is automatic.
+        /// </summary>
+        public int Meters => Value == Automatic ? _accurateAltitude : int.Parse(Value);
 
         public override bool IsReducedVisible { get; }
 

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using BrileRia.Services;
+using Xamarin.Forms;
 
 namespace BrileRia.Storage.KeyValue
 {
@@ -7,6 +9,21 @@ namespace BrileRia.Storage.KeyValue
         private readonly IFirebaseAnalyticsService _firebaseAnalytics;
         private readonly IAppCenterAnalyticsService _appCenterAnalytics;
 
-        public override string Value { get; set; }
+        public Analytics() : base(new KeyValuePair<string, string>("analytics", true.ToString()))
+        {
+            _firebaseAnalytics = DependencyService.Get<IFirebaseAnalyticsService>();
+            _appCenterAnalytics = DependencyService.Get<IAppCenterAnalyticsService>();
+        }
+
+        public override string Value
+        {
+            get => base.Value;
+            set
+            {
+                base.Value = value;
+                _firebaseAnalytics?.SetEnabled(Boolean);
+                _appCenterAnalytics?.SetEnabled(Boolean);
+            }
+        }
     }
 }

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using BrileRia.Services;
+using Xamarin.Forms;
 
 namespace BrileRia.Storage.KeyValue
 {
@@ -7,8 +9,22 @@ namespace BrileRia.Storage.KeyValue
     {
         private readonly IFirebaseAnalyticsService _firebaseAnalytics;
 
-        public AnalyticsUserId(KeyValuePair<string, string> pair) : base(pair) { }
+        public AnalyticsUserId() : this(new KeyValuePair<string, string>("analyticsUserId", Guid.NewGuid().ToString())) { }
 
-        public override string Value { get; set; }
+        public AnalyticsUserId(KeyValuePair<string, string> pair) : base(pair)
+        {
+            _firebaseAnalytics = DependencyService.Get<IFirebaseAnalyticsService>();
+            _firebaseAnalytics?.SetUserId(pair.Value);
+        }
+
+        public override string Value
+        {
+            get => base.Value;
+            set
+            {
+                base.Value = value;
+                _firebaseAnalytics?.SetUserId(value);
+            }
+        }
     }
 }

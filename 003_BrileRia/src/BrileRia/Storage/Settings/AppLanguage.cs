@@ -6,8 +6,10 @@ namespace BrileRia.Storage.Settings
 {
     public class AppLanguage : SettingKindDict
     {
+        public AppLanguage() : base(new KeyValuePair<string, string>("appLanguage", "en")) { }
+
         public void SetLanguages(Dictionary<string, Region> regions) { }
 
-        public override string Value { get; set; }
+        public override string Value { get => base.Value; set => base.Value = value; }
     }
 }

@@ -7,6 +7,8 @@ namespace BrileRia.Storage.Settings
     public class Pot : SettingKindDict
     {
         private bool _currentlyUsedToCook;
+        public Pot() : base(new KeyValuePair<string, string>("pot", false.ToString())) { }
+
         public bool CurrentlyUsedToCook { get; set; }
 
         public void UpdateChoosablePots(Dictionary<string, I18nString> pots) { }

@@ -10,6 +10,8 @@ namespace BrileRia.Storage.Settings
         private List<Cookware> _relatedCookwares;
         private static Dictionary<string, I18nString> _choosablePots;
 
+        public Pots() : base(new KeyValuePair<string, string>("pots", string.Empty)) { }
+
         public List<Cookware> RelatedCookwares { get; private set; }
 
         public static Dictionary<string, I18nString> ChoosablePots { get; private set; }

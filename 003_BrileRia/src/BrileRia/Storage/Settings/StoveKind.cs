@@ -7,11 +7,13 @@ namespace BrileRia.Storage.Settings
 {
     public class StoveKind : SettingKindDict
     {
-        private const ComfortControl.StoveKind InitialStoveKind = ComfortControl.StoveKind.CTI4T74;
+        private const ComfortControl.StoveKind InitialStoveKind = ComfortControl.StoveKind.Induction;
         private bool initial;
         private readonly bool _isFixed;
 
-        public override string Value { get; set; }
+        public StoveKind() : base(new KeyValuePair<string, string>("stoveKind", InitialStoveKind.ToString())) { }
+
+        public override string Value { get => base.Value; set => base.Value = value; }
 
         private static Dictionary<string, I18nString> StoveKinds { get; }
 

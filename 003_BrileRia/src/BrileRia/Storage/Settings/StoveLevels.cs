@@ -9,6 +9,8 @@ namespace BrileRia.Storage.Settings
 
         private static readonly List<int> Levels;
 
+        public StoveLevels() : base(new KeyValuePair<string, string>("stoveLevels", InitialLevel.ToString())) { }
+
         public override bool IsEnabled { get; }
 
         public override bool IsMinorSetting { get; }

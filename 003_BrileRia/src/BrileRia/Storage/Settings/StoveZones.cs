@@ -10,7 +10,9 @@ namespace BrileRia.Storage.Settings
 
         private static readonly List<int> Zones;
 
-        public override string Value { get; set; }
+        public StoveZones() : base(new KeyValuePair<string, string>("stoveZones", InitialZone.ToString())) { }
+
+        public override string Value { get => base.Value; set => base.Value = value; }
 
         public override bool IsEnabled { get; }
 

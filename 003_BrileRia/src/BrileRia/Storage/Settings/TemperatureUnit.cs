@@ -14,9 +14,11 @@ namespace BrileRia.Storage.Settings
             Fahrenheit,
         }
 
+        public TemperatureUnit() : base(new KeyValuePair<string, string>("temperatureUnit", InitialUnit.ToString())) { }
+
         public string UnitSign { get; }
 
-        public override string Value { get; set; }
+        public override string Value { get => base.Value; set => base.Value = value; }
 
         public override bool IsReducedVisible { get; }
 
