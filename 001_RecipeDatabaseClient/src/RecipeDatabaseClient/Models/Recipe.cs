@@ -39,6 +39,35 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("base_recipe")]
         public bool BaseRecipe { get; set;}
 
+        [JsonProperty("voiceover_url")]
+        public string VoiceoverUrl { get; set; }
+
+        [JsonProperty("video_url")]
+        public string VideoUrl { get; set; }
+
+        /// <summary>
+        /// Total, active and passive time of the recipe in minutes, where the server gives them.
+        /// </summary>
+        [JsonProperty("total_time")]
+        public int? TotalTime { get; set; }
+
+        [JsonProperty("active_time")]
+        public int? ActiveTime { get; set; }
+
+        [JsonProperty("passive_time")]
+        public int? PassiveTime { get; set; }
+
+        /// <summary>
+        /// The measures the recipe's steps are numbered by, if it has any.
+        /// </summary>
+        [JsonProperty("measures")]
+        public List<string> Measures { get; set; }
+
+        /// <summary>
+        /// The image of the recipe.
+        /// </summary>
+        public Image Image => ImageBig;
+
         public string LabelHtml { get => Label + (!string.IsNullOrEmpty(LabelAux) ? "<br><span class='recipe-overview-description'<span> (" + LabelAux + ")</span></span>" : string.Empty);}
 
         public string LabelShortHtml { get => Label; }

@@ -43,5 +43,10 @@ namespace RecipeDatabaseClient.Models
         /// </summary>
         [JsonProperty("width")]
         public int Width { get; set; }
+
+        /// <summary>
+        /// The text that stands for the image where it is not shown: its link.
+        /// </summary>
+        public string Replacement => Url?.ToString();
     }
 }

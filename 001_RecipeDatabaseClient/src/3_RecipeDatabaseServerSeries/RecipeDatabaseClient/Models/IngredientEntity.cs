@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json;
 using RecipeDatabaseClient.RecipePresentation;
 
@@ -46,6 +47,6 @@ namespace RecipeDatabaseClient.Models
         /// A string containing the HTMl-ed formated concatination of <see cref="MiddleText"/>,
         /// <see cref="Ingredient.Identification"/> and <see cref="CuttingStyle"/>. 
         /// </summary>
-        public string IngredientHtml { get; }
+        public string IngredientHtml => string.Join(" ", new[] { MiddleText, Ingredient?.Label == null ? null : "<b>" + Ingredient.Label + "</b>", CuttingStyle }.Where(it => !string.IsNullOrEmpty(it)));
     }
 }

@@ -69,7 +69,7 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("quantity")]
         public float? Quantity
         {
-            private get
+            get
             {
                 if (_quantity == null)
                 {
@@ -107,6 +107,19 @@ namespace RecipeDatabaseClient.Models
         /// The client does not need to set this value.
         /// </summary>
         public float? OriginalQuantity { get; set; }
+
+        /// <summary>
+        /// What a parameter stands for: a value to cook with, or a cookware the recipe part supports.
+        /// </summary>
+        public enum ParameterType { Cooking, SupportedCookware }
+
+        /// <summary>
+        /// The cookware of a <see cref="ParameterType.SupportedCookware"/> parameter, otherwise <c>null</c>.
+        /// </summary>
+        [JsonProperty("cookware")]
+        public Cookware Cookware { get; set; }
+
+        public ParameterType Type => Cookware != null ? ParameterType.SupportedCookware : ParameterType.Cooking;
 
         public enum SteamReleaseState { Passiv = 0, Manual = 1, Fast = 2, Na = -1 }
 

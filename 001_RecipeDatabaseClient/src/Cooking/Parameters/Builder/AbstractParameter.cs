@@ -9,9 +9,11 @@ namespace RecipeDatabaseClient.Cooking.Parameters.Builder
 
         public Parameter RawParameter
         {
+            get => _rawParameter;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                _rawParameter = value;
                 Parse(value);
             }
         }

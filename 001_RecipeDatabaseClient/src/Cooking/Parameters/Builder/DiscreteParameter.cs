@@ -13,7 +13,7 @@ namespace RecipeDatabaseClient.Cooking.Parameters.Builder
         public double Quantity
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            protected get
+            get
             {
                 return _quantity;
             }
@@ -26,6 +26,7 @@ namespace RecipeDatabaseClient.Cooking.Parameters.Builder
 
         public string UnitLabel
         {
+            get => _unitLabel;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -42,7 +43,8 @@ namespace RecipeDatabaseClient.Cooking.Parameters.Builder
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void Parse(Parameter parameter)
         {
-            
+            Quantity = parameter.Quantity ?? 0;
+            UnitLabel = parameter.QuantityUnit;
         }
     }
 }

@@ -30,8 +30,27 @@ namespace RecipeDatabaseClient.Cooking.Parameters.Builder
                 {"hot_start", typeof(HotStart)},
                 {"food_add", typeof(FoodAddPoint)},
                 {"chewing", typeof(ExpandingFood)},
-                {"super_fast", typeof(FragileFood)}
+                {"super_fast", typeof(FragileFood)},
+                {"pressure_lvl", typeof(PressureLevel)}
             };
+        }
+
+        /// <summary>
+        /// Returns the cooking parameter that the given recipe parameter describes, parsed from its values,
+        /// or <c>null</c> if the parameter is not one the cooking scenarios know.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public AbstractParameter GetParameter(Parameter parameter)
+        {
+            if (parameter.ParameterIdentification == null
+                || !_supportedParameters.TryGetValue(parameter.ParameterIdentification, out Type type))
+            {
+                return null;
+            }
+
+            var cookParameter = (AbstractParameter)Activator.CreateInstance(type);
+            cookParameter.RawParameter = parameter;
+            return cookParameter;
         }
     }
 }

@@ -11,6 +11,7 @@ namespace RecipeDatabaseClient.Cooking.Parameters.Builder
 
         public T Value
         {
+            get => _value;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -30,7 +31,10 @@ namespace RecipeDatabaseClient.Cooking.Parameters.Builder
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void Parse(Parameter parameter)
         {
-            
+            if (parameter.ParameterValueLabel != null && Values.TryGetValue(parameter.ParameterValueLabel, out T value))
+            {
+                Value = value;
+            }
         }
 
     }

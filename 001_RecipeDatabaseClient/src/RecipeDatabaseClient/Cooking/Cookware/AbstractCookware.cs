@@ -21,7 +21,22 @@ namespace RecipeDatabaseClient.Cooking.Cookware
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Initialize(Models.Cookware cookware)
         {
-            
+            Id = cookware.Id;
+            Label = cookware.Label;
+            Created = cookware.Created;
+            Modified = cookware.Modified;
+            Url = cookware.Url;
+            ImageBig = cookware.ImageBig;
+            ImageSmall = cookware.ImageSmall;
+            ImagePictogram = cookware.ImagePictogram;
+            Identification = cookware.Identification;
+            Description = cookware.Description;
+            WebShopUrl = cookware.WebShopUrl;
+            Variations = cookware.Variations;
+            TotalRecipes = cookware.TotalRecipes;
+            Order = cookware.Order;
+            AppSettings = cookware.AppSettings;
+            Type = cookware.Type;
         }
     }
 }

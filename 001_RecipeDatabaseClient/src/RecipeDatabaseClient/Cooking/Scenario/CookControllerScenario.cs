@@ -26,7 +26,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList
+                return Parameters
                     .FirstOrDefault(
                         parameter =>
                             parameter is CookTime && !(parameter is CookTimeBoil || parameter is CookTimeSoft)) as CookTime;
@@ -38,7 +38,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is Temperature) as Temperature;
+                return Parameters.FirstOrDefault(parameter => parameter is Temperature) as Temperature;
             }
         }
 
@@ -47,7 +47,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is VolumeFactor) as VolumeFactor;
+                return Parameters.FirstOrDefault(parameter => parameter is VolumeFactor) as VolumeFactor;
             }
         }
 
@@ -56,7 +56,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is FillingAmount) as FillingAmount;
+                return Parameters.FirstOrDefault(parameter => parameter is FillingAmount) as FillingAmount;
             }
         }
 
@@ -65,12 +65,12 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if (DbParametersList.Any(parameter => parameter is DiscreteFillingAmount))
+                if (Parameters.Any(parameter => parameter is DiscreteFillingAmount))
                 {
-                    DbParametersList.Remove(DbParametersList.First(parameter => parameter is DiscreteFillingAmount));
+                    Parameters.Remove(Parameters.First(parameter => parameter is DiscreteFillingAmount));
                 }
 
-                DbParametersList.Add(value);
+                Parameters.Add(value);
             }
         }
 
@@ -79,7 +79,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is FoodKind) as FoodKind;
+                return Parameters.FirstOrDefault(parameter => parameter is FoodKind) as FoodKind;
             }
         }
 
@@ -88,7 +88,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is PressureRelease) as PressureRelease;
+                return Parameters.FirstOrDefault(parameter => parameter is PressureRelease) as PressureRelease;
             }
         }
 
@@ -97,7 +97,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is Sieve) as Sieve;
+                return Parameters.FirstOrDefault(parameter => parameter is Sieve) as Sieve;
             }
         }
 
@@ -107,7 +107,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             get
             {
                 return
-                    DbParametersList.FirstOrDefault(parameter => parameter is ExpandingFood) as ExpandingFood;
+                    Parameters.FirstOrDefault(parameter => parameter is ExpandingFood) as ExpandingFood;
             }
         }
 
@@ -131,7 +131,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is WaterAmount) as WaterAmount;
+                return Parameters.FirstOrDefault(parameter => parameter is WaterAmount) as WaterAmount;
             }
         }
 
@@ -140,7 +140,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is MaxHeatPower) as MaxHeatPower;
+                return Parameters.FirstOrDefault(parameter => parameter is MaxHeatPower) as MaxHeatPower;
             }
         }
 
@@ -149,7 +149,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is CookStrategy) as CookStrategy;
+                return Parameters.FirstOrDefault(parameter => parameter is CookStrategy) as CookStrategy;
             }
         }
 
@@ -158,7 +158,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is FragileFood) as FragileFood;
+                return Parameters.FirstOrDefault(parameter => parameter is FragileFood) as FragileFood;
             }
         }
 
@@ -167,7 +167,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is FoodAddPoint) as FoodAddPoint;
+                return Parameters.FirstOrDefault(parameter => parameter is FoodAddPoint) as FoodAddPoint;
             }
         }
 
@@ -176,7 +176,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is HotStart) as HotStart;
+                return Parameters.FirstOrDefault(parameter => parameter is HotStart) as HotStart;
             }
         }
 

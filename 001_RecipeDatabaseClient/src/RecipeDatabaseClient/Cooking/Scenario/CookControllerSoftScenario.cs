@@ -25,7 +25,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is CookTimeBoil) as CookTimeBoil;
+                return Parameters.FirstOrDefault(parameter => parameter is CookTimeBoil) as CookTimeBoil;
             }
         }
 
@@ -34,7 +34,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is CookTimeSoft) as CookTimeSoft;
+                return Parameters.FirstOrDefault(parameter => parameter is CookTimeSoft) as CookTimeSoft;
             }
         }
 

@@ -25,7 +25,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is PressureLevel) as PressureLevel;
+                return Parameters.FirstOrDefault(parameter => parameter is PressureLevel) as PressureLevel;
             }
         }
 
@@ -34,7 +34,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList.FirstOrDefault(parameter => parameter is PressureRelease) as PressureRelease;
+                return Parameters.FirstOrDefault(parameter => parameter is PressureRelease) as PressureRelease;
             }
         }
 

@@ -25,7 +25,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return DbParametersList
+                return Parameters
                     .FirstOrDefault(
                         parameter =>
                             parameter is CookTime && !(parameter is CookTimeBoil || parameter is CookTimeSoft)) as CookTime;

@@ -26,9 +26,9 @@ namespace RecipeDatabaseClient.RecipePresentation
 
         public VisibleKeyValue() { }
 
-        public VisibleKeyValue(string key, string value)
+        public VisibleKeyValue(string title, string value)
         {
-            Key = key;
+            Key = title;
             Value = value;
         }
 

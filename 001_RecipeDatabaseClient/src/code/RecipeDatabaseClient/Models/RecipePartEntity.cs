@@ -24,7 +24,9 @@ namespace RecipeDatabaseClient.Models
             Note,
             Origin,
 
-            BaseRecipe
+            BaseRecipe,
+
+            CombinedCookSetup
         }
         #endregion
         #region Properties

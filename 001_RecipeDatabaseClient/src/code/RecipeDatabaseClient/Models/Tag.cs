@@ -60,6 +60,11 @@ namespace RecipeDatabaseClient.Models
 
         public string Title => Label;
 
+        /// <summary>
+        /// The kind of recipes the tag selects: its language independent identification, which the tag filter sends.
+        /// </summary>
+        public string TagType => Identification;
+
         public Guid? ItemId => Id;
 
         [JsonProperty("tree_id")]

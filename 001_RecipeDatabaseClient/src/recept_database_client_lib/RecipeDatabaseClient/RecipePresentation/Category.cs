@@ -35,6 +35,7 @@ public class Category
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         get;
+        private set;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -45,8 +46,11 @@ public class Category
         switch (categoryKind)
         {
             default:
-                recipePartEntities = _recipeEntity.RecipeParts.Where(it => it.Category == categoryKind);
+                recipePartEntities = _recipeEntity.RecipePartEntities.Where(it => it.Category == categoryKind);
                 Sections = recipePartEntities.Select(it => new Section(_recipe, _titleProvider, it)).OrderBy(it => it.OrderValue).ToList();
+                if (Sections.Count == 0)
+                    break;
+                MergedSection = Sections.Skip(1).Aggregate(Sections[0], (merged, section) => new Section(_recipe, merged, section));
                 SetupBullet(categoryKind);
                 break;
         }

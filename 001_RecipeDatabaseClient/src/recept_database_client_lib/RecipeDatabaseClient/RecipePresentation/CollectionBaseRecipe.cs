@@ -35,13 +35,14 @@ public partial class CollectionBaseRecipe : CollectionRecipe
     private void LoadCookSetups(Recipe recipe, RecipeEntity recipeEntity)
     {
         IEnumerable<RecipePartEntity> cookSetupPartEntities;
-        cookSetupPartEntities = recipeEntity.RecipeParts.Where(it => it.Category == RecipePartEntity.CategoryKind.CombinedCookSetup);
+        cookSetupPartEntities = recipeEntity.RecipePartEntities.Where(it => it.Category == RecipePartEntity.CategoryKind.CombinedCookSetup);
+        CookSetups = cookSetupPartEntities.Select(it => new CookSetupBaseRecipe(recipe, recipeEntity, it)).ToList();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void LoadBaseRecipe(ITranslationProvider i18nProvider, Recipe recipe, RecipeEntity recipeEntity)
     {
-        var baseRecipePartEntity = recipeEntity.RecipeParts.Single(it => it.Category == RecipePartEntity.CategoryKind.BaseRecipe);
+        var baseRecipePartEntity = recipeEntity.RecipePartEntities.Single(it => it.Category == RecipePartEntity.CategoryKind.BaseRecipe);
         BaseRecipe = new BaseRecipe(recipe, i18nProvider, baseRecipePartEntity);
 
         List<VisibleKeyValue> keyValues = new List<VisibleKeyValue>();

@@ -11,7 +11,14 @@ public class CollectionRecipe
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         get;
-    }
+    } = new List<RecipePartEntity.CategoryKind>
+    {
+        RecipePartEntity.CategoryKind.IngredientList,
+        RecipePartEntity.CategoryKind.Preparation,
+        RecipePartEntity.CategoryKind.Instruction,
+        RecipePartEntity.CategoryKind.Serving,
+        RecipePartEntity.CategoryKind.Hint
+    };
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected virtual void LoadAccessories(ITranslationProvider i18nProvider, Recipe recipe, RecipeEntity recipeEntity) { }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using RecipeDatabaseClient.Cooking.Parameters;
 using RecipeDatabaseClient.Cooking.Cookware;
 using RecipeDatabaseClient.Cooking.Parameters.Builder;
 using RecipeDatabaseClient.Models;
@@ -98,6 +100,47 @@ namespace RecipeDatabaseClient.Cooking.Scenario
         protected AbstractScenario()
         {
             _bluetoothNeeded = true;
+        }
+
+        /// <summary>
+        /// True if the parameters give no cooking time.
+        /// </summary>
+        public bool TimeIsUnknown => _parameters == null || !_parameters.OfType<CookTime>().Any();
+
+        /// <summary>
+        /// The cooking time of all the time parameters, in whole minutes.
+        /// </summary>
+        public int GetTotalMinutes()
+        {
+            return (int)Math.Ceiling(_parameters.OfType<CookTime>().Sum(time => time.Time.TotalMinutes));
+        }
+
+        /// <summary>
+        /// Adds the parameters shown in the recipe's section.
+        /// </summary>
+        public void GetSectionKeyValue(List<VisibleKeyValue> keyValues, CookSetup cookSetup)
+        {
+            AddKeyValues(keyValues, Parameter.ParameterVisibility.VisibleRecipe);
+        }
+
+        /// <summary>
+        /// Adds the parameters shown in the popup.
+        /// </summary>
+        public void GetPopupKeyValue(List<VisibleKeyValue> keyValues, CookSetup cookSetup)
+        {
+            AddKeyValues(keyValues, Parameter.ParameterVisibility.VisiblePopup);
+        }
+
+        private void AddKeyValues(List<VisibleKeyValue> keyValues, Parameter.ParameterVisibility visibility)
+        {
+            foreach (AbstractParameter parameter in _parameters ?? new List<AbstractParameter>())
+            {
+                Parameter raw = parameter.RawParameter;
+                if (raw.Visibility != visibility && raw.Visibility != Parameter.ParameterVisibility.VisibleBoth)
+                    continue;
+                string value = raw.ParameterValue ?? $"{raw.Quantity} {raw.QuantityUnit}".Trim();
+                keyValues.Add(new VisibleKeyValue(raw.ParameterLabel, value) { Parameter = parameter });
+            }
         }
     }
 }

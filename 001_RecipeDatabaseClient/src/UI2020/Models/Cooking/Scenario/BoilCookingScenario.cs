@@ -16,6 +16,11 @@ namespace RecipeDatabaseClient.Cooking.Scenario
 
         public override List<Type> NeededParameters { get => _neededParameters; }
 
+        public BoilCookingScenario()
+        {
+            _neededParameters = new List<Type> { typeof(CookTimeBoil) };
+        }
+
         public CookTimeBoil CookTimeBoil {
             get => (CookTimeBoil) Parameters.FirstOrDefault(p => p is CookTimeBoil);
         }

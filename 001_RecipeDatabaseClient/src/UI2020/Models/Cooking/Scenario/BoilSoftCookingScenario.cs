@@ -12,6 +12,11 @@ namespace RecipeDatabaseClient.Cooking.Scenario
 
         public override List<Type> NeededParameters { get => _neededParameters; }
 
+        public BoilSoftCookingScenario()
+        {
+            _neededParameters = new List<Type> { typeof(CookTimeBoil), typeof(CookTimeSoft) };
+        }
+
         public CookTimeBoil CookTimeBoil {
             get => (CookTimeBoil) Parameters.FirstOrDefault(p => p is CookTimeBoil);
         }
