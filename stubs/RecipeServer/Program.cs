@@ -7,6 +7,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -47,6 +49,17 @@ namespace RecipeServer
             var app = builder.Build();
             var dataFolder = app.Configuration["data"] ?? Path.Combine(AppContext.BaseDirectory, "data");
             var sharingToken = app.Configuration["sharing-token"];
+            var feedbackChallenges = new HashSet<string>();
+            var receivedFeedback = new JsonArray();
+
+            // The client builds the feedback link from a base address that ends in '/', so it comes with a double slash.
+            app.Use(async (context, next) =>
+            {
+                if (context.Request.Path.Value != null && context.Request.Path.Value.StartsWith("//"))
+                    context.Request.Path = "/" + context.Request.Path.Value.TrimStart('/');
+                await next();
+            });
+            app.UseRouting();
 
             // A configured sharing token must come with every list request: others are refused (403).
             app.Use(async (context, next) =>
@@ -75,8 +88,55 @@ namespace RecipeServer
                 Page(request, FilterRecipes(Load(dataFolder, "recipes.json", request), request.Query)
                     .Select(recipe => (JsonNode)Project(recipe, RecipeListFields)).ToList()));
 
+            // The recipe detail, with the ingredient amounts scaled to the persons asked for.
+            app.MapGet("/recipe/{id}/", (HttpRequest request, string id) =>
+            {
+                var recipe = Load(dataFolder, "recipes.json", request).FirstOrDefault(r => (string)r["id"] == id);
+                if (recipe == null)
+                    return Results.NotFound();
+                if (int.TryParse(request.Query["persons"], out var persons) && persons > 0)
+                    ScaleToPersons(recipe, persons);
+                return Results.Text(recipe.ToJsonString(), "application/json");
+            });
+
+            // Images: a few bytes of their own for each name, so that each image can be told from the others.
+            app.MapGet("/media/{name}", (string name) =>
+                Results.Bytes(SHA256.HashData(Encoding.UTF8.GetBytes(name)).Concat(Encoding.UTF8.GetBytes("image " + name)).ToArray(), "image/jpeg"));
+
+            // Feedback: a challenge to answer, then the form posted with the answer.
+            app.MapGet("/release/main", () =>
+            {
+                var challenge = Guid.NewGuid().ToString("N");
+                lock (feedbackChallenges)
+                    feedbackChallenges.Add(challenge);
+                var parameters = new JsonObject { ["challengeResponse"] = challenge, ["formId"] = "feedback" };
+                return Results.Text(new JsonObject { ["parameters"] = parameters }.ToJsonString(), "application/json");
+            });
+            app.MapPost("/release/main", async (HttpRequest request) =>
+            {
+                var form = await request.ReadFormAsync();
+                lock (feedbackChallenges)
+                {
+                    if (!feedbackChallenges.Remove(form["challengeResponse"].ToString()) || string.IsNullOrEmpty(form["message"]))
+                        return Results.BadRequest();
+                    var feedback = new JsonObject();
+                    foreach (var field in form)
+                        feedback[field.Key] = field.Value.ToString();
+                    receivedFeedback.Add(feedback);
+                }
+                return Results.Text("{\"status\":\"success\"}", "application/json");
+            });
+            // What the feedback form received, for whoever checks it.
+            app.MapGet("/feedback/", () =>
+            {
+                lock (feedbackChallenges)
+                    return Results.Text(receivedFeedback.ToJsonString(), "application/json");
+            });
+
             app.MapGet("/{list}/", (HttpRequest request, string list) =>
-                Lists.TryGetValue(list, out var file) ? Page(request, Load(dataFolder, file, request)) : Results.NotFound());
+                Lists.TryGetValue(list, out var file)
+                    ? Page(request, FilterMessages(Load(dataFolder, file, request), Load(dataFolder, "cookware.json", request), request.Query).ToList())
+                    : Results.NotFound());
 
             app.Run();
         }
@@ -130,6 +190,53 @@ namespace RecipeServer
             return Results.Text(page.ToJsonString(), "application/json");
         }
 
+        /// <summary>
+        /// The bit number of a cookware's type flag: what the cookware filters send.
+        /// </summary>
+        static int TypeBit(JsonNode cookware) => (int)Math.Log2((int?)cookware["type"] ?? 0);
+
+        /// <summary>
+        /// The cook-controller messages of the cookware asked for (by identification, or by its type's bit number)
+        /// with the message id asked for; other lists pass whole.
+        /// </summary>
+        static IEnumerable<JsonNode> FilterMessages(IEnumerable<JsonNode> items, List<JsonNode> cookwares, IQueryCollection query)
+        {
+            foreach (var item in items)
+            {
+                if (query.TryGetValue("cookware", out var cookware) && item["cookware"] != null
+                    && !cookware.Any(c => c == (string)item["cookware"]
+                        || cookwares.Any(cw => (string)cw["identification"] == (string)item["cookware"] && TypeBit(cw).ToString() == c)))
+                    continue;
+                if (query.TryGetValue("message_id", out var messageId) && item["message_id"] != null
+                    && !messageId.Contains(((int)item["message_id"]).ToString()))
+                    continue;
+                yield return item;
+            }
+        }
+
+        /// <summary>
+        /// Scales the ingredient amounts of a recipe's entities with a variable number of persons to the given number.
+        /// </summary>
+        static void ScaleToPersons(JsonNode recipe, int persons)
+        {
+            foreach (var entity in recipe["recipe_entities"]?.AsArray() ?? new JsonArray())
+            {
+                if (!((bool?)entity["variable_person_number"] ?? false) || ((double?)entity["persons"] ?? 0) <= 0)
+                    continue;
+                double factor = persons / (double)entity["persons"];
+                var ingredientEntities = (entity["ingredient_entities"]?.AsArray() ?? new JsonArray())
+                    .Concat((entity["recipe_part_entities"]?.AsArray() ?? new JsonArray())
+                        .SelectMany(part => part["ingredient_entities"]?.AsArray() ?? new JsonArray()));
+                foreach (var ingredientEntity in ingredientEntities)
+                {
+                    var ingredient = ingredientEntity["ingredient"];
+                    if (ingredient?["amount"] != null)
+                        ingredient["amount"] = Math.Round((double)ingredient["amount"] * factor, 2);
+                }
+                entity["persons_calculated"] = persons;
+            }
+        }
+
         static readonly string[] Difficulties = { "easy", "medium", "difficult" };
 
         static int DifficultyIndex(string difficulty) => Array.FindIndex(Difficulties, d => string.Equals(d, difficulty, StringComparison.OrdinalIgnoreCase));
@@ -148,7 +255,7 @@ namespace RecipeServer
                 var tags = recipe["tags"]?.AsArray().Select(t => (string)t["identification"]).ToList() ?? new List<string>();
                 var cookware = recipe["recipe_entities"]?.AsArray()
                     .SelectMany(e => e["supported_cookware"]?.AsArray() ?? new JsonArray())
-                    .Select(c => (string)c["identification"]).ToList() ?? new List<string>();
+                    .Select(c => TypeBit(c).ToString()).ToList() ?? new List<string>();
 
                 if (query.TryGetValue("search", out var search) && !search.All(s =>
                         ((string)recipe["label"] ?? "").Contains(s, StringComparison.OrdinalIgnoreCase)

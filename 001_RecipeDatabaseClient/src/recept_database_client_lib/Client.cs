@@ -155,9 +155,17 @@ public class Client : IDisposable
     [MethodImpl(MethodImplOptions.NoInlining)]
     public async Task<Stream> GetImage(Image image)
     {
-        HttpResponseMessage responseMessage = await _client.GetAsync(image.Url);
+        string key = image.Url.ToString();
+        byte[] data = _fileCache.Get(key);
+        if (data == null)
+        {
+            HttpResponseMessage responseMessage = await _client.GetAsync(image.Url);
+            responseMessage.EnsureSuccessStatusCode();
+            data = await responseMessage.Content.ReadAsByteArrayAsync();
+            _fileCache.Add(key, data);
+        }
 
-        return await responseMessage.Content.ReadAsStreamAsync();
+        return new MemoryStream(data);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -182,6 +190,8 @@ public class Client : IDisposable
         parameters.Add("personalData[Phone]", "");
         parameters.Add("message", feedback.Message);
         parameters["challengeResponse"] = challengeResponse;
+        HttpResponseMessage posted = await _client.PostAsync(url, new FormUrlEncodedContent(parameters), cancelToken);
+        posted.EnsureSuccessStatusCode();
         return parameters;
     }
 

@@ -83,6 +83,54 @@ namespace RecipeDatabaseClient.LRUCache
             _orderedKeys.Insert(0, str);
         }
 
+        /// <summary>
+        /// Stores the data of a key as the most recently used, then removes the least recently used files until
+        /// the cache is within its size.
+        /// </summary>
+        public void Add(string key, byte[] data)
+        {
+            var directory = Path.Combine(_root, _fileHandler.GenerateDirPathFromIdentifier(key));
+            Directory.CreateDirectory(directory);
+            var path = Path.Combine(directory, Convert.ToHexString(SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(key))));
+            File.WriteAllBytes(path, data);
+
+            if (_entries.TryGetValue(key, out var previous))
+            {
+                _currentSize -= previous.Size;
+                _orderedKeys.Remove(key);
+            }
+
+            _entries[key] = new LruFileCacheEntry { Size = data.Length, Path = path, Modified = DateTime.UtcNow };
+            _orderedKeys.Insert(0, key);
+            _currentSize += data.Length;
+
+            while (_currentSize > _maxSize && _orderedKeys.Count > 0)
+            {
+                var oldest = _orderedKeys[_orderedKeys.Count - 1];
+                var entry = _entries[oldest];
+                if (File.Exists(entry.Path))
+                    File.Delete(entry.Path);
+                _entries.Remove(oldest);
+                _orderedKeys.RemoveAt(_orderedKeys.Count - 1);
+                _currentSize -= entry.Size;
+            }
+
+            Store();
+        }
+
+        /// <summary>
+        /// Returns the data of a key, which becomes the most recently used, or <c>null</c> if it is not cached.
+        /// </summary>
+        public byte[] Get(string key)
+        {
+            if (!_entries.TryGetValue(key, out var entry) || !File.Exists(entry.Path))
+                return null;
+
+            MoveToFirst(_orderedKeys.IndexOf(key));
+            Store();
+            return File.ReadAllBytes(entry.Path);
+        }
+
         public void Remove(string key)
         {
             string str = null;
