@@ -84,5 +84,20 @@ namespace Tests.Client
             Assert.Contains(setup.VisiblePopupKeyValues, keyValue => keyValue.Key == "filling amount");
             Assert.DoesNotContain(setup.VisibleSectionKeyValues, keyValue => keyValue.Key == "filling amount" || keyValue.Key == "cook strategy");
         }
+    
+        [Fact]
+        public void BaseRecipeHasItsSectionFactsAndCookSetups()
+        {
+            var recipe = Recipe("Basic tomato sauce");
+
+            var collection = new CollectionBaseRecipe();
+            collection.LoadRecipe(new Texts(), recipe, recipe.RecipeEntities[0]);
+
+            Assert.Equal("Tomato sauce", collection.BaseRecipe.Entities.Single().RecipePart);
+            Assert.Equal(new[] { 25, 45 }, collection.CookSetups.Select(setup => setup.Scenario.GetTotalMinutes()));
+            Assert.All(collection.CookSetups, setup => Assert.IsType<TimerScenario>(setup.Scenario));
+            Assert.Contains(collection.FactsList, fact => fact.Key == "Image URL" && fact.Value == recipe.ImageBig.Url.ToString());
+            Assert.Contains(collection.FactsList, fact => fact.Key == "total_time" && fact.Value == "45 min");
+        }
     }
 }

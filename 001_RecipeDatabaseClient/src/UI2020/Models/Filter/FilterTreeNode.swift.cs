@@ -18,6 +18,7 @@ namespace RecipeDatabaseClient.Filters
 
         public FilterTreeNode Parent
         {
+            get => _parent;
             set => _parent = value;
         }
 
@@ -29,6 +30,7 @@ namespace RecipeDatabaseClient.Filters
 
         public List<FilterTreeNode> Children
         {
+            get => _children;
             set
             {
                 _children = value;
@@ -40,11 +42,13 @@ namespace RecipeDatabaseClient.Filters
 
         public bool Checked
         {
+            get => _checked;
             set => _checked = value;
         }
 
         public bool Collapsed
         {
+            get => _collapsed;
             set => _collapsed = value;
         }
         public bool Enabled { get; }

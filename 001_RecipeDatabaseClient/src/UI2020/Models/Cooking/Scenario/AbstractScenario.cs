@@ -34,6 +34,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
         /// </summary>
         public RecipePresentation.CookSetup CookSetup
         {
+            get => _cookSetup;
             set => _cookSetup = value;
         }
 
@@ -42,6 +43,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
         /// </summary>
         public float PersonsOriginal
         {
+            get => _personsOriginal;
             set => _personsOriginal = value;
         }
 
@@ -50,6 +52,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
         /// </summary>
         public float PersonsCalculated
         {
+            get => _personsCalculated;
             set => _personsCalculated = value;
         }
 
@@ -58,6 +61,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
         /// </summary>
         public List<AbstractCookware> Cookwares
         {
+            get => _cookwares;
             set => _cookwares = value;
         }
 
@@ -79,21 +83,25 @@ namespace RecipeDatabaseClient.Cooking.Scenario
 
         public Models.Cookware Cookware
         {
+            get => _cookware;
             set => _cookware = value;
         }
 
         public CookwareVariation CookwareVariation
         {
+            get => _cookwareVariation;
             set => _cookwareVariation = value;
         }
 
         public Recipe Recipe
         {
+            get => _recipe;
             set => _recipe = value;
         }
 
         public int? Number
         {
+            get => _number;
             set => _number = value;
         }
 
