@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using RecipeDatabaseClient.Cooking.Parameters;
 using RecipeDatabaseClient.Cooking.Cookware;
 using RecipeDatabaseClient.Cooking.Parameters.Builder;
 using RecipeDatabaseClient.Models;
@@ -32,6 +34,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
         /// </summary>
         public RecipePresentation.CookSetup CookSetup
         {
+            get => _cookSetup;
             set => _cookSetup = value;
         }
 
@@ -40,6 +43,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
         /// </summary>
         public float PersonsOriginal
         {
+            get => _personsOriginal;
             set => _personsOriginal = value;
         }
 
@@ -48,6 +52,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
         /// </summary>
         public float PersonsCalculated
         {
+            get => _personsCalculated;
             set => _personsCalculated = value;
         }
 
@@ -56,6 +61,7 @@ namespace RecipeDatabaseClient.Cooking.Scenario
         /// </summary>
         public List<AbstractCookware> Cookwares
         {
+            get => _cookwares;
             set => _cookwares = value;
         }
 
@@ -77,27 +83,72 @@ namespace RecipeDatabaseClient.Cooking.Scenario
 
         public Models.Cookware Cookware
         {
+            get => _cookware;
             set => _cookware = value;
         }
 
         public CookwareVariation CookwareVariation
         {
+            get => _cookwareVariation;
             set => _cookwareVariation = value;
         }
 
         public Recipe Recipe
         {
+            get => _recipe;
             set => _recipe = value;
         }
 
         public int? Number
         {
+            get => _number;
             set => _number = value;
         }
 
         protected AbstractScenario()
         {
             _bluetoothNeeded = true;
+        }
+
+        /// <summary>
+        /// True if the parameters give no cooking time.
+        /// </summary>
+        public bool TimeIsUnknown => _parameters == null || !_parameters.OfType<CookTime>().Any();
+
+        /// <summary>
+        /// The cooking time of all the time parameters, in whole minutes.
+        /// </summary>
+        public int GetTotalMinutes()
+        {
+            return (int)Math.Ceiling(_parameters.OfType<CookTime>().Sum(time => time.Time.TotalMinutes));
+        }
+
+        /// <summary>
+        /// Adds the parameters shown in the recipe's section.
+        /// </summary>
+        public void GetSectionKeyValue(List<VisibleKeyValue> keyValues, CookSetup cookSetup)
+        {
+            AddKeyValues(keyValues, Parameter.ParameterVisibility.VisibleRecipe);
+        }
+
+        /// <summary>
+        /// Adds the parameters shown in the popup.
+        /// </summary>
+        public void GetPopupKeyValue(List<VisibleKeyValue> keyValues, CookSetup cookSetup)
+        {
+            AddKeyValues(keyValues, Parameter.ParameterVisibility.VisiblePopup);
+        }
+
+        private void AddKeyValues(List<VisibleKeyValue> keyValues, Parameter.ParameterVisibility visibility)
+        {
+            foreach (AbstractParameter parameter in _parameters ?? new List<AbstractParameter>())
+            {
+                Parameter raw = parameter.RawParameter;
+                if (raw.Visibility != visibility && raw.Visibility != Parameter.ParameterVisibility.VisibleBoth)
+                    continue;
+                string value = raw.ParameterValue ?? $"{raw.Quantity} {raw.QuantityUnit}".Trim();
+                keyValues.Add(new VisibleKeyValue(raw.ParameterLabel, value) { Parameter = parameter });
+            }
         }
     }
 }
