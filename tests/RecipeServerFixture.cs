@@ -6,18 +6,25 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading;
 
-namespace Tests.Client
+namespace Tests
 {
     /// <summary>
     /// Runs the built recipe server stand-in (stubs/RecipeServer) on a free 127.0.0.1 port for the tests of a class.
     /// </summary>
-    public sealed class RecipeServerFixture : IDisposable
+    public class RecipeServerFixture : IDisposable
     {
         private readonly Process _server;
 
         public Uri BaseUrl { get; }
 
-        public RecipeServerFixture()
+        public RecipeServerFixture() : this(null)
+        {
+        }
+
+        /// <summary>
+        /// A server that accepts only the given sharing token.
+        /// </summary>
+        protected RecipeServerFixture(string sharingToken)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -29,7 +36,8 @@ namespace Tests.Client
             var output = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
             var root = output.Parent.Parent.Parent.Parent.FullName;
             var dll = Path.Combine(root, "stubs", "RecipeServer", "bin", output.Parent.Name, output.Name, "RecipeServer.dll");
-            _server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls {BaseUrl.ToString().TrimEnd('/')}")
+            var arguments = $"\"{dll}\" --urls {BaseUrl.ToString().TrimEnd('/')}" + (sharingToken == null ? "" : $" --sharing-token {sharingToken}");
+            _server = Process.Start(new ProcessStartInfo("dotnet", arguments)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using BrileRia.Messages;
+using BrileRia.Model;
+using BrileRia.Platform.Services;
+using BrileRia.Services;
+using BrileRia.Storage;
+using BrileRia.ViewModel;
+using BrileRia.ViewModel.MainVM;
+using GalaSoft.MvvmLight.Ioc;
+using RecipeDatabaseClient.Filters;
+using Xamarin.Forms;
+
+namespace BrileRia.Start
+{
+    /// <summary>
+    /// What the iOS app's start (its AppDelegate) does: the data folder, the repository, the platform services
+    /// it hands in, the view models, and the launch.
+    /// </summary>
+    public static class AppStart
+    {
+        public const string MainScreen = "Main";
+        public const string WelcomePagesScreen = "WelcomePages";
+        public const string ConnectionLostScreen = "ConnectionLost";
+        public const string NotAuthorizedScreen = "NotAuthorized";
+        public const string NoScreen = "None";
+
+        /// <summary>
+        /// How long the launch may take before the start gives up waiting for a screen.
+        /// </summary>
+        public static TimeSpan LaunchTimeout { get; set; } = TimeSpan.FromSeconds(60);
+
+        /// <summary>
+        /// The screen the launch opened, with the message or the recipes it shows.
+        /// </summary>
+        public class Screen
+        {
+            public string Name { get; set; }
+
+            public string Message { get; set; }
+
+            public List<RecipeDatabaseClient.Models.Recipe> Recipes { get; set; } = new List<RecipeDatabaseClient.Models.Recipe>();
+        }
+
+        private static readonly object Subscriber = new object();
+
+        /// <summary>
+        /// Chooses the data folder and initializes the repository on it.
+        /// </summary>
+        public static void InitData(string dataFolder)
+        {
+            Xamarin.Essentials.FileSystem.AppDataDirectory = dataFolder;
+            Repository.Init(dataFolder);
+        }
+
+        /// <summary>
+        /// Registers what the iOS app hands in (platform services) and the view models.
+        /// </summary>
+        public static void Register(string serverUrl)
+        {
+            var dispatcher = DependencyService.Get<IMainThreadDispatcherService>() ?? new MainThreadDispatcherService();
+            DependencyService.Register<IMainThreadDispatcherService>(dispatcher);
+            DependencyService.Register<IRestService>(new RestService(serverUrl));
+
+            SimpleIoc.Default.Reset();
+            SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
+            SimpleIoc.Default.Register<LaunchViewModel>();
+        }
+
+        /// <summary>
+        /// Launches as the app does and returns the screen that opened: the welcome pages on a first start,
+        /// else the main screen with its first page of recipes; or the message of a lost or refused connection.
+        /// </summary>
+        public static async Task<Screen> LaunchAsync(string dataFolder, string serverUrl)
+        {
+            InitData(dataFolder);
+            Register(serverUrl);
+
+            var opened = new TaskCompletionSource<Screen>(TaskCreationOptions.RunContinuationsAsynchronously);
+            MessagingCenter.Subscribe<RestService>(Subscriber, SendMessages.ConnectionLost,
+                sender => opened.TrySetResult(new Screen { Name = ConnectionLostScreen }));
+            MessagingCenter.Subscribe<RestService, string>(Subscriber, SendMessages.NotAuthorized,
+                (sender, message) => opened.TrySetResult(new Screen { Name = NotAuthorizedScreen, Message = message }));
+            try
+            {
+                SimpleIoc.Default.GetInstance<LaunchViewModel>().InitializeRestClient(
+                    () => opened.TrySetResult(new Screen { Name = MainScreen }),
+                    () => opened.TrySetResult(new Screen { Name = WelcomePagesScreen }));
+                if (await Task.WhenAny(opened.Task, Task.Delay(LaunchTimeout)) != opened.Task)
+                    return new Screen { Name = NoScreen };
+                var screen = await opened.Task;
+
+                if (screen.Name == MainScreen)
+                {
+                    using (var loader = new RecipeLoader())
+                    {
+                        await loader.LoadRecipesAsync(new BaseFilter(), RecipeLoader.DefaultPageSize);
+                        screen.Recipes = loader.Recipes.ToList();
+                    }
+                }
+                return screen;
+            }
+            finally
+            {
+                MessagingCenter.Unsubscribe<RestService>(Subscriber, SendMessages.ConnectionLost);
+                MessagingCenter.Unsubscribe<RestService, string>(Subscriber, SendMessages.NotAuthorized);
+            }
+        }
+    }
+}
