@@ -376,7 +376,7 @@ namespace BrileRia.Storage
 
             //add the new custom parameters to the custom parameters storage, device independent as the parameters refer to the recipedatabase
             foreach (var parameter in parameters)
-                _recipeCustomParameters.Add(new RecipeCustomParameters(recipeEntityId, recipePartOrder, parameter.Value, parameter.Key.UnitIdentification));
+                _recipeCustomParameters.Add(new RecipeCustomParameters(recipeEntityId, recipePartOrder, parameter.Value, parameter.Key.Type));
 
             //save parameters
             SaveRecipeCustomParameters();

@@ -34,6 +34,11 @@ namespace RecipeDatabaseClient.Cooking.Parameters.Builder
             }
         }
 
+        /// <summary>
+        /// The kind of the parameter: the identification the server gives it (e.g. cook_time).
+        /// </summary>
+        public string Type => RawParameter?.ParameterIdentification;
+
         public virtual string UnitIdentification
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
