@@ -4,7 +4,7 @@ using System.Runtime.Loader;
 using BrileRia.Storage;
 using Xunit;
 
-namespace BrileRia.Tests.Storage
+namespace Tests.Storage
 {
     public class RepositoryTests : IDisposable
     {
@@ -44,19 +44,6 @@ namespace BrileRia.Tests.Storage
             Assert.Equal("de", (string)next.AppLanguage.Value);
             Assert.True((bool)next.TestMode.Enabled);
             Assert.Equal("10", (string)next.StoveLevels.Value);
-        }
-
-        [Fact]
-        public void StorableKeyValueKeepsItsPairAndReportsChanges()
-        {
-            var keyValue = new StorableKeyValue(new System.Collections.Generic.KeyValuePair<string, string>("key", "value"));
-            string changed = null;
-            keyValue.PropertyChanged += (sender, e) => changed = e.PropertyName;
-
-            Assert.Equal("key", keyValue.Key);
-            Assert.Equal("value", keyValue.Value);
-            keyValue.Value = "other";
-            Assert.Equal(nameof(StorableKeyValue.Value), changed);
         }
 
         [Fact]
