@@ -81,6 +81,11 @@ public class Client : IDisposable
 
     private bool _connectionLost;
 
+    /// <summary>
+    /// The API root, once a list was looked up through it.
+    /// </summary>
+    internal Root Root { get; set; }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public async Task<string> GetResponse(Uri url, CancellationToken cancelToken)
     {

@@ -40,13 +40,13 @@ public static class ClientExtension
     };
 
     /// <summary>
-    /// Returns the first page of the list of <typeparamref name="T"/> that the API root links, filtered.
+    /// Returns the first page of the list of <typeparamref name="T"/> that the API root links, filtered; the root is loaded once per client.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static async Task<PagedResult<T>> GetPagedResultAsync<T>(this Client client, BaseFilter filter, CancellationToken cancelToken, int pageSize)
         where T : JsonModel
     {
-        Root root = JsonConvert.DeserializeObject<Root>(await client.GetResponse(client.BaseUrl, cancelToken));
-        return await client.GetPagedResult<T>(filter, pageSize, RootLists[typeof(T)](root), false, cancelToken);
+        client.Root ??= JsonConvert.DeserializeObject<Root>(await client.GetResponse(client.BaseUrl, cancelToken));
+        return await client.GetPagedResult<T>(filter, pageSize, RootLists[typeof(T)](client.Root), false, cancelToken);
     }
 }
