@@ -63,9 +63,13 @@ namespace BrileRia.Start
             var dispatcher = DependencyService.Get<IMainThreadDispatcherService>() ?? new MainThreadDispatcherService();
             DependencyService.Register<IMainThreadDispatcherService>(dispatcher);
             DependencyService.Register<IRestService>(new RestService(serverUrl));
+            var navigation = new NavigationService();
+            DependencyService.Register<INavigationService>(navigation);
 
             SimpleIoc.Default.Reset();
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
+            SimpleIoc.Default.Register<IRestService>(() => DependencyService.Get<IRestService>());
+            SimpleIoc.Default.Register<INavigationService>(() => navigation);
             SimpleIoc.Default.Register<LaunchViewModel>();
         }
 

@@ -9,7 +9,11 @@ namespace BrileRia.Services
         public Page PreviousPage { get; set; }
         public Page UpcomingPage { get; set; }
 
-        public NavigationEventArgs(Page previous, Page upcoming) { }
+        public NavigationEventArgs(Page previous, Page upcoming)
+        {
+            PreviousPage = previous;
+            UpcomingPage = upcoming;
+        }
 
         public class Page
         {

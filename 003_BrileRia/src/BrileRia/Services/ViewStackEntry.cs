@@ -7,6 +7,10 @@ namespace BrileRia.Services
         public string PageKey;
         public BaseViewModel ViewModel;
 
-        public ViewStackEntry(string pageKey, BaseViewModel viewModel = null) { }
+        public ViewStackEntry(string pageKey, BaseViewModel viewModel = null)
+        {
+            PageKey = pageKey;
+            ViewModel = viewModel;
+        }
     }
 }
