@@ -8,6 +8,7 @@ using BrileRia.Platform.Services;
 using BrileRia.Services;
 using BrileRia.Storage;
 using BrileRia.ViewModel;
+using BrileRia.ViewModel.FeedbackVM;
 using BrileRia.ViewModel.MainVM;
 using GalaSoft.MvvmLight.Ioc;
 using RecipeDatabaseClient.Filters;
@@ -65,12 +66,15 @@ namespace BrileRia.Start
             DependencyService.Register<IRestService>(new RestService(serverUrl));
             var navigation = new NavigationService();
             DependencyService.Register<INavigationService>(navigation);
+            DependencyService.Register<IAppCenterAnalyticsService>(new iOS.Services.AppCenterAnalyticsService());
 
             SimpleIoc.Default.Reset();
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
             SimpleIoc.Default.Register<IRestService>(() => DependencyService.Get<IRestService>());
             SimpleIoc.Default.Register<INavigationService>(() => navigation);
             SimpleIoc.Default.Register<LaunchViewModel>();
+            SimpleIoc.Default.Register<FeedbackViewModel>();
+            SimpleIoc.Default.Register<WebViewModel>();
         }
 
         /// <summary>

@@ -61,10 +61,11 @@ namespace RecipeServer
             });
             app.UseRouting();
 
-            // A configured sharing token must come with every list request: others are refused (403).
+            // A configured sharing token must come with every list request and the feedback form (which names it
+            // "sharingtoken"): others are refused (403).
             app.Use(async (context, next) =>
             {
-                var token = context.Request.Query["sharing_token"].FirstOrDefault();
+                var token = context.Request.Query["sharing_token"].FirstOrDefault() ?? context.Request.Query["sharingtoken"].FirstOrDefault();
                 if (sharingToken != null && token != null && token != sharingToken)
                 {
                     context.Response.StatusCode = StatusCodes.Status403Forbidden;

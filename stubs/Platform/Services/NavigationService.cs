@@ -1,8 +1,13 @@
 // Stand-in for the iOS app's navigation (its UINavigationController): keeps the stack of the pages opened,
-// with the data passed to each, and raises the navigation events; no page is drawn.
+// with the data passed to each, and raises the navigation events; no page is drawn. It keeps the messages
+// of the dialogs it was asked to show.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using BrileRia.I18n;
 using BrileRia.Services;
+using BrileRia.Views.Dialogs;
 
 namespace BrileRia.Platform.Services
 {
@@ -50,6 +55,18 @@ namespace BrileRia.Platform.Services
                 args = new NavigationEventArgs(previous, Pages.Count > 0 ? Pages.Peek() : null);
             }
             NavigateBackToEvent?.Invoke(this, args);
+        }
+
+        /// <summary>
+        /// The texts of the dialogs shown, the last one at the end.
+        /// </summary>
+        public List<string> Messages { get; } = new List<string>();
+
+        public Task ServeMessage(IEnumerable<I18nString> messages, IEnumerable<string> buttons, DialogType dialogType = DialogType.Info, bool closable = false)
+        {
+            lock (_lock)
+                Messages.Add(string.Join(Environment.NewLine, messages.Select(message => (string)message)));
+            return Task.CompletedTask;
         }
     }
 }

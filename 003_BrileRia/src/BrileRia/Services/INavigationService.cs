@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using BrileRia.I18n;
+using BrileRia.Views.Dialogs;
 
 namespace BrileRia.Services
 {
@@ -42,5 +45,10 @@ namespace BrileRia.Services
         /// Closes the page on top.
         /// </summary>
         void NavigateBack();
+
+        /// <summary>
+        /// Shows the messages in a dialog of the given type with the given buttons.
+        /// </summary>
+        Task ServeMessage(IEnumerable<I18nString> messages, IEnumerable<string> buttons, DialogType dialogType = DialogType.Info, bool closable = false);
     }
 }

@@ -33,5 +33,11 @@ namespace BrileRia.Services
         /// Loads the page of recipes that follows the given one, or null when it is the last.
         /// </summary>
         Task<PagedResult<Recipe>> LoadNextRecipes(PagedResult<Recipe> page);
+
+        /// <summary>
+        /// Posts the feedback to the server's feedback form; returns the text key of the outcome, which contains
+        /// "success" when the server took it.
+        /// </summary>
+        Task<string> PostFeedback(Feedback feedback);
     }
 }

@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 
 namespace BrileRia.iOS.Services
 {
+    using Analytics = Microsoft.AppCenter.Analytics.Analytics;
+
     public class AppCenterAnalyticsService : IAppCenterAnalyticsService
     {
         public async void LogEvent(string eventId, Dictionary<string, string> parameters)

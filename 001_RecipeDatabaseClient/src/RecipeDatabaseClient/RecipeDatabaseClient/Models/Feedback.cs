@@ -22,5 +22,23 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("recipient_key")]
         public string RecipientKey { get => _recipientKey; set => _recipientKey = value; }
         #endregion Serialization
+
+        /// <summary>
+        /// Identifies the feedback in the app.
+        /// </summary>
+        [JsonIgnore]
+        public string Id { get; set; }
+
+        /// <summary>
+        /// The recipe the feedback is about, if any.
+        /// </summary>
+        [JsonIgnore]
+        public Recipe Recipe { get; set; }
+
+        /// <summary>
+        /// The recipe entry the feedback is about, if any.
+        /// </summary>
+        [JsonIgnore]
+        public RecipeEntity RecipeEntry { get; set; }
     }
 }

@@ -3,8 +3,10 @@ namespace BrileRia.ViewModel.FeedbackVM
 {
     using System.Collections.Generic;
     using System.Linq;
+    using System.Security.Cryptography;
     using BrileRia.I18n;
     using BrileRia.Services;
+    using BrileRia.Storage;
     using RecipeDatabaseClient.Models;
 
     public class FeedbackViewModel : BaseViewModel
@@ -16,8 +18,8 @@ namespace BrileRia.ViewModel.FeedbackVM
         private readonly IRestService _restService;
 
         public override string PageKey => "Feedback";
-        public override I18nString PageTitle => FrameworkConstants.FeedbackTitle;
-        public I18nString Title => I18n.Loc.FeedbackTitle;
+        public override I18nString PageTitle => I18nString.GetInstance().Get("feedback_title", "Feedback");
+        public I18nString Title => I18nString.GetInstance().Get("feedback_title", "Feedback");
         public string Name { get; }
         public string Email { get; }
         public I18nString Message { get; }
@@ -62,11 +64,11 @@ namespace BrileRia.ViewModel.FeedbackVM
                 {
                     if (_recipeEntity == null)
                     {
-                        await _navigationService.ActivateSettingsScreen();
+                        _navigationService.NavigateTo("SettingsPage");
                     }
                     else
                     {
-                        await _navigationService.ActivateScreen(Screen.RecipeView, new Dictionary<string, object>
+                        _navigationService.NavigateTo("RecipePage", new Dictionary<string, object>
                         {
                             { "recipeEntity", this._recipeEntity },
                         });
@@ -75,9 +77,9 @@ namespace BrileRia.ViewModel.FeedbackVM
 
                     if (answer)
                     {
-                        _dispatcher.DispatchOnMainThread(async () =>
+                        _dispatcher.BeginInvokeOnMainThread(async () =>
                             await _navigationService.ServeMessage(
-                                new List<I18nString>() { I18n.Loc.Of(t.Result) }, new List<string>() { I18n.Loc.OkButtonType },
+                                new List<I18nString>() { I18nString.GetInstance().Get(t.Result) }, new List<string>() { I18nString.GetInstance().StringForKey("ok_button", "OK") },
                                 Views.Dialogs.DialogType.Info, true));
                     }
                     else
@@ -88,9 +90,9 @@ namespace BrileRia.ViewModel.FeedbackVM
                 else
                 {
                     IsSending?.Invoke(this, false);
-                    _dispatcher.DispatchOnMainThread(async () =>
+                    _dispatcher.BeginInvokeOnMainThread(async () =>
                         await _navigationService.ServeMessage(
-                            new List<I18nString>() { I18n.Loc.FailureFeedbackMessage }, new List<string>() { I18n.Loc.OkButtonType }));
+                            new List<I18nString>() { I18nString.GetInstance().Get("feedback_send_error", "Your feedback could not be sent.") }, new List<string>() { I18nString.GetInstance().StringForKey("ok_button", "OK") }));
                 }
 
                 this.LogFeedbackSent();
@@ -99,11 +101,11 @@ namespace BrileRia.ViewModel.FeedbackVM
 
         private void LogFeedbackSent()
         {
-            if (!FrameworkConstants.AnalyticsEnabled)
+            if (!Repository.Instance.Analytics.Boolean)
                 return;
             Microsoft.AppCenter.Analytics.Analytics.TrackEvent("Feedback Sent", new Dictionary<string, string>
             {
-                { "Recipe hash", _recipe?.GetHashSha1()?.ToHexString() },
+                { "Recipe hash", _recipe == null ? null : Convert.ToHexString(SHA1.HashData(_recipe.Id.ToByteArray())) },
             });
         }
     }

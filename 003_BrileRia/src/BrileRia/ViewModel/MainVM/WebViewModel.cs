@@ -8,6 +8,7 @@ namespace BrileRia.ViewModel.MainVM
         
         public string Link
         {
+            get => _link;
             set => _link = value;
         }
     }

@@ -16,6 +16,7 @@ namespace BrileRia.ViewModel
 
         public virtual I18nString PageTitle
         {
+            get => _pageTitle;
             set
             {
                 

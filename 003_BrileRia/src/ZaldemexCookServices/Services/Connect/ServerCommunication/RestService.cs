@@ -169,6 +169,20 @@ namespace BrileRia.Model
             return page.Next == null ? null : await _client.GetPagedResult<Recipe>(null, 0, page.Next, true, CancellationToken.None);
         }
 
+        /// <inheritdoc/>
+        public async Task<string> PostFeedback(Feedback feedback)
+        {
+            try
+            {
+                await _client.SendFeedback(_currentRegion ?? _regions?.Values.FirstOrDefault(), feedback, CancellationToken.None);
+                return "feedback_send_success";
+            }
+            catch (Exception)
+            {
+                return "feedback_send_error";
+            }
+        }
+
 
 
     }

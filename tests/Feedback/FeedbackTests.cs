@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
+using BrileRia.I18n;
+using BrileRia.Platform.Services;
+using BrileRia.Services;
+using BrileRia.Start;
+using BrileRia.ViewModel.FeedbackVM;
+using GalaSoft.MvvmLight.Ioc;
+using RecipeDatabaseClient.Models;
+using Tests.Launch;
+using Xunit;
+
+namespace Tests.SendFeedback
+{
+    public class FeedbackTests : IClassFixture<RecipeServerFixture>
+    {
+        private readonly RecipeServerFixture _server;
+
+        public FeedbackTests(RecipeServerFixture server)
+        {
+            _server = server;
+        }
+
+        internal static NavigationService Navigation => (NavigationService)SimpleIoc.Default.GetInstance<INavigationService>();
+
+        internal static string NewDataFolder() => Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+
+        internal static string WaitForMessage()
+        {
+            Assert.True(SpinWait.SpinUntil(() => Navigation.Messages.Count > 0, TimeSpan.FromSeconds(30)));
+            return Navigation.Messages.Single();
+        }
+
+        [Fact]
+        public async Task FeedbackWithoutNameIsPostedAsAnonymousAndTheSettingsShowTheThanks()
+        {
+            await AppStart.LaunchAsync(NewDataFolder(), _server.BaseUrl.ToString());
+            var message = "The menu is clear " + Guid.NewGuid();
+
+            SimpleIoc.Default.GetInstance<FeedbackViewModel>().SendFeedback("", "", message);
+
+            Assert.Equal(I18nString.GetInstance().StringForKey("feedback_send_success"), WaitForMessage());
+            Assert.Equal("SettingsPage", Navigation.CurrentPageId);
+            using var http = new HttpClient();
+            var received = JsonNode.Parse(await http.GetStringAsync(new Uri(_server.BaseUrl, "feedback/"))).AsArray();
+            var posted = received.Single(feedback => (string)feedback["message"] == message);
+            Assert.Equal("Anonymous ", (string)posted["personalData[Name]"]);
+            Assert.Equal("unknown (anonymous)", (string)posted["personalData[Email]"]);
+        }
+
+        [Fact]
+        public async Task FeedbackOnARecipeGoesBackToTheRecipe()
+        {
+            await AppStart.LaunchAsync(NewDataFolder(), _server.BaseUrl.ToString());
+            var feedbackViewModel = SimpleIoc.Default.GetInstance<FeedbackViewModel>();
+            var recipeEntity = new RecipeEntity();
+            feedbackViewModel.RecipeEntity = recipeEntity;
+
+            feedbackViewModel.SendFeedback("Anna", "anna@example.org", "Too salty");
+
+            WaitForMessage();
+            Assert.Equal("RecipePage", Navigation.CurrentPageId);
+            Assert.Same(recipeEntity, ((Dictionary<string, object>)Navigation.CurrentPage.Parameter)["recipeEntity"]);
+        }
+    }
+
+    public class RefusedFeedbackTests : IClassFixture<RefusingServerFixture>
+    {
+        private readonly RefusingServerFixture _server;
+
+        public RefusedFeedbackTests(RefusingServerFixture server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public async Task ARefusedPostShowsTheFailureMessageAndStays()
+        {
+            await AppStart.LaunchAsync(FeedbackTests.NewDataFolder(), _server.BaseUrl.ToString());
+            var feedbackViewModel = SimpleIoc.Default.GetInstance<FeedbackViewModel>();
+            var stoppedSending = false;
+            feedbackViewModel.IsSending += (sender, sending) => stoppedSending = !sending;
+
+            feedbackViewModel.SendFeedback("Anna", "anna@example.org", "Too salty");
+
+            Assert.Equal(I18nString.GetInstance().StringForKey("feedback_send_error"), FeedbackTests.WaitForMessage());
+            Assert.True(stoppedSending);
+            Assert.Null(FeedbackTests.Navigation.CurrentPageId);
+        }
+    }
+}
