@@ -67,6 +67,8 @@ namespace BrileRia.Start
             var navigation = new NavigationService();
             DependencyService.Register<INavigationService>(navigation);
             DependencyService.Register<IAppCenterAnalyticsService>(new iOS.Services.AppCenterAnalyticsService());
+            var system = new SystemService();
+            DependencyService.Register<ISystemService>(system);
 
             SimpleIoc.Default.Reset();
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
@@ -75,6 +77,8 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<LaunchViewModel>();
             SimpleIoc.Default.Register<FeedbackViewModel>();
             SimpleIoc.Default.Register<WebViewModel>();
+            SimpleIoc.Default.Register<ISystemService>(() => system);
+            SimpleIoc.Default.Register<MainMenuViewModel>();
         }
 
         /// <summary>

@@ -5,3 +5,4 @@ namespace BrileRia.Notification { }
 namespace BrileRia.Data { }
 namespace RecipeDatabaseClient.Dtos { }
 namespace RecipeDatabaseClient.Helpers { }
+namespace BrileRia.Resources { }

@@ -1,5 +1,5 @@
-// Stand-in for Xamarin.Essentials (not served by any registry): FileSystem and VersionTracking,
-// the members BrileRia calls. The app's start sets the data folder.
+// Stand-in for Xamarin.Essentials (not served by any registry): FileSystem, VersionTracking and DeviceInfo,
+// the members BrileRia calls. The app's start sets the data folder; the platform is the iOS app's.
 using System;
 using System.IO;
 using System.Reflection;
@@ -38,5 +38,22 @@ namespace Xamarin.Essentials
                 return _firstLaunchForCurrentBuild.Value;
             }
         }
+    }
+
+    public enum DevicePlatform
+    {
+        Unknown,
+        Android,
+        iOS,
+    }
+
+    public class DeviceInfo
+    {
+        /// <summary>
+        /// The device the app runs on: the iOS app's.
+        /// </summary>
+        public static DeviceInfo Current { get; } = new DeviceInfo();
+
+        public DevicePlatform Platform => DevicePlatform.iOS;
     }
 }

@@ -68,5 +68,7 @@ namespace BrileRia.Platform.Services
                 Messages.Add(string.Join(Environment.NewLine, messages.Select(message => (string)message)));
             return Task.CompletedTask;
         }
+
+        public bool IgnoreClicks { get; set; }
     }
 }

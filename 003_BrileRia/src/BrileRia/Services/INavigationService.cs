@@ -50,5 +50,10 @@ namespace BrileRia.Services
         /// Shows the messages in a dialog of the given type with the given buttons.
         /// </summary>
         Task ServeMessage(IEnumerable<I18nString> messages, IEnumerable<string> buttons, DialogType dialogType = DialogType.Info, bool closable = false);
+
+        /// <summary>
+        /// True while the pages ignore the user's clicks, e.g. while a menu entry opens its page.
+        /// </summary>
+        bool IgnoreClicks { get; set; }
     }
 }

@@ -1,10 +1,12 @@
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using BrileRia.Data;
+using BrileRia.I18n;
 using BrileRia.Messages;
 using BrileRia.Model;
 using BrileRia.Resources;
 using BrileRia.Services;
+using BrileRia.Storage;
 using BrileRia.Storage.Settings;
 using BrileRia.Utils;
 using BrileRia.Views.DialogWindow;
@@ -17,9 +19,13 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 
 namespace BrileRia.ViewModel.MainVM
 {
+  using Analytics = Microsoft.AppCenter.Analytics.Analytics;
+  using Messenger = GalaSoft.MvvmLight.Messaging.Messenger;
+
   public class MainMenuViewModel : BaseViewModel
   {
     // Needed for Settings easter egg. Maximum time between two clicks
@@ -29,7 +35,9 @@ namespace BrileRia.ViewModel.MainVM
 
     private readonly INavigationService _navigationService;
     private readonly ISystemService _systemService;
+#if START_SCREEN
     private readonly StartScreenViewModel _startScreenViewModel;
+#endif
 
     // Needed for Settings easter egg
     private DateTime _lastClick = DateTime.MinValue;
@@ -39,11 +47,17 @@ namespace BrileRia.ViewModel.MainVM
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public MainMenuViewModel(INavigationService navigationService, 
-      ISystemService systemService, StartScreenViewModel startScreenViewModel)
+      ISystemService systemService
+#if START_SCREEN
+      , StartScreenViewModel startScreenViewModel
+#endif
+      )
     {
       _navigationService = navigationService;
       _systemService = systemService;
+#if START_SCREEN
       _startScreenViewModel = startScreenViewModel;
+#endif
 
       Messenger.Default.Register<RestClientMessage.Language>(
         this, HandleRestClientMessageLanguage);
@@ -70,7 +84,7 @@ namespace BrileRia.ViewModel.MainVM
       if (_clickCounter >= ClicksNeeded)
       {
         _clickCounter = 0;
-        _navigationService.NavigateTo<SettingsViewModel>();
+        _navigationService.NavigateTo("SettingsPage");
       }
 #endif
     }
@@ -81,31 +95,33 @@ namespace BrileRia.ViewModel.MainVM
     {
       MainMenuEntries = new()
       {
-        new MainMenuEntry(MainMenu.DetectCookware,
+        new MainMenuEntry(I18nString.GetInstance().Get("menu_detect_cookware", "Detect cookware"),
           "LogoRecipeAppPNG.png", 
-          () => _navigationService.NavigateTo<DetectCookwareViewModel>(), 
+          () => _navigationService.NavigateTo(nameof(DetectCookwareViewModel)), 
           "MenuCookwareDetection"),
         new MainMenuEntry(
-          DeviceInfo.Current.Platform == DevicePlatform.iOS ? MainMenu.Camera : MainMenu.Gallery,
+          DeviceInfo.Current.Platform == DevicePlatform.iOS ? I18nString.GetInstance().Get("menu_camera", "Camera") : I18nString.GetInstance().Get("menu_gallery", "Gallery"),
           DeviceInfo.Current.Platform == DevicePlatform.iOS ? "menu_camera.png" : "menu_galerry.png",
-          () => _navigationService.NavigateTo<RecipeCamViewModel>(),
+          () => _navigationService.NavigateTo(nameof(RecipeCamViewModel)),
           DeviceInfo.Current.Platform == DevicePlatform.iOS ? "MenuPhoto" : "MenuGallery"),
-        new MainMenuEntry(MainMenu.Stove, 
+        new MainMenuEntry(I18nString.GetInstance().Get("menu_stove", "Stove"), 
           "Stove_Firetering.png", 
-          () => _navigationService.NavigateTo<StoveViewModel>(), "MenuStove"),
+          () => _navigationService.NavigateTo(nameof(StoveViewModel)), "MenuStove"),
+#if START_SCREEN
         new MainMenuEntry(MainMenu.StartPage,
           "StartPage.jpg", 
           () => _startScreenViewModel.Show(true), 
           "MenuStartPage"),
-        new MainMenuEntry(MainMenu.Feedback, "", () => 
+#endif
+        new MainMenuEntry(I18nString.GetInstance().Get("menu_feedback", "Feedback"), "", () => 
         {
           var restService = DependencyService.Get<IRestService>() as RestService;
           Analytics.TrackEvent("FeedbackClicked", new Dictionary<string, string>()
           {
             { nameof(restService.DeviceId), restService.DeviceId }
           });
-          new YesNoDialog(DialogWindow.Question, Labels.FeedbackText, Labels.FeedbackQuestion, Labels.FeedbackYes,
-            Labels.FeedbackNo, status =>
+          new YesNoDialog(DialogWindow.Question, I18nString.GetInstance().Get("menu_feedback", "Feedback"), I18nString.GetInstance().Get("feedback_question", "Would you like to give us feedback on our web site?"), I18nString.GetInstance().Get("feedback_yes", "Yes"),
+            I18nString.GetInstance().Get("feedback_no", "No"), status =>
             {
               if (status == DialogWindow.ButtonPressed.LeftButton)
               {
@@ -113,10 +129,10 @@ namespace BrileRia.ViewModel.MainVM
               }
             });
         }, "MenuFeedback"),
-        new MainMenuEntry(MainMenu.Settings,
+        new MainMenuEntry(I18nString.GetInstance().Get("menu_settings", "Settings"),
           "menu_setting.png",
-          () => _navigationService.NavigateTo<SettingsViewModel>(), "MenuSettings"),
-        new MainMenuEntry(MainMenu.Help, "menu_help.png", 
+          () => _navigationService.NavigateTo("SettingsPage"), "MenuSettings"),
+        new MainMenuEntry(I18nString.GetInstance().Get("menu_help", "Help"), "menu_help.png", 
           OnHelpClicked, "MenuHelp"),
       };
     }
@@ -161,17 +177,17 @@ namespace BrileRia.ViewModel.MainVM
 
       var helpTopics = new Dictionary<Stove.Kind, string>
       {
-        { Stove.Kind.IH, Labels.HelpStove },
-        { Stove.Kind.Gas, Labels.HelpStove },
-        { Stove.Kind.VitroKeramic, Labels.HelpStove },
-        { Stove.Kind.Induction, Labels.HelpStove },
-        { Stove.Kind.Timer, Labels.HelpTimer },
-        { Stove.Kind.AI, Labels.HelpAI },
-        { Stove.Kind.Cookware, Labels.HelpCookware },
+        { Stove.Kind.IH, I18nString.GetInstance().Get("help_stove", "Stove") },
+        { Stove.Kind.Gas, I18nString.GetInstance().Get("help_stove", "Stove") },
+        { Stove.Kind.VitroKeramic, I18nString.GetInstance().Get("help_stove", "Stove") },
+        { Stove.Kind.Induction, I18nString.GetInstance().Get("help_stove", "Stove") },
+        { Stove.Kind.Timer, I18nString.GetInstance().Get("help_timer", "Timer") },
+        { Stove.Kind.AI, I18nString.GetInstance().Get("help_ai", "Cooking assistant") },
+        { Stove.Kind.Cookware, I18nString.GetInstance().Get("help_cookware", "Cookware") },
       };
       var keys = helpTopics.Select(topic => topic.Key).ToList();
 
-      var dialog = new MultipleChoiceDialog(Labels.HelpTopcis,
+      var dialog = new MultipleChoiceDialog(I18nString.GetInstance().Get("help_topics", "Help topics"),
         helpTopics.Select(topic => topic.Value).ToList(), 
         selected => {
           switch (keys[selected])
@@ -192,7 +208,7 @@ namespace BrileRia.ViewModel.MainVM
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void OpenHelpDocument(string identification)
     {
-      var language = Preferences.Get(Key.Language, "en");
+      var language = Repository.Instance.AppLanguage.Value;
       Analytics.TrackEvent("Help_" + identification + "_" + language);
       _systemService.OpenUrl(Path.Combine(CloudStorage.HomeAddress, 
         CloudStorage.HelpPageUrl, "docs/Benutzerhandbuch_" + identification + "_" + language + ".pdf"));

@@ -12,6 +12,27 @@ namespace BrileRia.Model
     public class MainMenuEntry
     {
         /// <summary>
+        /// Creates an entry with its title, its icon, the action run when it is tapped and its id for Analytics.
+        /// </summary>
+        public MainMenuEntry(I18nString title, string iconPath, Action executeAction, string analyticsId)
+        {
+            Title = title;
+            IconPath = iconPath;
+            ExecuteAction = executeAction;
+            AnalyticsId = analyticsId;
+        }
+
+        /// <summary>
+        /// Action run when the user taps the entry.
+        /// </summary>
+        public Action ExecuteAction { get; }
+
+        /// <summary>
+        /// Id of the entry for Analytics.
+        /// </summary>
+        public string AnalyticsId { get; }
+
+        /// <summary>
         /// Icon which shows up in the main menu.
         /// </summary>
         public string IconPath { get; set; }

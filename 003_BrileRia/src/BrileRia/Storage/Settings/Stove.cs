@@ -28,7 +28,7 @@ namespace BrileRia.Storage.Settings
 
         public override bool IsReducedVisible { get; }
 
-        public enum Kind { Manual, CTI4T64, CTI4T74, CTI4T84, CTI6T95 }
+        public enum Kind { Manual, CTI4T64, CTI4T74, CTI4T84, CTI6T95, IH, Gas, VitroKeramic, Induction, Timer, AI, Cookware }
 
         private static Dictionary<string, I18nString> StoveKinds { get; }
 

@@ -75,6 +75,11 @@ namespace BrileRia.Model
         /// </summary>
         public string BaseUrl { get; }
 
+        /// <summary>
+        /// Identifies this installation of the app, e.g. in Analytics.
+        /// </summary>
+        public string DeviceId => BrileRia.Storage.Repository.Instance.AnalyticsUserId.Value;
+
 
         /// <summary>
         /// Cleans up the service.

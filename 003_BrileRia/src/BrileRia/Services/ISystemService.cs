@@ -1,0 +1,18 @@
+namespace BrileRia.Services
+{
+    /// <summary>
+    /// The platform's system functions; the platform hands in its implementation.
+    /// </summary>
+    public interface ISystemService
+    {
+        /// <summary>
+        /// Opens the address in the system's browser or document viewer.
+        /// </summary>
+        void OpenUrl(string url);
+
+        /// <summary>
+        /// Removes the app's program notices shown by the system.
+        /// </summary>
+        void ProgramNoticesRemove();
+    }
+}
