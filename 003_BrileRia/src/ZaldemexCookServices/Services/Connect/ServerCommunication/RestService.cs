@@ -75,6 +75,11 @@ namespace BrileRia.Model
         /// </summary>
         public string BaseUrl { get; }
 
+        /// <summary>
+        /// Identifies this installation of the app, e.g. in Analytics.
+        /// </summary>
+        public string DeviceId => BrileRia.Storage.Repository.Instance.AnalyticsUserId.Value;
+
 
         /// <summary>
         /// Cleans up the service.
@@ -167,6 +172,20 @@ namespace BrileRia.Model
         public async Task<PagedResult<Recipe>> LoadNextRecipes(PagedResult<Recipe> page)
         {
             return page.Next == null ? null : await _client.GetPagedResult<Recipe>(null, 0, page.Next, true, CancellationToken.None);
+        }
+
+        /// <inheritdoc/>
+        public async Task<string> PostFeedback(Feedback feedback)
+        {
+            try
+            {
+                await _client.SendFeedback(_currentRegion ?? _regions?.Values.FirstOrDefault(), feedback, CancellationToken.None);
+                return "feedback_send_success";
+            }
+            catch (Exception)
+            {
+                return "feedback_send_error";
+            }
         }
 
 
