@@ -46,9 +46,9 @@ namespace BrileRia.I18n {
       public const string Accessory = "special_accessory";
       //RecipePartListView
       public static readonly Dictionary<RecipePartEntity.CategoryKind, string> Categories = new Dictionary<RecipePartEntity.CategoryKind, string> {
-        {RecipePartEntity.CategoryKind.Ingredients, "ingredients"},
+        {RecipePartEntity.CategoryKind.IngredientList, "ingredients"},
         {RecipePartEntity.CategoryKind.Preparation, "preparation"},
-        {RecipePartEntity.CategoryKind.Cook, "cook"}
+        {RecipePartEntity.CategoryKind.Instruction, "cook"}
       };
 
       public static class EasyCook {

@@ -1,4 +1,5 @@
 using System;
+using BrileRia.I18n;
 
 namespace BrileRia.Views.Dialogs
 {
@@ -11,8 +12,8 @@ namespace BrileRia.Views.Dialogs
             if (_dialog != null)
                 return;
 
-            _dialog = DialogService.ShowMessage(l("Oops, e"),
-                l("ONLINE_ERROR_MESSAGE"), l("RETRY"), l("CANCEL"), () =>
+            _dialog = DialogService.ShowMessage(I18nString.GetInstance().Get("Oops, e", "Oops, error"),
+                I18nString.GetInstance().Get("ONLINE_ERROR_MESSAGE", "No internet connection."), I18nString.GetInstance().Get("RETRY", "Retry"), I18nString.GetInstance().Get("CANCEL", "Cancel"), () =>
                 {
                     _dialog = null;
                     retryButtonAction.Invoke();
