@@ -9,6 +9,7 @@ using BrileRia.Services;
 using BrileRia.Storage;
 using BrileRia.ViewModel;
 using BrileRia.ViewModel.MainVM;
+using BrileRia.ViewModel.WelcomePagesVM;
 using GalaSoft.MvvmLight.Ioc;
 using RecipeDatabaseClient.Filters;
 using Xamarin.Forms;
@@ -71,6 +72,16 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<IRestService>(() => DependencyService.Get<IRestService>());
             SimpleIoc.Default.Register<INavigationService>(() => navigation);
             SimpleIoc.Default.Register<LaunchViewModel>();
+            SimpleIoc.Default.Register<WelcomePagesViewModel>();
+        }
+
+        /// <summary>
+        /// Opens the screen, as the app's start does for the launch and after the welcome pages.
+        /// </summary>
+        private static void Open(INavigationService navigation, TaskCompletionSource<Screen> opened, string screen)
+        {
+            navigation.NavigateTo(screen);
+            opened.TrySetResult(new Screen { Name = screen });
         }
 
         /// <summary>
@@ -89,9 +100,10 @@ namespace BrileRia.Start
                 (sender, message) => opened.TrySetResult(new Screen { Name = NotAuthorizedScreen, Message = message }));
             try
             {
+                var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
                 SimpleIoc.Default.GetInstance<LaunchViewModel>().InitializeRestClient(
-                    () => opened.TrySetResult(new Screen { Name = MainScreen }),
-                    () => opened.TrySetResult(new Screen { Name = WelcomePagesScreen }));
+                    () => Open(navigation, opened, MainScreen),
+                    () => Open(navigation, opened, WelcomePagesScreen));
                 if (await Task.WhenAny(opened.Task, Task.Delay(LaunchTimeout)) != opened.Task)
                     return new Screen { Name = NoScreen };
                 var screen = await opened.Task;

@@ -51,6 +51,7 @@ namespace RecipeServer
             var sharingToken = app.Configuration["sharing-token"];
             var feedbackChallenges = new HashSet<string>();
             var receivedFeedback = new JsonArray();
+            var receivedDeviceStatus = new JsonArray();
 
             // The client builds the feedback link from a base address that ends in '/', so it comes with a double slash.
             app.Use(async (context, next) =>
@@ -131,6 +132,23 @@ namespace RecipeServer
             {
                 lock (feedbackChallenges)
                     return Results.Text(receivedFeedback.ToJsonString(), "application/json");
+            });
+
+            // The device status the app sends (altitude, stove), listed for whoever checks it.
+            app.MapPost("/device/", async (HttpRequest request) =>
+            {
+                var form = await request.ReadFormAsync();
+                var status = new JsonObject();
+                foreach (var field in form)
+                    status[field.Key] = field.Value.ToString();
+                lock (receivedDeviceStatus)
+                    receivedDeviceStatus.Add(status);
+                return Results.Text("{\"status\":\"success\"}", "application/json");
+            });
+            app.MapGet("/device/", () =>
+            {
+                lock (receivedDeviceStatus)
+                    return Results.Text(receivedDeviceStatus.ToJsonString(), "application/json");
             });
 
             app.MapGet("/{list}/", (HttpRequest request, string list) =>

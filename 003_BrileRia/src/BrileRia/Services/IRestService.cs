@@ -33,5 +33,15 @@ namespace BrileRia.Services
         /// Loads the page of recipes that follows the given one, or null when it is the last.
         /// </summary>
         Task<PagedResult<Recipe>> LoadNextRecipes(PagedResult<Recipe> page);
+
+        /// <summary>
+        /// Sends the altitude (in m) of the place the stove stands to the server.
+        /// </summary>
+        Task PostAltitude(int altitude);
+
+        /// <summary>
+        /// Sends the stove chosen or paired (its kind and serial number) and the altitude to the server.
+        /// </summary>
+        Task PostHobStatus();
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Diagnostics;
 
 using BrileRia.Analytics;
-using BrileRia.Constants;
 using BrileRia.Storage;
 using BrileRia.Services;
 using BrileRia.ViewModel;
@@ -25,11 +24,11 @@ namespace BrileRia.ViewModel.WelcomePagesVM
         private ObservableCollection<SettingKindDict> _settings;
         private Action _contentButtonAction;
 
-        public I18nString Text { set => _title = value; }
+        public I18nString Text { get => _title; set => _title = value; }
 
         public Uri ImageUrl { set => _source = value; }
 
-        public WelcomePage.Page PageKind { set => _kind = value; }
+        public WelcomePage.Page PageKind { get => _kind; set => _kind = value; }
 
         public I18nString Help { set => _help = value; }
 
@@ -37,7 +36,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
         public I18nString RightButtonTitle { set => _rightButtonTitle = value; }
 
-        public ObservableCollection<SettingKindDict> Settings { set => _settings = value; }
+        public ObservableCollection<SettingKindDict> Settings { get => _settings; set => _settings = value; }
 
         public I18nString ContentButtonTitle { set => _contentButtonTitle = value; }
 
@@ -50,6 +49,31 @@ namespace BrileRia.ViewModel.WelcomePagesVM
                 return !String.IsNullOrEmpty((string)_help);
             }
         }
+
+        public WelcomePageType PageType { get; set; }
+
+        public PageProvider.ActiveState Active { get; set; }
+
+        /// <summary>
+        /// The languages the page offers: language key and its name.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, I18nString> LanguageStrings { get; set; } = new System.Collections.Generic.Dictionary<string, I18nString>();
+
+        public System.Collections.Generic.Dictionary<string, string> Languages { get; set; }
+
+        public bool HasLanguageStrings => LanguageStrings.Count > 0;
+
+        public string AltitudeString { get; set; }
+
+        public string HeatString { get; set; }
+
+        public string PowerString { get; set; }
+
+        public bool HasLastButton { get; set; }
+
+        public string PreviousPageString { get; set; }
+
+        public string NextPageString { get; set; }
     }
 
     public class WelcomePagesBuilder
@@ -62,8 +86,8 @@ namespace BrileRia.ViewModel.WelcomePagesVM
         public WelcomePagesBuilder(IRestService restService)
         {
             _restService = restService;
-            _back = I18nManager.GetString(DataConstants.MSG_BACK);
-            _next = I18nManager.GetString(DataConstants.MSG_NEXT);
+            _back = I18nString.GetInstance().Get("Global_Back_Label", "Back");
+            _next = I18nString.GetInstance().Get("Global_Next_Label", "Next");
         }
 
         private async System.Threading.Tasks.Task OnShowBluetooth(bool debounce)
@@ -72,6 +96,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
             {
             }
 
+#if OTHER_APP_DIALOGS // the Bluetooth dialog of another app's hob mediator and dialog manager
             if ((HobController.HobController.Mediator != null) &&
                 (HobController.HobController.Mediator.IsAdapterOn == false))
             {
@@ -91,6 +116,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
                 DialogManager.SingletonDialog.Activity.HideDialog();
             }
+#endif
 
             openPage();
         }

@@ -71,16 +71,16 @@ namespace BrileRia.ViewModel.WelcomePagesVM { public class WelcomePagesViewModel
             PageProvider.WelcomePage12,
         };
 
-        Settings.Settings.Instance.AltitudeManager.PropertyChanged += AltitudePropertyChanged;
-        Settings.Settings.Instance.HobController.PropertyChanged   += StovePropertyChanged;
+        Repository.Instance.Altitude.PropertyChanged += AltitudePropertyChanged;
+        Repository.Instance.Stove.PropertyChanged   += StovePropertyChanged;
         }
 
         public override void Cleanup()
         {
             base.Cleanup();
 
-            Settings.Settings.Instance.AltitudeManager.PropertyChanged -= AltitudePropertyChanged;
-            Settings.Settings.Instance.HobController.PropertyChanged   -= StovePropertyChanged;
+            Repository.Instance.Altitude.PropertyChanged -= AltitudePropertyChanged;
+            Repository.Instance.Stove.PropertyChanged   -= StovePropertyChanged;
         }
 
         #endregion
@@ -88,6 +88,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM { public class WelcomePagesViewModel
         #region Public Methods
         public WelcomePage CurrentPage
         {
+            get => _currentPage;
             set => _currentPage = value;
         }
 
@@ -115,7 +116,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM { public class WelcomePagesViewModel
         {
             _welcomePageDelegate?.NextPage();
 
-            var languages = Langauges.All.Values;
+            var languages = Repository.Instance.AppLanguage.Setting.ContentData;
 
             _languages = new Dictionary<string, string>();
 
@@ -138,10 +139,10 @@ namespace BrileRia.ViewModel.WelcomePagesVM { public class WelcomePagesViewModel
                 // Show language setting
                 if (page.PageType == WelcomePageType.Language)
                 {
-                    var settings                = SettingProvider.All()["Language"];
+                    var settings                = Repository.Instance.AppLanguage;
                     settings.CollectionSelected = settings.Index;
 
-                    page.Settings = settings;
+                    page.Settings = new System.Collections.ObjectModel.ObservableCollection<SettingKindDict> { settings };
                 }
 
                 // Show Next or Start Button
@@ -195,6 +196,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM { public class WelcomePagesViewModel
         public void OnStartButtonClicked()
         {
             _welcomePageDelegate?.Next();
+            LoadMain();
         }
 
         public void OnSetupCooktopClicked()
@@ -230,9 +232,9 @@ namespace BrileRia.ViewModel.WelcomePagesVM { public class WelcomePagesViewModel
         private void AltitudePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName != null
-                && e.PropertyName.Equals(nameof(IAltitudeManager.CurrentAtlitude)))
+                && e.PropertyName.Equals(nameof(Altitude.Value)))
             {
-                _restService.PostAltitude(Settings.Settings.Instance.AltitudeManager.CurrentAtlitude);
+                _restService.PostAltitude(Repository.Instance.Altitude.Meters);
             }
         }
 
@@ -242,9 +244,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM { public class WelcomePagesViewModel
             {
                 switch (e.PropertyName)
                 {
-                    case nameof(IHobController.IsDebug):
-                    case nameof(IHobController.UsedHobState):
-                    case nameof(IHobController.IsPowerOn):
+                    case nameof(Stove.Value):
                         _restService.PostHobStatus();
                         break;
                 }
@@ -255,13 +255,13 @@ namespace BrileRia.ViewModel.WelcomePagesVM { public class WelcomePagesViewModel
         {
             await Task.Delay(200);
 
-            var langs = SettingProvider.All()["Language"];
+            var langs = Repository.Instance.AppLanguage;
 
-            Cultur.Set(SettingsProvider.LangaugeString(langs.KeyMap));
+            Repository.Instance.WelcomePages.Visited = true;
 
-            _dispatcherService.Execute(() =>
+            _dispatcherService.Run(() =>
                  {
-                     WindowService.Main = new MainPage();
+                     GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<LaunchViewModel>().InitializeRestClient(null, null);
                  });
         }
 

@@ -169,6 +169,36 @@ namespace BrileRia.Model
             return page.Next == null ? null : await _client.GetPagedResult<Recipe>(null, 0, page.Next, true, CancellationToken.None);
         }
 
+        /// <inheritdoc/>
+        public Task PostAltitude(int altitude)
+        {
+            return PostDeviceStatus(new Dictionary<string, string> { { "altitude", altitude.ToString() } });
+        }
+
+        /// <inheritdoc/>
+        public Task PostHobStatus()
+        {
+            var repository = Storage.Repository.Instance;
+            return PostDeviceStatus(new Dictionary<string, string>
+            {
+                { "stove", repository.Stove.Value },
+                { "serialNumber", repository.StoveSerialNumber.Value },
+                { "altitude", repository.Altitude.Meters.ToString() },
+            });
+        }
+
+        /// <summary>
+        /// Posts the fields to the server's device status endpoint.
+        /// </summary>
+        private async Task PostDeviceStatus(Dictionary<string, string> fields)
+        {
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                var posted = await http.PostAsync(new Uri(_client.BaseUrl, "device/"), new System.Net.Http.FormUrlEncodedContent(fields));
+                posted.EnsureSuccessStatusCode();
+            }
+        }
+
 
 
     }

@@ -1,0 +1,7 @@
+// Namespaces the welcome pages import whose types belong to other apps' code (hob and cooktop devices,
+// security, parameter helpers, constants); declared so the imports resolve.
+namespace BrileRia.Constants { }
+namespace BrileRia.Security { }
+namespace BrileRia.Utils.Params { }
+namespace BrileRia.Device.Cooktop { }
+namespace BrileRia.Device.Hob { }
