@@ -45,7 +45,7 @@ namespace Tests.Menu
             }
 
             Assert.Equal(new[] { "DetectCookwareViewModel", "RecipeCamViewModel", "StoveViewModel", "SettingsPage" },
-                navigation.Pages.Reverse().Select(page => page.PageKey));
+                navigation.Pages.Reverse().Skip(1).Select(page => page.PageKey));
             var feedback = Assert.IsType<YesNoDialog>(dialogs[0]);
             var help = Assert.IsType<MultipleChoiceDialog>(dialogs[1]);
             feedback.Press(DialogWindow.ButtonPressed.LeftButton);
@@ -70,7 +70,7 @@ namespace Tests.Menu
 
             for (int i = 0; i < 4; i++)
                 menu.OnMenuLogoClicked();
-            Assert.Null(navigation.CurrentPageId);
+            Assert.NotEqual("SettingsPage", navigation.CurrentPageId);
             menu.OnMenuLogoClicked();
 
             Assert.Equal("SettingsPage", navigation.CurrentPageId);

@@ -39,5 +39,13 @@ namespace BrileRia.Services
         /// "success" when the server took it.
         /// </summary>
         Task<string> PostFeedback(Feedback feedback);
+        /// Sends the altitude (in m) of the place the stove stands to the server.
+        /// </summary>
+        Task PostAltitude(int altitude);
+
+        /// <summary>
+        /// Sends the stove chosen or paired (its kind and serial number) and the altitude to the server.
+        /// </summary>
+        Task PostHobStatus();
     }
 }
