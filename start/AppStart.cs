@@ -71,6 +71,9 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<IRestService>(() => DependencyService.Get<IRestService>());
             SimpleIoc.Default.Register<INavigationService>(() => navigation);
             SimpleIoc.Default.Register<LaunchViewModel>();
+            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
+            DependencyService.Register<IAudioService>(new AudioService());
+            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
         }
 
         /// <summary>

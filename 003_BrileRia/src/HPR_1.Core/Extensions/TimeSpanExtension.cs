@@ -6,5 +6,10 @@ namespace BrileRia.Extensions {
       first = "";
       second = "00";
     }
+
+    /// <summary>
+    /// The whole minutes and the seconds left over.
+    /// </summary>
+    public static (int minutes, int seconds) SplitTimeSpan(this TimeSpan t) => ((int)t.TotalMinutes, t.Seconds);
   }
 }

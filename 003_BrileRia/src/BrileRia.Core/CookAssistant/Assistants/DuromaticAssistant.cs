@@ -1,5 +1,8 @@
 namespace BrileRia.Core.CookAssistant.Assistants {
+#if DUROMATIC_COMFORT
 	using BrileRia.Communication.DuromaticComfort;
+#endif
+	using BrileRia.Helpers;
 	using BrileRia.Core.CookAssistant.Instructions;
 	using BrileRia.Storage;
 	using RecipeDatabaseClient.Cooking.Scenario;
@@ -43,9 +46,11 @@ namespace BrileRia.Core.CookAssistant.Assistants {
 		}
 
 		protected override void OnTimerDoneNextInstruction() {
-			if (_instructions.CurrentState == CookInstructions.CookState.Cooking) {
+			if (CurrentInstruction?.State == CookInstruction.CookState.Boiling) {
 				OnWishStartCookingEffect();
 			}
+
+			base.OnTimerDoneNextInstruction();
 		}
 	}
 }

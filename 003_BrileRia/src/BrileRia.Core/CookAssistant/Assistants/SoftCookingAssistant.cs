@@ -15,7 +15,7 @@ namespace BrileRia.Core.CookAssistant.Assistants {
 
 			// Load all steps
 			_instructions = ((SoftCookingInstructions)InstructionFactory.CreateInstructions(scenario));
-			TimerDuration = scenario.CookDuration;
+			TimerDuration = ((SoftCookingScenario)scenario).CookTimeSoft.Time;
 			_instructions.Initialize(scenario);
 		}
 	}

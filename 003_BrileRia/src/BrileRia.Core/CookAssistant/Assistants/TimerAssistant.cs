@@ -1,12 +1,15 @@
 using BrileRia.Core.CookAssistant.Parameters;
 using BrileRia.Helpers;
+using BrileRia.Extensions;
 
 namespace BrileRia.Core.CookAssistant.Assistants
 {
 	using System;
 	using System.Threading;
 	using System.Threading.Tasks;
+#if DUROMATIC_COMFORT
 	using Communication.DuromaticComfort;
+#endif
 	using Instructions;
 	using RecipeDatabaseClient.Cooking.Scenario;
 	using Storage;
@@ -32,15 +35,20 @@ namespace BrileRia.Core.CookAssistant.Assistants
 		public override void Initialize(AbstractScenario scenario) {
 			AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.Initialize");
 
-			// initialize bluetooth
+			base.Initialize(scenario);
 
+			// initialize bluetooth
+#if DUROMATIC_COMFORT
 			DuromaticComfortManager = new DuromaticComfortManager(this);
 
 			DuromaticComfortManager.Initialize();
 			DuromaticComfortManager.StartScanning();
+#endif
 
 			// Load all steps
 			InitializeTimerAssistant(scenario);
+			_instructions = (TimerInstructions)Instructions ?? (TimerInstructions)InstructionFactory.CreateInstructions(scenario);
+			SwitchToState(AssistantStateEnum.Ready, true);
 		}
 
 		protected virtual void InitializeTimerAssistant(AbstractScenario scenario) { }
@@ -89,6 +97,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
 		public override void Start() {
 			AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.Start");
 
+#if SCENARIO_BUILDER
 			ActiveScenario ??= new ScenarioBuilder()
 				.NoPreheating()
 				.WithCookingSeconds((long)_timerDuration.TotalSeconds)
@@ -97,6 +106,9 @@ namespace BrileRia.Core.CookAssistant.Assistants
 				.Confirm(TypeOfMovements.LighterTouch, Voice.LowerKey, Message.ThisIsTheLowerSensorKeyPreCook)
 				.NextInstruction()
 				.Build();
+#else
+			ActiveScenario ??= Scenario;
+#endif
 
 			_instructions.Initialize(ActiveScenario);
 			_instructionBeforePause = null;
@@ -116,12 +128,18 @@ namespace BrileRia.Core.CookAssistant.Assistants
 
 			StopTimer();
 
+#if DUROMATIC_COMFORT
 			DuromaticComfortManager.StopScanning();
 			DuromaticComfortManager.Dispose();
+#endif
 		}
 
 		protected override void OnClose() {
+#if DUROMATIC_COMFORT
 			DuromaticComfortManager.Disconnect(LastConnectedDevice);
+#else
+			base.OnClose();
+#endif
 		}
 
 		public override void OnNewPresenterInstance(IPresenter presenter) {
@@ -132,7 +150,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
 			AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.Pause");
 
 			if (_instructionBeforePause == null) {
-				_instructionBeforePause = _instructions.CurrentInstruction;
+				_instructionBeforePause = CurrentInstruction;
 			}
 
 			StopTimer();
@@ -158,7 +176,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
 			SwitchToState(AssistantStateEnum.Timer, false);
 		}
 
-		protected virtual void OnPickedNewTimerValue(TimeSpan ts, bool updatePickedTimerValue = true) {
+		protected override void OnPickedNewTimerValue(TimeSpan ts, bool updatePickedTimerValue = true) {
 			AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.OnPickedNewTimerValue: '{ts}'");
 
 			if (updatePickedTimerValue) { PickedTimerValue = ts; }
@@ -181,7 +199,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
 
 		protected void OnTimerSeconds(int seconds) {
 			var (min, sec) = TimeSpan.FromSeconds(seconds).SplitTimeSpan();
-			_currentTimerValue = TimeSpan.FromSeconds(sec);
+			_currentTimerValue = new TimeSpan(0, min, sec);
 
 			OnWishUpdateUI();
 		}
@@ -206,5 +224,20 @@ namespace BrileRia.Core.CookAssistant.Assistants
 		}
 
 		protected virtual void OnTimerDoneNextInstruction() => NextInstruction();
+
+		protected override void StartInstructionTimer(TimeSpan duration) => StartTimer((int)(PickedTimerValue ?? duration).TotalSeconds);
+
+		/// <summary>
+		/// Goes on with the time left, or to the next step when no time is left.
+		/// </summary>
+		protected void ResumeTimer() {
+			if (_currentTimerValue <= TimeSpan.Zero) {
+				NextInstruction();
+				return;
+			}
+
+			SwitchToState(AssistantStateEnum.Timer, true);
+			StartTimer((int)_currentTimerValue.TotalSeconds);
+		}
 	}
 }

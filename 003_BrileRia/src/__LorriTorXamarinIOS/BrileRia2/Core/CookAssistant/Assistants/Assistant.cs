@@ -1,16 +1,28 @@
+#if APP_CENTER
 using Microsoft.AppCenter.Analytics;
+#endif
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
+#if COOKTOP_MODELS
 using BrileRia.Core.Cooktop;
+#endif
+#if CLASSIC_PRESENTERS
 using BrileRia.Core.CookAssistant.ControlCenter;
+#endif
 using BrileRia.Core.CookAssistant.Instructions;
+using BrileRia.Helpers;
+using BrileRia.I18n;
+#if CLASSIC_PRESENTERS
 using BrileRia.Globals;
+#endif
 using BrileRia.Messages;
+#if CLASSIC_PRESENTERS
 using BrileRia.Permissions;
+#endif
 using BrileRia.Services;
 using BrileRia.Storage.Settings;
 using BrileRia.Utils;
@@ -18,7 +30,9 @@ using RecipeDatabaseClient.Cooking.Parameters.Builder;
 using RecipeDatabaseClient.Cooking.Scenario;
 using RecipeDatabaseClient.Models;
 using Xamarin.Forms;
+#if COOKTOP_MODELS
 using static BrileRia.Core.Cooktop.Zone;
+#endif
 
 namespace BrileRia.Core.CookAssistant.Assistants
 {
@@ -48,6 +62,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
         protected Assistant()
         {
             _backgroundTasks = new List<long>();
+            ParametersToSave = new Dictionary<DiscreteParameter, double>();
 
             _notificationService = DependencyService.Get<ILocalNotificationService>();
 
@@ -59,7 +74,9 @@ namespace BrileRia.Core.CookAssistant.Assistants
             BackgroundTaskService = DependencyService.Get<IBackgroundTaskService>();
             this.MainThreadDispatcher = DependencyService.Get<IMainThreadDispatcherService>();
 
+#if ZONE_MANAGER
             MessagingCenter.Subscribe<SystemMessage>(this, ZoneManager.SystemMessage, HandleSystemMessage);
+#endif
 
             _updateUISemaphore = new SemaphoreSlim(1, 1);
 
@@ -72,10 +89,10 @@ namespace BrileRia.Core.CookAssistant.Assistants
         public abstract void Stop();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public abstract void OnUpperButtonClicked();
+        public virtual void OnUpperButtonClicked() { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public abstract void OnLowerButtonClicked();
+        public virtual void OnLowerButtonClicked() { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void ShowTimePicker(Action<TimeSpan, bool> timePicked, TimeSpan current)
@@ -90,6 +107,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
                 });
         }
 
+#if CLASSIC_PRESENTERS
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void AddParameterToSave(
             DiscreteParameter parameter, 
@@ -215,12 +233,15 @@ namespace BrileRia.Core.CookAssistant.Assistants
             });
         }
 
+#endif
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnClose()
         {
             Logging.Log($"[CookAssistant OnClose]:");
 
+#if CLASSIC_PRESENTERS
             DependencyService.Get<IVirtualKeyboardService>().HideKeyboard(true);
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -232,14 +253,14 @@ namespace BrileRia.Core.CookAssistant.Assistants
             {
                 MainThreadDispatcher.BeginInvokeOnMainThread(() =>
                 {
-                    var title = "alert_attention".Translate();
+                    var title = (string)I18nString.GetInstance().Get("alert_attention", "Attention");
 
                     if (controllerMessage != null)
-                        title = controllerMessage.Title;
+                        title = controllerMessage.Label;
 
                     _notificationService.ScheduleNotification(
                         title,
-                        string.IsNullOrWhiteSpace(controllerMessage?.Body) ? message : controllerMessage.Body,
+                        string.IsNullOrWhiteSpace(controllerMessage?.Text) ? message : controllerMessage.Text,
                         notificationType,
                         sound,
                         this.Scenario.GetNotificationDescription());
@@ -362,10 +383,12 @@ namespace BrileRia.Core.CookAssistant.Assistants
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void Initialize(AbstractScenario scenario)
         {
+#if CLASSIC_PRESENTERS
             CachedObjectGraphItemCountAnalysis.SubmitToAppCenter(scenario);
 
             scenario.GlobalDefaultThermometerType = GlobalDefaultThermometerTypes.Instance.GlobalDefaultThermometerType;
             scenario.MainThreadDispatcher = this.MainThreadDispatcher;
+#endif
 
             this.Scenario = scenario;
         }
@@ -402,7 +425,9 @@ namespace BrileRia.Core.CookAssistant.Assistants
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnBeforeClose(Action allowClosing)
         {
+#if CLASSIC_PRESENTERS
             DependencyService.Get<IVirtualKeyboardService>().HideKeyboard();
+#endif
 
             allowClosing();
         }
@@ -414,6 +439,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
 
             Logging.Log($"[CookAssistant Start]");
 
+#if ZONE_MANAGER
             if (this.SelectedZone != null)
             {
                 if (this.SelectedZone.State == ZoneState.Blocked)
@@ -444,6 +470,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
             {
                 this.SelectedZone.State = ZoneState.InUse;
             }
+#endif
         }
 
         public AbstractScenario Scenario { get; private set; }
@@ -493,6 +520,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleOnAudioVolumeChanged(object sender, float e)
         {
+#if CLASSIC_PRESENTERS
             _ = this.MainThreadDispatcher.BeginInvokeOnMainThread(async () =>
                 {
                     if (_volumeChangedDelayCancelToken != null)
@@ -529,8 +557,10 @@ namespace BrileRia.Core.CookAssistant.Assistants
                             }
                         });
                 });
+#endif
         }
 
+#if ZONE_MANAGER
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleSystemMessage(SystemMessage msg)
         {
@@ -577,10 +607,12 @@ namespace BrileRia.Core.CookAssistant.Assistants
             Logging.Log($"[Assistant FreeSelectedZone]: Clear Zone and set the Pot to null.");
             this.SelectedZone = null;
         }
+#endif
 
         #endregion
 
         #region ViewModel Properties
+#if CLASSIC_PRESENTERS
 
         public string TimeClockNice
         {
@@ -1400,12 +1432,17 @@ namespace BrileRia.Core.CookAssistant.Assistants
         }
 
         protected virtual float AnimationDuration { get; } = 0.150f;
+#endif
 
         #endregion
 
+#if COOK_CONTROLLER
         public CooktopControl CooktopControl { [MethodImpl(MethodImplOptions.NoInlining)] private get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+#endif
 
+#if COOKTOP_MODELS
         public Zone SelectedZone { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+#endif
 
         public Pot SelectedPot { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
@@ -1436,7 +1473,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
       
         public Dictionary<DiscreteParameter, double> ParametersToSave;
 
-        protected IPresenter Presenter;
+        public IPresenter Presenter;
 
         protected IBackgroundTaskService BackgroundTaskService;
 

@@ -21,7 +21,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "then reduce to medium heat."
                 },
                 "Waiting for boiling...",
-                Instruction.Animation.SandClock);
+                CookAnimations.Animation.SandClock);
 
             var i2 = new Instruction(
                 "Adjust heat",
@@ -31,7 +31,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "Reduce to low heat or shut off."
                 },
                 "Time for cooking is tracked",
-                Instruction.Animation.SandClock);
+                CookAnimations.Animation.SandClock);
 
             var i3 = new Instruction(
                 "Cooking time is over",
@@ -42,7 +42,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "Please empty the pot.",
                 },
                 "",
-                Instruction.Animation.Finish);
+                CookAnimations.Animation.Finish);
 
             i1.NextInstruction = i2;
             i2.NextInstruction = i3;

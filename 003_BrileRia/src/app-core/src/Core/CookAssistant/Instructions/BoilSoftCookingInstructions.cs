@@ -23,7 +23,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "First press the red button or tap the Start button."
                 },
                 "Waiting for start...",
-                Instruction.Animation.SandClock);
+                CookAnimations.Animation.SandClock);
 
             var running = new Instruction(
                 "Cooking ongoing",
@@ -33,7 +33,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "Pressure is building up. This will be indicated by the hissing sound of the pressure regulator."
                 },
                 "Cooking ongoing",
-                Instruction.Animation.SandClock);
+                CookAnimations.Animation.SandClock);
 
             var softCooking = new Instruction(
                 "Time to cook some more",
@@ -43,7 +43,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "Reduce to low heat for a simmering sound.",
                 },
                 "Cooking ongoing",
-                Instruction.Animation.SandClock);
+                CookAnimations.Animation.SandClock);
 
             var end = new Instruction(
                 "Boiling is ready",
@@ -53,7 +53,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "First press the red button or tap the Start button."
                 },
                 "Waiting for start...",
-                Instruction.Animation.Finish);
+                CookAnimations.Animation.Finish);
 
             ready.NextInstruction = running;
             running.NextInstruction = softCooking;

@@ -33,8 +33,10 @@ namespace BrileRia.Core.CookAssistant.Instructions
             }
             catch (Exception e)
             {
+#if APP_CENTER
                 ExceptionStorage.StoreException(e);
                 AnalyticsHelper.TrackException(e);
+#endif
             }
         }
 

@@ -22,7 +22,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     ""
                 },
                 "",
-                Instruction.Animation.DuromaticLidClosed);
+                CookAnimations.Animation.DuromaticLidClosed);
 
             var maxHeat = new Instruction(
                 "Heat to high heat",
@@ -35,7 +35,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     ""
                 },
                 "",
-                Instruction.Animation.DuromaticHeatup);
+                CookAnimations.Animation.DuromaticHeatup);
 
             var cooking = new Instruction(
                 "Cooking",
@@ -48,14 +48,14 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     ""
                 },
                 "",
-                Instruction.Animation.DuromaticSimmering);
+                CookAnimations.Animation.DuromaticSimmering);
 
             var takeInUnder = new Instruction(
                 "Release pressure",
                 TimeSpan.FromMinutes(7),
                 PressureReleaseInstruction.Of(pressureRelease),
                 "",
-                Instruction.Animation.DuromaticSteamReleaseManual);
+                CookAnimations.Animation.DuromaticSteamReleaseManual);
 
             var softCooking = new Instruction(
                 "Soft-cooking in open pot",
@@ -68,7 +68,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     ""
                 },
                 "",
-                Instruction.Animation.DuromaticSimmering);
+                CookAnimations.Animation.DuromaticSimmering);
             
             ready.NextInstruction = maxHeat;
             SetInitialAnimationFor(pressureLevel, maxHeat);
@@ -86,18 +86,16 @@ namespace BrileRia.Core.CookAssistant.Instructions
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetInitialAnimationFor(PressureLevel pressureLevel, Instruction instruction)
         {
-            switch (pressureLevel)
+            switch (pressureLevel?.Value)
             {
-                case PressureLevel.pc3400Ring1:
-                case PressureLevel.pc5700Ring1:
-                    instruction.CurrentAnimation = Instruction.Animation.DuromaticRing1;
+                case PressureLevelRing.Mid:
+                    instruction.CurrentAnimation = CookAnimations.Animation.DuromaticRing1;
                     break;
-                case PressureLevel.pc3400Ring2:
-                case PressureLevel.pc5700Ring2:
-                    instruction.CurrentAnimation = Instruction.Animation.DuromaticRing2;
+                case PressureLevelRing.High:
+                    instruction.CurrentAnimation = CookAnimations.Animation.DuromaticRing2;
                     break;
                 default:
-                    instruction.CurrentAnimation = Instruction.Animation.DuromaticHeatup;
+                    instruction.CurrentAnimation = CookAnimations.Animation.DuromaticHeatup;
                     break;
             }
         }
@@ -105,18 +103,16 @@ namespace BrileRia.Core.CookAssistant.Instructions
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetAnimationFor(PressureLevel pressureLevel, Instruction instruction)
         {
-            switch (pressureLevel)
+            switch (pressureLevel?.Value)
             {
-                case PressureLevel.pc3400Ring1:
-                case PressureLevel.pc5700Ring1:
-                    instruction.CurrentAnimation = Instruction.Animation.DuromaticHoldRing1;
+                case PressureLevelRing.Mid:
+                    instruction.CurrentAnimation = CookAnimations.Animation.DuromaticHoldRing1;
                     break;
-                case PressureLevel.pc3400Ring2:
-                case PressureLevel.pc5700Ring2:
-                    instruction.CurrentAnimation = Instruction.Animation.DuromaticHoldRing2;
+                case PressureLevelRing.High:
+                    instruction.CurrentAnimation = CookAnimations.Animation.DuromaticHoldRing2;
                     break;
                 default:
-                    instruction.CurrentAnimation = Instruction.Animation.DuromaticSimmering;
+                    instruction.CurrentAnimation = CookAnimations.Animation.DuromaticSimmering;
                     break;
             }
         }

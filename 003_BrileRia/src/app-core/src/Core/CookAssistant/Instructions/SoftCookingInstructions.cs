@@ -22,7 +22,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "from the valve.",
                 },
                  "",
-                Instruction.Animation.SandClock);
+                CookAnimations.Animation.SandClock);
 
             var maxHeat = new Instruction(
                 "Cover completely and close Pressure",
@@ -35,7 +35,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "",
                 },
                 "",
-                Instruction.Animation.SandClock);
+                CookAnimations.Animation.SandClock);
 
             var cooking = new Instruction(
                 "Cook at medium heat",
@@ -48,7 +48,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     ""
                 },
                 "",
-                Instruction.Animation.SandClock);
+                CookAnimations.Animation.SandClock);
 
             var takeInUnder = new Instruction(
                 "Turn off heat",
@@ -61,7 +61,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     ""
                 },
                 "",
-                Instruction.Animation.SandClock);
+                CookAnimations.Animation.SandClock);
 
             var end = new Instruction(
                 "Rice is ready",
@@ -71,7 +71,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "Fluff the rice with a fork before eating.",
                 },
                 "",
-                Instruction.Animation.Finish);
+                CookAnimations.Animation.Finish);
             
             ready.NextInstruction = maxHeat;
             maxHeat.NextInstruction = cooking;

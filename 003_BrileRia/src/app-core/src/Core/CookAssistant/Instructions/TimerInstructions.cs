@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using RecipeDatabaseClient.Cooking.Scenario;
 using System.Runtime.CompilerServices;
 
 namespace BrileRia.Core.CookAssistant.Instructions
@@ -23,6 +24,35 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 new CookInstruction(default, null),
                 new CookInstruction(default, null)
             };
+        }
+
+        /// <summary>
+        /// Fits the steps to the scenario: the plain timer's steps are the cooking of the scenario's cook time and its end.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Initialize(AbstractScenario scenario)
+        {
+            if (!AllInstructions.Exists(instruction => instruction.Instruction == null))
+            {
+                return;
+            }
+
+            var cooking = new Instruction(
+                "Cooking",
+                (scenario as TimerScenario)?.CookTime?.Time,
+                new[] { "Cook for the time of the recipe." },
+                "Time for cooking is tracked",
+                CookAnimations.Animation.SandClock);
+            cooking.NextInstruction = new Instruction(
+                "Cooking time is over",
+                null,
+                new[] { "Your food is ready." },
+                "",
+                CookAnimations.Animation.Finish);
+
+            AllInstructions.Clear();
+            AllInstructions.Add(new CookInstruction(CookInstruction.CookState.Running, cooking));
+            AllInstructions.Add(new CookInstruction(CookInstruction.CookState.End, cooking.NextInstruction));
         }
     }
 }

@@ -1,13 +1,51 @@
 using System;
 using System.Collections.Generic;
 using BrileRia.Core.CookAssistant.Assistants;
+#if COOK_CONTROLLER
 using BrileRia.Core.CookAssistant.Controls;
+#endif
+#if COOKTOP_MODELS
 using BrileRia.Core.Cooktop;
+#endif
+using RecipeDatabaseClient.Cooking.Scenario;
 
 namespace BrileRia.Core.CookAssistant
 {
     public class AssistantSelector
     {
         private readonly Dictionary<Type, Type> _supportedScenarios;
+
+        public AssistantSelector()
+        {
+            _supportedScenarios = new Dictionary<Type, Type>
+            {
+                { typeof(TimerScenario), typeof(TimerAssistant) },
+                { typeof(SoftCookingScenario), typeof(SoftCookingAssistant) },
+                { typeof(DuromaticScenario), typeof(DuromaticAssistant) },
+                { typeof(BoilCookingScenario), typeof(BoilCookingAssistant) },
+#if TIMER_VALUE_HANDLER
+                { typeof(BoilSoftCookingScenario), typeof(BoilSoftCookingAssistant) },
+#endif
+#if COOK_CONTROLLER
+                { typeof(CookControllerScenario), typeof(CookControllerAssistant) },
+                { typeof(CookControllerSoftScenario), typeof(CookControllerSoftAssistant) },
+#endif
+            };
+        }
+
+        /// <summary>
+        /// The assistant of the scenario's kind, initialized with the scenario; null for a kind without one.
+        /// </summary>
+        public Assistant Select(AbstractScenario scenario)
+        {
+            if (scenario == null || !_supportedScenarios.TryGetValue(scenario.GetType(), out var assistantType))
+            {
+                return null;
+            }
+
+            var assistant = (Assistant)Activator.CreateInstance(assistantType);
+            assistant.Initialize(scenario);
+            return assistant;
+        }
     }
 }

@@ -1,7 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using BrileRia.Core.CookAssistant.Assistants;
-using BrileRia.Core.CookAssistant.Instructions.CookAnimations;
+using static BrileRia.Core.CookAssistant.Instructions.CookAnimations;
 using BrileRia.Services;
 using BrileRia.Utils;
 using Newtonsoft.Json;
@@ -60,10 +61,40 @@ namespace BrileRia.Core.CookAssistant
         [JsonIgnore]
         public Animation Animation
         {
-            set => AnimationPath = value?.Path;
+            set => AnimationPath = AnimationNames[value];
         }
 
         // top bar right text
         public string CookAssistantBarTextRight;
+
+        // Title, duration, text lines and lower text of a timed step
+        public string Title;
+
+        public TimeSpan? Duration;
+
+        public string[] Lines;
+
+        public string LowerText;
+
+        public Animation CurrentAnimation;
+
+        // The step that follows this one
+        public Instruction NextInstruction;
+
+        public Instruction()
+        {
+        }
+
+        public Instruction(string title, TimeSpan? duration, string[] lines, string lowerText, Animation animation)
+            : this()
+        {
+            Title = title;
+            Duration = duration;
+            Lines = lines;
+            LowerText = lowerText;
+            InstructionText = string.Join("\n", lines);
+            CurrentAnimation = animation;
+            Animation = animation;
+        }
     }
 }
