@@ -90,6 +90,9 @@ namespace BrileRia.Start
         {
             navigation.NavigateTo(screen);
             opened.TrySetResult(new Screen { Name = screen });
+            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
+            DependencyService.Register<IAudioService>(new AudioService());
+            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
         }
 
         /// <summary>
