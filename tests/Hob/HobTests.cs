@@ -32,6 +32,8 @@ namespace Tests.Hob
             var areas = new BlockingCollection<ControlAreaStatus>();
             var pots = new BlockingCollection<bool>();
             var serials = new BlockingCollection<string>();
+            var offTimers = new BlockingCollection<bool>();
+            control.OnExtendedControlOffTimerStarted += (s, on) => offTimers.Add(on);
             control.OnControlAreaChanged += (s, status) => areas.Add(status);
             control.OnPotOnAreaChanged += (s, pot) => pots.Add(pot);
             control.OnSerialNumberRead += (s, serial) => serials.Add(serial);
@@ -54,6 +56,11 @@ namespace Tests.Hob
                 Assert.Equal(ControlArea.LevelType.Normalized, reported.Level);
                 Assert.Equal(6, reported.LevelValue);
                 Assert.Equal(6, hob.Zones[1].LevelValue);
+
+                // the pot taken off the powered zone: the hob starts the extended control's off timer
+                hob.PlacePot(1, false);
+                Next(offTimers);
+                Assert.Equal(HobControl.CookingState.InterruptionUserIntervention, control.CurrentCookingState);
             }
             finally
             {
@@ -123,6 +130,45 @@ namespace Tests.Hob
         }
 
         [Fact]
+        public async Task AWriteEndsOnTheLevelReportedAndFreesTheLockOnce()
+        {
+            using var hob = new SimulatedHobService();
+            var recorder = new RecordingHobDelegate();
+            var manager = new HobManager(recorder, hob, maxLevelRetries: 2, scanningDurationMs: WriteTimeoutMs, deviceNames: new List<string> { "EgoHob" });
+            var device = ConnectFirstHob(manager, recorder);
+            try
+            {
+                // each confirmed write frees the lock for the next at once
+                Assert.True(await manager.AdjustLevel(device, new ControlAreaChange(0, ControlArea.LevelType.Normalized, 40)));
+                Assert.True(await manager.AdjustLevel(device, new ControlAreaChange(1, ControlArea.LevelType.Normalized, 60)).WaitAsync(TimeSpan.FromSeconds(2)));
+                Assert.False(await manager.AdjustLevel(device, new ControlAreaChange(7, ControlArea.LevelType.Normalized, 40)));
+
+                // an off hob keeps the zone at 0: its report of the zone does not confirm 80
+                hob.IsOn = false;
+                Assert.False(await manager.AdjustLevel(device, new ControlAreaChange(0, ControlArea.LevelType.Normalized, 80)));
+                hob.IsOn = true;
+
+                // the unconfirmed write's watcher, running out later, leaves the extended control's hold alone
+                hob.SetExtendedControl(true);
+                while (recorder.AreaStatuses.TryTake(out _)) { }
+                manager.ReadAreaStatus(device, 0);
+                Next(recorder.AreaStatuses);
+                var held = manager.AdjustLevel(device, new ControlAreaChange(0, ControlArea.LevelType.Normalized, 30));
+                await Task.Delay(8 * WriteTimeoutMs);
+                Assert.False(held.IsCompleted);
+                hob.SetExtendedControl(false);
+                Assert.True(await held.WaitAsync(TimeSpan.FromSeconds(2)));
+            }
+            finally
+            {
+                manager.Disconnect(device);
+                Next(recorder.Disconnections);
+                manager.StopDiscovery();
+                manager.Dispose();
+            }
+        }
+
+        [Fact]
         public async Task ADisconnectReleasesTheWriteLock()
         {
             using var hob = new SimulatedHobService();
@@ -162,6 +208,21 @@ namespace Tests.Hob
                 manager.StopDiscovery();
                 manager.Dispose();
             }
+        }
+
+        [Fact]
+        public async Task ScanBatchesAreReportedWhileTheHobAdvertises()
+        {
+            // short batches and a hob that advertises every millisecond: the scan callback adds while a batch is reported
+            using var hob = new SimulatedHobService { AdvertisingIntervalMs = 1 };
+            var recorder = new RecordingHobDelegate();
+            var manager = new HobManager(recorder, hob, scanningDurationMs: 1, deviceNames: new List<string> { "EgoHob" });
+            manager.Initialize();
+            manager.StartScanning();
+            await Task.Delay(2000); // the race is short: without the lock this crashed the test host in about half the runs
+            manager.StopDiscovery();
+            manager.Dispose();
+            Assert.NotEmpty(recorder.Discoveries);
         }
 
         private static HobDevice ConnectFirstHob(HobManager manager, RecordingHobDelegate recorder)

@@ -250,8 +250,8 @@ namespace BrileRia.Platform.Hob
         }
 
         /// <summary>
-        /// The hob takes the control area change written to it; a change for an area it does not have is ignored.
-        /// The new area status and the hob status are notified.
+        /// The hob takes the control area change written to it; it refuses a change for an area it does not have,
+        /// and when it is off it keeps its areas at 0. The area status and the hob status are notified.
         /// </summary>
         public Task<bool> WriteControlAreaChange(HobDevice device, WriteRequest request)
         {
@@ -265,14 +265,18 @@ namespace BrileRia.Platform.Hob
                 ReceivedWrites.Add(data);
             }
             var zone = FindZone(data[0]);
-            if (zone != null)
+            if (zone == null)
+            {
+                return Task.FromResult(false);
+            }
+            if (IsOn)
             {
                 zone.Level = (ControlArea.LevelType)data[1];
                 zone.LevelValue = (ushort)(data[2] | (data[3] << 8));
-                Notify(EgoCooktopServiceProfile.ControlAreaStatusCharacteristicUUID, AreaStatusBytes(zone));
-                Notify(EgoCooktopServiceProfile.CooktopHobStatusCharacteristicUUID, HobStatusBytes());
             }
-            return Task.FromResult(true);
+            Notify(EgoCooktopServiceProfile.ControlAreaStatusCharacteristicUUID, AreaStatusBytes(zone));
+            Notify(EgoCooktopServiceProfile.CooktopHobStatusCharacteristicUUID, HobStatusBytes());
+            return Task.FromResult(IsOn);
         }
 
         /// <summary>
@@ -315,7 +319,8 @@ namespace BrileRia.Platform.Hob
         }
 
         /// <summary>
-        /// rhi int16 (residual heat), areaId, pot on area, state, temperature (4 bytes, int16 read),
+        /// rhi int16 (residual heat), areaId, pot on area, state (bits 1-3, as HobControl reads it: 0 extended control on,
+        /// 3 its off timer started, the area powered without a pot; 0xFF unknown), temperature (4 bytes, int16 read),
         /// then the level as in a control area change: level type, uint16 level value
         /// </summary>
         private static byte[] AreaStatusBytes(Zone zone)
@@ -325,8 +330,7 @@ namespace BrileRia.Platform.Hob
             BitConverter.GetBytes((short)(powered ? 1 : 0)).CopyTo(data, 0);
             data[2] = zone.AreaId;
             data[3] = (byte)(zone.PotOnArea ? 1 : 0);
-            data[4] = (byte)(!powered ? ControlAreaStatus.AreaState.Unknown
-                : zone.PotOnArea ? ControlAreaStatus.AreaState.ExtendedControlOn : ControlAreaStatus.AreaState.ExtendedControlOffTimerStarted);
+            data[4] = (byte)(!powered ? 0xFF : zone.PotOnArea ? 0 : 3 << 1);
             BitConverter.GetBytes(zone.TemperatureCelsius).CopyTo(data, 5);
             data[9] = (byte)zone.Level;
             BitConverter.GetBytes(zone.LevelValue).CopyTo(data, 10);

@@ -227,6 +227,17 @@ namespace HobController.Communication
             }
         }
         /// <summary>
+        /// Whether the status reports the level of the change last written to its area
+        /// </summary>
+        public bool ReportsAreaChange(ControlAreaStatus status)
+        {
+            lock (_areaTargetStates)
+            {
+                return _areaTargetStates.TryGetValue(status.AreaId, out ControlAreaChange change)
+                    && change.Level == status.Level && change.LevelValue == status.LevelValue;
+            }
+        }
+        /// <summary>
         /// resets all states on all Control Areas. This has to be called once the iOS api is disconnected (iOS resets all notification flags)
         /// </summary>
         public void ResetAllLiveStates()

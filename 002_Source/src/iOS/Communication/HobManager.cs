@@ -29,6 +29,13 @@ namespace HobController.Communication
         /// </summary>
         public static readonly List<string> DeviceNamePrefixes = new List<string>();
 
+        /// <summary>
+        /// Set while the extended control block (not a write) holds the write semaphore; a write releases its own hold when it ends
+        /// </summary>
+        private static int _writesBlocked;
+
+        private readonly object _scanResultsLock = new object();
+
         private ConcurrentDictionary<string, int> _areasToWait;
         
         private readonly List<string> _deviceNamePrefixes;
@@ -118,7 +125,12 @@ namespace HobController.Communication
         /// </summary>
         private void ReportScanBatch(IEnumerable<BluetoothScanResult> results)
         {
-            foreach (BluetoothScanResult result in results.ToList())
+            List<BluetoothScanResult> batch;
+            lock (_scanResultsLock) // the scan callback adds to the list on another thread
+            {
+                batch = results.ToList();
+            }
+            foreach (BluetoothScanResult result in batch)
             {
                 _hobManagerDelegate.Discovered(new HobDevice(result));
             }
@@ -266,7 +278,6 @@ namespace HobController.Communication
                 catch (Exception ex)
                 {
                     Console.WriteLine($"{DateTime.Now} Control Area Change failure with value " + change.LevelValue);
-                    ReleaseBlockingControlAreaWrites(device);
                 }
             }, cts.Token);
         }
@@ -330,6 +341,7 @@ namespace HobController.Communication
                     }
                     return false;
                 }
+                _writeSemaphore.Release(); // confirmed: the write ends here
                 writeDoneCompletitionSource.TrySetResult(true);
                 return true;
             }
@@ -369,6 +381,10 @@ namespace HobController.Communication
         /// <param name="device"></param>
         private void ReleaseBlockingControlAreaWrites(HobDevice device)
         {
+            if (Interlocked.Exchange(ref _writesBlocked, 0) == 0)
+            {
+                return; // a write holds the lock: it releases it itself when it ends
+            }
             if (_writeSemaphore.CurrentCount == 0)
             {
                 // lets release the lock if any API call holds it
@@ -384,7 +400,10 @@ namespace HobController.Communication
         /// <param name="device"></param>
         private async void BlockControlAreaWrites(HobDevice device)
         {
-            _writeSemaphore.Wait(0); // takes the only entry unless writes are already blocked
+            if (_writeSemaphore.Wait(0)) // takes the only entry unless writes are already blocked
+            {
+                Interlocked.Exchange(ref _writesBlocked, 1);
+            }
         }
         /// <summary>
         /// Signals the waiting write operation to move on and release the semphore for the next control area change (if no watchdog timer went off - complaint from iOS new gatt behavior that does not allow to signal back within the same notify callback)
@@ -393,6 +412,10 @@ namespace HobController.Communication
         /// <param name="status"></param>
         private void SignalNewLevel(HobDevice device, ControlAreaStatus status)
         {
+            if (!device.ReportsAreaChange(status))
+            {
+                return; // a write is confirmed when its area reports the level written
+            }
             if (device.ControlAreaStatusSignals.ContainsKey(status.AreaId) ) // get value and remove entry
             {
                 SemaphoreSlim signal = device.ControlAreaStatusSignals[status.AreaId];
@@ -416,7 +439,10 @@ namespace HobController.Communication
         {
             if (_scanResults != null && _scanResults?.Count < 25)
             {
-                _scanResults.Add(e);
+                lock (_scanResultsLock)
+                {
+                    _scanResults.Add(e);
+                }
             }
         }
 
