@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -52,20 +53,15 @@ namespace RecipeServer
             var feedbackChallenges = new HashSet<string>();
             var receivedFeedback = new JsonArray();
 
-            // The client builds the feedback link from a base address that ends in '/', so it comes with a double slash.
-            app.Use(async (context, next) =>
-            {
-                if (context.Request.Path.Value != null && context.Request.Path.Value.StartsWith("//"))
-                    context.Request.Path = "/" + context.Request.Path.Value.TrimStart('/');
-                await next();
-            });
             app.UseRouting();
 
             // A configured sharing token must come with every list request: others are refused (403).
             app.Use(async (context, next) =>
             {
                 var token = context.Request.Query["sharing_token"].FirstOrDefault();
-                if (sharingToken != null && token != null && token != sharingToken)
+                var path = context.Request.Path.Value ?? "";
+                bool list = path.Length > 1 && path.IndexOf('/', 1) == path.Length - 1; // /{list}/
+                if (sharingToken != null && list && token != sharingToken)
                 {
                     context.Response.StatusCode = StatusCodes.Status403Forbidden;
                     await context.Response.WriteAsync("{\"detail\":\"Invalid sharing token.\"}");
@@ -99,8 +95,10 @@ namespace RecipeServer
                 return Results.Text(recipe.ToJsonString(), "application/json");
             });
 
-            // Images: a few bytes of their own for each name, so that each image can be told from the others.
-            app.MapGet("/media/{name}", (string name) =>
+            // Images: those the data names, a few bytes of their own for each, so that each image can be told from the others.
+            var images = Directory.GetFiles(dataFolder, "*.json")
+                .SelectMany(file => Regex.Matches(File.ReadAllText(file), "media/([^\"/?]+)").Select(match => match.Groups[1].Value)).ToHashSet();
+            app.MapGet("/media/{name}", (string name) => !images.Contains(name) ? Results.NotFound() :
                 Results.Bytes(SHA256.HashData(Encoding.UTF8.GetBytes(name)).Concat(Encoding.UTF8.GetBytes("image " + name)).ToArray(), "image/jpeg"));
 
             // Feedback: a challenge to answer, then the form posted with the answer.

@@ -87,6 +87,10 @@ namespace Tests.Client
 
             Assert.Equal(served, read.ToArray());
             Assert.Equal(served, new LruFileCache().Get(soup.ImageBig.Url.ToString()));
+
+            // a link to an image the server does not have is not found
+            var unknown = new Image { Url = new Uri(soup.ImageBig.Url, "no_such_image.jpg") };
+            await Assert.ThrowsAsync<HttpRequestException>(() => _client.GetImage(unknown));
         }
 
         [Fact]
@@ -102,6 +106,10 @@ namespace Tests.Client
             Assert.Contains(feedback.Message, received);
             Assert.Contains(sent["challengeResponse"], received);
             Assert.Equal(regions.Items[0].Code, sent["regionIni[MealGenerator]"]);
+
+            // a challenge the server does not give is an error of the request
+            using var elsewhere = new RecipeClient(new Uri(_server.BaseUrl, "nowhere/"));
+            await Assert.ThrowsAsync<HttpRequestException>(() => elsewhere.SendFeedback(regions.Items[0], feedback, CancellationToken.None));
         }
 
         [Fact]

@@ -185,6 +185,7 @@ public class Client : IDisposable
     {
         Uri url = new(FeedbackEndpoint + FeedbackToken);
         HttpResponseMessage response = await _client.GetAsync(url, cancelToken);
+        response.EnsureSuccessStatusCode();
         string jsonPayloadStr = await response.Content.ReadAsStringAsync();
         var jsonPayload = JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string>>>(jsonPayloadStr);
         Dictionary<string, string> parameters = jsonPayload["parameters"];
@@ -250,7 +251,7 @@ public class Client : IDisposable
 
         _fileCache = new LruFileCache();
 
-        FeedbackEndpoint = $"{BaseUrl}/release/main";
+        FeedbackEndpoint = $"{BaseUrl.ToString().TrimEnd('/')}/release/main";
         FeedbackToken = $"?sharingtoken={SharingToken}";
 
         Seed = null;
