@@ -144,16 +144,19 @@ namespace Tests.Cook
             run.Sending = false;
             run.RunUntil(() => run.State == DM_State.Offline, TimeSpan.FromMinutes(2));
             Assert.Equal(DM_State.Offline, run.State);
+            var before = run.Events.OfType<Ordinary>().Last();
             Assert.Contains(run.Events, e => e is Connection c && c.UserMessage == UserMessages.Disconnected);
             Assert.True(run.Level > 0);
 
             run.RunUntil(() => run.Events.OfType<Error>().Any(), TimeSpan.FromMinutes(5));
             Assert.Equal((int)UserMessages.Offline, run.Events.OfType<Error>().Single().MessageId);
+            Assert.True(run.Events.OfType<Error>().Single().Seconds > 0);
             Assert.Equal(0, run.Level);
 
             run.Sending = true;
             run.RunUntil(() => run.State == DM_State.LowPowerControl, TimeSpan.FromMinutes(1));
             Assert.Contains(run.Events, e => e is Connection c && c.UserMessage == UserMessages.Connected);
+            Assert.Equal(before.UserMessage, run.Events.OfType<Ordinary>().Last().UserMessage);
             run.RunUntil(() => run.Level > 0, TimeSpan.FromMinutes(1));
             Assert.True(run.Level > 0);
         }

@@ -65,7 +65,8 @@ namespace ComfortControl
         public override void NotifyErrorMessage(int errorID)
         {
             mess.errorNotified = errorID;
-            ErrorMessageNotification?.Invoke(shell, new GenericMessageEventArgs { MessageID = errorID });
+            // the time into the run at which the error was found
+            ErrorMessageNotification?.Invoke(shell, new GenericMessageEventArgs { MessageID = errorID, TimeInfo = (int)Math.Round(cTime.time - startTime_s) });
         }
 
         public override void NotifyConnectionMessage(GenericMessageEventArgs ea)
@@ -345,7 +346,7 @@ namespace ComfortControl
             bool beforeCooking = state == DM_State.Init || state == DM_State.Ready || state == DM_State.Heating;
             cTime.remainingHeatTime = beforeCooking ? shell.EstimateHeatingTime().TotalSeconds : 0;
             cTime.estimatedRemainingHeatTime = cTime.remainingHeatTime;
-            cTime.estimatedRemainingProcessTime = shell.EstimateTotalCookTime().TotalSeconds;
+            cTime.estimatedRemainingProcessTime = state == DM_State.CookingEnd ? 0 : shell.EstimateTotalCookTime().TotalSeconds;
 
             shell.NotifyHeatUpTime((int)Math.Round(cTime.remainingHeatTime));
             shell.NotifyCookTime((int)Math.Round(cTime.remainingCookTime));
@@ -521,6 +522,10 @@ namespace ComfortControl
             eH.errorProcessingFlag = false;
             ChangeState(cState.stateBeforeOffline);
             shell.NotifyConnectionMessage(shell.CreateConnectionMessageEventArgs(true));
+            if (mess.messageBeforeOffline != null)
+            {
+                shell.NotifyOrdinaryMessage(mess.messageBeforeOffline); // the last message again, now that the signal is back
+            }
             if (cPow.currentPowerLevel != cPow.requestedPowerLevel)
             {
                 shell.ChangePowerLevel(cPow.requestedPowerLevel);

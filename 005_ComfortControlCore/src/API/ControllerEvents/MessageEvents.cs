@@ -112,7 +112,7 @@ namespace ComfortControl.Facade.ControllerEvents
         }
 
 
-        public Errorcodes ErrorCode { get; }
+        public Errorcodes ErrorCode { get; set; }
         #endregion
     }
 

@@ -317,7 +317,8 @@ namespace ComfortControl.Facade
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandleErrorMessageNotification(object sender, GenericMessageEventArgs e)
         {
-            Emit(new Error { EventType = ControllerEventType.Error, ID = e.MessageID, Seconds = e.TimeInfo });
+            Emit(new Error { EventType = ControllerEventType.Error, ID = e.MessageID, Seconds = e.TimeInfo,
+                ErrorCode = Enum.IsDefined(typeof(Errorcodes), e.MessageID) ? (Errorcodes)e.MessageID : Errorcodes.NO_ERROR });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
