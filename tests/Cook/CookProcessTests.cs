@@ -131,7 +131,12 @@ namespace Tests.Cook
 
             Assert.Equal(count, run.Events.Count);
             Assert.Null(run.Process.OrdinaryMessages);
-            Assert.Contains(LogData.HEADER, System.IO.File.ReadAllLines(log));
+            // the log: its header, the samples with the controller's state, the power levels and the events
+            string[] lines = System.IO.File.ReadAllLines(log);
+            Assert.Equal(LogData.HEADER, lines[1]);
+            Assert.Contains(lines, l => l.Split("; ").Length == 18 && l.Split("; ")[4] == nameof(DM_State.LowPowerControl) && float.Parse(l.Split("; ")[1], System.Globalization.CultureInfo.CurrentCulture) > 90);
+            Assert.Contains(lines, l => l.StartsWith("Power; ") && l != "Power; " + CookRun.Levels);
+            Assert.Contains(lines, l => l.Split("; ").Length == 18 && l.Split("; ")[14] == nameof(UserMessages.Pause));
             System.IO.File.Delete(log);
         }
 

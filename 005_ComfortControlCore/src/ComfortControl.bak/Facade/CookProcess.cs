@@ -74,6 +74,8 @@ namespace ComfortControl.Facade
                 // Note: Don't forget to dipose it after stopping cook process
                 this._cookLogger = new CookLogger(version, outputpath);
                 this._cookLogger.StartLogging();
+                this._cookLogger.SetController(_controller);
+                this._cookLogger.SetTriggerSource(_tempDataBuffer);
             } 
             catch (IOException ioe)
             {
@@ -108,6 +110,7 @@ namespace ComfortControl.Facade
             if (_tempDataBuffer == null)
             {
                 _tempDataBuffer = new TempDataBuffer(_controller, TimeProvider);
+                _cookLogger?.SetTriggerSource(_tempDataBuffer);
             }
             
             _controller.SetProcessData(ToProcessData(this._cookParameters, this._stoveParameters));
