@@ -13,17 +13,18 @@ namespace BrileRia.Core.CookAssistant.Assistants {
 
 		public CookParameterBuilder(CookControllerScenario scenario, bool instantlyCheckPotsize = true) {
 			_scenario = scenario;
+			_potSize = ToPotSize(scenario.CookwareVariation);
 			if (instantlyCheckPotsize) {
 				CheckPotSize();
 			}
 		}
 
-		private Cooling Cooling => Cooling.NoCooling;
-		private FoodKind FoodKind => FoodKind.Solid;
-		private FoodAddingPoint FoodAddPoint => FoodAddingPoint.BeforeCooking;
-		private CookControlStrategy CookControlStrategy => CookControlStrategy.SoftStrategy;
+		private Cooling Cooling => Cooling.passive;
+		private FoodKind FoodKind => FoodKind.big_pieces;
+		private FoodAddingPoint FoodAddPoint => FoodAddingPoint.FromBeginning;
+		private CookControlStrategy CookControlStrategy => CookControlStrategy.defensive;
 
-		private PotFilling PotFilling => _scenario.PotFilling;
+		private PotFilling PotFilling => ToPotFilling(FillingPercent);
 
 		public class PotTooSmallException : ArgumentException {
 			public int MaxAllowedFillingPercent = MaxPotFillingPercent;
