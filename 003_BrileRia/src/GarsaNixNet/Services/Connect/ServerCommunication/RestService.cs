@@ -3,6 +3,7 @@ using BrileRia.ExceptionHandling;
 using BrileRia.Notification;
 using BrileRia.Resx;
 using BrileRia.Services;
+using BrileRia.Storage;
 using Newtonsoft.Json;
 using RecipeDatabaseClient;
 using RecipeDatabaseClient.Filters;
@@ -28,7 +29,7 @@ namespace BrileRia.Model
                 }
             }
 
-            var filter = new CookControllerMessageFilter() { CookwareIdentification = cookware.Identification, RegionId = Current.Region.Id, LanguageId = Current.Language.Id, MessageId = messageId };
+            var filter = new CookControllerMessageFilter() { CookwareIdentification = cookware.Identification, RegionId = Repository.Instance.AppLanguage.Value, LanguageId = Repository.Instance.AppLanguage.Value, MessageId = messageId };
             var page = await service._client.GetPagedResultAsync<T>(filter, CancellationToken.None, 1000);
             if (page.IsValid)
             {
