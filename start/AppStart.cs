@@ -2,14 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using BrileRia.Communication.DuromaticComfort;
 using BrileRia.Messages;
 using BrileRia.Model;
+using BrileRia.Platform.Hob;
 using BrileRia.Platform.Services;
+using BrileRia.Platform.Thermometer;
 using BrileRia.Services;
 using BrileRia.Storage;
 using BrileRia.ViewModel;
 using BrileRia.ViewModel.MainVM;
 using GalaSoft.MvvmLight.Ioc;
+using HobController.Communication;
 using RecipeDatabaseClient.Filters;
 using Xamarin.Forms;
 
@@ -65,6 +69,9 @@ namespace BrileRia.Start
             DependencyService.Register<IRestService>(new RestService(serverUrl));
             var navigation = new NavigationService();
             DependencyService.Register<INavigationService>(navigation);
+            var hob = DependencyService.Get<IHobService>() as SimulatedHobService ?? new SimulatedHobService();
+            DependencyService.Register<IHobService>(hob);
+            DependencyService.Register<IDuromaticComfortService>(DependencyService.Get<IDuromaticComfortService>() ?? new DuromaticComfortService(hob));
 
             SimpleIoc.Default.Reset();
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);

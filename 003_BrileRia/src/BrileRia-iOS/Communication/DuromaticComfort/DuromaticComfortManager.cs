@@ -4,7 +4,7 @@ namespace BrileRia.Communication.DuromaticComfort {
 
 	public partial class DuromaticComfortManager : BluetoothManager {
 		public DuromaticComfortManager(IDuromaticComfortManagerDelegate managerDelegate) {
-			_duromaticComfortService = new DuromaticComfortService();
+			_duromaticComfortService = Xamarin.Forms.DependencyService.Get<IDuromaticComfortService>();
 			_duromaticComfortManagerDelegate = managerDelegate;
 			Initialize(managerDelegate, _duromaticComfortService);
 		}
