@@ -49,6 +49,7 @@ namespace BrileRia.Core.CookAssistant.Assistants {
 				PotSize = _potSize,
 				FoodKind = _scenario.FoodKind == null ? FoodKind : ToFoodKind(_scenario.FoodKind.Value),
 				CookStrategy = _scenario.CookStrategy?.Value == CookStrategyKind.Boil ? CookControlStrategy.boiling : CookControlStrategy,
+				// before, after reaching the temperature, during cooking: from the beginning, in hot, in boiling liquid
 				AddPoint = _scenario.FoodAddPoint == null ? FoodAddPoint : (FoodAddingPoint)_scenario.FoodAddPoint.Value,
 				Cooling = _scenario.PressureRelease == null ? Cooling : ToCooling(_scenario.PressureRelease.Value),
 				FragileFood = _scenario.FragileFood?.Value ?? false,
