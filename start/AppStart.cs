@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using BrileRia.Communication.DuromaticComfort;
 using BrileRia.Messages;
 using BrileRia.Model;
+using BrileRia.Platform.Hob;
 using BrileRia.Platform.Services;
+using BrileRia.Platform.Thermometer;
 using BrileRia.Services;
 using BrileRia.Storage;
 using BrileRia.ViewModel;
@@ -12,6 +15,7 @@ using BrileRia.ViewModel.FeedbackVM;
 using BrileRia.ViewModel.MainVM;
 using BrileRia.ViewModel.WelcomePagesVM;
 using GalaSoft.MvvmLight.Ioc;
+using HobController.Communication;
 using RecipeDatabaseClient.Filters;
 using Xamarin.Forms;
 
@@ -70,6 +74,9 @@ namespace BrileRia.Start
             DependencyService.Register<IAppCenterAnalyticsService>(new iOS.Services.AppCenterAnalyticsService());
             var system = new SystemService();
             DependencyService.Register<ISystemService>(system);
+            var hob = DependencyService.Get<IHobService>() as SimulatedHobService ?? new SimulatedHobService();
+            DependencyService.Register<IHobService>(hob);
+            DependencyService.Register<IDuromaticComfortService>(DependencyService.Get<IDuromaticComfortService>() ?? new DuromaticComfortService(hob));
 
             SimpleIoc.Default.Reset();
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
