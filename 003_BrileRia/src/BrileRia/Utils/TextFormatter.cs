@@ -9,40 +9,40 @@ namespace BrileRia.Utils
             if ((seconds / 60) <= 0)
             {
                 number = string.IsNullOrEmpty(seconds.ToString()) ? string.Empty : seconds.ToString();
-                unit = Loc.Seconds;
+                unit = I18nString.GetInstance().Get("seconds", "sec");
                 return;
             }
 
             number = string.IsNullOrEmpty((seconds / 60).ToString()) ? string.Empty : (seconds / 60).ToString();
-            unit = Loc.Minute;
+            unit = I18nString.GetInstance().Get("minute", "min");
         }
 
         public static void ShortTime(System.TimeSpan t, out string first, out string second, int roundSeconds)
         {
             if (t.TotalDays >= 1.0d)
             { // more than 1 day:
-                first = $"{Loc.Of(((int)t.TotalDays).ToString())}d";
+                first = $"{((int)t.TotalDays).ToString()}d";
 
-                second /* remaining day time */ = t.Hours > 0 ? $" {Loc.Of(t.Hours.ToString())}h" : string.Empty;
+                second /* remaining day time */ = t.Hours > 0 ? $" {t.Hours.ToString()}h" : string.Empty;
             }
             else if (t.TotalHours >= 1.0d)
             { // more than 1 hour:
-                first = $"{Loc.Of(((int)t.TotalHours).ToString())}h";
+                first = $"{((int)t.TotalHours).ToString()}h";
 
-                second /* remaining hour time */ = t.Minutes > 0 ? $" {Loc.Of(t.Minutes.ToString())}min" : string.Empty;
+                second /* remaining hour time */ = t.Minutes > 0 ? $" {t.Minutes.ToString()}min" : string.Empty;
             }
             else if (t.TotalMinutes >= 1.0d)
             { // One minute and at least one non-zero second:
                 second = string.Empty;
-                first = $"{Loc.Of(((int)t.TotalMinutes).ToString())}min";
+                first = $"{((int)t.TotalMinutes).ToString()}min";
                 if ((t.Seconds > roundSeconds) && (t.Seconds < 60 - roundSeconds))
                 {
-                    first += $" {Loc.Of(t.Seconds.ToString())}s";
+                    first += $" {t.Seconds.ToString()}s";
                 }
             }
             else
             {
-                first = $"{Loc.Of(((int)t.TotalSeconds).ToString())}s"; /* assuming not negative. */
+                first = $"{((int)t.TotalSeconds).ToString()}s"; /* assuming not negative. */
                 second = string.Empty;
             }
         }
