@@ -81,6 +81,9 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<ISystemService>(() => system);
             SimpleIoc.Default.Register<MainMenuViewModel>();
             SimpleIoc.Default.Register<WelcomePagesViewModel>();
+            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
+            DependencyService.Register<IAudioService>(new AudioService());
+            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
         }
 
         /// <summary>
@@ -90,9 +93,6 @@ namespace BrileRia.Start
         {
             navigation.NavigateTo(screen);
             opened.TrySetResult(new Screen { Name = screen });
-            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
-            DependencyService.Register<IAudioService>(new AudioService());
-            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
         }
 
         /// <summary>

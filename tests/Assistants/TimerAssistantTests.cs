@@ -136,6 +136,38 @@ namespace Tests.Assistants
         }
 
         [Fact]
+        public async Task BoilCookingGoesThroughItsOwnSteps()
+        {
+            var assistant = Assert.IsType<BoilCookingAssistant>(new AssistantSelector().Select(await ScenarioOf("Soft boiled eggs")));
+            var screen = Open(assistant, 1);
+
+            screen.LowerButtonClicked();
+            Assert.Equal("Boil at high heat", assistant.CurrentInstruction.Instruction.Title);
+            await Until(() => assistant.CurrentState.State == AssistantStateEnum.Idle);
+            Assert.Equal(CookInstruction.CookState.End, assistant.CurrentInstruction.State);
+            Assert.Contains("Adjust heat", screen.Shown);
+        }
+
+        [Fact]
+        public async Task BoilSoftBoilsForTheBoilDurationThenCooksSoftlyForTheSoftDurationChosenWithTheUpperButton()
+        {
+            var assistant = Assert.IsType<BoilSoftCookingAssistant>(new AssistantSelector().Select(await ScenarioOf("Boiled potatoes")));
+            var screen = Open(assistant, 1);
+
+            screen.LowerButtonClicked();
+            Assert.Equal("Cooking ongoing", assistant.CurrentInstruction.Instruction.Title);
+            Assert.Equal(TimeSpan.FromMinutes(5), assistant.CurrentInstruction.Instruction.Duration);
+            screen.UpperButtonClicked();
+            Assert.True(assistant.SoftCookingState);
+
+            await Until(() => assistant.CurrentInstruction.State == CookInstruction.CookState.SoftCooking);
+            Assert.Equal(AssistantStateEnum.Timer, assistant.CurrentState.State);
+            Assert.Equal(TimeSpan.FromMinutes(20), assistant.CurrentInstruction.Instruction.Duration);
+            await Until(() => assistant.CurrentState.State == AssistantStateEnum.Idle);
+            Assert.Equal("Boiling is ready", assistant.CurrentInstruction.Instruction.Title);
+        }
+
+        [Fact]
         public async Task DuromaticStepsFollowThePressureReleaseAndLevel()
         {
             var stew = Assert.IsType<DuromaticScenario>(await ScenarioOf("Beef stew"));

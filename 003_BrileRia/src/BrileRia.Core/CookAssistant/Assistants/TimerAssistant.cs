@@ -27,7 +27,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
 
 		private TimerInstructions _instructions;
 
-		protected TimeSpan TimerDuration { set => _timerDuration = value; }
+		protected TimeSpan TimerDuration { get => _timerDuration; set => _timerDuration = value; }
 
 		protected override CookInstructions Instructions => _instructions;
 

@@ -1,9 +1,13 @@
+#if AMBIENT_COLOR
 using BrileRia.Core.Analysis;
 using BrileRia.Core.Constants;
+#endif
 using BrileRia.Core.CookAssistant.Instructions;
+using BrileRia.Helpers;
 using RecipeDatabaseClient.Cooking;
 using RecipeDatabaseClient.Cooking.Scenario;
 using System;
+using System.Linq;
 
 namespace BrileRia.Core.CookAssistant.Assistants
 {
@@ -29,42 +33,46 @@ namespace BrileRia.Core.CookAssistant.Assistants
         {
             SoftCookingState = !SoftCookingState;
 
-            TimerValueHandler.CurrentTimerValue = SoftCookingState
-                ? (TimerValueHandler.DefaultTimerValue = _scenario.TimeSpanSoftCooking)
-                : (TimerValueHandler.DefaultTimerValue = _scenario.TimerSpanBoiling);
+            TimerDuration = SoftCookingState
+                ? _scenario.CookTimeSoft.Time
+                : _scenario.CookTimeBoil.Time;
 
-            PickedTimerValueSoft = _scenario.TimeSpanSoftCooking;
+            PickedTimerValueSoft = _scenario.CookTimeSoft.Time;
 
             UpdateInstructionsForTimerMode();
         }
         public override void OnLowerButtonClicked()
         {
             SoftCookingState = false;
-            TimerValueHandler.CurrentTimerValue = TimerValueHandler.DefaultTimerValue = _scenario.TimerSpanBoiling;
+            TimerDuration = _scenario.CookTimeBoil.Time;
             PickedTimerValueSoft = null;
 
             UpdateInstructionsForTimerMode();
+            base.OnLowerButtonClicked();
         }
 
         public override void Start()
         {
+#if TRACKER
             Tracker.ScenarioTracker.OnScenarioStart(_scenario, TimerValueHandler.Mode);
+#endif
             base.Start();
         }
 
         protected override void OnTimerDone()
         {
-            Timer.Stop();
+            StopTimer();
 
             // Single assistant is responsible for trigger Tracker, not TimerManager
-            if (!IsActiveAssistant)
+            if (!IsActive)
             {
-                TimerValueHandler.OnTimerDone();
+                OnWishUpdateUI();
                 return;
             }
 
-            Logger.Instance.LogCookingFlow("BoilSoft Timer fired. Remove from cooking zone.");
+            AssistantLogger.Instance().Log("BoilSoft Timer fired. Remove from cooking zone.");
 
+#if TIMER_VALUE_HANDLER
             if (TimerValueHandler.Mode == Mode.Timer)
             {
                 TimerValueHandler.OnTimerDone();
@@ -73,32 +81,38 @@ namespace BrileRia.Core.CookAssistant.Assistants
 
                 return;
             }
+#endif
 
             if (SoftCookingState)
             {
                 OnUpperButtonClicked();
 
                 base.Start();
+#if AMBIENT_COLOR
                 AmbientColorController.StartFade(_scenario, TimerValueHandler.TimerValue.Value);
+#endif
 
                 return;
             }
 
-            TimerValueHandler.OnTimerDone();
+            OnWishUpdateUI();
             RemoveFromStove();
         }
 
         private void RemoveFromStove()
         {
-            RequestVibrateOnWarning();
+            OnWishStartCookingEffect();
 
+#if TRACKER
             Tracker.ScenarioTracker.OnScenarioDone(_scenario);
+#endif
 
-            IsTimerActive = false;
+            StopTimer();
 
             OnUpperButtonClicked();
             OnLowerButtonClicked();
 
+#if AMBIENT_COLOR
             ShowAmbientColor(_scenario, ComfortControl.Enums.RequestMode.StayOn);
 
             ProgressText = _scenario.CookingStatusDone;
@@ -108,20 +122,37 @@ namespace BrileRia.Core.CookAssistant.Assistants
             DoneImageText = _scenario.OvenInstructions;
 
             LiveData?.SetValue(BrileRiaConstants.LIVEDATA_SHOW_DONE_IMAGE, ActiveRecipeStepGuid, true);
+#endif
 
-            AssistantFinished();
+            NextInstruction(Instructions.Last());
+        }
+
+        /// <summary>
+        /// Fits the steps to the duration chosen: before the start the assistant stands at the boil's start; the boil
+        /// or, in the soft state, the soft cooking after it takes the timer duration.
+        /// </summary>
+        private void UpdateInstructionsForTimerMode()
+        {
+            if (CurrentState.State == AssistantStateEnum.Ready)
+            {
+                CurrentInstruction = Instructions.First(step => step.State == CookInstruction.CookState.Initial);
+            }
+
+            var timed = SoftCookingState ? CookInstruction.CookState.SoftCooking : CookInstruction.CookState.Running;
+            Instructions.First(step => step.State == timed).Instruction.Duration = TimerDuration;
+            OnWishUpdateUI();
         }
 
         protected override void OnPickedNewTimerValue(TimeSpan ts, bool updatePickedTimerValue)
         {
             if (!SoftCookingState)
             {
-                TimerValueHandler.CurrentTimerValue = ts;
+                TimerDuration = ts;
             }
 
             if (updatePickedTimerValue)
             {
-                TimerValueHandler.PickedTimerValue = SoftCookingState ? (PickedTimerValueSoft = ts) : ts;
+                PickedTimerValue = SoftCookingState ? (PickedTimerValueSoft = ts) : ts;
             }
         }
     }

@@ -27,13 +27,15 @@ namespace BrileRia.Core.CookAssistant.Instructions
         }
 
         /// <summary>
-        /// Fits the steps to the scenario: the plain timer's steps are the cooking of the scenario's cook time and its end.
+        /// Fits the steps to the scenario: the steps a subclass set stay (its unused places go); the plain timer's steps
+        /// are the cooking of the scenario's cook time and its end.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Initialize(AbstractScenario scenario)
         {
-            if (!AllInstructions.Exists(instruction => instruction.Instruction == null))
+            if (AllInstructions.Exists(instruction => instruction.Instruction != null))
             {
+                AllInstructions.RemoveAll(instruction => instruction.Instruction == null);
                 return;
             }
 

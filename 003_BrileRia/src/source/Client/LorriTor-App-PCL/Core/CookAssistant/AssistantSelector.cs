@@ -23,9 +23,7 @@ namespace BrileRia.Core.CookAssistant
                 { typeof(SoftCookingScenario), typeof(SoftCookingAssistant) },
                 { typeof(DuromaticScenario), typeof(DuromaticAssistant) },
                 { typeof(BoilCookingScenario), typeof(BoilCookingAssistant) },
-#if TIMER_VALUE_HANDLER
                 { typeof(BoilSoftCookingScenario), typeof(BoilSoftCookingAssistant) },
-#endif
 #if COOK_CONTROLLER
                 { typeof(CookControllerScenario), typeof(CookControllerAssistant) },
                 { typeof(CookControllerSoftScenario), typeof(CookControllerSoftAssistant) },
