@@ -88,6 +88,9 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<ISystemService>(() => system);
             SimpleIoc.Default.Register<MainMenuViewModel>();
             SimpleIoc.Default.Register<WelcomePagesViewModel>();
+            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
+            DependencyService.Register<IAudioService>(new AudioService());
+            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
         }
 
         /// <summary>
@@ -97,9 +100,6 @@ namespace BrileRia.Start
         {
             navigation.NavigateTo(screen);
             opened.TrySetResult(new Screen { Name = screen });
-            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
-            DependencyService.Register<IAudioService>(new AudioService());
-            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
         }
 
         /// <summary>
