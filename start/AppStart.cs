@@ -81,6 +81,8 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<ISystemService>(() => system);
             SimpleIoc.Default.Register<MainMenuViewModel>();
             SimpleIoc.Default.Register<WelcomePagesViewModel>();
+            DependencyService.Register<Views.Dialogs.IDialog>(new Platform.Views.Dialog());
+            DependencyService.Register<HobController.Communication.IHobService>(DependencyService.Get<HobController.Communication.IHobService>() ?? new Platform.Hob.SimulatedHobService());
         }
 
         /// <summary>

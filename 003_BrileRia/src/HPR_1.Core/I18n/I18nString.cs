@@ -72,6 +72,11 @@ namespace BrileRia.I18n {
 
     public static implicit operator string(I18nString text) => text?.ToString();
 
+    /// <summary>
+    /// A text as it is, shown in every language.
+    /// </summary>
+    public static implicit operator I18nString(string text) => text == null ? null : new I18nString(null) { _fallback = text };
+
     private static Dictionary<string, Dictionary<string, string>> Strings() {
       if (_strings == null) {
         using (var stream = typeof(I18nString).Assembly.GetManifestResourceStream("BrileRia.I18n.strings.json"))

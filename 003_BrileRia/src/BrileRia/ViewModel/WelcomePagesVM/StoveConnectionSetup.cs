@@ -6,6 +6,7 @@ using BrileRia.Constants;
 using BrileRia.I18n;
 using BrileRia.Model;
 using BrileRia.Services;
+using BrileRia.Storage;
 using BrileRia.Views.Dialogs;
 using Newtonsoft.Json.Linq;
 using System;
@@ -13,6 +14,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
+using Xamarin.Forms;
 
 namespace BrileRia.ViewModel.WelcomePagesVM
 {
@@ -35,7 +37,9 @@ namespace BrileRia.ViewModel.WelcomePagesVM
         private const int ServiceDiscoveryTimeout = 30;
         private const int ServiceDiscoveryTimeoutSeconds = 1;
         private readonly IMainThreadDispatcherService _dispatcher;
+#if START_SCREEN
         private readonly MainVM.StartScreenViewModel _startScreenViewModel;
+#endif
         private readonly List<string> DialogIcons = new List<string>();
         private I18nString _initialDialogMessage;
         private I18nString _title;
@@ -49,6 +53,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
         private System.Threading.CancellationTokenSource _connectedToken;
         private DateTime? _lastConnectionAttempt = null;
         private Action _successAction;
+        private BluetoothAdapterState _adapterState;
 
 
         public EventHandler<bool> StoveStored;
@@ -56,6 +61,8 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
         public StoveConnectionSetup()
         {
+            _hobService = DependencyService.Get<IHobService>();
+            _hobManager = new HobManager(this, _hobService);
         }
 
         /// <summary>
@@ -63,11 +70,11 @@ namespace BrileRia.ViewModel.WelcomePagesVM
         /// </summary>
         /// <param name="initialDialogMessage">Initial message shown as dialog.</param>
         /// <param name="initialDialogTitle">Title shown as toolbar</param>
-        private void DoStart(string initialDialogMessage, string initialDialogTitle)
+        public void DoStart(string initialDialogMessage, string initialDialogTitle)
         {
             _highScanningRateToken = new System.Threading.CancellationTokenSource();
 
-            if (!_hobManager.IsBluetoothAdapterOn())
+            if (!IsBluetoothAdapterOn())
                 _state = SetupState.Initial;            
             else
                 _state = SetupState.Scanning;
@@ -77,7 +84,8 @@ namespace BrileRia.ViewModel.WelcomePagesVM
                 _device = null;
                 _initialDialogMessage = initialDialogMessage;
                 _title = initialDialogTitle;
-                _hobManager.SetHobManagerDelegate(this);
+                _hobManager.Initialize();
+                CreateDialog(_initialDialogMessage);
                 _ = Task.Factory.StartNew(async () =>
                 {
                     while (_state != SetupState.Done)
@@ -94,12 +102,31 @@ namespace BrileRia.ViewModel.WelcomePagesVM
             }
         }
 
+        /// <summary>
+        /// Whether the Bluetooth adapter is on: it is, unless it reported otherwise.
+        /// </summary>
+        private bool IsBluetoothAdapterOn()
+        {
+            return _adapterState != BluetoothAdapterState.PoweredOff && _adapterState != BluetoothAdapterState.Unsupported;
+        }
+
+        /// <summary>
+        /// Stops the scan and the hob's reports to the setup, and disconnects the hob found.
+        /// </summary>
+        private void DisconnectFromStove()
+        {
+            _hobManager.StopDiscovery();
+            _hobManager.Dispose();
+            _hobManager.Disconnect(_device);
+        }
+
         private void ButtonAction()
         {
         }
 
         private void CreateDialog(string message)
         {
+#if OTHER_APP_DIALOGS // another app's dialog messages, shown by its start screen's dialog controller
             OpenDialogMessage dialogMessage = new OpenDialogMessage(
                 title: _title,
                 message: message,
@@ -123,13 +150,19 @@ namespace BrileRia.ViewModel.WelcomePagesVM
             dialogMessage.SetDialogType(DialogDesign.Left, DialogType.Question, DialogIcons);
 
             _dialog = _startScreenViewModel.DialogController.ShowDialog(dialogMessage, _startScreenViewModel);
+#else
+            _dialog = DialogService.ShowMessage(_title, message,
+                I18nString.GetInstance().Get("MSG_ABORT_SETUP_BUTTON_YES", "Yes"),
+                I18nString.GetInstance().Get("MSG_ABORT_SETUP_BUTTON_NO", "No"),
+                Cleanup, () => _state = SetupState.Scanning, true, false);
+#endif
         }
 
         private void Cleanup()
         {
             if (_hobManager != null)
             {
-                _hobManager?.DisconnectFromStove();
+                DisconnectFromStove();
             }
 
             _highScanningRateToken?.Cancel();
@@ -145,6 +178,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
         public void AdapterStateChanged(BluetoothAdapterState state)
         {
+            _adapterState = state;
         }
 
         public void Discovered(HobDevice device)
@@ -152,13 +186,16 @@ namespace BrileRia.ViewModel.WelcomePagesVM
             Debug.WriteLine("Discovered");
             Debug.WriteLine($"current Thread {System.Threading.Thread.CurrentThread.Name}");
 
+#if OTHER_HOB_GENERATION // members of another generation of the hob API (hob id check, altitude, configuration on discovery)
             bool discoverCalledOnWrongThread = device?.CurrentConfig == null;
+#endif
 
             try
             {
                 if (device == null)
                     return;
 
+#if OTHER_HOB_GENERATION
                 if (!Hob.IdIsValid(device.GetHobId()))
                     return;
 
@@ -168,6 +205,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
                 {
                     throw new Exception("HobId not verified and CurrentConfig has not yet been set.");
                 }
+#endif
 
                 if ((_device == null) &&
                     (_state == SetupState.Scanning))
@@ -186,8 +224,10 @@ namespace BrileRia.ViewModel.WelcomePagesVM
         {
             if (device != null)
             {
+#if OTHER_HOB_GENERATION
                 device.ApplyLedMode(LedMode.CLICK);
                 device.SetMute(false);
+#endif
                 _state = SetupState.Connected;
             }
         }
@@ -196,8 +236,10 @@ namespace BrileRia.ViewModel.WelcomePagesVM
         {
             Debug.WriteLine("ServiceDiscoveryFinished");
 
-            if (_device == null || device.Device != _device.Device) return;
+            if (_device == null || device.PeripheralIdentifier != _device.PeripheralIdentifier) return;
 
+            _hobManager.ReadModelNumber(device);
+            _hobManager.ReadSerialNumber(device);
             _state = SetupState.ServiceDiscoveryFinished;
         }
 
@@ -206,7 +248,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
         {
             Debug.WriteLine("Disconnected");
 
-            if (_device == null || device.Device != _device.Device) return;
+            if (_device == null || device.PeripheralIdentifier != _device.PeripheralIdentifier) return;
 
             _device = null;
             _state = SetupState.Scanning;
@@ -266,6 +308,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
                     Connect();
                     break;
                 case SetupState.Connecting:
+                    _hobManager.Connect(_device);
                     break;
                 case SetupState.Connected:
                     break;
@@ -273,7 +316,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
                     StoreStoveData();
                     break;
                 case SetupState.Done:
-                    _hobManager?.DisconnectFromStove();
+                    DisconnectFromStove();
                     if (_stoveStoreSuccess)
                         StoveStored?.Invoke(this, true);
                     else
@@ -288,7 +331,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
         private void TryToSwitchOnBluetoothAdapter()
         {
-            if (!_hobManager.IsBluetoothAdapterOn())
+            if (!IsBluetoothAdapterOn())
             {
                 _state = SetupState.BluetoothOff;
             }
@@ -309,30 +352,31 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
             _lastConnectionAttempt = DateTime.Now;
 
-            Task scan = _hobManager.ScanForStoves();
+            _hobManager.StartScanning();
 
             Task<bool> scanAbortAfter =
               Task.Delay(EnforeScanningSeconds * 1000).ContinueWith(t =>
               {
-                  return _hobManager.StopScanning();
+                  _hobManager.StopDiscovery();
+                  return true;
               });
 
             if (scanAbortAfter.Result)
             {
                 if (_state == SetupState.Scanning)
                 {
-                    if (_hobManager.ReconnectToKnownStove())
+                    if (_hobService.GetConnectedDevices().Any())
                     {
                         Debug.WriteLine("Connected to known stove!");
 
                         _state = SetupState.Connected;
 
-                        BrileRia.Analytics.AnalyticsManager.Singleton().TrackStoveState(AnalyticsEvents.BLUETOOTH_STOVE_KNOWN);
+                        Microsoft.AppCenter.Analytics.Analytics.TrackEvent("BLUETOOTH_STOVE_KNOWN");
                     }
                     else
                     {
                         Debug.WriteLine("No known stove connected!");
-                        BrileRia.Analytics.AnalyticsManager.Singleton().TrackStoveState(AnalyticsEvents.BLUETOOTH_NO_KNOWN_STOVE);
+                        Microsoft.AppCenter.Analytics.Analytics.TrackEvent("BLUETOOTH_NO_KNOWN_STOVE");
                     }
                 }
             }
@@ -341,12 +385,34 @@ namespace BrileRia.ViewModel.WelcomePagesVM
         private void StoreStoveData()
         {
             JObject o = new JObject();
-            o["XXX"] = "YYYY";
+            o["ModelNumber"] = _device.ModelNumber;
+            o["Id"] = _device.SerialNumber;
             _ = StoreStoveDataAsync(o);
         }
 
         private async Task StoreStoveDataAsync(JObject o)
         {
+#if !OTHER_APP_STOVE_API
+            // the hob's model number and serial number, as read after its services were discovered
+            if (o["Id"].Type == JTokenType.Null)
+                return;
+
+            Repository.Instance.Stove.Value = o["ModelNumber"].Value<string>();
+            Repository.Instance.StoveSerialNumber.Value = o["Id"].Value<string>();
+            Repository.Instance.EgoHobDevices.Add(new EgoHobDevice
+            {
+                Id = BrileRia.Device.DeviceId.PSA12,
+                PeripheralName = _device.PeripheralName,
+                PeripheralIdentifier = _device.PeripheralIdentifier,
+                ModelNumber = _device.ModelNumber,
+                SerialNumber = _device.SerialNumber,
+            });
+            _dialog?.SetMessage(I18nString.GetInstance().Get("MSG_STOVE_STORED", "Your cooktop is connected."));
+
+            _stoveStoreSuccess = true;
+            _state = SetupState.Done;
+            RunSetupState();
+#else // another app's stove API: the stove posted to its server, its messages and analytics
             try
             {
                 //format to a valid object so it can be posted to our API
@@ -497,8 +563,10 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
                 Debug.WriteLine(ex.Message);
             }
+#endif
         }
 
+#if OTHER_APP_STOVE_API
         private async Task SaveMyStove(StoveUpdate su, string messageId)
         {
             Debug.WriteLine("SaveMyStove");
@@ -546,5 +614,6 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
             _successAction?.Invoke();
         }
+#endif
     }
 }

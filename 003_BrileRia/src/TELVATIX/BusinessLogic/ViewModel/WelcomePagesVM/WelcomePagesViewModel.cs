@@ -202,6 +202,8 @@ namespace BrileRia.ViewModel.WelcomePagesVM { public class WelcomePagesViewModel
         public void OnSetupCooktopClicked()
         {
             _welcomePageDelegate?.ConnectHob();
+            new StoveConnectionSetup().DoStart(I18nString.GetInstance().Get("BLUETOOTH_SEARCHING", "Searching for your cooktop. Stop the setup?"),
+                I18nString.GetInstance().Get("Global_SetUpCooktop_Label", "Set Up Cooktop"));
         }
 
         public void OnTextClicked()

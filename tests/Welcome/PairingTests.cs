@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using BrileRia.Model;
+using BrileRia.Platform.Hob;
+using BrileRia.Platform.Views;
+using BrileRia.Start;
+using BrileRia.Storage;
+using BrileRia.ViewModel.WelcomePagesVM;
+using BrileRia.Views.Dialogs;
+using GalaSoft.MvvmLight.Ioc;
+using HobController.Communication;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Tests.Welcome
+{
+    public class PairingTests : IClassFixture<RecipeServerFixture>
+    {
+        private readonly RecipeServerFixture _server;
+
+        public PairingTests(RecipeServerFixture server)
+        {
+            _server = server;
+        }
+
+        private (WelcomePagesViewModel, SimulatedHobService, Dialog) Start()
+        {
+            AppStart.InitData(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()));
+            AppStart.Register(_server.BaseUrl.ToString());
+            Repository.Instance.AppLanguage.Value = "en";
+            Repository.Instance.Stove.Value = "Manual";
+            if (!HobManager.DeviceNamePrefixes.Contains("EgoHob"))
+                HobManager.DeviceNamePrefixes.Add("EgoHob");
+            return (SimpleIoc.Default.GetInstance<WelcomePagesViewModel>(), (SimulatedHobService)DependencyService.Get<IHobService>(),
+                (Dialog)DependencyService.Get<IDialog>());
+        }
+
+        [Fact]
+        public async Task SettingUpTheCooktopFindsTheHobAndStoresIt()
+        {
+            var (welcome, hob, dialog) = Start();
+            var stored = new TaskCompletionSource<EgoHobDevice>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Repository.Instance.EgoHobDevices.CollectionChanged += (s, e) => stored.TrySetResult((EgoHobDevice)e.NewItems[0]);
+
+            welcome.OnSetupCooktopClicked();
+            Assert.Equal(("Set Up Cooktop", "Searching for your cooktop. Stop the setup?"), (dialog.Title, dialog.Message));
+
+            var device = await stored.Task.WaitAsync(TimeSpan.FromSeconds(30));
+            Assert.Equal((hob.Identifier, hob.SerialNumber), (device.PeripheralIdentifier, device.SerialNumber));
+            Assert.Equal(("CTI4T64", hob.SerialNumber), (Repository.Instance.Stove.Value, Repository.Instance.StoveSerialNumber.Value));
+            Assert.Equal("Your cooktop is connected.", dialog.Message);
+        }
+
+        [Fact]
+        public void WithNoHobInRangeTheSetupKeepsSearchingUntilTheUserStopsIt()
+        {
+            var (welcome, hob, dialog) = Start();
+            hob.Name = "Headphones";
+            try
+            {
+                welcome.OnSetupCooktopClicked();
+
+                // the scan ends without a hob and none is connected: the setup says so and searches on
+                Assert.True(SpinWait.SpinUntil(() => Microsoft.AppCenter.Analytics.Analytics.Events.Any(e => e.Key == "BLUETOOTH_NO_KNOWN_STOVE"), TimeSpan.FromSeconds(30)));
+                Assert.True(dialog.IsOpen);
+                dialog.PressButton();
+                Assert.Equal("Manual", Repository.Instance.Stove.Value);
+            }
+            finally
+            {
+                hob.Name = "EgoHob CTI4T64";
+            }
+        }
+    }
+}
