@@ -82,6 +82,8 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<MainMenuViewModel>();
             SimpleIoc.Default.Register<WelcomePagesViewModel>();
             DependencyService.Register<Views.Dialogs.IDialog>(new Platform.Views.Dialog());
+            SimpleIoc.Default.Register<ViewModel.SettingsVM.SettingsViewModel>();
+            SimpleIoc.Default.Register<ViewModel.SettingsVM.ServerDialogViewModel>();
             DependencyService.Register<HobController.Communication.IHobService>(DependencyService.Get<HobController.Communication.IHobService>() ?? new Platform.Hob.SimulatedHobService());
         }
 

@@ -47,11 +47,17 @@ namespace Tests.Welcome
 
             welcome.OnSetupCooktopClicked();
             Assert.Equal(("Set Up Cooktop", "Searching for your cooktop. Stop the setup?"), (dialog.Title, dialog.Message));
-
-            var device = await stored.Task.WaitAsync(TimeSpan.FromSeconds(30));
-            Assert.Equal((hob.Identifier, hob.SerialNumber), (device.PeripheralIdentifier, device.SerialNumber));
-            Assert.Equal(("CTI4T64", hob.SerialNumber), (Repository.Instance.Stove.Value, Repository.Instance.StoveSerialNumber.Value));
-            Assert.Equal("Your cooktop is connected.", dialog.Message);
+            try
+            {
+                var device = await stored.Task.WaitAsync(TimeSpan.FromSeconds(30));
+                Assert.Equal((hob.Identifier, hob.SerialNumber), (device.PeripheralIdentifier, device.SerialNumber));
+                Assert.Equal(("CTI4T64", hob.SerialNumber), (Repository.Instance.Stove.Value, Repository.Instance.StoveSerialNumber.Value));
+                Assert.Equal("Your cooktop is connected.", dialog.Message);
+            }
+            finally
+            {
+                Repository.Instance.Stove.Value = "Manual";
+            }
         }
 
         [Fact]

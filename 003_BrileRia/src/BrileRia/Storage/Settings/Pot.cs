@@ -16,5 +16,10 @@ namespace BrileRia.Storage.Settings
         public float LitersOfPot { get; }
         public bool IsDuromatic { get; }
         public bool IsComfortType { get; }
+
+        /// <summary>
+        /// The name of the pot: its number among the pots.
+        /// </summary>
+        public string GetName() => $"{I18nString.GetInstance().Get("Global_Pot_Label", "Pot")} {Pots.All().IndexOf(this) + 1}";
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BrileRia.I18n;
 using RecipeDatabaseClient.Models;
 using System.Collections.ObjectModel;
@@ -25,5 +26,24 @@ namespace BrileRia.Storage.Settings
             cookware = default;
             variation = default;
         }
+
+        /// <summary>
+        /// The pots of the repository.
+        /// </summary>
+        public static ObservableCollection<Pot> All() => Repository.Instance.Pots.NestedSettings;
+
+        public void AddPot(Pot pot)
+        {
+            NestedSettings.Add(pot);
+            RegisterSetting(pot);
+        }
+
+        public void DeletePot(Pot pot)
+        {
+            UnRegisterSetting(pot);
+            NestedSettings.Remove(pot);
+        }
+
+        public Pot PotWith(string name) => NestedSettings.FirstOrDefault(pot => pot.GetName() == name);
     }
 }

@@ -5,3 +5,6 @@ namespace BrileRia.Security { }
 namespace BrileRia.Utils.Params { }
 namespace BrileRia.Device.Cooktop { }
 namespace BrileRia.Device.Hob { }
+// and the settings pages (another app's dialog controller, the welcome pages' content views)
+namespace BrileRia.Views.Dialogs.Controller { }
+namespace BrileRia.ViewModel.WelcomePagesVM.ContentView { }

@@ -23,7 +23,9 @@ namespace BrileRia.ViewModel.SettingsVM { public class CustomSettings : MainSett
 
                 if (value != null)
                 {
+#if OTHER_APP_SETTINGS // another app's settings provider and its return row
                     _settings.Insert(0, SettingProvider.Retun);
+#endif
                 }
             }
         }

@@ -17,7 +17,7 @@ namespace BrileRia.ViewModel.SettingsVM { public class MainSettings : ISettings 
         #region SettingDelegate
 
         public ObservableCollection<SettingKindDict> AllSettings { get; } =
-            new ObservableCollection<SettingKindDict>(ComfortControl.Settings.MainSettings.GetCopy());
+            new ObservableCollection<SettingKindDict>(Repository.Instance.Settings);
 
         public void OnSettingClicked(SettingKindDict setting)
         {
@@ -29,7 +29,9 @@ namespace BrileRia.ViewModel.SettingsVM { public class MainSettings : ISettings 
                     setting.Setting.ContentData[keys[setting.IsOn ? 1 : 0]] =
                         I18nString.GetInstance().Get(setting.IsOn ? "Global_On_Label" : "Global_Off_Label");
 
+#if OTHER_APP_SETTINGS // another app's device settings, beeper and culture
                     Device.Settings.Instance.Notificationsound = setting.IsOn ? ActivationMode.On : ActivationMode.Off;
+#endif
 
                     break;
                 case SettingType.List:
@@ -42,14 +44,16 @@ namespace BrileRia.ViewModel.SettingsVM { public class MainSettings : ISettings 
                     switch (setting.Setting.SettingIndex)
                     {
                         case "Language":
+#if OTHER_APP_SETTINGS
                             Cultur.Set(SettingsProvider.LangaugeString(keys[setting.Index]));
+#endif
 
                             _updateUI -= _updateUI;
                             _updateUI =  () =>
                                          {
                                              AllSettings.Clear();
 
-                                             foreach (var set in ComfortControl.Settings.MainSettings.GetCopy())
+                                             foreach (var set in Repository.Instance.Settings)
                                              {
                                                  AllSettings.Add(set);
                                              }
@@ -57,6 +61,7 @@ namespace BrileRia.ViewModel.SettingsVM { public class MainSettings : ISettings 
                             break;
 
                         case "NotificationSound":
+#if OTHER_APP_SETTINGS
                             var index = setting.Index;
                             Device.Settings.Instance.NotificationSound = (NotificationSoundType)index;
 
@@ -65,16 +70,21 @@ namespace BrileRia.ViewModel.SettingsVM { public class MainSettings : ISettings 
                             {
                                 Beeper.GetInstance().Buzz();
                             }
+#endif
 
                             break;
                     }
 
                     break;
                 case SettingType.Slider:
+#if OTHER_APP_SETTINGS
                     Beeper.GetInstance().Buzz();
+#endif
 
                     int value = setting.Setting.Value;
+#if OTHER_APP_SETTINGS
                     Device.Settings.Instance.BeepVolume = (byte)((value / 100.0) * 80);
+#endif
                     setting.Setting.ContentData[""]     = value + "%";
 
                     break;
@@ -111,11 +121,13 @@ namespace BrileRia.ViewModel.SettingsVM { public class MainSettings : ISettings 
                                          notificationSound.Setting.ContentData
                                                           .ElementAt(notificationSound.Index).Value;
 
+#if OTHER_APP_SETTINGS
                                      var volleNotification = AllSettings.First(dict => dict.SettingIndex == "VolumeNotification");
                                      volleNotification.Setting.ContentData[""]      = Device.Settings.Instance.BeepVolume + "%";
                                      volleNotification.Setting.Setting.Percent      = Device.Settings.Instance.BeepVolume;
                                      volleNotification.SliderValue                  = Device.Settings.Instance.BeepVolume;
                                      volleNotification.Setting.Setting.StepSizePercent = 80;
+#endif
 
                                      var alert = AllSettings.First(dict => dict.SettingIndex == "Alert");
                                      alert.Setting.ContentData[""] = I18nString.GetInstance().Get(

@@ -62,8 +62,8 @@ public partial class PotSettings : ISettings {
                 var keys         = setting.Setting.ContentData.Keys.ToArray();
                 var selectedPath = i - 1 < 0 ? keys[0] : keys[i];
 
-                _settingsCollection[i].Setting.ContentData.Remove(selectedPath);
-                _settingsCollection[i].Setting.ContentData.Add(pot.GetName(), "");
+                setting.Setting.ContentData.Remove(selectedPath);
+                setting.Setting.ContentData.Add(pot.GetName(), "");
             }
 
             _updateUI?.Invoke();

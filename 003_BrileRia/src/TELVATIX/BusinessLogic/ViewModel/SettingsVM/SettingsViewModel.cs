@@ -7,6 +7,7 @@ using BrileRia.I18n;
 using BrileRia.Security;
 using BrileRia.Services;
 using BrileRia.Storage;
+using BrileRia.ViewModel.WelcomePagesVM;
 using BrileRia.Views.Dialogs.Controller;
 
 namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseViewModel {
@@ -99,7 +100,9 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
             {
                 SetSettings(SettingScope.SubSettingsPots);
 
-                _potSettings.OnSettingClicked(_setting);
+                // the pots row of the main page opens the pots; a row of the pots is the pot settings' own
+                if (_potSettings.AllSettings.Contains(setting))
+                    _potSettings.OnSettingClicked(setting);
             }
             else if (setting.Setting.SubPageType.Equals(SettingType.Content))
             {
@@ -129,7 +132,7 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
 
                     // Goes back to settings page
                     _navigationService.NavigateTo(
-                                                 _navigationService.PeekNavigationToKey(PageKeyProvider.Setup)
+                                                 _navigationService.Pages.Any(page => page.PageKey == PageKeyProvider.Setup)
                                                      ? PageKeyProvider.Setup
                                                      : PageKeyProvider.Settings);
                     break;
@@ -156,14 +159,14 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
         {
             _navigationService.NavigateTo(PageKeyProvider.ServerDialog);
 
-           var page = _navigationService.PeekNavigation<ServerDialogViewModel>();
+           var page = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<ServerDialogViewModel>();
            page.RestService = _restService;
         }
 
         public void OnRestartWelcomePagesClicked()
         {
             // Was clicked while welcom page was still active
-            if (_navigationService.PeekNavigationToKey(PageKeyProvider.WelcomePage))
+            if (_navigationService.Pages.Any(page => page.PageKey == PageKeyProvider.WelcomePage))
             {
                 return;
             }
@@ -187,7 +190,7 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
 
         private void OnNavigateToHandler(object sender, NavigationEventArgs e)
         {
-            if (e.NavigatingToPageKey.Equals(PageKeyProvider.Settings))
+            if (e.UpcomingPage.PageKey.Equals(PageKeyProvider.Settings))
             {
                 RaisePropertyChanged(nameof(Settings));
             }
@@ -195,7 +198,7 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
 
         private void OnNavigateBackToHandler(object sender, NavigationEventArgs e)
         {
-            if (e.NavigatingToPageKey.Equals(PageKeyProvider.Settings))
+            if (e.UpcomingPage?.PageKey == PageKeyProvider.Settings)
             {
                 _setting = null;
                 
@@ -213,8 +216,9 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
                                                           PageKeyProvider.Timer,
                                                           PageKeyProvider.DialPad);
 
-            WindowService.SetDefaultLanguage(SettingsProvider.LangaugeString(key));
+            Repository.Instance.AppLanguage.Value = key;
 
+#if OTHER_APP_SETTINGS // another app's window service and translations
             new Task(async () =>
             {
                 if (!WindowService.WindowExist(WindowService.Main.GetType().Name))
@@ -267,10 +271,11 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
 
                 }
             }
+#endif
 
             updateUI?.Invoke();
 
-            Cultur.Set(SettingsProvider.LangaugeString(key));
+            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new BrileRia.Messages.RestClientMessage.Language { Value = key });
         }
 
         #endregion
@@ -303,7 +308,7 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
                 return;
             }
 
-            _dispatcherService.Execute(() =>
+            _dispatcherService.Run(() =>
                         {
                             RaisePropertyChanged(nameof(Settings));
                         });
