@@ -91,6 +91,9 @@ namespace BrileRia.Start
             DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
             DependencyService.Register<IAudioService>(new AudioService());
             DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
+            DependencyService.Register<Views.Dialogs.IDialog>(new Platform.Views.Dialog());
+            SimpleIoc.Default.Register<ViewModel.SettingsVM.SettingsViewModel>();
+            SimpleIoc.Default.Register<ViewModel.SettingsVM.ServerDialogViewModel>();
         }
 
         /// <summary>
