@@ -5,3 +5,6 @@ namespace BrileRia.Notification { }
 namespace BrileRia.Data { }
 namespace RecipeDatabaseClient.Dtos { }
 namespace RecipeDatabaseClient.Helpers { }
+namespace BrileRia.Resources { }
+namespace BrileRia.Views.DialogWindow { }
+namespace Microsoft.AppCenter.Analytics { }

@@ -12,9 +12,11 @@ namespace BrileRia
             // Map for cooktop manual documents with stove kinds.
             public static readonly Dictionary<Stove.Kind, string> CooktopManuals = new Dictionary<Stove.Kind, string>
             {
+#if MAIN_MENU // Stove.Kind has the hob models; which kinds the manuals go with is the main menu's (Help) to join
                 { Stove.Kind.Electric, "pdf/manual_cooktop_electric.pdf" },
                 { Stove.Kind.Gas, "pdf/manual_cooktop_gas.pdf" },
                 { Stove.Kind.Induction, "pdf/manual_cooktop_induction.pdf" }
+#endif
             };
 
             public const string TermsOfUse = "terms_of_use";
