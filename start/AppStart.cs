@@ -70,7 +70,9 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
             SimpleIoc.Default.Register<IRestService>(() => DependencyService.Get<IRestService>());
             SimpleIoc.Default.Register<INavigationService>(() => navigation);
-            SimpleIoc.Default.Register<LaunchViewModel>();
+            SimpleIoc.Default.Register<ISystemService>(() => new SystemService());
+            SimpleIoc.Default.Register<IFirebaseAnalyticsService>(() => new FirebaseAnalyticsService());
+            ViewModelLocator.RegisterViewModels();
         }
 
         /// <summary>
@@ -90,7 +92,11 @@ namespace BrileRia.Start
             try
             {
                 SimpleIoc.Default.GetInstance<LaunchViewModel>().InitializeRestClient(
-                    () => opened.TrySetResult(new Screen { Name = MainScreen }),
+                    () =>
+                    {
+                        SimpleIoc.Default.GetInstance<INavigationService>().NavigateTo(ViewModelLocator.MainPageKey);
+                        opened.TrySetResult(new Screen { Name = MainScreen });
+                    },
                     () => opened.TrySetResult(new Screen { Name = WelcomePagesScreen }));
                 if (await Task.WhenAny(opened.Task, Task.Delay(LaunchTimeout)) != opened.Task)
                     return new Screen { Name = NoScreen };

@@ -14,5 +14,16 @@ namespace BrileRia.Services
         void SetEnabled(bool enabled);
 
         void SetUserProperty(string key, string value);
+
+        /// <summary>
+        /// Logs what the user did on a screen or with a content (a recipe): its type, id and parameters.
+        /// </summary>
+        void LogActivityEvent(string contentType, string id, Dictionary<string, string> parameters);
+
+        void TrackPageView(string pageKey);
+
+        void TrackNavigateTo(string pageKey);
+
+        void TrackNavigateBackTo(string pageKey);
     }
 }

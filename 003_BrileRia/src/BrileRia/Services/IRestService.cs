@@ -33,5 +33,20 @@ namespace BrileRia.Services
         /// Loads the page of recipes that follows the given one, or null when it is the last.
         /// </summary>
         Task<PagedResult<Recipe>> LoadNextRecipes(PagedResult<Recipe> page);
+
+        /// <summary>
+        /// Whether the device has a network connection.
+        /// </summary>
+        bool IsInternetAvailable();
+
+        /// <summary>
+        /// Whether the server answers.
+        /// </summary>
+        bool IsServerAvailable();
+
+        /// <summary>
+        /// Loads a page of tags with the given filter.
+        /// </summary>
+        Task<PagedResult<Tag>> LoadAllTags(BaseFilter filter);
     }
 }

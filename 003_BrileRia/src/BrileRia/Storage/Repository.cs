@@ -74,7 +74,7 @@ namespace BrileRia.Storage
         public EnhancedObservableCollection<DuromaticComfortDevice> DuromaticComfortDevices { get => _duromaticComfortDevices; private set => _duromaticComfortDevices = value; }
         public EnhancedObservableCollection<EgoHobDevice> EgoHobDevices { get => _egoHobDevices; private set => _egoHobDevices = value; }
         EnhancedObservableCollection<CookwareFavoriteOfRecipe> RecipeCookwareFavorites { set => _recipeCookwareFavorites = value; }
-        public EnhancedObservableCollection<RecipeFavorite> RecipeFavorites { set => _recipeFavorites = value; }
+        public EnhancedObservableCollection<RecipeFavorite> RecipeFavorites { get => _recipeFavorites; set => _recipeFavorites = value; }
         public EnhancedObservableCollection<RecipeCustomParameters> RecipeCustomParameters { set => _recipeCustomParameters = value; }
 
         Repository(string root, string log)
@@ -362,6 +362,30 @@ namespace BrileRia.Storage
             else
                 _recipeFavorites.Remove(query.Single());
             SaveRecipeFavorites();
+        }
+
+        /// <summary>
+        /// Marks the recipe as a favourite, unless the maximum number of favourites is reached; tells whether it is one.
+        /// </summary>
+        public bool MarkRecipeAsFavorite(string recipeId)
+        {
+            if (_recipeFavorites.Any(recipeFavorite => recipeFavorite.RecipeID == recipeId))
+                return true;
+            if (_recipeFavorites.Count >= SharedConsts.Misc.MaximumNumberOfFavorites)
+                return false;
+            ToogleRecipeFavorite(recipeId);
+            return true;
+        }
+
+        /// <summary>
+        /// Removes the recipe from the favourites; tells whether it was one.
+        /// </summary>
+        public bool UnmarkRecipeAsFavorite(string recipeId)
+        {
+            if (!_recipeFavorites.Any(recipeFavorite => recipeFavorite.RecipeID == recipeId))
+                return false;
+            ToogleRecipeFavorite(recipeId);
+            return true;
         }
 
         public void SetRecipeCustomParameter(string recipeEntityId, string recipePartOrder, Dictionary<DiscreteParameter, double> parameters)

@@ -11,6 +11,34 @@ namespace BrileRia.Utils
 
         private ConcurrentStack<string> _stack;
 
+        private Action _registered;
+
+        /// <summary>
+        /// A debouncer that runs the action registered last, once no other was registered for 300 ms.
+        /// </summary>
+        public TextInputDebouncer() : this(null)
+        {
+            _action = text => _registered?.Invoke();
+        }
+
+        /// <summary>
+        /// Runs the action after the delay unless another is registered before.
+        /// </summary>
+        public void Register(Action action)
+        {
+            _registered = action;
+            _stack.Push(null);
+            _ = Perform(null);
+        }
+
+        /// <summary>
+        /// Drops the action waiting.
+        /// </summary>
+        public void StopToken()
+        {
+            _registered = null;
+        }
+
         public TextInputDebouncer(Action<string> action, int milliseconds = 300)
         {
             _action = action;

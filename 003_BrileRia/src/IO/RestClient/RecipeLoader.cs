@@ -2,12 +2,14 @@ using GalaSoft.MvvmLight.Messaging;
 using BrileRia.Data;
 using BrileRia.Messages;
 using BrileRia.Services;
+using BrileRia.Storage;
 using BrileRia.Utils;
 using RecipeDatabaseClient.Dtos;
 using RecipeDatabaseClient.Filters;
 using RecipeDatabaseClient.Helpers;
 using RecipeDatabaseClient.Models;
 using System;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
@@ -86,6 +88,42 @@ namespace BrileRia.ViewModel.MainVM
         _isFirstRecipesPageLoading = false;
         RecipesLoading?.Invoke(this, false);
       }
+    }
+
+    /// <summary>
+    /// The filter of the recipes loaded.
+    /// </summary>
+    public BaseFilter CurrentFilter => _currentFilter;
+
+    /// <summary>
+    /// The first page of the recipes of the filter the user chose.
+    /// </summary>
+    public TopRecipeLoader TopRecipesPage { get; set; }
+
+    /// <summary>
+    /// Loads the first page of the recipes that pass the filter (search text, tags, cookware, difficulty, duration,
+    /// kind and favourites); tells whether the server answered.
+    /// </summary>
+    public async Task<bool> GetPagedResultWithUserFilters(BaseFilter filter, int pageSize, bool createPageTree = true)
+    {
+      Reset();
+      await LoadRecipesAsync(filter, pageSize);
+      TopRecipesPage = _currentPage == null ? null : new TopRecipeLoader(_currentPage);
+      if (createPageTree)
+        TopRecipesPage?.CreateRecipeTree(filter, _restService);
+      return _currentPage != null;
+    }
+
+    /// <summary>
+    /// Loads the first page of the user's favourite recipes (Repository's favourites).
+    /// </summary>
+    public void Initialize()
+    {
+      var favorites = new FilterParams
+      {
+        UserFilters = { UserFavorites = true, Favorites = Repository.Instance.RecipeFavorites.Select(favorite => favorite.RecipeID).ToList() }
+      };
+      LoadRecipesAsync(new BaseFilter { FilterParams = { PersistentFilter = favorites } }, DefaultPageSize).GetAwaiter().GetResult();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,7 +12,7 @@ using BrileRia.Views.DialogWindow;
 using Newtonsoft.Json;
 using RecipeDatabaseClient.Dtos;
 using RecipeDatabaseClient.Filters;
-using RecipeDatabaseClient.Filters.FilterBaseRecipe;
+using static RecipeDatabaseClient.Filters.FilterBaseRecipe;
 using RecipeDatabaseClient.Helpers;
 using RecipeDatabaseClient.Models;
 using System;
@@ -20,6 +20,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using BrileRia.I18n;
+using Messenger = GalaSoft.MvvmLight.Messaging.Messenger;
 
 namespace BrileRia.ViewModel.MainVM
 {
@@ -44,11 +46,15 @@ namespace BrileRia.ViewModel.MainVM
     private RecipeDatabaseClient.Filters.BaseFilter _currentFilter;
     private RecipeDatabaseClient.Filters.BaseFilter _currentFavoriteFilter;
 
-    public BaseRecipe PersistentFilterkind { get; set; }
+    public BaseRecipe PersistentFilterkind { get; set; } = BaseRecipe.All;
     public RecipeDatabaseClient.Filters.BaseFilter PersistentFilter { get; set; }
 
     // Fields that control the scrollable list of recipes.
     public EnhancedObservableCollection<Recipe> Recipes { get; }
+    /// <summary>
+    /// The list shown: the favourites while they are visible, else the recipes.
+    /// </summary>
+    public EnhancedObservableCollection<Recipe> AllRecipes => FavoriteVisible ? RecipeFavoriteLoader.Recipes : Recipes;
     public RecipeLoader RecipeLoader { get; }
     public RecipeLoader RecipeFavoriteLoader { get; }
 
@@ -80,6 +86,7 @@ namespace BrileRia.ViewModel.MainVM
       RecipeLoader = new RecipeLoader();
       RecipeFavoriteLoader = new RecipeLoader();
       Recipes = RecipeLoader.Recipes;
+      RecipesPageSize = RecipeLoader.DefaultPageSize;
       
       RecipeLoader.RecipesLoading += HandleLoadingRecipes;
 
@@ -106,6 +113,11 @@ namespace BrileRia.ViewModel.MainVM
     {
       _difficulty = difficulty;
       _duration = duration;
+      if (FilterTreeRootNode == null)
+      {
+        _currentFilter = new BaseFilter { FilterParams = { PersistentFilter = new FilterParams() } };
+        CreateFilterTree();
+      }
     }
     
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -135,6 +147,7 @@ namespace BrileRia.ViewModel.MainVM
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnFilterInfoClicked()
     {
+#if DIALOGS
       // Create a Dialog for selection of filters
       var dialog = new SelectFilterDialog(FilterTreeRootNode.Children);
       dialog.Close = (status) =>
@@ -152,6 +165,7 @@ namespace BrileRia.ViewModel.MainVM
       };
 
       dialog.OnDialogLoaded();
+#endif
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -165,7 +179,7 @@ namespace BrileRia.ViewModel.MainVM
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnFavoriteToggle()
     {
-      if (FavoriteVisible = RecipeFavorite.Container.Favorites.Any())
+      if (FavoriteVisible = Repository.Instance.RecipeFavorites.Any())
       {
         FilterRecipes(favoriteButtonCheck: true);
       }
@@ -195,14 +209,20 @@ namespace BrileRia.ViewModel.MainVM
       _textInputDebouncer.StopToken();
       _currentDifficulty = DefaultFilter.Difficulty;
       _currentDuration = DefaultFilter.Duration;
+      FilterTreeRootNode?.UnCheckChildren();
+      if (_currentFilter != null)
+        _currentFilter = new BaseFilter
+        {
+          FilterParams = { PersistentFilter = new FilterParams { UserFilters = { Kind = PersistentFilterkind } } }
+        };
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void CreateFilterTree()
     {
       Guard.NotNull(_currentFilter);
-      FilterTreeRootNode = new FilterTreeNode(nameof(Labels.AllRecipes), null, 
-        Labels.AllRecipes, 
+      FilterTreeRootNode = new FilterTreeNode("AllRecipes", null, 
+        I18nString.GetInstance().Get("AllRecipes", "All recipes"), 
         Resources.Images.RecipeImage, _currentFilter);
 
       async Task PostInitAction()
@@ -213,6 +233,10 @@ namespace BrileRia.ViewModel.MainVM
         });
 
         SelectedCookware = allCookware?.Items ?? new();
+        PagedResult<Tag> allTags = await _restService.LoadAllTags(new BaseFilter() { PagingParams = PagingHelper.AllCookwares });
+        FilterTreeRootNode.AddChildItems(allTags?.Items ?? new());
+        FilterTreeRootNode.AddChildItems(SelectedCookware);
+        _onTreeUpdate?.Invoke();
       }
 
       FilterTreeRootNode.Init(async () => { await PostInitAction(); });
@@ -271,7 +295,9 @@ namespace BrileRia.ViewModel.MainVM
               if (!skipFavoriteEmptyDialog)
               {
                 _currentFavoriteFilter = FilterTreeRootNode.CopyFilter;
+#if DIALOGS
                 new SimpleDialog(DialogWindow.Info, "", Labels.NoFavoriteFound, Labels.OK);
+#endif
               }
               skipFavoriteEmptyDialog = false; // In this case we already showed the dialog.
               return false;
@@ -309,7 +335,7 @@ namespace BrileRia.ViewModel.MainVM
           FilterTitle = FilterTreeRootNode.ExtractFilterParameters(_currentSearchText, _currentDifficulty, _currentDuration,
               filter = new());
           FavoriteVisible = filter.FilterParams.PersistentFilter.UserFilters.UserFavorites ??
-                            RecipeFavorite.Container.Favorites.Any();
+                            Repository.Instance.RecipeFavorites.Any();
           if (filterOptionally)
             // The filter to which we want to switch isn't applied yet.
             // Therefore we need to overwrite the current filter.
@@ -318,7 +344,7 @@ namespace BrileRia.ViewModel.MainVM
             _currentFilter = filter;
         }
 
-        LoadRecipesCoreAsync(filter, RecipeLoader.DefaultPageSize).ContinueWith((t) =>
+        LoadRecipesCoreAsync(filter, RecipesPageSize).ContinueWith((t) =>
         {
           if (t.Result && filterOptionally)
           {
@@ -347,14 +373,16 @@ namespace BrileRia.ViewModel.MainVM
               if (!skipFavoriteEmptyDialog)
               {
                 _currentFavoriteFilter = FilterTreeRootNode.CopyFilter;
+#if DIALOGS
                 new SimpleDialog(DialogWindow.Info, "", Labels.NoFavoriteFound, Labels.OK);
+#endif
               }
             }
           }
           else
           {
             RecipeLoader.Reset();
-            LoadRecipesCoreAsync(_currentFilter, RecipeLoader.DefaultPageSize);
+            LoadRecipesCoreAsync(_currentFilter, RecipesPageSize);
           }
         }
       }
@@ -459,10 +487,25 @@ namespace BrileRia.ViewModel.MainVM
 
     //-----------------------------------------------------------------------------
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void SearchText(string searchText)
+    public void SearchText(string searchText)
     {
       _currentSearchText = searchText;
       FilterRecipes();
+    }
+
+    /// <summary>
+    /// The search text the list is filtered with.
+    /// </summary>
+    public string CurrentSearchText => _currentSearchText;
+
+    /// <summary>
+    /// Loads the page after the last one of the list shown, when there is one (the view reached the end of the list).
+    /// </summary>
+    public void OnRecipeFiltered(object sender, EventArgs e)
+    {
+      var loader = FavoriteVisible && RecipeFavoriteLoader.CurrentPage != null ? RecipeFavoriteLoader : RecipeLoader;
+      if (loader.CurrentPage?.Next != null)
+        loader.LoadRecipesAsync(loader.CurrentFilter, RecipesPageSize);
     }
 
     //-----------------------------------------------------------------------------

@@ -3,11 +3,11 @@ using System.Linq;
 
 namespace RecipeDatabaseClient.Filters
 {
-    public class BaseFilter
+    public partial class BaseFilter
     {
         private List<KeyValuePair<string, string>> _filters;
         private readonly bool _multiple;
-        public bool AnyFilterSet => _filters != null && _filters.Count != 0;
+        public bool AnyFilterSet => _filters != null && _filters.Count != 0 || FilterParams.Pairs().Any();
         public int FilterCount => _filters?.Count ?? 0;
 
         protected virtual bool Multiple
@@ -20,9 +20,8 @@ namespace RecipeDatabaseClient.Filters
         /// </summary>
         public string ToQueryString()
         {
-            return _filters == null
-                ? string.Empty
-                : string.Join("&", _filters.Select(kv => $"{System.Uri.EscapeDataString(kv.Key)}={System.Uri.EscapeDataString(kv.Value)}"));
+            return string.Join("&", (_filters ?? new List<KeyValuePair<string, string>>()).Concat(FilterParams.Pairs())
+                .Select(kv => $"{System.Uri.EscapeDataString(kv.Key)}={System.Uri.EscapeDataString(kv.Value)}"));
         }
 
         public void Reset()

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace RecipeDatabaseClient.Filters
 {
-    public class FilterTreeNode
+    public partial class FilterTreeNode
     {
         private string _title;
         private FilterTreeNode _parent;

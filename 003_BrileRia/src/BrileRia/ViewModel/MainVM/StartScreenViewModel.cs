@@ -32,6 +32,10 @@ using BrileRia.ViewModel.CooktopManagerVM;
 using BrileRia.Views.CookAssistantView;
 using BrileRia.Views.RecipeView;
 using BrileRia.Views.SettingsView.Messages;
+using Messenger = GalaSoft.MvvmLight.Messaging.Messenger;
+using BrileRia.Storage;
+using RecipeDatabaseClient.Filters;
+using static RecipeDatabaseClient.Filters.FilterBaseRecipe;
 using StartScreenCell = BrileRia.ViewModel.MainVM.StartScreenViewModel.StartScreenCell;
 
 namespace BrileRia.ViewModel.MainVM
@@ -57,10 +61,14 @@ namespace BrileRia.ViewModel.MainVM
 		private readonly RecipeFilterViewModel _recipeFilter;
 		private readonly IMainThreadDispatcherService _dispatcherService;
 		private readonly ISystemService _systemService;
+#if COOK_ASSISTANTS
 		private readonly List<Assistant> _runningAssistants;
+#endif
 		private readonly IFirebaseAnalyticsService _analyticsService;
 			
+#if RECIPE_PAGE
 		public List<RecipeViewModel> RecipeViewModelStack;
+#endif
 
 		public override string PageKey => GetType().Name;
 		private bool _recipeLoading;
@@ -69,8 +77,10 @@ namespace BrileRia.ViewModel.MainVM
 		
 		private bool _navigatedFromCooktopManager = false;
 		
+#if COOKTOP_MODELS
 		private HobControl _hobControl = HobControl.Instance;
 		private IHobService _hobService = HobService.Instance;
+#endif
 
 		public EventHandler StopSearchEditing;
 
@@ -92,6 +102,7 @@ namespace BrileRia.ViewModel.MainVM
 		{
 			set { _currentStartScreenState = value; }
 		}
+#if COOK_ASSISTANTS
 		public bool IsAnyAssistantActive =>  _runningAssistants.Count > 0;
 		public int NumberOfRunningAssistants => _runningAssistants.Count;
 
@@ -102,6 +113,7 @@ namespace BrileRia.ViewModel.MainVM
 		        _runningAssistants.Remove(assistant);
 	        }
         }
+#endif
 		
 		public StartScreenViewModel(IRestService restService, INavigationService navigationService, 
 			RecipeFilterViewModel filterViewModel, IMainThreadDispatcherService dispatcherService,
@@ -113,30 +125,40 @@ namespace BrileRia.ViewModel.MainVM
 			_systemService = systemService;
 			_analyticsService = analyticsService;
 			Messenger.Default.Register<RestClientMessage.NetworkActivity>(this, HandleRestClientMessageActivity);
+#if COOK_ASSISTANTS
 			Messenger.Default.Register<AssistantMessage>(this, HandleAssistantMessage);
+#endif
 
+#if SCREEN_SAVER
             if (PlatformCheck.IsDebug())
             {
                 Messenger.Default.Send(new ScreenSaverTimerMessage(true));
             }
+#endif
 
 			_recipeFilter = filterViewModel;
+#if COOK_ASSISTANTS
 			_runningAssistants = new List<Assistant>() ;
+#endif
+#if RECIPE_PAGE
             RecipeViewModelStack = new List<RecipeViewModel> ();
+#endif
 
 			PressedStartScreen(StartScreenState.Start);
 			
-			_navigationService.OnDidNavigateBackTo += HandleOnDidNavigateBackTo;
-			_navigationService.OnWillNavigateBackTo += HandleOnWillNavigateBackTo;
+			_navigationService.NavigateBackToEvent += HandleOnDidNavigateBackTo;
+			_navigationService.NavigateBackToEvent += HandleOnWillNavigateBackTo;
 		}
 
 		public override void Cleanup()
 		{
 			base.Cleanup();
 			Messenger.Default.Unregister<RestClientMessage.NetworkActivity>(this);
+#if COOK_ASSISTANTS
 			Messenger.Default.Unregister<AssistantMessage>(this);
-			_navigationService.OnDidNavigateBackTo -= HandleOnDidNavigateBackTo;
-			_navigationService.OnWillNavigateBackTo -= HandleOnWillNavigateBackTo;
+#endif
+			_navigationService.NavigateBackToEvent -= HandleOnDidNavigateBackTo;
+			_navigationService.NavigateBackToEvent -= HandleOnWillNavigateBackTo;
 		}
 		
 		#region Start Screen / State
@@ -158,16 +180,20 @@ namespace BrileRia.ViewModel.MainVM
 		#region CollectionView Setup
 		public void OnRecipeClicked(int recipeIndex)
 		{
+#if RECIPE_DATABASE
 			var recipe = _recipeFilter.CONFIG.ManagerIsPlanner
 				? _recipeFilter.Recipes[recipeIndex]
 				: _recipeFilter.AllRecipes[recipeIndex];
+#else
+			var recipe = _recipeFilter.AllRecipes[recipeIndex];
+#endif
 
 			var cookware = _recipeFilter.SelectedCookware;
             
 			// Log Recipe Viewing in Firebase
-			LogViewRecipe(recipe, _recipeFilter.SearchText, cookware);
+			LogViewRecipe(recipe, _recipeFilter.CurrentSearchText, cookware);
 
-			_recipeFilter.SearchText = "";
+			_recipeFilter.ResetFilterSilently();
 			OnSearchTextChanged?.Invoke(this, new RecipeFilter.SelectedSearchEventArgs("", _currentSearchSource));
 			
 			_dispatcherService.BeginInvokeOnMainThread(() =>
@@ -180,10 +206,12 @@ namespace BrileRia.ViewModel.MainVM
 				_recipeLoading = true;
 
 				// Set page
-				_navigationService.NavigateToPage(ViewNames.Recipes);
+				_navigationService.NavigateTo(ViewModelLocator.RecipePageKey, recipe);
 
+#if RECIPE_PAGE
 				var recipeCopy = new Recipe(recipe);
 				LoadRecipe(recipeCopy, cookware);
+#endif
 				_recipeLoading = false;
 			});
 		}
@@ -192,33 +220,37 @@ namespace BrileRia.ViewModel.MainVM
 		{
 			_dispatcherService.BeginInvokeOnMainThread(() =>
 			{
-				if(_navigationService.CurrentPageId == ViewNames.StartScreen)
+				if(_navigationService.CurrentPageId == ViewModelLocator.MainPageKey)
 				{ 
+#if RECIPE_DATABASE
 					var recipe = 
 						_recipeFilter.CONFIG.ManagerIsPlanner ?
 							_recipeFilter.Recipes[recipeIndex] : 
 							_recipeFilter.AllRecipes[recipeIndex];
+#else
+					var recipe = _recipeFilter.AllRecipes[recipeIndex];
+#endif
 
 					LogMainScreenAction(StartScreenActions.ChangeFavourite);
 
-					bool fav = RecipeDatabase.Database.UnmarkRecipeAsFavorite(recipe.ID);
+					bool fav = Repository.Instance.UnmarkRecipeAsFavorite(recipe.Id.ToString());
 					if (fav)
 					{
 						action?.Invoke(true);
-						_recipeFilter.CONFIG.FavoriteModelToView.Remove(recipe);
+						_recipeFilter.RecipeFavoriteLoader.Recipes.Remove(recipe);
 					}
 					else
 					{
 						if(action == null)
 						{
-							RecipeDatabase.Database.MarkRecipeAsFavorite(recipe.ID);
+							Repository.Instance.MarkRecipeAsFavorite(recipe.Id.ToString());
 						}
 						else
 						{
 							// check if MaxFav is reached
-							if (RecipeDatabase.Database.MarkRecipeAsFavorite(recipe.ID))
+							if (Repository.Instance.MarkRecipeAsFavorite(recipe.Id.ToString()))
 							{
-								_recipeFilter.CONFIG.FavoriteModelToView.Add(recipe);
+								_recipeFilter.RecipeFavoriteLoader.Recipes.Add(recipe);
 								action(true);
 
 							}
@@ -243,16 +275,22 @@ namespace BrileRia.ViewModel.MainVM
 				{
 					case StartScreenCell.Recipes:
 						PressedStartScreen(StartScreenState.Recipes);
+#if RECIPE_DATABASE
 						_recipeFilter.CONFIG.ManagerIsPlanner = false;
+#else
+						_recipeFilter.PersistentFilterkind = BaseRecipe.Recipe;
+#endif
 						
 						LogMainScreenAction(StartScreenActions.LinkRecipes);
 						break;
 					case StartScreenCell.BaseRecipes:
                         PressedStartScreen(StartScreenState.BaseRecipes);
+						_recipeFilter.PersistentFilterkind = BaseRecipe.BaseRecipe;
 						
 						LogMainScreenAction(StartScreenActions.LinkBaseRecipes);
 						break;
 				}
+#if RECIPE_DATABASE
 				// Filtering
 				List<Recipe> results = RecipeDatabase.Database.QueryRecipes(_recipeFilter.CONFIG.Query,"");
 				// Display results
@@ -264,10 +302,13 @@ namespace BrileRia.ViewModel.MainVM
 				{
 					_recipeFilter.AllRecipes = results;
 				}
+#else
+				_recipeFilter.FilterRecipes();
+#endif
 
 				// Update RecipeFilter
 				_recipeFilter.OnRecipeFiltered(null, null);
-				_recipeFilter.SearchText = "";
+				_recipeFilter.ResetFilterSilently();
 			});
 		}
 		
@@ -301,7 +342,7 @@ namespace BrileRia.ViewModel.MainVM
 		public void OnCooktopManagerButtonClicked()
 		{
 			// Avoid navigate twice to cookreactiveview: Guard clause (max allowed)
-			if (_navigationService.CurrentPageId == ViewNames.CookReactiveScreen)
+			if (_navigationService.CurrentPageId == ViewModelLocator.CooktopManagerPageKey)
 				return;
 			
 			PressedStartScreen(StartScreenState.Start);
@@ -310,17 +351,20 @@ namespace BrileRia.ViewModel.MainVM
 			LogMainScreenAction(StartScreenActions.GoToCooktop);
 
 			// Track Screen (Firebase)
-			_analyticsService.TrackPageView(ViewNames.CookReactiveScreen);
+			_analyticsService.TrackPageView(ViewModelLocator.CooktopManagerPageKey);
 			 
+#if COOKTOP_MANAGER
             var vm = ViewModelLocator.CooktopManager;
+#endif
             _dispatcherService.BeginInvokeOnMainThread(() =>
             {
-				_navigationService.NavigateToPage(ViewNames.CookReactiveScreen);
+				_navigationService.NavigateTo(ViewModelLocator.CooktopManagerPageKey);
             });
         }
 		#endregion
 		#region Assistant
 		
+#if COOK_ASSISTANTS
 		public void GoToRecipe(CookAssistantViewModel assistantViewModel)
 		{
 			// Set corresponding page								
@@ -434,7 +478,9 @@ namespace BrileRia.ViewModel.MainVM
 	            }
 			});
 		}
+#endif
 		
+#if COOKTOP_MODELS
 		/**
 		* Hides any running timer components in the cooktop manager
 		* as long as it is not an timer assistant
@@ -513,6 +559,7 @@ namespace BrileRia.ViewModel.MainVM
 				}
 			}
 		}
+#endif
 
 		public bool NetworkActivity
 		{
@@ -562,12 +609,13 @@ namespace BrileRia.ViewModel.MainVM
 		#region Utility
 		private void HandleRestClientMessageActivity(RestClientMessage.NetworkActivity active)
 		{
-			if(active.IsNetworkActiv)
+			if(active.Active)
 				NetworkActivity = true;
-			if(!active.IsNetworkActiv && _networkActivity)
+			if(!active.Active && _networkActivity)
 				NetworkActivity = false;
 		}
 
+#if COOK_ASSISTANTS
 		private void HandleAssistantMessage(AssistantMessage msg)
 		{
 			var viewModel = RecipeViewModelStack.FindLast(item => item.ZoneId == msg.ZoneInfo.ZoneId);
@@ -577,17 +625,19 @@ namespace BrileRia.ViewModel.MainVM
 			if(viewModel.Cookware != null && viewModel.Cookware.SensorType == SensorType.Standard && msg.Assistant.GetSAssistantType() == CookingAssistantType.Cook)
 				return;
 		}
+#endif
 		
 		private void HandleOnDidNavigateBackTo(object sender, NavigationEventArgs e)
 		{
-			_currentSearchSource = _navigationService.CurrentPage.SearchSource;
+			_currentSearchSource = _navigationService.CurrentPage?.PageKey;
 		}
 		
 		private void HandleOnWillNavigateBackTo(object sender, NavigationEventArgs e)
 		{
 			//Log Navigation Event to Firebase
-			_analyticsService.TrackNavigateBackTo(e.Page!.ID);
+			_analyticsService.TrackNavigateBackTo(e.UpcomingPage?.PageKey);
 			
+#if RECIPE_PAGE
           	BaseViewModel vm = ViewModelLocator.ResolveViewModel(e.Page!.ID);
 			
 			// Navigate Back To steps...
@@ -640,14 +690,16 @@ namespace BrileRia.ViewModel.MainVM
 	                UpdateCookManagerIcon(vm.GetPageKey());
 	            });
             }
+#endif
 		}
 
 		private void HandleOnWillNavigateTo(object sender, NavigationEventArgs e)
 		{
 			//Log Navigation Event to Firebase
-			_analyticsService.TrackNavigateTo(e.Page!.ID);
+			_analyticsService.TrackNavigateTo(e.UpcomingPage?.PageKey);
 		}
 		
+#if RECIPE_PAGE
 		public void LoadRecipe(Recipe recipe, Cookware cookware, bool keepCurrentInHistory = true)
 		{
 			RecipeViewModel viewModel;
@@ -764,6 +816,7 @@ namespace BrileRia.ViewModel.MainVM
 				});
 			});
 		}
+#endif
 
         private void UpdateCookManagerIcon(string pageKey)
         {
@@ -776,48 +829,56 @@ namespace BrileRia.ViewModel.MainVM
         {
         }
 
+#if COOKTOP_MODELS
         public void HobConnected()
         {
             if (this._hobControl.DeviceState == CommunicationState.Connected)
                 this.OnNetworkActivityChanged(this, new BoolEventArgs(false));
         }
+#endif
         #endregion
         #region Analytics
 
 // Use this to log any main screen action
         void LogMainScreenAction(string value)
         {
-	        _analyticsService.LogActivityEvent(ContentTypes.Screen, ViewNames.StartScreen, 
+	        _analyticsService.LogActivityEvent(ContentTypes.Screen, ViewModelLocator.MainPageKey, 
 		        new Dictionary<string, string>
 		        {
 			        {ParameterNames.MainScreenAction,  value},
+#if COOKTOP_MODELS
 			        {ParameterNames.LinkedCookingVesselName, CookwareName.GetNameString((int)_hobControl.Cookware.CookwareCode)},
+#endif
 			        {ParameterNames.CookingVessel, _systemService.DeviceModel}
 		        });
         }
 
 // Use this to log viewing a recipe (specific RECIPE API)
-        void LogViewRecipe(Recipe recipe, String searchText = "", Cookware cookware = null)
+        void LogViewRecipe(Recipe recipe, String searchText = "", IEnumerable<Cookware> cookware = null)
         {
-	        _analyticsService.LogActivityEvent(ContentTypes.Receipe, recipe.ID.ToString(), new Dictionary<string, string>
+	        _analyticsService.LogActivityEvent(ContentTypes.Receipe, recipe.Id.ToString(), new Dictionary<string, string>
 	        {
-		        {ParameterNames.RecipeName, recipe.NameKey},
-		        {ParameterNames.RecipeUuid, recipe.Uuid},
+		        {ParameterNames.RecipeName, recipe.Label},
+		        {ParameterNames.RecipeUuid, recipe.Id.ToString()},
 		        {ParameterNames.SearchText, searchText},
 		        {ParameterNames.CookingVessel, _systemService.DeviceModel},
+#if COOKTOP_MODELS
 		        {ParameterNames.LinkedCookingVesselName, CookwareName.GetNameString((int)_hobControl.Cookware.CookwareCode)}
+#endif
 	        });
         }
 
 // Use this to log an error in loading a recipe
         void LogErrorLoadingRecipe(Recipe recipe, Cookware cookware)
         {
-	        _analyticsService.LogActivityEvent(ContentTypes.ReceipeError, recipe.ID.ToString(), new Dictionary<string, string>
+	        _analyticsService.LogActivityEvent(ContentTypes.ReceipeError, recipe.Id.ToString(), new Dictionary<string, string>
 	        {
-		        {ParameterNames.RecipeName, recipe.NameKey},
-		        {ParameterNames.RecipeUuid, recipe.Uuid},
+		        {ParameterNames.RecipeName, recipe.Label},
+		        {ParameterNames.RecipeUuid, recipe.Id.ToString()},
 		        {ParameterNames.CookingVessel, _systemService.DeviceModel},
+#if COOKTOP_MODELS
 		        {ParameterNames.LinkedCookingVesselName, CookwareName.GetNameString((int)_hobControl.Cookware.CookwareCode)}
+#endif
 	        });
         }
         #endregion
@@ -834,6 +895,7 @@ namespace BrileRia.ViewModel.MainVM
         #endregion
 		#region Notifications
 		
+#if COOK_ASSISTANTS
 		public void AssistantNotificationClicked(NotificationType t, Assistant sAssistant, String assistantStrId, NotificationAction action, int? messageId, int? errorMessgeId)
 		{
 			//Reset Assistant Notification
@@ -1018,6 +1080,7 @@ namespace BrileRia.ViewModel.MainVM
 			});
 
 		}
+#endif
 
 		#endregion
 	}

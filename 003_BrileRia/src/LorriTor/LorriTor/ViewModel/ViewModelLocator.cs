@@ -7,9 +7,15 @@ using System.Globalization;
 using BrileRia.ViewModel.CooktopManagerVM;
 using BrileRia.ViewModel.MainVM;
 using BrileRia.ViewModel.SettingsVM;
+#if WELCOME_PAGES
 using BrileRia.ViewModel.WelcomePagesVM;
+#endif
+#if FEEDBACK_PAGES
 using BrileRia.ViewModel.FeedbackVM;
+#endif
+#if COOKTOP_MODELS
 using BrileRia.Model.Actuators;
+#endif
 
 namespace BrileRia.ViewModel
 {
@@ -56,7 +62,9 @@ namespace BrileRia.ViewModel
         public static readonly Dictionary<string, bool> CooktopManagerMap =
             new Dictionary<string, bool>
             {
+#if WELCOME_PAGES
                 {WelcomePagesViewModel.CooktopManagerIndex, true},
+#endif
             };
 
         // Pages with no displaytimeout.
@@ -74,22 +82,45 @@ namespace BrileRia.ViewModel
 
         static ViewModelLocator()
         {
+            RegisterViewModels();
+        }
+
+        /// <summary>
+        /// Registers the view models in SimpleIoc; their services are registered by the start.
+        /// </summary>
+        public static void RegisterViewModels()
+        {
+            SimpleIoc.Default.Register<LaunchViewModel>();
+            SimpleIoc.Default.Register<RecipeFilterViewModel>();
+            SimpleIoc.Default.Register<StartScreenViewModel>();
+            SimpleIoc.Default.Register<StartBaseRecipeViewModel>();
+            SimpleIoc.Default.Register<StartRecipeViewModel>();
         }
 
         public StartScreenViewModel StartScreen => SimpleIoc.Default.GetInstance<StartScreenViewModel>();
         public StartBaseRecipeViewModel StartBaseRecipe => SimpleIoc.Default.GetInstance<StartBaseRecipeViewModel>();
         public StartRecipeViewModel StartRecipe => SimpleIoc.Default.GetInstance<StartRecipeViewModel>();
+#if SETTINGS_PAGES
         public SettingsViewModel Settings => SimpleIoc.Default.GetInstance<SettingsViewModel>();
+#endif
+#if MAIN_MENU
         public MainMenuViewModel MainMenu => SimpleIoc.Default.GetInstance<MainMenuViewModel>();
+#endif
         public LaunchViewModel Launch => SimpleIoc.Default.GetInstance<LaunchViewModel>();
         public RecipeFilterViewModel RecipeFilter => SimpleIoc.Default.GetInstance<RecipeFilterViewModel>();
+#if WELCOME_PAGES
         public WelcomePagesViewModel WelcomePages => SimpleIoc.Default.GetInstance<WelcomePagesViewModel>();
+#endif
+#if COOKTOP_MANAGER
         public CooktopManagerViewModel CooktopManager => SimpleIoc.Default.GetInstance<CooktopManagerViewModel>();
         public CooktopSelectorViewModel CooktopSelector => SimpleIoc.Default.GetInstance<CooktopSelectorViewModel>();
         public CooktopDialogViewModel CooktopDialog => SimpleIoc.Default.GetInstance<CooktopDialogViewModel>();
+#endif
+#if FEEDBACK_PAGES
         public FeedbackViewModel Feedback => SimpleIoc.Default.GetInstance<FeedbackViewModel>();
         public TextViewModel Text => SimpleIoc.Default.GetInstance<TextViewModel>();
         public WebViewModel Web => SimpleIoc.Default.GetInstance<WebViewModel>(); 
+#endif
 
         public static bool UseDesignTimeData { get; } =
             CultureInfo.CurrentCulture.Name.StartsWith("de");

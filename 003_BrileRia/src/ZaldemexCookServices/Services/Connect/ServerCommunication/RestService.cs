@@ -169,6 +169,32 @@ namespace BrileRia.Model
             return page.Next == null ? null : await _client.GetPagedResult<Recipe>(null, 0, page.Next, true, CancellationToken.None);
         }
 
+        /// <inheritdoc/>
+        public bool IsInternetAvailable()
+        {
+            return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
+        }
+
+        /// <inheritdoc/>
+        public bool IsServerAvailable()
+        {
+            try
+            {
+                using var client = new Client(string.IsNullOrEmpty(BaseUrl) ? null : new Uri(BaseUrl));
+                return client.GetFile(client.BaseUrl, CancellationToken.None).Wait(TimeSpan.FromSeconds(10));
+            }
+            catch (AggregateException)
+            {
+                return false;
+            }
+        }
+
+        /// <inheritdoc/>
+        public Task<PagedResult<Tag>> LoadAllTags(BaseFilter filter)
+        {
+            return _client.GetPagedResult<Tag>(filter, filter?.PagingParams.Limit > 0 ? filter.PagingParams.Limit : MaxPageSize, _currentRoot.Tag, true, CancellationToken.None);
+        }
+
 
 
     }

@@ -1,0 +1,13 @@
+namespace BrileRia.Views.Components
+{
+    /// <summary>
+    /// A bar of images the user selects a value in (difficulty, duration); the view implements it.
+    /// </summary>
+    public interface IImageBar
+    {
+        /// <summary>
+        /// The index selected, -1 for none.
+        /// </summary>
+        int Value { get; set; }
+    }
+}

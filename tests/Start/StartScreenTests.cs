@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Threading.Tasks;
+using BrileRia;
+using BrileRia.Services;
+using BrileRia.Start;
+using BrileRia.Storage;
+using BrileRia.ViewModel;
+using BrileRia.ViewModel.MainVM;
+using BrileRia.Views.Components;
+using GalaSoft.MvvmLight.Ioc;
+using RecipeDatabaseClient.Filters;
+using Xunit;
+
+namespace Tests.Start
+{
+    /// <summary>
+    /// The start screen after main opened (J4 browse, J5 search and filter, J6 favourites), through the start's
+    /// registration against the recipe server stand-in; the test plays the view.
+    /// </summary>
+    public class StartScreenTests : IClassFixture<RecipeServerFixture>
+    {
+        private readonly RecipeServerFixture _server;
+
+        public StartScreenTests(RecipeServerFixture server)
+        {
+            _server = server;
+        }
+
+        private class ImageBar : IImageBar
+        {
+            public int Value { get; set; } = -1;
+        }
+
+        /// <summary>
+        /// Launches to main and loads the start screen's filter tree as its view does.
+        /// </summary>
+        private async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenMainAsync()
+        {
+            var data = Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+            AppStart.InitData(data);
+            Repository.Instance.WelcomePages.Visited = true;
+            Assert.Equal(AppStart.MainScreen, (await AppStart.LaunchAsync(data, _server.BaseUrl.ToString())).Name);
+
+            var locator = new ViewModelLocator();
+            var filter = locator.RecipeFilter;
+            filter.RecipesPageSize = 4;
+            var treeLoaded = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+            filter.SetTreeUpdateAction(() => treeLoaded.TrySetResult());
+            filter.OnFilterLoaded(new ImageBar(), new ImageBar());
+            await treeLoaded.Task;
+            return (locator.StartScreen, filter);
+        }
+
+        /// <summary>
+        /// Completes when the loader has loaded its next page.
+        /// </summary>
+        private static Task Loaded(RecipeLoader loader)
+        {
+            var done = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+            EventHandler<bool> handler = null;
+            handler = (sender, loading) =>
+            {
+                if (loading)
+                    return;
+                loader.RecipesLoading -= handler;
+                done.TrySetResult();
+            };
+            loader.RecipesLoading += handler;
+            return done.Task;
+        }
+
+        private static FilterTreeNode Node(RecipeFilterViewModel filter, string title) =>
+            filter.FilterTreeRootNode.Children.Single(node => node.Title == title);
+
+        [Fact]
+        public async Task BrowseTwoPagesAndOpenARecipe()
+        {
+            var (start, filter) = await OpenMainAsync();
+            var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
+
+            var loaded = Loaded(filter.RecipeLoader);
+            start.OnStartCellClicked(StartScreenViewModel.StartScreenCell.Recipes);
+            await loaded;
+            Assert.Equal(4, filter.AllRecipes.Count);
+
+            loaded = Loaded(filter.RecipeLoader);
+            start.OnCollectionLoaded();
+            await loaded;
+            Assert.Equal(5, filter.AllRecipes.Count);
+            Assert.DoesNotContain(filter.AllRecipes, recipe => recipe.BaseRecipe);
+
+            var opened = new TaskCompletionSource<NavigationEventArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
+            navigation.NavigateToEvent += (sender, args) => opened.TrySetResult(args);
+            start.OnRecipeClicked(4);
+            var page = (await opened.Task).UpcomingPage;
+            Assert.Equal(ViewModelLocator.RecipePageKey, page.PageKey);
+            Assert.Same(filter.AllRecipes[4], page.Parameter);
+        }
+
+        [Fact]
+        public async Task SearchTextAndTagNarrowTheList()
+        {
+            var (start, filter) = await OpenMainAsync();
+
+            Node(filter, "Soup").Checked = true;
+            var loaded = Loaded(filter.RecipeLoader);
+            filter.OnSearchTextChanged("vegetable");
+            await loaded;
+
+            Assert.Equal(new[] { "Vegetable soup" }, filter.AllRecipes.Select(recipe => recipe.Label));
+            Assert.Equal("Soup", filter.FilterTitle);
+        }
+
+        [Fact]
+        public async Task FavouriteIsKeptListedAndRefusedPastTheMaximum()
+        {
+            var (start, filter) = await OpenMainAsync();
+            var loaded = Loaded(filter.RecipeLoader);
+            start.OnStartCellClicked(StartScreenViewModel.StartScreenCell.Recipes);
+            await loaded;
+            var favourite = filter.AllRecipes[0];
+            try
+            {
+                Assert.True(await FavoriteClicked(start, 0));
+
+                var root = (string)typeof(Repository).GetField("_pathRootDataDirectory", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(Repository.Instance);
+                dynamic reloaded = NewRepository(Path.GetDirectoryName(root));
+                Assert.Contains(favourite.Id.ToString(), ((System.Collections.IEnumerable)reloaded.RecipeFavorites).Cast<dynamic>().Select(f => (string)f.RecipeID));
+
+                for (int i = Repository.Instance.RecipeFavorites.Count; i < SharedConsts.Misc.MaximumNumberOfFavorites; i++)
+                    Repository.Instance.MarkRecipeAsFavorite("removed-recipe-" + i);
+                Assert.False(await FavoriteClicked(start, 1));
+
+                filter.OnFavoriteToggle();
+                Assert.Equal(new[] { favourite.Id }, filter.AllRecipes.Select(recipe => recipe.Id));
+            }
+            finally
+            {
+                foreach (var id in Repository.Instance.RecipeFavorites.Select(f => f.RecipeID).ToList())
+                    Repository.Instance.UnmarkRecipeAsFavorite(id);
+            }
+        }
+
+        private static Task<bool> FavoriteClicked(StartScreenViewModel start, int index)
+        {
+            var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            start.OnRecipeFavoriteClicked(index, marked => done.TrySetResult(marked));
+            return done.Task;
+        }
+
+        /// <summary>
+        /// The Repository a new process starts with on the folder.
+        /// </summary>
+        private static object NewRepository(string root)
+        {
+            var context = new AssemblyLoadContext(null, isCollectible: true);
+            var type = context.LoadFromAssemblyPath(typeof(Repository).Assembly.Location).GetType(typeof(Repository).FullName);
+            type.GetMethod(nameof(Repository.Init)).Invoke(null, new object[] { root, null });
+            return type.GetProperty(nameof(Repository.Instance)).GetValue(null);
+        }
+    }
+}
