@@ -146,6 +146,42 @@ namespace Tests.Start
             }
         }
 
+        [Fact]
+        public async Task TheDebouncerSendsOnlyTheLastText()
+        {
+            var (start, filter) = await OpenMainAsync();
+            Node(filter, "Soup").Checked = true;
+            int loads = 0;
+            filter.RecipeLoader.RecipesLoading += (sender, loading) => loads += loading ? 1 : 0;
+
+            var loaded = Loaded(filter.RecipeLoader);
+            filter.OnSearchTextChanged("x");
+            filter.OnSearchTextChanged("tomato");
+            await loaded;
+
+            Assert.Equal(1, loads);
+            Assert.Equal("tomato", filter.CurrentSearchText);
+            Assert.Equal(new[] { "Basic tomato sauce" }, filter.AllRecipes.Select(recipe => recipe.Label));
+        }
+
+        [Fact]
+        public async Task ClearingTheFilterRestoresTheFullList()
+        {
+            var (start, filter) = await OpenMainAsync();
+            Node(filter, "Rice").Checked = true;
+            var loaded = Loaded(filter.RecipeLoader);
+            filter.FilterRecipes();
+            await loaded;
+            Assert.Equal(new[] { "Basmati rice" }, filter.AllRecipes.Select(recipe => recipe.Label));
+
+            loaded = Loaded(filter.RecipeLoader);
+            filter.OnFilterClearClicked();
+            await loaded;
+
+            Assert.False(filter.FilterTreeRootNode.IsFilterActive);
+            Assert.Equal(6, filter.RecipeLoader.CurrentPage.Count);
+        }
+
         private static Task<bool> FavoriteClicked(StartScreenViewModel start, int index)
         {
             var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
