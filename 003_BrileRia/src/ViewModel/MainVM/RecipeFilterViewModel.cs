@@ -233,7 +233,7 @@ namespace BrileRia.ViewModel.MainVM
         });
 
         SelectedCookware = allCookware?.Items ?? new();
-        PagedResult<Tag> allTags = await _restService.LoadAllTags(new BaseFilter() { PagingParams = PagingHelper.AllCookwares });
+        PagedResult<Tag> allTags = await _restService.LoadAllTags(new BaseFilter());
         FilterTreeRootNode.AddChildItems(allTags?.Items ?? new());
         FilterTreeRootNode.AddChildItems(SelectedCookware);
         _onTreeUpdate?.Invoke();
@@ -487,7 +487,7 @@ namespace BrileRia.ViewModel.MainVM
 
     //-----------------------------------------------------------------------------
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void SearchText(string searchText)
+    private void SearchText(string searchText)
     {
       _currentSearchText = searchText;
       FilterRecipes();
