@@ -82,10 +82,11 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
             SimpleIoc.Default.Register<IRestService>(() => DependencyService.Get<IRestService>());
             SimpleIoc.Default.Register<INavigationService>(() => navigation);
-            SimpleIoc.Default.Register<LaunchViewModel>();
             SimpleIoc.Default.Register<FeedbackViewModel>();
             SimpleIoc.Default.Register<WebViewModel>();
             SimpleIoc.Default.Register<ISystemService>(() => system);
+            SimpleIoc.Default.Register<IFirebaseAnalyticsService>(() => new FirebaseAnalyticsService());
+            ViewModelLocator.RegisterViewModels();
             SimpleIoc.Default.Register<MainMenuViewModel>();
             SimpleIoc.Default.Register<WelcomePagesViewModel>();
             DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
@@ -101,7 +102,7 @@ namespace BrileRia.Start
         /// </summary>
         private static void Open(INavigationService navigation, TaskCompletionSource<Screen> opened, string screen)
         {
-            navigation.NavigateTo(screen);
+            navigation.NavigateTo(screen == MainScreen ? ViewModelLocator.MainPageKey : screen);
             opened.TrySetResult(new Screen { Name = screen });
         }
 

@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using BrileRia.Services;
 using BrileRia.Start;
+using BrileRia.ViewModel;
 using BrileRia.Storage;
 using BrileRia.ViewModel.WelcomePagesVM;
 using GalaSoft.MvvmLight.Ioc;
@@ -45,7 +46,7 @@ namespace Tests.Welcome
 
             var main = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
             SimpleIoc.Default.GetInstance<INavigationService>().NavigateToEvent += (s, e) =>
-                main.TrySetResult(e.UpcomingPage.PageKey == AppStart.MainScreen);
+                main.TrySetResult(e.UpcomingPage.PageKey == ViewModelLocator.MainPageKey);
             var welcome = SimpleIoc.Default.GetInstance<WelcomePagesViewModel>();
             var view = new WelcomeView();
             welcome.WelcomePageDelegate = view;

@@ -1,6 +1,9 @@
-// Stand-in for the iOS app's system functions (UIApplication's OpenUrl, its notification center): keeps the
-// addresses it was asked to open and counts the removals of the program notices; nothing is shown.
+// Stand-in for the iOS app's system functions (UIApplication's OpenUrl, its notification center, UIDevice): keeps
+// the addresses it was asked to open, counts the removals of the program notices, and names the machine the
+// program runs on as the device model; nothing is shown.
+using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using BrileRia.Services;
 
 namespace BrileRia.Platform.Services
@@ -16,6 +19,8 @@ namespace BrileRia.Platform.Services
         /// How often the program notices were removed.
         /// </summary>
         public int NoticesRemoved { get; private set; }
+
+        public string DeviceModel => $"{RuntimeInformation.OSDescription} ({RuntimeInformation.OSArchitecture}, {Environment.MachineName})";
 
         public void OpenUrl(string url)
         {

@@ -39,6 +39,8 @@ namespace BrileRia.Services
         /// "success" when the server took it.
         /// </summary>
         Task<string> PostFeedback(Feedback feedback);
+
+        /// <summary>
         /// Sends the altitude (in m) of the place the stove stands to the server.
         /// </summary>
         Task PostAltitude(int altitude);
@@ -47,5 +49,20 @@ namespace BrileRia.Services
         /// Sends the stove chosen or paired (its kind and serial number) and the altitude to the server.
         /// </summary>
         Task PostHobStatus();
+
+        /// <summary>
+        /// Whether the device has a network connection.
+        /// </summary>
+        bool IsInternetAvailable();
+
+        /// <summary>
+        /// Whether the server answers.
+        /// </summary>
+        bool IsServerAvailable();
+
+        /// <summary>
+        /// Loads a page of tags with the given filter.
+        /// </summary>
+        Task<PagedResult<Tag>> LoadAllTags(BaseFilter filter);
     }
 }

@@ -1,7 +1,7 @@
 namespace BrileRia.Services
 {
     /// <summary>
-    /// The platform's system functions; the platform hands in its implementation.
+    /// The system of the device; the iOS app hands in its implementation.
     /// </summary>
     public interface ISystemService
     {
@@ -14,5 +14,10 @@ namespace BrileRia.Services
         /// Removes the app's program notices shown by the system.
         /// </summary>
         void ProgramNoticesRemove();
+
+        /// <summary>
+        /// The model of the device the app runs on.
+        /// </summary>
+        string DeviceModel { get; }
     }
 }

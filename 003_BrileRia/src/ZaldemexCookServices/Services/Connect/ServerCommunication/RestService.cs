@@ -189,6 +189,26 @@ namespace BrileRia.Model
         }
 
         /// <inheritdoc/>
+        public bool IsInternetAvailable()
+        {
+            return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
+        }
+
+        /// <inheritdoc/>
+        public bool IsServerAvailable()
+        {
+            try
+            {
+                using var client = new Client(string.IsNullOrEmpty(BaseUrl) ? null : new Uri(BaseUrl));
+                return client.GetFile(client.BaseUrl, CancellationToken.None).Wait(TimeSpan.FromSeconds(10));
+            }
+            catch (AggregateException)
+            {
+                return false;
+            }
+        }
+
+        /// <inheritdoc/>
         public Task PostAltitude(int altitude)
         {
             return PostDeviceStatus(new Dictionary<string, string> { { "altitude", altitude.ToString() } });
@@ -216,6 +236,12 @@ namespace BrileRia.Model
                 var posted = await http.PostAsync(new Uri(_client.BaseUrl, "device/"), new System.Net.Http.FormUrlEncodedContent(fields));
                 posted.EnsureSuccessStatusCode();
             }
+        }
+
+        /// <inheritdoc/>
+        public Task<PagedResult<Tag>> LoadAllTags(BaseFilter filter)
+        {
+            return _client.GetPagedResult<Tag>(filter, filter?.PagingParams.Limit > 0 ? filter.PagingParams.Limit : MaxPageSize, _currentRoot.Tag, true, CancellationToken.None);
         }
 
 
