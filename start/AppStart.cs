@@ -77,6 +77,9 @@ namespace BrileRia.Start
             var hob = DependencyService.Get<IHobService>() as SimulatedHobService ?? new SimulatedHobService();
             DependencyService.Register<IHobService>(hob);
             DependencyService.Register<IDuromaticComfortService>(DependencyService.Get<IDuromaticComfortService>() ?? new DuromaticComfortService(hob));
+            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
+            DependencyService.Register<IAudioService>(new AudioService());
+            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
 
             SimpleIoc.Default.Reset();
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
@@ -97,9 +100,6 @@ namespace BrileRia.Start
         {
             navigation.NavigateTo(screen);
             opened.TrySetResult(new Screen { Name = screen });
-            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
-            DependencyService.Register<IAudioService>(new AudioService());
-            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
         }
 
         /// <summary>
@@ -112,10 +112,12 @@ namespace BrileRia.Start
             Register(serverUrl);
 
             var opened = new TaskCompletionSource<Screen>(TaskCreationOptions.RunContinuationsAsynchronously);
+            // only the messages of this launch's rest service: an earlier one may still be retrying
+            var restService = (RestService)DependencyService.Get<IRestService>();
             MessagingCenter.Subscribe<RestService>(Subscriber, SendMessages.ConnectionLost,
-                sender => opened.TrySetResult(new Screen { Name = ConnectionLostScreen }));
+                sender => opened.TrySetResult(new Screen { Name = ConnectionLostScreen }), restService);
             MessagingCenter.Subscribe<RestService, string>(Subscriber, SendMessages.NotAuthorized,
-                (sender, message) => opened.TrySetResult(new Screen { Name = NotAuthorizedScreen, Message = message }));
+                (sender, message) => opened.TrySetResult(new Screen { Name = NotAuthorizedScreen, Message = message }), restService);
             try
             {
                 var navigation = SimpleIoc.Default.GetInstance<INavigationService>();

@@ -424,9 +424,9 @@ namespace HobController.Communication
                     Console.WriteLine($"{_currentTimeString} DEBUG: Signal semaphore for {status.AreaId}");
                     signal.Release();
                 }
-                // the hob reported the area a write waits for: the level is confirmed
-                device.ControlAreaLevelWriteDone?.TrySetResult(true);
                 device.ControlAreaStatusSignals.Remove(status.AreaId);
+                // the hob reported the area a write waits for: the level is confirmed (after the signal is removed, so that the next write's PrepareSemaphore neither releases it again nor has its own removed)
+                device.ControlAreaLevelWriteDone?.TrySetResult(true);
             }
         }
 
