@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-#if COOKTOP_MODELS // the cooktop models come into the build with Core/Cooktop/Zone.cs, which needs the cook assistants' Assistant
 using BrileRia.Core.Cooktop;
 using BrileRia.Core.Cooktop.JalsaRa;
-#endif
 using BrileRia.I18n;
 using BrileRia.Services;
 
@@ -11,14 +9,12 @@ namespace BrileRia.Storage.Settings
     public class Stove : SettingKindDict
     {
         public readonly byte PercentageLevels;
-#if COOKTOP_MODELS
         private BaseCooktop _cooktop;
         private readonly CTI4T64 _CTI4T64;
         private readonly CTI4T74 _CTI4T74;
         private readonly CTI4T84 _CTI4T84;
         private readonly CTI6T95 _CTI6T95;
         private DynamicCooktop _dynamicCooktop;
-#endif
 
         public Stove() : base(new KeyValuePair<string, string>("stove", Kind.Manual.ToString())) { }
 

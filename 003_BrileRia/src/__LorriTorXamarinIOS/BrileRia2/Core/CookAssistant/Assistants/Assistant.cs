@@ -7,9 +7,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-#if COOKTOP_MODELS
 using BrileRia.Core.Cooktop;
-#endif
 #if CLASSIC_PRESENTERS
 using BrileRia.Core.CookAssistant.ControlCenter;
 #endif
@@ -30,9 +28,7 @@ using RecipeDatabaseClient.Cooking.Parameters.Builder;
 using RecipeDatabaseClient.Cooking.Scenario;
 using RecipeDatabaseClient.Models;
 using Xamarin.Forms;
-#if COOKTOP_MODELS
 using static BrileRia.Core.Cooktop.Zone;
-#endif
 
 namespace BrileRia.Core.CookAssistant.Assistants
 {
@@ -1440,9 +1436,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
         public CooktopControl CooktopControl { [MethodImpl(MethodImplOptions.NoInlining)] private get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 #endif
 
-#if COOKTOP_MODELS
         public Zone SelectedZone { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
-#endif
 
         public Pot SelectedPot { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 

@@ -4,9 +4,7 @@ using BrileRia.Core.CookAssistant.Assistants;
 #if COOK_CONTROLLER
 using BrileRia.Core.CookAssistant.Controls;
 #endif
-#if COOKTOP_MODELS
 using BrileRia.Core.Cooktop;
-#endif
 using RecipeDatabaseClient.Cooking.Scenario;
 
 namespace BrileRia.Core.CookAssistant

@@ -6,12 +6,18 @@ using BrileRia.Properties;
 using BrileRia.Utils;
 using ComfortControl.Facade;
 using DataModel.Cooktop;
+#if COOKTOP_COMMANDS // the other app's cooktop commands
 using Command = DataModel.Cooktop.Command;
+#endif
 using Newtonsoft.Json;
+#if COOKTOP_COMMANDS
 using CommandResult = DataModel.Cooktop.CommandResult;
+#endif
 
 namespace BrileRia.Core.Cooktop
 {
+    using Device = Xamarin.Forms.Device;
+
     public abstract partial class BaseCooktop
     {
         public const double DefaultZoneRadius = 0.15;
@@ -41,7 +47,9 @@ namespace BrileRia.Core.Cooktop
         // [Height (absolute in points for labels)]
         public double ZoneNumberTextSize => 20;
 
+#if COOKTOP_VIEW // the other app's cooktop view
         public double ZoneStatusTextSize => (ZoneNumberTextSize / CooktopView.FullSize) * _cooktopView.Height;
+#endif
 
         // [Height (in relation to 0.75 = height of image on grid)]
         public double ZoneNumberTextY => Device.RuntimePlatform == Device.iOS ? 0.255 : 0.3;
@@ -59,7 +67,9 @@ namespace BrileRia.Core.Cooktop
 
         public double ZoneDurationImageY => Device.RuntimePlatform == Device.iOS ? 0.33 : -0.325;
 
+#if COOKTOP_VIEW
         public Zone SelectedZone => Zones.FirstOrDefault(zone => zone.IsDisplayed);
+#endif
 
         public List<Zone> Zones => _zones;
 
@@ -84,6 +94,7 @@ namespace BrileRia.Core.Cooktop
             _zones.Add(zone);
         }
 
+#if COOK_CONTROLLER
         public void DisableNonGuidedZones()
         {
             foreach (var zone in Zones)
@@ -91,6 +102,7 @@ namespace BrileRia.Core.Cooktop
                 zone.DisableNonGuidedZones();
             }
         }
+#endif
 
         public class CooktopSize
         {

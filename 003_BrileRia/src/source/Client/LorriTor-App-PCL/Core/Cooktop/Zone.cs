@@ -6,6 +6,8 @@ using BrileRia.Core.CookAssistant.Assistants;
 using BrileRia.Properties;
 using BrileRia.Services.Settings;
 using BrileRia.Utils;
+using BrileRia.I18n;
+using BrileRia.Views;
 using DataModel.Cooktop;
 
 namespace BrileRia.Core.Cooktop
@@ -119,13 +121,13 @@ namespace BrileRia.Core.Cooktop
                 switch (_zoneState)
                 {
                     case ZoneState.ComfortCooking:
-                        color = SettingsService.Instance.EstimationColor;
+                        color = Colors.Amber;
                         break;
                     case ZoneState.CookingFinished:
-                        color = SettingsService.Instance.GreenColor;
+                        color = Colors.Green;
                         break;
                     default:
-                        color = SettingsService.Instance.BlueColor;
+                        color = Colors.CooktopBlue;
                         break;
                 }
                 return color;
@@ -138,7 +140,7 @@ namespace BrileRia.Core.Cooktop
             {
                 if (_zoneState == ZoneState.FreeToUse || _zoneState == ZoneState.SelectedToCook)
                 {
-                    return SettingsService.Instance.GreyColorLight;
+                    return Colors.LightGrey;
                 }
                 else
                 {   
@@ -153,11 +155,11 @@ namespace BrileRia.Core.Cooktop
             {
                 if (_zoneState == ZoneState.SelectedToCook)
                 {
-                    return SettingsService.Instance.BlueColor;
+                    return Colors.CooktopBlue;
                 }
                 else if (_zoneState == ZoneState.FreeToUse)
                 {
-                    return SettingsService.Instance.GreyColor;
+                    return Colors.Grey;
                 }
                 else
                 {   
@@ -166,13 +168,13 @@ namespace BrileRia.Core.Cooktop
             }
         }
 
-        public PortableColor ZoneChoserInnerColor => PortableColor.White;
+        public PortableColor ZoneChoserInnerColor => Colors.White;
         public PortableColor ZoneChoserOuterColor => ZoneCircleColor;
 
         public PortableColor ZoneManagerInnerColor => ZoneChoserOuterColor;
         public PortableColor ZoneManagerOuterColor => ZoneChoserInnerColor;
 
-        public PortableColor NumberTextColor => _zoneState == ZoneState.FreeToUse ? PortableColor.Black : PortableColor.White;
+        public PortableColor NumberTextColor => _zoneState == ZoneState.FreeToUse ? Colors.Black : Colors.White;
 
         public string ZoneStatusText
         {
@@ -183,7 +185,7 @@ namespace BrileRia.Core.Cooktop
                     switch (_zoneAlertState)
                     {
                         case ZoneAlertState.BluetoothConnection:
-                            return Resources.ZoneAlertStateConnecting;
+                            return I18nString.GetInstance().Get("ZoneAlertStateConnecting", "Connecting …");
 
                         case ZoneAlertState.ErrorAlert:
                         case ZoneAlertState.MessageActive:
@@ -195,10 +197,10 @@ namespace BrileRia.Core.Cooktop
                 switch (_zoneState)
                 {
                     case ZoneState.CookingFinished:
-                        return Resources.ZoneStateCookingFinishedZone;
+                        return I18nString.GetInstance().Get("ZoneStateCookingFinishedZone", "Finished");
 
                     case ZoneState.SelectedToCook:
-                        return Resources.ZoneStateSelectedToCookZone;
+                        return I18nString.GetInstance().Get("ZoneStateSelectedToCookZone", "Selected");
                 }
                 return "";
             }
