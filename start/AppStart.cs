@@ -8,6 +8,7 @@ using BrileRia.Platform.Services;
 using BrileRia.Services;
 using BrileRia.Storage;
 using BrileRia.ViewModel;
+using BrileRia.ViewModel.CooktopManagerVM;
 using BrileRia.ViewModel.FeedbackVM;
 using BrileRia.ViewModel.MainVM;
 using BrileRia.ViewModel.WelcomePagesVM;
@@ -70,6 +71,9 @@ namespace BrileRia.Start
             DependencyService.Register<IAppCenterAnalyticsService>(new iOS.Services.AppCenterAnalyticsService());
             var system = new SystemService();
             DependencyService.Register<ISystemService>(system);
+            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
+            DependencyService.Register<IAudioService>(new AudioService());
+            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
 
             SimpleIoc.Default.Reset();
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
@@ -81,6 +85,9 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<ISystemService>(() => system);
             SimpleIoc.Default.Register<MainMenuViewModel>();
             SimpleIoc.Default.Register<WelcomePagesViewModel>();
+            SimpleIoc.Default.Register<CooktopManagerViewModel>();
+            SimpleIoc.Default.Register<CooktopSelectorViewModel>();
+            SimpleIoc.Default.Register<CooktopDialogViewModel>();
         }
 
         /// <summary>
@@ -90,9 +97,6 @@ namespace BrileRia.Start
         {
             navigation.NavigateTo(screen);
             opened.TrySetResult(new Screen { Name = screen });
-            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
-            DependencyService.Register<IAudioService>(new AudioService());
-            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
         }
 
         /// <summary>
@@ -105,10 +109,11 @@ namespace BrileRia.Start
             Register(serverUrl);
 
             var opened = new TaskCompletionSource<Screen>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var restService = (RestService)DependencyService.Get<IRestService>();
             MessagingCenter.Subscribe<RestService>(Subscriber, SendMessages.ConnectionLost,
-                sender => opened.TrySetResult(new Screen { Name = ConnectionLostScreen }));
+                sender => opened.TrySetResult(new Screen { Name = ConnectionLostScreen }), restService);
             MessagingCenter.Subscribe<RestService, string>(Subscriber, SendMessages.NotAuthorized,
-                (sender, message) => opened.TrySetResult(new Screen { Name = NotAuthorizedScreen, Message = message }));
+                (sender, message) => opened.TrySetResult(new Screen { Name = NotAuthorizedScreen, Message = message }), restService);
             try
             {
                 var navigation = SimpleIoc.Default.GetInstance<INavigationService>();

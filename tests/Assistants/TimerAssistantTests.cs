@@ -72,10 +72,15 @@ namespace Tests.Assistants
                 => picked((Picked, false));
         }
 
-        private async Task<AbstractScenario> ScenarioOf(string label)
+        private Task<AbstractScenario> ScenarioOf(string label) => ScenarioOf(_server, label);
+
+        /// <summary>
+        /// The cook scenario of the recipe of the label on the server.
+        /// </summary>
+        internal static async Task<AbstractScenario> ScenarioOf(RecipeServerFixture server, string label)
         {
-            using var client = new RecipeClient(_server.BaseUrl);
-            var page = await client.GetPagedResult<Recipe>(new SearchText(label), 20, new Uri(_server.BaseUrl, "recipe/"), false, CancellationToken.None);
+            using var client = new RecipeClient(server.BaseUrl);
+            var page = await client.GetPagedResult<Recipe>(new SearchText(label), 20, new Uri(server.BaseUrl, "recipe/"), false, CancellationToken.None);
             var detail = await client.GetRecipe(page.Items.Single(), 2, CancellationToken.None);
             var collection = new CollectionRecipe();
             collection.LoadRecipe(new Texts(), detail, detail.RecipeEntities[0]);

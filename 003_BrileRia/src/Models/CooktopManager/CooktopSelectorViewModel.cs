@@ -7,12 +7,14 @@ namespace BrileRia.ViewModel.CooktopManagerVM
 
     public class CooktopSelectorViewModel : BaseViewModel
     {
-        public override I18nString PageTitle => FrameworkConstants.CooktopSelectorPageTitle;
+        public override I18nString PageTitle => I18nString.GetInstance().Get("CooktopSelectorPageTitle", "Choose a zone");
 
         private IPresenter _cooktopPresenter;
         private bool _selected;
         private Assistant _assistant;
+#if START_SCREEN
         private readonly StartScreenViewModel _startScreenViewModel;
+#endif
 
         public BaseCooktop Cooktop { get => _cooktopPresenter.Cooktop; }
 
@@ -39,6 +41,10 @@ namespace BrileRia.ViewModel.CooktopManagerVM
             if (_selected) return; // Because we disconnect only asynchronously!
             _selected = true;
             _cooktopPresenter.ZoneClicked -= CooktopPresenterZoneClicked;
+            _assistant.SelectedZone = clickedZone;
+            clickedZone.Assistant = _assistant;
+            clickedZone.State = Zone.ZoneState.SelectedToCook;
+            Cooktop.UpdateLedState();
         }
     }
 }

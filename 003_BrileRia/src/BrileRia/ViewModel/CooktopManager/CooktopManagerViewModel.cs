@@ -5,6 +5,7 @@ namespace BrileRia.ViewModel.CooktopManagerVM
     using BrileRia.I18n;
     using BrileRia.Services;
     using BrileRia.ViewModel.MainVM;
+    using Xamarin.Forms;
 
     public class CooktopManagerViewModel : BaseViewModel
     {
@@ -16,8 +17,16 @@ namespace BrileRia.ViewModel.CooktopManagerVM
         public BaseCooktop Cooktop { get => _cooktopPresenter.Cooktop; }
 
         public override string PageKey => "CooktopManagerVM";
-        public I18nString Title => FrameworkConstants.CooktopManagerTitle;
+
+        /// <summary>
+        /// The page of a zone's assistant (CookAssistantViewModel's).
+        /// </summary>
+        public const string CookAssistantPageKey = "CookAssistantVM";
+
+        public I18nString Title => I18nString.GetInstance().Get("CooktopManagerTitle", "Cooktop");
+#if FRAMEWORK_CONSTANTS // the other app's images
         public Uri BackgroundBigImageUrl => FrameworkConstants.CooktopManagerBackgroundBigImageUrl;
+#endif
 
         public CooktopManagerViewModel(INavigationService navigation, IRestService restService)
         {
@@ -41,12 +50,17 @@ namespace BrileRia.ViewModel.CooktopManagerVM
         // Called by table:
         public void OnTableEntrySelected(Zone zone)
         {
+            if (zone.Assistant != null)
+            {
+                _navigationService.NavigateTo(CookAssistantPageKey, zone.Assistant);
+            }
         }
 
         private void HandleCooktopPresenterZoneClicked(object sender, Zone zone)
         {
             // Update through the UI thread, since the event is fired from a background thread.
-            _navigationService.CurrentPage.Dispatcher.DispatchOnMainThread(() => Cooktop.UpdateLedState());
+            DependencyService.Get<IMainThreadDispatcherService>().BeginInvokeOnMainThread(() => Cooktop.UpdateLedState());
+            OnTableEntrySelected(zone);
         }
 
         private void CleanUpHandlers()

@@ -94,6 +94,30 @@ namespace BrileRia.Core.Cooktop
             _zones.Add(zone);
         }
 
+        /// <summary>
+        /// Adds a zone at the given place on the image (in relation to its width), numbered after the zones added before.
+        /// </summary>
+        protected void AddZone(double x, double y, double radius)
+        {
+            AddZone(new Zone(this)
+            {
+                ZoneNumber = _zones.Count + 1,
+                ZoneIndex = _zones.Count,
+                Size = new Zone.ZoneSize { X = x, Y = y, Radius = radius }
+            });
+        }
+
+        /// <summary>
+        /// Sets the lights of all zones from their states.
+        /// </summary>
+        public void UpdateLedState()
+        {
+            foreach (var zone in Zones)
+            {
+                zone.UpdateLedState();
+            }
+        }
+
 #if COOK_CONTROLLER
         public void DisableNonGuidedZones()
         {

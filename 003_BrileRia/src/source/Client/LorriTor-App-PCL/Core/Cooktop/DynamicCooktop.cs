@@ -35,24 +35,34 @@ namespace BrileRia.Core.Cooktop
 
         private void SetupCooktop1()
         {
+            AddZone(0.5, 0.5, ZoneRadius);
         }
 
         private void SetupCooktop2()
         {
+            AddZone(0.27, 0.5, ZoneRadius);
+            AddZone(0.73, 0.5, ZoneRadius);
         }
 
         private void SetupCooktop3()
         {
+            AddZone(0.27, 0.27, ZoneRadius);
+            AddZone(0.27, 0.73, ZoneRadius);
+            AddZone(0.73, 0.5, ZoneRadius);
         }
 
         private void SetupCooktop4(double margin = 0.27, double zoneRadius = ZoneRadius)
         {
-
+            AddZone(margin, margin, zoneRadius);
+            AddZone(margin, 1 - margin, zoneRadius);
+            AddZone(1 - margin, margin, zoneRadius);
+            AddZone(1 - margin, 1 - margin, zoneRadius);
         }
 
         private void SetupCooktop5()
         {
-
+            SetupCooktop4(0.2, 0.14);
+            AddZone(0.5, 0.5, 0.14);
         }
     }
 }

@@ -8,6 +8,14 @@ namespace BrileRia.Core.Cooktop.JalsaRa
         public double ZoneX => 0.1319;
         public double ZoneYTop => 0.1283;
         public double ZoneYBottom => 0.732;
+
+        public CTI4T64()
+        {
+            AddZone(ZoneX, ZoneYTop, ZoneRadius);
+            AddZone(ZoneX, ZoneYBottom, ZoneRadius);
+            AddZone(1 - ZoneX, ZoneYTop, ZoneRadius);
+            AddZone(1 - ZoneX, ZoneYBottom, ZoneRadius);
+        }
     }
 
     public class CTI4T74 : CTI4T64
@@ -36,5 +44,14 @@ namespace BrileRia.Core.Cooktop.JalsaRa
         public double ZoneYCenter => 0.4296;
 
         public override string ImageName => "cti6t95";
+
+        public CTI6T95()
+        {
+            AddZone(ZoneX, ZoneYTop, ZoneRadius);
+            AddZone(ZoneX, ZoneYBottom, ZoneRadius);
+            AddZone(ZoneXCenter, ZoneYCenter, ZoneRadius);
+            AddZone(1 - ZoneX, ZoneYTop, ZoneRadius);
+            AddZone(1 - ZoneX, ZoneYBottom, ZoneRadius);
+        }
     }
 }

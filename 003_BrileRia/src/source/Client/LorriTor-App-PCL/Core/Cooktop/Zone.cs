@@ -32,6 +32,13 @@ namespace BrileRia.Core.Cooktop
             ErrorAlert
         }
 
+        public enum ZoneLedState
+        {
+            Off,
+            On,
+            Blinking
+        }
+
         public class ZoneSize
         {
             public double X;
@@ -60,16 +67,19 @@ namespace BrileRia.Core.Cooktop
 
         public int ZoneNumber
         {
+            get => _zoneNumber;
             set { _zoneNumber = value; }
         }
 
         public int ZoneIndex
         {
+            get => _zoneIndex;
             set { _zoneIndex = value; }
         }
 
         public int Levels
         {
+            get => _levels;
             set { _levels = value; }
         }
 
@@ -100,7 +110,46 @@ namespace BrileRia.Core.Cooktop
 
         public ZoneState State
         {
-            set { _zoneState = value; }
+            get => _zoneState;
+            set
+            {
+                if (_zoneState == value)
+                {
+                    return;
+                }
+                _zoneState = value;
+                StateChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// The zone's state changed.
+        /// </summary>
+        public event EventHandler StateChanged;
+
+        /// <summary>
+        /// The zone's light on the cooktop drawing: off while free, blinking while it waits to cook or tells
+        /// something, on while cooking.
+        /// </summary>
+        public ZoneLedState LedState { get; private set; }
+
+        /// <summary>
+        /// Sets the zone's light from its state and alert.
+        /// </summary>
+        public void UpdateLedState()
+        {
+            if (_zoneState == ZoneState.FreeToUse)
+            {
+                LedState = ZoneLedState.Off;
+            }
+            else if (_zoneState == ZoneState.Cooking || _zoneState == ZoneState.ComfortCooking)
+            {
+                LedState = _zoneAlertState == ZoneAlertState.Off ? ZoneLedState.On : ZoneLedState.Blinking;
+            }
+            else
+            {
+                LedState = ZoneLedState.Blinking;
+            }
         }
 
         public ZoneAlertState AlertState
@@ -110,6 +159,7 @@ namespace BrileRia.Core.Cooktop
 
         public Assistant Assistant
         {
+            get => assistant;
             set { assistant = value; }
         }
 
