@@ -11,6 +11,7 @@ using BrileRia.Platform.Thermometer;
 using BrileRia.Services;
 using BrileRia.Storage;
 using BrileRia.ViewModel;
+using BrileRia.ViewModel.CooktopManagerVM;
 using BrileRia.ViewModel.FeedbackVM;
 using BrileRia.ViewModel.MainVM;
 using BrileRia.ViewModel.WelcomePagesVM;
@@ -92,12 +93,12 @@ namespace BrileRia.Start
             ViewModelLocator.RegisterViewModels();
             SimpleIoc.Default.Register<MainMenuViewModel>();
             SimpleIoc.Default.Register<WelcomePagesViewModel>();
-            DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
-            DependencyService.Register<IAudioService>(new AudioService());
-            DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
             DependencyService.Register<Views.Dialogs.IDialog>(new Platform.Views.Dialog());
             SimpleIoc.Default.Register<ViewModel.SettingsVM.SettingsViewModel>();
             SimpleIoc.Default.Register<ViewModel.SettingsVM.ServerDialogViewModel>();
+            SimpleIoc.Default.Register<CooktopManagerViewModel>();
+            SimpleIoc.Default.Register<CooktopSelectorViewModel>();
+            SimpleIoc.Default.Register<CooktopDialogViewModel>();
         }
 
         /// <summary>

@@ -6,6 +6,8 @@ using BrileRia.Core.CookAssistant.Assistants;
 using BrileRia.Properties;
 using BrileRia.Services.Settings;
 using BrileRia.Utils;
+using BrileRia.I18n;
+using BrileRia.Views;
 using DataModel.Cooktop;
 
 namespace BrileRia.Core.Cooktop
@@ -28,6 +30,13 @@ namespace BrileRia.Core.Cooktop
             MessageAlert,
             MessageActive,
             ErrorAlert
+        }
+
+        public enum ZoneLedState
+        {
+            Off,
+            On,
+            Blinking
         }
 
         public class ZoneSize
@@ -58,16 +67,19 @@ namespace BrileRia.Core.Cooktop
 
         public int ZoneNumber
         {
+            get => _zoneNumber;
             set { _zoneNumber = value; }
         }
 
         public int ZoneIndex
         {
+            get => _zoneIndex;
             set { _zoneIndex = value; }
         }
 
         public int Levels
         {
+            get => _levels;
             set { _levels = value; }
         }
 
@@ -98,7 +110,46 @@ namespace BrileRia.Core.Cooktop
 
         public ZoneState State
         {
-            set { _zoneState = value; }
+            get => _zoneState;
+            set
+            {
+                if (_zoneState == value)
+                {
+                    return;
+                }
+                _zoneState = value;
+                StateChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// The zone's state changed.
+        /// </summary>
+        public event EventHandler StateChanged;
+
+        /// <summary>
+        /// The zone's light on the cooktop drawing: off while free, blinking while it waits to cook or tells
+        /// something, on while cooking.
+        /// </summary>
+        public ZoneLedState LedState { get; private set; }
+
+        /// <summary>
+        /// Sets the zone's light from its state and alert.
+        /// </summary>
+        public void UpdateLedState()
+        {
+            if (_zoneState == ZoneState.FreeToUse)
+            {
+                LedState = ZoneLedState.Off;
+            }
+            else if (_zoneState == ZoneState.Cooking || _zoneState == ZoneState.ComfortCooking)
+            {
+                LedState = _zoneAlertState == ZoneAlertState.Off ? ZoneLedState.On : ZoneLedState.Blinking;
+            }
+            else
+            {
+                LedState = ZoneLedState.Blinking;
+            }
         }
 
         public ZoneAlertState AlertState
@@ -108,6 +159,7 @@ namespace BrileRia.Core.Cooktop
 
         public Assistant Assistant
         {
+            get => assistant;
             set { assistant = value; }
         }
 
@@ -119,13 +171,13 @@ namespace BrileRia.Core.Cooktop
                 switch (_zoneState)
                 {
                     case ZoneState.ComfortCooking:
-                        color = SettingsService.Instance.EstimationColor;
+                        color = Colors.Amber;
                         break;
                     case ZoneState.CookingFinished:
-                        color = SettingsService.Instance.GreenColor;
+                        color = Colors.Green;
                         break;
                     default:
-                        color = SettingsService.Instance.BlueColor;
+                        color = Colors.CooktopBlue;
                         break;
                 }
                 return color;
@@ -138,7 +190,7 @@ namespace BrileRia.Core.Cooktop
             {
                 if (_zoneState == ZoneState.FreeToUse || _zoneState == ZoneState.SelectedToCook)
                 {
-                    return SettingsService.Instance.GreyColorLight;
+                    return Colors.LightGrey;
                 }
                 else
                 {   
@@ -153,11 +205,11 @@ namespace BrileRia.Core.Cooktop
             {
                 if (_zoneState == ZoneState.SelectedToCook)
                 {
-                    return SettingsService.Instance.BlueColor;
+                    return Colors.CooktopBlue;
                 }
                 else if (_zoneState == ZoneState.FreeToUse)
                 {
-                    return SettingsService.Instance.GreyColor;
+                    return Colors.Grey;
                 }
                 else
                 {   
@@ -166,13 +218,13 @@ namespace BrileRia.Core.Cooktop
             }
         }
 
-        public PortableColor ZoneChoserInnerColor => PortableColor.White;
+        public PortableColor ZoneChoserInnerColor => Colors.White;
         public PortableColor ZoneChoserOuterColor => ZoneCircleColor;
 
         public PortableColor ZoneManagerInnerColor => ZoneChoserOuterColor;
         public PortableColor ZoneManagerOuterColor => ZoneChoserInnerColor;
 
-        public PortableColor NumberTextColor => _zoneState == ZoneState.FreeToUse ? PortableColor.Black : PortableColor.White;
+        public PortableColor NumberTextColor => _zoneState == ZoneState.FreeToUse ? Colors.Black : Colors.White;
 
         public string ZoneStatusText
         {
@@ -183,7 +235,7 @@ namespace BrileRia.Core.Cooktop
                     switch (_zoneAlertState)
                     {
                         case ZoneAlertState.BluetoothConnection:
-                            return Resources.ZoneAlertStateConnecting;
+                            return I18nString.GetInstance().Get("ZoneAlertStateConnecting", "Connecting …");
 
                         case ZoneAlertState.ErrorAlert:
                         case ZoneAlertState.MessageActive:
@@ -195,10 +247,10 @@ namespace BrileRia.Core.Cooktop
                 switch (_zoneState)
                 {
                     case ZoneState.CookingFinished:
-                        return Resources.ZoneStateCookingFinishedZone;
+                        return I18nString.GetInstance().Get("ZoneStateCookingFinishedZone", "Finished");
 
                     case ZoneState.SelectedToCook:
-                        return Resources.ZoneStateSelectedToCookZone;
+                        return I18nString.GetInstance().Get("ZoneStateSelectedToCookZone", "Selected");
                 }
                 return "";
             }
