@@ -82,6 +82,7 @@ namespace BrileRia.Start
             DependencyService.Register<IAudioService>(new AudioService());
             DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
 
+            ViewModelLocator.Cleanup();
             SimpleIoc.Default.Reset();
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
             SimpleIoc.Default.Register<IRestService>(() => DependencyService.Get<IRestService>());

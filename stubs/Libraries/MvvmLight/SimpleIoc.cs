@@ -43,6 +43,12 @@ namespace GalaSoft.MvvmLight.Ioc
 
         public T GetInstance<T>() => (T)GetInstance(typeof(T));
 
+        public IEnumerable<T> GetAllCreatedInstances<T>()
+        {
+            lock (_factories)
+                return _instances.Values.OfType<T>().Distinct().ToList();
+        }
+
         public object GetInstance(Type type)
         {
             lock (_factories)

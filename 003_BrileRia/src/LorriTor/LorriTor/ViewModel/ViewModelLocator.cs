@@ -127,6 +127,8 @@ namespace BrileRia.ViewModel
 
         public static void Cleanup()
         {
+            foreach (var viewModel in SimpleIoc.Default.GetAllCreatedInstances<GalaSoft.MvvmLight.ViewModelBase>())
+                viewModel.Cleanup();
         }
     }
 
