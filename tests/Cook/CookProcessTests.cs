@@ -51,7 +51,7 @@ namespace Tests.Cook
         [Fact]
         public void SoftCookingWithTheStoveOffThenSteamingEndTheRun()
         {
-            CookRun run = new CookRun(ControlKind.Automatic, Cooling.slow, TimeSpan.FromMinutes(5));
+            CookRun run = new CookRun(ControlKind.Automatic, Cooling.slow, TimeSpan.FromMinutes(5), 115);
 
             run.RunUntil(() => run.State == DM_State.CookingEnd, TimeSpan.FromMinutes(60));
 
@@ -63,6 +63,8 @@ namespace Tests.Cook
             Assert.Equal(0, run.Events.Take(offAt).OfType<Power>().Last().PowerLevel);
             Assert.DoesNotContain(run.Events.Skip(offAt), e => e is Power);
             Assert.Contains(run.Events, e => e is Ordinary o && o.UserMessage == UserMessages.SteamSlow);
+            // no time left once cooking has ended, the cooling from above the boiling point included
+            Assert.Equal(0, run.Events.OfType<Total>().Last().Seconds);
         }
 
         [Theory]

@@ -22,12 +22,12 @@ namespace Tests.Cook
         public bool Sending = true;
         public TimeSpan Elapsed;
 
-        public CookRun(ControlKind control = ControlKind.Automatic, Cooling cooling = Cooling.passive, TimeSpan? softCookTime = null)
+        public CookRun(ControlKind control = ControlKind.Automatic, Cooling cooling = Cooling.passive, TimeSpan? softCookTime = null, int temperature = 100)
         {
             StoveParameters stove = new StoveParameters("Induction", Levels.ToString(), false, "4", "comfortHigh", new Metrics(0, 1013.25)) { Control = control };
             CookParameters cook = new CookParameters
             {
-                Temperature = 100,
+                Temperature = temperature,
                 CookTime = TimeSpan.FromMinutes(10),
                 PotFilling = PotFilling.filling_05,
                 FoodKind = FoodKind.small_pieces,
