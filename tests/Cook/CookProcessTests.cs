@@ -143,6 +143,26 @@ namespace Tests.Cook
         }
 
         [Fact]
+        public void OverboilPausesWithItsErrorCodeUntilSolved()
+        {
+            CookRun run = new CookRun();
+            run.RunUntil(() => run.State == DM_State.LowPowerControl, TimeSpan.FromMinutes(30));
+
+            run.Temperature = 140;
+            run.RunUntil(() => run.Events.OfType<Error>().Any(), TimeSpan.FromSeconds(10));
+            Error error = run.Events.OfType<Error>().Single();
+            Assert.Equal(Errorcodes.OVERBOIL, error.ErrorCode);
+            Assert.True(error.Seconds > 0);
+            Assert.Equal(DM_State.Pause, run.State);
+            Assert.Equal(0, run.Level);
+
+            run.RunUntil(() => run.Temperature < 120, TimeSpan.FromMinutes(5));
+            run.Process.OnErrorButtonClicked(error.MessageId);
+            run.RunUntil(() => run.Level > 0, TimeSpan.FromMinutes(1));
+            Assert.Equal(DM_State.LowPowerControl, run.State);
+        }
+
+        [Fact]
         public void LostSignalGoesOfflineTurnsTheStoveOffAndComesBack()
         {
             CookRun run = new CookRun();
