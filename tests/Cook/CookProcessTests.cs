@@ -114,6 +114,35 @@ namespace Tests.Cook
         }
 
         [Fact]
+        public void HeatUpButtonAndLevelSetByHandReachTheController()
+        {
+            CookRun run = new CookRun();
+            run.RunUntil(() => run.Level > 0, TimeSpan.FromMinutes(1));
+            run.Level = 0; // the stove is not switched on
+            Func<int> turnOns = () => run.Events.Count(e => e is Ordinary o && o.UserMessage == UserMessages.TurnOn);
+            run.RunUntil(() => turnOns() == 2, TimeSpan.FromMinutes(10));
+
+            // the user confirms the heating: the temperature rise is checked again from then on
+            run.Process.OnInstructionButtonClicked();
+            TimeSpan confirmed = run.Elapsed;
+            run.RunUntil(() => turnOns() == 3, TimeSpan.FromMinutes(10));
+            Assert.Equal(3, turnOns());
+            Assert.InRange((run.Elapsed - confirmed).TotalSeconds, 240, 250);
+
+            // a level set by hand while cooking is kept, and the control goes on from it
+            run.Level = CookRun.Levels;
+            run.RunUntil(() => run.State == DM_State.LowPowerControl, TimeSpan.FromMinutes(30));
+            int controlled = run.Level;
+            run.Level = CookRun.Levels;
+            run.Process.OnPowerLevelFeedback(CookRun.Levels, 0, 0);
+            int count = run.Events.Count;
+            TimeSpan byHand = run.Elapsed;
+            run.RunUntil(() => run.Events.Skip(count).OfType<Power>().Any(), TimeSpan.FromMinutes(1));
+            Assert.True(run.Elapsed - byHand >= TimeSpan.FromSeconds(10));
+            Assert.True(run.Level > controlled);
+        }
+
+        [Fact]
         public void UserStopPausesThenEndsTheProcess()
         {
             CookRun run = new CookRun();

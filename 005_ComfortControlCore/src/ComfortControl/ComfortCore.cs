@@ -302,7 +302,9 @@ namespace ComfortControl
             {
                 return;
             }
-            if (cTime.time - startTime_s > timeConst.TIME_TURN_ON_TEMP_RISE && cGrad.currentGrad < gradConst.GRAD_THRESHOLD_START_HEAT)
+            // the temperature must rise in time after the start, or after the user confirmed the heating
+            double heatingSince = cState.heatingConfirmed ? cState.snapshots.heatingConfirmed.Time : startTime_s;
+            if (cTime.time - heatingSince > timeConst.TIME_TURN_ON_TEMP_RISE && cGrad.currentGrad < gradConst.GRAD_THRESHOLD_START_HEAT)
             {
                 // no temperature rise: ask the user to switch on the stove again
                 cState.heatWarningTriggered = true;
@@ -681,6 +683,7 @@ namespace ComfortControl
                     break;
                 case DM_State.Heating:
                     cState.heatingConfirmed = true;
+                    cState.heatWarningTriggered = false;
                     cState.snapshots.heatingConfirmed = new TemperaturePoint(cTemp.currentTemp, cTime.time);
                     break;
                 case DM_State.Pause:
@@ -698,7 +701,6 @@ namespace ComfortControl
 
         public override void ErrorFeedback(int errorID, ErrorHandling userChoice)
         {
-            eH.processedErrors |= errorID;
             if (userChoice == ErrorHandling.SOLVED)
             {
                 shell.ExitPause();
@@ -829,6 +831,9 @@ namespace ComfortControl
             if (!cState.levelRequestConfirmed && cState.isRunning)
             {
                 cPow.userLevelManipulation = powerLevel;
+                // the level set by hand is kept: the control goes on from it after the new-power delay
+                cState.snapshots.powerLevelChange = new TemperaturePoint(cTemp.currentTemp, cTime.time);
+                cParam.unsaturatedI = shell.CalculatePowerPercentByLevel(cPow.userLevelManipulation);
             }
             cPow.previousPowerLevel = cPow.currentPowerLevel;
             cPow.currentPowerLevel = powerLevel;
