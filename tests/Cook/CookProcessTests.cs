@@ -51,7 +51,7 @@ namespace Tests.Cook
         [Fact]
         public void SoftCookingWithTheStoveOffThenSteamingEndTheRun()
         {
-            CookRun run = new CookRun(ControlKind.Automatic, Cooling.slow, TimeSpan.FromMinutes(5));
+            CookRun run = new CookRun(ControlKind.Automatic, Cooling.slow, TimeSpan.FromMinutes(5), 115);
 
             run.RunUntil(() => run.State == DM_State.CookingEnd, TimeSpan.FromMinutes(60));
 
@@ -63,6 +63,8 @@ namespace Tests.Cook
             Assert.Equal(0, run.Events.Take(offAt).OfType<Power>().Last().PowerLevel);
             Assert.DoesNotContain(run.Events.Skip(offAt), e => e is Power);
             Assert.Contains(run.Events, e => e is Ordinary o && o.UserMessage == UserMessages.SteamSlow);
+            // no time left once cooking has ended, the cooling from above the boiling point included
+            Assert.Equal(0, run.Events.OfType<Total>().Last().Seconds);
         }
 
         [Theory]
@@ -112,6 +114,35 @@ namespace Tests.Cook
         }
 
         [Fact]
+        public void HeatUpButtonAndLevelSetByHandReachTheController()
+        {
+            CookRun run = new CookRun();
+            run.RunUntil(() => run.Level > 0, TimeSpan.FromMinutes(1));
+            run.Level = 0; // the stove is not switched on
+            Func<int> turnOns = () => run.Events.Count(e => e is Ordinary o && o.UserMessage == UserMessages.TurnOn);
+            run.RunUntil(() => turnOns() == 2, TimeSpan.FromMinutes(10));
+
+            // the user confirms the heating: the temperature rise is checked again from then on
+            run.Process.OnInstructionButtonClicked();
+            TimeSpan confirmed = run.Elapsed;
+            run.RunUntil(() => turnOns() == 3, TimeSpan.FromMinutes(10));
+            Assert.Equal(3, turnOns());
+            Assert.InRange((run.Elapsed - confirmed).TotalSeconds, 240, 250);
+
+            // a level set by hand while cooking is kept, and the control goes on from it
+            run.Level = CookRun.Levels;
+            run.RunUntil(() => run.State == DM_State.LowPowerControl, TimeSpan.FromMinutes(30));
+            int controlled = run.Level;
+            run.Level = CookRun.Levels;
+            run.Process.OnPowerLevelFeedback(CookRun.Levels, 0, 0);
+            int count = run.Events.Count;
+            TimeSpan byHand = run.Elapsed;
+            run.RunUntil(() => run.Events.Skip(count).OfType<Power>().Any(), TimeSpan.FromMinutes(1));
+            Assert.True(run.Elapsed - byHand >= TimeSpan.FromSeconds(10));
+            Assert.True(run.Level > controlled);
+        }
+
+        [Fact]
         public void UserStopPausesThenEndsTheProcess()
         {
             CookRun run = new CookRun();
@@ -138,6 +169,26 @@ namespace Tests.Cook
             Assert.Contains(lines, l => l.StartsWith("Power; ") && l != "Power; " + CookRun.Levels);
             Assert.Contains(lines, l => l.Split("; ").Length == 18 && l.Split("; ")[14] == nameof(UserMessages.Pause));
             System.IO.File.Delete(log);
+        }
+
+        [Fact]
+        public void OverboilPausesWithItsErrorCodeUntilSolved()
+        {
+            CookRun run = new CookRun();
+            run.RunUntil(() => run.State == DM_State.LowPowerControl, TimeSpan.FromMinutes(30));
+
+            run.Temperature = 140;
+            run.RunUntil(() => run.Events.OfType<Error>().Any(), TimeSpan.FromSeconds(10));
+            Error error = run.Events.OfType<Error>().Single();
+            Assert.Equal(Errorcodes.OVERBOIL, error.ErrorCode);
+            Assert.True(error.Seconds > 0);
+            Assert.Equal(DM_State.Pause, run.State);
+            Assert.Equal(0, run.Level);
+
+            run.RunUntil(() => run.Temperature < 120, TimeSpan.FromMinutes(5));
+            run.Process.OnErrorButtonClicked(error.MessageId);
+            run.RunUntil(() => run.Level > 0, TimeSpan.FromMinutes(1));
+            Assert.Equal(DM_State.LowPowerControl, run.State);
         }
 
         [Fact]
