@@ -38,12 +38,12 @@ namespace Tests.Start
         /// <summary>
         /// Launches to main and loads the start screen's filter tree as its view does.
         /// </summary>
-        private async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenMainAsync()
+        internal static async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenMainAsync(RecipeServerFixture server)
         {
             var data = Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
             AppStart.InitData(data);
             Repository.Instance.WelcomePages.Visited = true;
-            Assert.Equal(AppStart.MainScreen, (await AppStart.LaunchAsync(data, _server.BaseUrl.ToString())).Name);
+            Assert.Equal(AppStart.MainScreen, (await AppStart.LaunchAsync(data, server.BaseUrl.ToString())).Name);
 
             var locator = new ViewModelLocator();
             var filter = locator.RecipeFilter;
@@ -58,7 +58,7 @@ namespace Tests.Start
         /// <summary>
         /// Completes when the loader has loaded its next page.
         /// </summary>
-        private static Task Loaded(RecipeLoader loader)
+        internal static Task Loaded(RecipeLoader loader)
         {
             var done = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
             EventHandler<bool> handler = null;
@@ -79,7 +79,7 @@ namespace Tests.Start
         [Fact]
         public async Task BrowseTwoPagesAndOpenARecipe()
         {
-            var (start, filter) = await OpenMainAsync();
+            var (start, filter) = await OpenMainAsync(_server);
             var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
 
             var loaded = Loaded(filter.RecipeLoader);
@@ -104,7 +104,7 @@ namespace Tests.Start
         [Fact]
         public async Task SearchTextAndTagNarrowTheList()
         {
-            var (start, filter) = await OpenMainAsync();
+            var (start, filter) = await OpenMainAsync(_server);
 
             Node(filter, "Soup").Checked = true;
             var loaded = Loaded(filter.RecipeLoader);
@@ -118,7 +118,7 @@ namespace Tests.Start
         [Fact]
         public async Task FavouriteIsKeptListedAndRefusedPastTheMaximum()
         {
-            var (start, filter) = await OpenMainAsync();
+            var (start, filter) = await OpenMainAsync(_server);
             var loaded = Loaded(filter.RecipeLoader);
             start.OnStartCellClicked(StartScreenViewModel.StartScreenCell.Recipes);
             await loaded;
@@ -149,7 +149,7 @@ namespace Tests.Start
         [Fact]
         public async Task TheDebouncerSendsOnlyTheLastText()
         {
-            var (start, filter) = await OpenMainAsync();
+            var (start, filter) = await OpenMainAsync(_server);
             Node(filter, "Soup").Checked = true;
             int loads = 0;
             filter.RecipeLoader.RecipesLoading += (sender, loading) => loads += loading ? 1 : 0;
@@ -167,7 +167,7 @@ namespace Tests.Start
         [Fact]
         public async Task ClearingTheFilterRestoresTheFullList()
         {
-            var (start, filter) = await OpenMainAsync();
+            var (start, filter) = await OpenMainAsync(_server);
             Node(filter, "Rice").Checked = true;
             var loaded = Loaded(filter.RecipeLoader);
             filter.FilterRecipes();

@@ -76,6 +76,18 @@ namespace RecipeDatabaseClient.Models
 
         public string LabelAuxRaw { get => Utils.Instance.RemoveHtmlTags(LabelAux); }
 
+        public Recipe()
+        {
+        }
+
+        /// <summary>
+        /// A copy of the recipe.
+        /// </summary>
+        public Recipe(Recipe recipe)
+        {
+            JsonConvert.PopulateObject(JsonConvert.SerializeObject(recipe), this);
+        }
+
         /// <summary>
         /// The link of the recipe detail, with the amounts for the given number of persons.
         /// </summary>

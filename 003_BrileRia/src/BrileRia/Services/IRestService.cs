@@ -64,5 +64,11 @@ namespace BrileRia.Services
         /// Loads a page of tags with the given filter.
         /// </summary>
         Task<PagedResult<Tag>> LoadAllTags(BaseFilter filter);
+
+        /// <summary>
+        /// Loads the recipe's detail with the amounts for the given number of persons and sends it in a
+        /// <see cref="BrileRia.Messages.RestClientMessage.RecipeDownload"/> message.
+        /// </summary>
+        Task<RecipeDetail> LoadRecipeDetail(Recipe recipe, int persons);
     }
 }

@@ -73,9 +73,9 @@ namespace BrileRia.Storage
         }
         public EnhancedObservableCollection<DuromaticComfortDevice> DuromaticComfortDevices { get => _duromaticComfortDevices; private set => _duromaticComfortDevices = value; }
         public EnhancedObservableCollection<EgoHobDevice> EgoHobDevices { get => _egoHobDevices; private set => _egoHobDevices = value; }
-        EnhancedObservableCollection<CookwareFavoriteOfRecipe> RecipeCookwareFavorites { set => _recipeCookwareFavorites = value; }
+        public EnhancedObservableCollection<CookwareFavoriteOfRecipe> RecipeCookwareFavorites { get => _recipeCookwareFavorites; set => _recipeCookwareFavorites = value; }
         public EnhancedObservableCollection<RecipeFavorite> RecipeFavorites { get => _recipeFavorites; set => _recipeFavorites = value; }
-        public EnhancedObservableCollection<RecipeCustomParameters> RecipeCustomParameters { set => _recipeCustomParameters = value; }
+        public EnhancedObservableCollection<RecipeCustomParameters> RecipeCustomParameters { get => _recipeCustomParameters; set => _recipeCustomParameters = value; }
 
         Repository(string root, string log)
         {

@@ -34,6 +34,16 @@ namespace BrileRia.Messages {
       /// Used for the RecipePreview. True: currently a recipe is download and the head or detail are not ready yet.
       /// </summary>
       public bool IsLoading  { set; get; }
+
+      /// <summary>
+      /// How far the download is.
+      /// </summary>
+      public DownloadType Type { set; get; }
+
+      /// <summary>
+      /// The stages of a download.
+      /// </summary>
+      public enum DownloadType { Start, Finish }
     }
   }
 }

@@ -16,6 +16,11 @@ namespace RecipeDatabaseClient.Models
         [JsonProperty("allergens_tags")]
         public List<Tag> Allergens { get; set; }
         
+        /// <summary>
+        /// The recipe the detail is of: the detail itself.
+        /// </summary>
+        public Recipe Recipe => this;
+
         public class RecipeEntityEmptyException : Exception
         {
             public Cookware Cookware;

@@ -17,6 +17,17 @@ public partial class CollectionBaseRecipe : CollectionRecipe
     }
 
 
+    public CollectionBaseRecipe()
+    {
+    }
+
+    /// <summary>
+    /// The presentation of the base recipe's first entity.
+    /// </summary>
+    public CollectionBaseRecipe(ITranslationProvider i18nProvider, Recipe recipe) : base(i18nProvider, recipe)
+    {
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void LoadRecipe(ITranslationProvider i18nProvider, Recipe recipe, RecipeEntity recipeEntity)
     {

@@ -20,6 +20,19 @@ public class CollectionRecipe
         RecipePartEntity.CategoryKind.Hint
     };
 
+    public CollectionRecipe()
+    {
+    }
+
+    /// <summary>
+    /// The presentation of the recipe's first entity.
+    /// </summary>
+    public CollectionRecipe(ITranslationProvider i18nProvider, Recipe recipe)
+    {
+        var recipeDetail = (RecipeDetail)recipe;
+        LoadRecipe(i18nProvider, recipe, recipeDetail.RecipeEntities[0]);
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected virtual void LoadAccessories(ITranslationProvider i18nProvider, Recipe recipe, RecipeEntity recipeEntity) { }
 

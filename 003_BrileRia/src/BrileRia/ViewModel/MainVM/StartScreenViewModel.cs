@@ -66,9 +66,7 @@ namespace BrileRia.ViewModel.MainVM
 #endif
 		private readonly IFirebaseAnalyticsService _analyticsService;
 			
-#if RECIPE_PAGE
 		public List<RecipeViewModel> RecipeViewModelStack;
-#endif
 
 		public override string PageKey => GetType().Name;
 		private bool _recipeLoading;
@@ -140,9 +138,7 @@ namespace BrileRia.ViewModel.MainVM
 #if COOK_ASSISTANTS
 			_runningAssistants = new List<Assistant>() ;
 #endif
-#if RECIPE_PAGE
             RecipeViewModelStack = new List<RecipeViewModel> ();
-#endif
 
 			PressedStartScreen(StartScreenState.Start);
 			
@@ -208,10 +204,8 @@ namespace BrileRia.ViewModel.MainVM
 				// Set page
 				_navigationService.NavigateTo(ViewModelLocator.RecipePageKey, recipe);
 
-#if RECIPE_PAGE
 				var recipeCopy = new Recipe(recipe);
 				LoadRecipe(recipeCopy, cookware);
-#endif
 				_recipeLoading = false;
 			});
 		}
@@ -637,7 +631,7 @@ namespace BrileRia.ViewModel.MainVM
 			//Log Navigation Event to Firebase
 			_analyticsService.TrackNavigateBackTo(e.UpcomingPage?.PageKey);
 			
-#if RECIPE_PAGE
+#if RECIPE_STEPS
           	BaseViewModel vm = ViewModelLocator.ResolveViewModel(e.Page!.ID);
 			
 			// Navigate Back To steps...
@@ -699,8 +693,7 @@ namespace BrileRia.ViewModel.MainVM
 			_analyticsService.TrackNavigateTo(e.UpcomingPage?.PageKey);
 		}
 		
-#if RECIPE_PAGE
-		public void LoadRecipe(Recipe recipe, Cookware cookware, bool keepCurrentInHistory = true)
+		public void LoadRecipe(Recipe recipe, List<Cookware> cookware, bool keepCurrentInHistory = true)
 		{
 			RecipeViewModel viewModel;
 			if(keepCurrentInHistory || !RecipeViewModelStack.Any())
@@ -717,9 +710,12 @@ namespace BrileRia.ViewModel.MainVM
 			}
 				
 			// Reset IsLoading
+#if OTHER_APP_PAGE_CONTROLLER
 			this.Controller.RecipePageController.IsLoading = false;
+#endif
 
 			// Cancel download
+#if ANDROID
 			if(PlatformCheck.IsAndroid()) {
 				//lost connection Timeout 10 seconds
 				if (!_restService.IsServerAvailable())
@@ -748,16 +744,19 @@ namespace BrileRia.ViewModel.MainVM
 				}
 
 			}
+#endif
 			
 			// Set as active recipe
 			viewModel.IsActiveRecipe = true;
+#if OTHER_APP_IMAGES
 			viewModel.ImageFile = null;
 			viewModel.DishImage = null;
+#endif
 
 			_dispatcherService.Run( ()=> DownloadRecipe(recipe, viewModel, cookware));
 		}
 
-		private void DownloadRecipe(Recipe recipe, RecipeViewModel viewModel, Cookware cookware)
+		private void DownloadRecipe(Recipe recipe, RecipeViewModel viewModel, List<Cookware> cookware)
 		{
 			Task.Run(async () =>
 			{
@@ -766,18 +765,18 @@ namespace BrileRia.ViewModel.MainVM
 				if (cookware != null)	// Upload Recipe
 				{
 					
-					detail = await RecipeDatabase.Database.LoadRecipeDetail(recipe.Uuid);
+					detail = await _restService.LoadRecipeDetail(recipe, viewModel.LastSelectedPersonsAmount);
 	               
 				}
 				else	// Base Recipe
 				{
-					detail = await RecipeDatabase.Database.LoadBaseRecipeDetail(recipe);
+					detail = await _restService.LoadRecipeDetail(recipe, viewModel.LastSelectedPersonsAmount);
 					
 	                // Log base recipes in Firebase
-	                _analyticsService.LogActivityEvent(ContentTypes.BaseReceipe,recipe.ID.ToString(), new Dictionary<string, string>
+	                _analyticsService.LogActivityEvent(ContentTypes.BaseReceipe,recipe.Id.ToString(), new Dictionary<string, string>
 	                {
-	                    {ParameterNames.BaseRecipeName, recipe.NameKey},
-	                    {ParameterNames.BaseRecipeUuid, recipe.Uuid}
+	                    {ParameterNames.BaseRecipeName, recipe.Label},
+	                    {ParameterNames.BaseRecipeUuid, recipe.Id.ToString()}
 	                });
 				}
 
@@ -786,23 +785,28 @@ namespace BrileRia.ViewModel.MainVM
 				viewModel.LoadCookware(cookware);
 
 				// Overscroll image
+#if OTHER_APP_PAGE_CONTROLLER
 				this.Controller.RecipePageController.WarningBarMsgID = this.WarningBarMsgID; // Update pageController			
 				
 				viewModel.ImageFile ??= new MemoryStream();
 				detail.File.CopyTo(viewModel.ImageFile);
 				viewModel.DishImage = Xamarin.Forms.ImageSource.FromStream(() => viewModel.ImageFile);
+#endif
 
 				_dispatcherService.BeginInvokeOnMainThread(() =>
 				{
 					// Switch to recipe page
+#if OTHER_APP_PAGE_CONTROLLER
 					foreach (var subview in Controller.RecipePageController.SubviewPageController.FindAll(controller => (controller is RecipeCheatSheetController)))
 					{
 						(subview as RecipeCheatSheetController ?? throw new InvalidCastException()).LoadCookingSheetView(viewModel.LoadedRecipe.CookingSheet);
 					}
+#endif
 					PressedStartScreen(StartScreenViewModel.StartScreenState.Mixed);
 					OnCollectionLoaded();
 					UpdateCooktopZone(null);
 
+#if RECIPE_STEPS
 					// Recipe, Step or CurrentMonoView is null on exception
 					for (int index = 1; index < RecipeViewModelStack.Count - 1; ++index)
 					{
@@ -811,12 +815,14 @@ namespace BrileRia.ViewModel.MainVM
 						if (prevVm.StepViewModel != null)
 							prevVm.StepViewModel.IsStopped = true;
 					}
+#endif
 					// set reference to Controller
+#if OTHER_APP_PAGE_CONTROLLER
 					this.Controller.RecipePageController.IsLoading = false;
+#endif
 				});
 			});
 		}
-#endif
 
         private void UpdateCookManagerIcon(string pageKey)
         {

@@ -31,7 +31,11 @@ namespace BrileRia.ViewModel.RecipeVM
 	using Views.CookingTips.ScenarioCookingTip;
 	using Views.Cooksetups;
 
+#if OTHER_APP_POTS
 	using static HobController.HardwareWhitelist;
+#endif
+	using Views.Components;
+	using GalaSoft.MvvmLight.Ioc;
 
 	/// <summary>
 	/// ViewModel that Extends <see cref="RecipeViewModel"/> with properties and methods necessary for the "BaseRecipe View"
@@ -80,11 +84,13 @@ namespace BrileRia.ViewModel.RecipeVM
 		{
 			_recipeViewModel = recipeViewModel;
 
-			_startScreenViewModel = ViewModelLocator.Instance.StartScreen;
-			_navigationService = ViewModelLocator.Instance.Navigation;
+			_startScreenViewModel = SimpleIoc.Default.GetInstance<StartScreenViewModel>();
+			_navigationService = SimpleIoc.Default.GetInstance<INavigationService>();
 
 			_recipeViewModel.PropertyChanged += OnRecipeViewModelPropertyChanged;
+#if OTHER_APP_POTS
 			Fillings = Enum.GetValues(typeof(DiscreteFillingAmount)).Cast<DiscreteFillingAmount>().Select(f => new KeyValuePair<DiscreteFillingAmount, string>(f, LocalizationHelper.Instance[f.ToString()])).ToList();
+#endif
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -101,6 +107,7 @@ namespace BrileRia.ViewModel.RecipeVM
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnAddPotClicked()
 		{
+#if OTHER_APP_POTS
 			bool navigate = false;
 			if (!SettingsHelper.Instance.PotChosen())
 			{
@@ -131,6 +138,7 @@ namespace BrileRia.ViewModel.RecipeVM
 			{
 				_navigationService.NavigateTo(ViewNavigation.BaseRecipe_To_WorkingStep);
 			}
+#endif
 			}
 
 		/// <summary>
@@ -142,6 +150,7 @@ namespace BrileRia.ViewModel.RecipeVM
 		public void OnCuttingStyleRowSelected(ICuttingStyleRow row, CookSetupBaseRecipe setup)
 		{
 			// update the pan and pot in case something changed in the recipe
+#if OTHER_APP_POTS
 			SettingsHelper.Instance.SavePotSetting(_recipeViewModel.RecipeDetail);
 
 			if (SettingsHelper.Instance.PotChosen())
@@ -154,6 +163,10 @@ namespace BrileRia.ViewModel.RecipeVM
 			{
 				ChosenCookSetup = setup;
 			}
+#else
+			_recipeViewModel.OnCuttingStyleRowSelected(row, setup);
+			ChosenCookSetup = setup;
+#endif
 		}
 
 		/// <summary>
@@ -162,7 +175,9 @@ namespace BrileRia.ViewModel.RecipeVM
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnInfoButtonClicked()
 		{
+#if OTHER_APP_HELP
 			_recipeViewModel.MyRequestedHelpEvent(this, new RequestHelpEventArgs("lorritor_app/pages/recipe_details/specification_details/legal_help", ShowBackButton: true));
+#endif
 		}
 
 		#endregion
@@ -175,6 +190,7 @@ namespace BrileRia.ViewModel.RecipeVM
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnStartCookAssistantClicked(CookSetup chosenCookSetup = null)
 		{
+#if OTHER_APP_PROGRAMS
 			switch (_recipeViewModel.RecipeDetail.Preparation.Type)
 			{
 				case RecipeType.Scenario:
@@ -208,6 +224,7 @@ namespace BrileRia.ViewModel.RecipeVM
 						return;
 					}
 			}
+#endif
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -215,10 +232,13 @@ namespace BrileRia.ViewModel.RecipeVM
 		{
 			if (e.PropertyName == "RecipeDetail")
 			{
+#if OTHER_APP_PROGRAMS
 				TemporaryPreparationTitle = null;
+#endif
 			}
 		}
 
+#if OTHER_APP_PROGRAMS
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddPreparationToParameters(List<VisibleKeyValue> keyValues) 
 		{
@@ -245,5 +265,6 @@ namespace BrileRia.ViewModel.RecipeVM
 				keyValues.Insert(1, new VisibleKeyValue(LocalizationHelper.Instance["DONENESS"], doneness,
 					shouldShowInCompactMode: true, displayIndex: COOKINGPREREQUISITES_DISPLAY_INDEX));
 		}
+#endif
 	}
 }

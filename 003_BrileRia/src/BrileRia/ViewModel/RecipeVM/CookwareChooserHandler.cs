@@ -5,13 +5,17 @@ namespace BrileRia.ViewModel.RecipeVM
 	using validation;
 	using ReadyForMigration.Cooking;
 	using RecipeDatabaseClient.Cooking.Parameters.Appliances;
+#if OTHER_APP_POTS
 	using RecipeDatabaseClient.Cooking.Parameters.Cookware;
+#endif
 	using RecipeDatabaseClient.Models;
 	using System.Collections.Generic;
 	using System.Linq;
 	using Services;
-	using static BrileRia.Storage.Settings.SettingsHelper;
+	using BrileRia.Storage;
+#if OTHER_APP_POTS
 	using Storage.Settings;
+#endif
 	using RecipeDatabaseClient.RecipePresentation;
 	using Views.Components;
 
@@ -56,11 +60,11 @@ namespace BrileRia.ViewModel.RecipeVM
 		public void OnRecipeDetailChanged(RecipeDetail recipeDetail)
 		{
 			_recipeDetail = recipeDetail;
-			List<Cookware> cookwares = GetChoosableCookwaresFromRecipeDetail(recipeDetail).FilterBySize(_recipeDetail.IsForCookingAssistant());
+			List<Cookware> cookwares = GetChoosableCookwaresFromRecipeDetail(recipeDetail);
 
 			_chooser.Sort(cookwares);
 
-			Cookware listedCookware = _chooser.IsPotInfoItemListed(SettingsHelper.Instance.PotSetting.Pot) ? SettingsHelper.Instance.PotSetting.Pot : cookwares.FirstOrDefault();
+			Cookware listedCookware = _chooser.IsPotInfoItemListed(FavoriteCookware) ? FavoriteCookware : cookwares.FirstOrDefault();
 			Cookware cookwareToSelect = _selectedCookware ?? listedCookware ?? cookwares.FirstOrDefault();
 
 			_chooser.SelectedItem = cookwareToSelect;
@@ -72,6 +76,7 @@ namespace BrileRia.ViewModel.RecipeVM
 		private void OnCookwareSelected(Cookware obj)
 		{
 			// the user chose a new pan, which contradicts the current pot: select an a pot that fits to the chosen cookware, if no such pot can be found, select cookware
+#if OTHER_APP_POTS
 			if (obj != null && SettingsHelper.Instance.PotSetting.Pot != null && SettingsHelper.Instance.PotSetting.Pot.DoesIntersectIn(CookwareType.MetalPlate, CookwareType.Wok, CookwareType.UniversalCookware) != obj.DoesIntersectIn(CookwareType.MetalPlate, CookwareType.Wok, CookwareType.UniversalCookware))
 			{
 				List<Cookware> cookwares = _recipeDetail.AffectedCookwareData.Where(c => c is Pot && ((Pot)c).ContainerType == (obj.DoesIntersectIn(CookwareType.MetalPlate, CookwareType.Wok, CookwareType.UniversalCookware) ? CookwareType.MetalPlate : CookwareType.Pot)) // select all pots of the given target pot type (pan/pot)
@@ -88,17 +93,24 @@ namespace BrileRia.ViewModel.RecipeVM
 				GlobalState.SelectedCookware = obj as Pot;
 				ViewModelLocator.Instance.RecipeViewModel.AddToScenario((Pot)obj);
 			}
+#endif
 
+#if OTHER_APP_POTS
 			ChosenCookwareEventArgs eventArgs = _viewModel == null ? new ChosenCookwareEventArgs(obj, _filteredCookware) : new ChosenCookwareEventArgs(obj, _filteredCookware, _viewModel);
+#endif
 			_chooser.SelectedItem = obj;
 
-			if (_viewModel != null && _chooser is CookwareChooser)
+			if (_viewModel != null && _chooser is ICookwareChooser)
 			{
+#if OTHER_APP_POTS
 				Pot pot = _recipeDetail.RecipeType == RecipeType.Program && SettingsHelper.Instance.SelectedProgramSetup != null
 					? (Pot)((ProgramRecipeData)SettingsHelper.Instance.SelectedProgramSetup.RecipeData).Cookware
 					: _viewModel.RecipeDetail.AffectedCookwareData.Where(c => c is Pot).FirstOrDefault(p => ((Pot)p).Id == SettingsHelper.Instance.PotSetting.Pot?.Id);
 
 				_recipeDetail.Cookware = pot ?? GetCookwareToSelect((Pot)obj);
+#else
+                _viewModel.SelectedCookware = obj;
+#endif
 				_viewModel.RecipeDetail = _recipeDetail;
 			}
 		}
@@ -107,16 +119,19 @@ namespace BrileRia.ViewModel.RecipeVM
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Init(List<Cookware> filteredCookware)
 		{
+#if OTHER_APP_POTS
 			GlobalState.CookingMode = CookingMode.CookAssistant;
+#endif
 			_chooser.ChoseCookwareEvent = OnCookwareSelected;
 
-			IEnumerable<Cookware> cookwares = _recipeDetail == null ? filteredCookware : filteredCookware.Where(c => _recipeDetail.AffectedCookwareData.Any(cw => cw.Id == c.Id)).FilterBySize(_recipeDetail.IsForCookingAssistant());
+			IEnumerable<Cookware> cookwares = filteredCookware;
 			_chooser.Sort(cookwares);
 
-			Cookware cookwareToSelect = _recipeDetail?.Cookware ?? _chooser.SelectedItem;
+			Cookware cookwareToSelect = _chooser.SelectedItem;
 			// select chosen cookware in cookware picker. select the item and call the event
 			if (cookwareToSelect != null)
 				_chooser.SelectedItem = cookwareToSelect;
+#if OTHER_APP_POTS
 			else if (cookwares.Count() > 0)
 			{
 				Pot currentPot = SettingsHelper.Instance.PotSetting.Pot ?? SettingsHelper.Instance.ChosenProgram?.Cookware as Pot;
@@ -127,17 +142,20 @@ namespace BrileRia.ViewModel.RecipeVM
 					_chooser.SelectedItem = cookwareToSelect;
 				}
 			}
+#endif
 
 			if (_recipeDetail != null && cookwareToSelect != null)
 			{
 				OnCookwareSelected(cookwareToSelect);
 			}
+#if OTHER_APP_POTS
 			else
 			{
 				Pot currentPot = SettingsHelper.Instance.PotSetting.Pot ?? SettingsHelper.Instance.ChosenProgram?.Cookware as Pot;
 				if (currentPot != null)
 					SelectedCookware = currentPot;
 			}
+#endif
 		}
 	}
 }

@@ -11,7 +11,7 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
 using BrileRia.Core.CookAssistant.Assistants;
 using BrileRia.Messages;
-using BrileRia.Messages.RestClientMessage;
+using static BrileRia.Messages.RestClientMessage;
 using BrileRia.Services;
 using BrileRia.ViewModel.MainVM;
 using BrileRia.Views.Components;
@@ -26,11 +26,16 @@ using RecipeDatabaseClient.Extensions;
 using RecipeDatabaseClient.Models;
 using RecipeDatabaseClient.RecipePresentation;
 using RecipeDatabaseClient.Storage.Settings;
+#if OTHER_APP_VIEWS
 using ComfortControl.Comfort;
+#endif
 using ComfortControl.Views;
+#if OTHER_PARAMETER_TYPES
 using DateParameter = RecipeDatabaseClient.Cooking.Parameters.Builder.DateParameter;
 using String = RecipeDatabaseClient.Cooking.Parameters.Builder.String;
+#endif
 using BrileRia.Core.CookAssistant.Assistants.States;
+using BrileRia.I18n;
 
 namespace BrileRia.ViewModel.RecipeVM
 {
@@ -75,13 +80,13 @@ namespace BrileRia.ViewModel.RecipeVM
         /// <summary>
         ///     Cookware list the recipe is filtered with.
         /// </summary>
-        private List<Cookware> _currentCookwareFilter { get; } = new List<Cookware> { App.CookingDefaults.DefaultCookware };
+        private List<Cookware> _currentCookwareFilter { get; } = new List<Cookware>();
 
         /// <summary>
         ///     Page key. Must be unique. Used in the <see cref="NavigationService"/> to navigate between views
         /// </summary>
         public override string PageKey { get; }
-            = nameof(PageKeys.RecipeVM);
+            = ViewModelLocator.RecipePageKey;
 
         /// <summary>
         ///     Recipe previously used in <see cref="Init"/> 
@@ -92,11 +97,13 @@ namespace BrileRia.ViewModel.RecipeVM
             private set => OptionallySetAndExecute(ref _recipe, value, RecipeLoaded);
         }
 
+#if OTHER_APP_DEFAULTS
         /// <summary>
         ///     Cookware list which contains all available cookwares.
         /// </summary>
         public List<Cookware> AllCookwares
             => App.CookingDefaults.CookwareEntries.Select(s => s.Cookware).ToList();
+#endif
 
         /// <summary>
         ///     Indicates if the cutting style selector is shown in the <see cref="DetailView"/>.
@@ -116,75 +123,75 @@ namespace BrileRia.ViewModel.RecipeVM
         ///     Returns a string to build the EnoughFor-Text. Used in the <see cref="DetailView"/>
         /// </summary>
         public string EnoughForText { get; }
-            = Resources.Localize.EnoughFor.Replace(@"\n", "\n");
+            = I18nString.GetInstance().StringForKey("EnoughFor", "Enough\nfor").Replace(@"\n", "\n");
 
         /// <summary>
         ///     Returns a string to build the Persons-Text. Used in the <see cref="DetailView"/>
         /// </summary>
         public string PersonsText { get; }
-            = Resources.Localize.Persons.Replace(@"\n", "\n");
+            = I18nString.GetInstance().StringForKey("Persons", "Persons").Replace(@"\n", "\n");
 
         /// <summary>
         ///     Returns a string of recipe difficulty. Used in the <see cref="DetailView"/>
         /// </summary>
-        public string Difficulty { get; } = Resources.Localize.Difficulty + ":";
+        public string Difficulty { get; } = I18nString.GetInstance().StringForKey("Difficulty", "Difficulty") + ":";
 
         /// <summary>
         ///     Returns a string of the recipe duration (The legacy part of the recipe which is WITHOUT Duration element). Used in the <see cref="DetailView"/>
         /// </summary>
-        public string Duration { get; } = Resources.Localize.Duration + ":";
+        public string Duration { get; } = I18nString.GetInstance().StringForKey("Duration", "Duration") + ":";
         
         /// <summary>
         ///     Returns the index of the ':' in the localized duration text.
         /// </summary>
-        public int DurationIndex { get; } = Resources.Localize.Duration.IndexOf(':');
+        public int DurationIndex { get; } = I18nString.GetInstance().StringForKey("Duration", "Duration").IndexOf(':');
 
         /// <summary>
         ///     Returns a string of "NutritionalValues". Used in <see cref="DetailView"/>.
         /// </summary>
-        public string NutritionalValue { get; } = Resources.Localize.NutritionalValue + ":";
+        public string NutritionalValue { get; } = I18nString.GetInstance().StringForKey("NutritionalValue", "Nutritional value") + ":";
 
         
         /// <summary>
         ///     Returns a string of "Per person". Used in <see cref="DetailView"/>.
         /// </summary>
-        public string PerPerson { get; } = Resources.Localize.PerPerson + ":";
+        public string PerPerson { get; } = I18nString.GetInstance().StringForKey("PerPerson", "Per person") + ":";
 
         
         /// <summary>
         ///     Returns a string "Ingredients nutrition". Used in <see cref="DetailView"/>.
         /// </summary>
-        public string IngredientsNutrition { get; } = Resources.Localize.IngredientsNutrition + ":";
+        public string IngredientsNutrition { get; } = I18nString.GetInstance().StringForKey("IngredientsNutrition", "Ingredients nutrition") + ":";
         
         /// <summary>
         ///     Returns a string "Carbohydrates:". Used in <see cref="DetailView"/>.
         /// </summary>
-        public string Carbohydrates { get; } = Resources.Localize.Carbohydrates + ":";
+        public string Carbohydrates { get; } = I18nString.GetInstance().StringForKey("Carbohydrates", "Carbohydrates") + ":";
 
         /// <summary>
         ///     Returns a string "Sugars:". Used in <see cref="DetailView"/>.
         /// </summary>
-        public string ThereofSugar { get; } = Resources.Localize.ThereofSugar + ":";
+        public string ThereofSugar { get; } = I18nString.GetInstance().StringForKey("ThereofSugar", "Thereof sugar") + ":";
 
         /// <summary>
         ///     Returns a string "Fat:". Used in <see cref="DetailView"/>.
         /// </summary>
-        public string Fat { get; } = Resources.Localize.Fat + ":";
+        public string Fat { get; } = I18nString.GetInstance().StringForKey("Fat", "Fat") + ":";
 
         /// <summary>
         ///     Returns a string "Protein:". Used in <see cref="DetailView"/>.
         /// </summary>
-        public string Protein { get; } = Resources.Localize.Protein + ":";
+        public string Protein { get; } = I18nString.GetInstance().StringForKey("Protein", "Protein") + ":";
 
         /// <summary>
         ///     Returns a string "Allergens:". Used in <see cref="DetailView"/>.
         /// </summary>
-        public string Allergens { get; } = Resources.Localize.Allergens + ":";
+        public string Allergens { get; } = I18nString.GetInstance().StringForKey("Allergens", "Allergens") + ":";
 
         /// <summary>
         ///     Returns a string "Do you have suggestion (button next to the recipe)"
         /// </summary>
-        public string FeedbackButtonTitel { get; } = Resources.Localize.Feedback;
+        public string FeedbackButtonTitel { get; } = I18nString.GetInstance().StringForKey("Feedback", "Feedback");
 
         /// <summary>
         //      Defines the selected Cookware of the actual recipe. The Cookware selection takes place in the Cookware selection dialog.
@@ -196,7 +203,7 @@ namespace BrileRia.ViewModel.RecipeVM
                 if (SetFoodForCookwareIfMatches(value)) // Check if the selected cookware matches the cookware of the opened recipe
                 {
                     SelectedCookwareChangeEvent();
-                    _cookwareChooser.DisplayedValue = value.GetTranslationTitle();
+                    _cookwareChooser.DisplayedValue = value.Text;
                 }
             }
         }
@@ -275,13 +282,14 @@ namespace BrileRia.ViewModel.RecipeVM
                 {
                     _cookSetupLoaded = false;
                     RecipeDetailIsLoading = true;
-                    LoadRecipeDetail(value.Recipe, App.CookingDefaults.PersonSettings.PersonAmount);
+                    LoadRecipeDetail(value.Recipe, LastSelectedPersonsAmount);
 
                     OptionallySetAndExecute(ref _cookSetupLoaded, true, () =>
                     {
                         // Setting Recipe Title and SubTitle
-                        RecipeTitle = value.CookSetupBaseTitle;
-                        SubTitle = string.Join(", ", value.GetAllThicknessAndDiameter());
+                        RecipeTitle = value.RecipePartEntity.RecipePart;
+                        SubTitle = value.RecipePartEntity.CategoryLabel;
+#if OTHER_APP_POTS
 
 
                         if (_cookwareChooserHandler.isDisplayed == false) // Default Cookware of the new cookbasesetup
@@ -293,6 +301,7 @@ namespace BrileRia.ViewModel.RecipeVM
                                 _cookwareChooser.DisplayedValue = defaultCookware.DisplayString;
                             }
                         }
+#endif
                     });
                 }
             }
@@ -336,7 +345,7 @@ namespace BrileRia.ViewModel.RecipeVM
             _localNotificationService = notificationService;
             MessengerInstance.Register<RecipeDownload>(this, HandleRecipeDownloadAction);
             // This event is unregistered when the ViewModel is disposed (see Cleanup())
-            NavigationService.NavigateTo += OnNavigateTo;
+            _navigationService.NavigateToEvent += OnNavigateTo;
             _categoryTitleProvider = new TranslationProvider();
             _queuedUIActions = new ConcurrentQueue<Action>();
         }
@@ -348,7 +357,7 @@ namespace BrileRia.ViewModel.RecipeVM
         /// <param name="e"></param>
         private void OnNavigateTo(object sender, NavigationEventArgs e)
         {
-            if (!e.Key.Equals(PageKey) || _viewsLoaded == false) return;
+            if (e.UpcomingPage?.PageKey != PageKey || _viewsLoaded == false) return;
 
             // Run the queued actions
             while (_queuedUIActions.Count > 0)
@@ -363,7 +372,7 @@ namespace BrileRia.ViewModel.RecipeVM
         public override void Cleanup()
         {
             _willBeDisposed = true;
-            NavigationService.NavigateTo -= OnNavigateTo;
+            _navigationService.NavigateToEvent -= OnNavigateTo;
             _cookwareChooserHandler.Cleanup();
             base.Cleanup();
         }
@@ -390,12 +399,14 @@ namespace BrileRia.ViewModel.RecipeVM
         {
             _durationImageBar = duration;
             _cookwareChooser = chooser;
-            _cookwareChooserHandler = new CookwareChooserHandler(chooser);
+            _cookwareChooserHandler = new CookwareChooserHandler(chooser, this, _currentCookwareFilter);
             _difficultyImageBar = difficulty;
+#if OTHER_APP_VIEWS
             if (chooser is View v)
             {
                 chooser.VisibilityChanged += v.CookwareSelectionChanged;
             }
+#endif
         }
 
         /// <summary>
@@ -424,7 +435,7 @@ namespace BrileRia.ViewModel.RecipeVM
         /// </summary>
         public void ToggleFavorite()
         {
-            IsFavorite = !IsFavorite;
+            IsFavorite = IsFavorite ? !Repository.Instance.UnmarkRecipeAsFavorite(Recipe.Id.ToString()) : Repository.Instance.MarkRecipeAsFavorite(Recipe.Id.ToString());
         }
 
         /// <summary>
@@ -492,6 +503,7 @@ namespace BrileRia.ViewModel.RecipeVM
         {
             if (Recipe != null)
             {
+#if OTHER_RECIPE_MODEL
                 var collection = Recipe.Sections.OfType<Info>();
                 if (collection.Any())
                 {
@@ -501,6 +513,7 @@ namespace BrileRia.ViewModel.RecipeVM
                         p => p?.IsInitialized ?? false
                     );
                 }
+#endif
             }
         }
 
@@ -510,7 +523,7 @@ namespace BrileRia.ViewModel.RecipeVM
         public void OnRecipeFeedback()
         {
             Recipe recipe;
-            if (Recipe != null && Recipe.RecipeId > 0)
+            if (Recipe != null && Recipe.Id != Guid.Empty)
             {
                 recipe = Recipe;
             }
@@ -518,7 +531,7 @@ namespace BrileRia.ViewModel.RecipeVM
             {
                 recipe = RecipeDetail.Recipe;
             }
-            NavigationService.NavigateToWithData(nameof(FeedbackView), recipe);
+            _navigationService.NavigateTo(ViewModelLocator.FeedbackPageKey, recipe);
         }
 
         /// <summary>
@@ -527,8 +540,9 @@ namespace BrileRia.ViewModel.RecipeVM
         /// <param name="entry"></param>
         public void OnSectionEntryClicked(ISectionEntry entry)
         {
-            NavigationService.NavigateToWithData(nameof(EntryView), entry);
+            _navigationService.NavigateTo("EntryView", entry);
 
+#if OTHER_PARAMETER_TYPES
             switch (entry)
             {
                 case Parameter par:
@@ -604,12 +618,14 @@ namespace BrileRia.ViewModel.RecipeVM
                     }
                     break;
             }
+#endif
         }
 
         /// <summary>
         ///     Requests the filling amount or the start cooking (dependent on the Scenario and the amount of possible fillings)
         /// </summary>
         /// <param name="scenario"></param>
+#if OTHER_APP_DIALOGS
         private void RequestFillingAmount(CookControllerScenario scenario, Pot selectedPot, TimeSpan? cooktime = null)
         {
             Analytics.TrackEvent("View.Detail:AddFoodDialog");
@@ -654,6 +670,7 @@ namespace BrileRia.ViewModel.RecipeVM
 
             dialog.Show();
         }
+#endif
 
         /// <summary>
         /// Starts the assistant linked to the given scenario with the given pot and the active recipe model/keys.
@@ -661,6 +678,7 @@ namespace BrileRia.ViewModel.RecipeVM
         /// <param name="scenario"></param>
         /// <param name="selectedPot"></param>
         /// <param name="cooktime"></param>
+#if OTHER_APP_POTS
         private async void LoadAssistant(AbstractScenario scenario, Pot selectedPot = null, TimeSpan? cooktime = null)
         {
             var desiredFirstPotLiters = 4f;
@@ -742,11 +760,13 @@ namespace BrileRia.ViewModel.RecipeVM
 
             DoLoadAssistant(new ScenarioCookAssistant(scenario, selectedPot, cooktime));
         }
+#endif
 
         /// <summary>
         /// Navigates to the <see cref="ProceedRecipeView"/> with the given <see cref="Assistant"/> and sends it via <see cref="SendAssistantAction"/>. 
         /// </summary>
         /// <param name="assistant"></param>
+#if OTHER_APP_ASSISTANT_SENDER
         private void DoLoadAssistant(Assistant assistant)
         {
 #pragma warning disable IDE0067 // Objekte verwerfen, bevor Bereich verloren geht
@@ -780,6 +800,7 @@ namespace BrileRia.ViewModel.RecipeVM
             NavigationService.NavigateToWithData(nameof(ProceedRecipeView), assistant);
             sender.SendAssistant(assistant);
         }
+#endif
 
         /// <summary>
         ///     Callback of the <see cref="IRestService"/>. If the recipe detail is downloaded, the <see cref="RecipeDetail"/> is set and the the <see cref="RecipeDetailViewIsBuilding"/> flag is true.
@@ -792,10 +813,11 @@ namespace BrileRia.ViewModel.RecipeVM
                 return;
             }
 
-            if (obj.Recipe == null)
+            if (obj.RecipeDetail == null)
             {
                 RecipeDetailIsLoading = false;
                 SelectedCookSetupBaseRecipe = null;
+#if OTHER_APP_VIEWS
                 _mainThreadDispatcher.Execute(() =>
                 {
                     if (_navigationService.Pages.Count == 0 ||
@@ -804,11 +826,12 @@ namespace BrileRia.ViewModel.RecipeVM
                         _navigationService.NavigateToWithData(nameof(CookSetupSelectorView), null);
                     }
                 });
+#endif
                 return;
             }
 
             RecipeDetailViewIsBuilding = true;
-            RecipeDetail = obj.Recipe;
+            RecipeDetail = obj.RecipeDetail;
         }
 
         /// <summary>
@@ -817,6 +840,7 @@ namespace BrileRia.ViewModel.RecipeVM
         /// <exception cref="ArgumentOutOfRangeException"></exception>
         private void RecipeEntityLoaded()
         {
+#if OTHER_RECIPE_MODEL
             this.RecipeDetail.Sections.Add(this.RecipeEntity.Step);
             BaseRecipeViewModel.Init(RecipeEntity);
 
@@ -837,6 +861,7 @@ namespace BrileRia.ViewModel.RecipeVM
                 default:
                     throw new ArgumentOutOfRangeException();
             }
+#endif
         }
 
         /// <summary>
@@ -847,17 +872,20 @@ namespace BrileRia.ViewModel.RecipeVM
         ///  
         private void RecipeDetailLoaded()
         {
+#if OTHER_RECIPE_MODEL
             var recipeCookware = RecipeDetail.Recipe.Cookware;
+#endif
 
             ExecuteOrAddToQueue(async () =>
             {
                 var task =  new Task(() =>
                 {
                 
-_mainThreadDispatcher.Execute(() =>
+_mainThreadDispatcher.BeginInvokeOnMainThread(() =>
             {
 
                 // v If a recipe is already loaded, overwrite the title etc. from the database (eg. cooktime) keep the cutting style, though v
+#if OTHER_RECIPE_MODEL
                 if (Recipe != null)
                 {
 
@@ -922,12 +950,14 @@ _mainThreadDispatcher.Execute(() =>
                         }
                     }
                 }
+#endif
 
                 // v Finally set the recipe to the one which was loaded v 
                 _recipeDetailViewIsBuilding = true;
                 Recipe = RecipeDetail.Recipe;
-                Collection = new CollectionRecipe(_categoryTitleProvider, Recipe);
+                Collection = Recipe.BaseRecipe ? new CollectionBaseRecipe(_categoryTitleProvider, Recipe) : new CollectionRecipe(_categoryTitleProvider, Recipe);
 
+#if OTHER_RECIPE_MODEL
                 IEnumerable<Cookware> cookwareFilter = this._currentCookwareFilter;
 
                 // v Get the RecipeViewModel v
@@ -1009,6 +1039,12 @@ _mainThreadDispatcher.Execute(() =>
                     _viewsLoaded = false;
                 }
                 }
+#else
+                RecipeDetailIsLoading = false;
+                _cookwareChooserHandler.OnRecipeDetailChanged(RecipeDetail);
+                RecipeDetailViewIsBuilding = false;
+                _viewsLoaded = false;
+#endif
             });
             });
                 task.RunSynchronously();
@@ -1020,6 +1056,7 @@ _mainThreadDispatcher.Execute(() =>
         /// </summary>
         /// <param name="recipe"></param>
         /// <param name="collection"></param>
+#if OTHER_RECIPE_MODEL
         private void LoadBaseRecipe(CollectionBaseRecipe collection, Recipe recipe)
         {
             Collection = null;
@@ -1061,6 +1098,7 @@ _mainThreadDispatcher.Execute(() =>
                 }
             }
         }
+#endif
 
         /// <summary>
         /// Loads <see cref="_durationImageBar"/> with one image per difficulty level of the <see cref="Recipe"/>, taken from the <see cref="Info"/> object of its sections.
@@ -1069,6 +1107,7 @@ _mainThreadDispatcher.Execute(() =>
         {
             if (_durationImageBar != null)
             {
+#if OTHER_APP_IMAGES
                 var difficulty = Recipe?.Sections.OfType<Info>().FirstOrDefault()?.Difficulty ?? 0;
                 IEnumerable<int> difficulties = Enumerable.Range(0, difficulty);
                 var imagePrefix = ((App)GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<App.IRoot>()).BundlePath;
@@ -1079,6 +1118,7 @@ _mainThreadDispatcher.Execute(() =>
                 {
                     _durationImageBar.SetImages(images);
                 }
+#endif
             }
         }
 
@@ -1088,10 +1128,12 @@ _mainThreadDispatcher.Execute(() =>
         /// <param name="obj"></param>
         private void HandleAssistantMessage(AssistantMessage obj)
         {
+#if APP_CENTER
             if (obj is AssistantWarningMessages x)
             {
                 Analytics.TrackEvent("AssistantWarning & content pan and spoon on add", new Dictionary<string, string> { { "Warning", x.Message } });
             }
+#endif
         }
 
         /// <summary>
@@ -1101,6 +1143,7 @@ _mainThreadDispatcher.Execute(() =>
         /// <param name="parameterView"></param>
         public void SaveAndUpdateParameter(RecipeDatabaseClient.Models.Parameter parameter, IParameterView parameterView)
         {
+#if OTHER_PARAMETER_TYPES
             Recipe.Sections.Where(s => s.SectionId == parameter.SectionId).Select(s =>
             {
                 if (s is Parameter sectionParameter && sectionParameter.Data.Contains(parameter))
@@ -1147,6 +1190,12 @@ _mainThreadDispatcher.Execute(() =>
                 }
                 return s;
             }).ToList();
+#else
+            var section = Collection.Categories.SelectMany(category => category.Sections).First(s => s.Parameters.Contains(parameter));
+            var cookParameter = (DiscreteParameter)new ParameterBuilder().GetParameter(parameter);
+            Repository.Instance.SetRecipeCustomParameter(Recipe.Id.ToString(), section.OrderNumber.ToString(), new Dictionary<DiscreteParameter, double> { { cookParameter, parameter.Quantity ?? 0 } });
+            parameterView.DisplayedValue = $"{parameter.Quantity} {parameter.QuantityUnit}";
+#endif
         }
 
         /// <summary>
@@ -1178,7 +1227,7 @@ _mainThreadDispatcher.Execute(() =>
                 }
                 else
                 {
-                    _mainThreadDispatcher.Execute(a);
+                    _mainThreadDispatcher.BeginInvokeOnMainThread(a);
                 }
             }
         }

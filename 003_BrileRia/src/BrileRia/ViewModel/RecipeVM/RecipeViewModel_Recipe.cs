@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using BrileRia.I18n;
 using BrileRia.Models;
 using BrileRia.Resources;
 using BrileRia.Storage.Settings;
@@ -17,27 +18,27 @@ namespace BrileRia.ViewModel.RecipeVM
         /// <summary>
         /// Returns "Utensils:" in the current language.
         /// </summary>
-        public string Accessories { get; } = Resources.Localize.Accessories + ":";
+        public string Accessories { get; } = I18nString.GetInstance().StringForKey("Accessories", "Utensils") + ":";
 
         
         /// <summary>
         /// Returns "Cooking time:" in the current language.
         /// </summary>
         public string CookTime { get; }
-            = Resources.Localize.CookTime + ":";
+            = I18nString.GetInstance().StringForKey("CookTime", "Cooking time") + ":";
 
         
         /// <summary>
         ///  Returns "Preparation Time:" in the current language.
         /// </summary>
         public string PreparationTime { get; }
-            = Resources.Localize.PreparationTime + ":";
+            = I18nString.GetInstance().StringForKey("PreparationTime", "Preparation time") + ":";
 
         
         /// <summary>
         ///  Returns "Persons:" in the current language.
         /// </summary>
         public string Persons { get; }
-            = Resources.Localize.Persons + ":";
+            = I18nString.GetInstance().StringForKey("Persons", "Persons") + ":";
     }
 }

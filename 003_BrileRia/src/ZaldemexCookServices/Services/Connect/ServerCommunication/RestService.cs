@@ -244,6 +244,20 @@ namespace BrileRia.Model
             return _client.GetPagedResult<Tag>(filter, filter?.PagingParams.Limit > 0 ? filter.PagingParams.Limit : MaxPageSize, _currentRoot.Tag, true, CancellationToken.None);
         }
 
+        /// <inheritdoc/>
+        public async Task<RecipeDetail> LoadRecipeDetail(Recipe recipe, int persons)
+        {
+            var detail = await _client.GetRecipe(recipe, persons, CancellationToken.None);
+            _recipeDetails[recipe.Id.ToString()] = detail;
+            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new BrileRia.Messages.RestClientMessage.RecipeDownload
+            {
+                Recipe = recipe,
+                RecipeDetail = detail,
+                Type = BrileRia.Messages.RestClientMessage.RecipeDownload.DownloadType.Finish
+            });
+            return detail;
+        }
+
 
 
     }
