@@ -11,10 +11,7 @@ using BrileRia.Platform.Thermometer;
 using BrileRia.Services;
 using BrileRia.Storage;
 using BrileRia.ViewModel;
-using BrileRia.ViewModel.CooktopManagerVM;
-using BrileRia.ViewModel.FeedbackVM;
 using BrileRia.ViewModel.MainVM;
-using BrileRia.ViewModel.WelcomePagesVM;
 using GalaSoft.MvvmLight.Ioc;
 using HobController.Communication;
 using RecipeDatabaseClient.Filters;
@@ -63,7 +60,7 @@ namespace BrileRia.Start
         }
 
         /// <summary>
-        /// Registers what the iOS app hands in (platform services) and the view models.
+        /// Registers what the iOS app hands in (platform services), then the view models through ViewModelLocator.
         /// </summary>
         public static void Register(string serverUrl)
         {
@@ -87,19 +84,10 @@ namespace BrileRia.Start
             SimpleIoc.Default.Register<IMainThreadDispatcherService>(() => dispatcher);
             SimpleIoc.Default.Register<IRestService>(() => DependencyService.Get<IRestService>());
             SimpleIoc.Default.Register<INavigationService>(() => navigation);
-            SimpleIoc.Default.Register<FeedbackViewModel>();
-            SimpleIoc.Default.Register<WebViewModel>();
             SimpleIoc.Default.Register<ISystemService>(() => system);
             SimpleIoc.Default.Register<IFirebaseAnalyticsService>(() => new FirebaseAnalyticsService());
-            ViewModelLocator.RegisterViewModels();
-            SimpleIoc.Default.Register<MainMenuViewModel>();
-            SimpleIoc.Default.Register<WelcomePagesViewModel>();
             DependencyService.Register<Views.Dialogs.IDialog>(new Platform.Views.Dialog());
-            SimpleIoc.Default.Register<ViewModel.SettingsVM.SettingsViewModel>();
-            SimpleIoc.Default.Register<ViewModel.SettingsVM.ServerDialogViewModel>();
-            SimpleIoc.Default.Register<CooktopManagerViewModel>();
-            SimpleIoc.Default.Register<CooktopSelectorViewModel>();
-            SimpleIoc.Default.Register<CooktopDialogViewModel>();
+            ViewModelLocator.RegisterViewModels();
         }
 
         /// <summary>

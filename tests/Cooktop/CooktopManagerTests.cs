@@ -7,6 +7,7 @@ using BrileRia.Platform.Services;
 using BrileRia.Services;
 using BrileRia.Start;
 using BrileRia.Storage;
+using BrileRia.ViewModel;
 using BrileRia.ViewModel.CooktopManagerVM;
 using BrileRia.Views.Dialogs;
 using GalaSoft.MvvmLight.Ioc;
@@ -106,6 +107,23 @@ namespace Tests.Cooktop
             Assert.Equal(CooktopManagerViewModel.CookAssistantPageKey, navigation.CurrentPage.PageKey);
             Assert.Same(assistant, navigation.CurrentPage.Parameter);
             manager.Cleanup();
+        }
+
+        [Fact]
+        public async Task TheStartScreensCooktopButtonOpensTheManagerOnce()
+        {
+            await Launch();
+            var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
+            var dispatcher = SimpleIoc.Default.GetInstance<IMainThreadDispatcherService>();
+            var start = ViewModelLocator.Instance.StartScreen;
+
+            dispatcher.RunOnMainThread(start.OnCooktopManagerButtonClicked);
+            dispatcher.RunOnMainThread(start.OnCooktopManagerButtonClicked);
+            dispatcher.RunOnMainThread(() => { });
+
+            Assert.Equal(ViewModelLocator.CooktopManagerPageKey, navigation.CurrentPageId);
+            Assert.Single(navigation.Pages, page => page.PageKey == ViewModelLocator.CooktopManagerPageKey);
+            Assert.Single(SimpleIoc.Default.GetAllCreatedInstances<CooktopManagerViewModel>());
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using BrileRia.Services;
 using BrileRia.Start;
 using BrileRia.Storage;
 using BrileRia.Storage.Settings;
+using BrileRia.ViewModel;
 using BrileRia.ViewModel.MainVM;
 using BrileRia.Views.DialogWindow;
 using GalaSoft.MvvmLight.Ioc;
@@ -44,7 +45,7 @@ namespace Tests.Menu
                 DialogWindow.Opened -= opened;
             }
 
-            Assert.Equal(new[] { "DetectCookwareViewModel", "RecipeCamViewModel", "StoveViewModel", "SettingsPage" },
+            Assert.Equal(new[] { "DetectCookwareViewModel", "RecipeCamViewModel", "StoveViewModel", ViewModelLocator.MainPageKey, "SettingsPage" },
                 navigation.Pages.Reverse().Skip(1).Select(page => page.PageKey));
             var feedback = Assert.IsType<YesNoDialog>(dialogs[0]);
             var help = Assert.IsType<MultipleChoiceDialog>(dialogs[1]);
@@ -59,6 +60,10 @@ namespace Tests.Menu
                 "https://www.brileria.example/help/docs/Benutzerhandbuch_Gas_en.pdf",
                 "https://www.brileria.example/help/docs/Benutzerhandbuch_Timer_de.pdf",
             }, system.OpenedUrls);
+
+            // the text page (J15) shows the text it was given
+            ViewModelLocator.Instance.Text.Text = "Terms of use";
+            Assert.Equal("Terms of use", ViewModelLocator.Instance.Text.Text);
         }
 
         [Fact]

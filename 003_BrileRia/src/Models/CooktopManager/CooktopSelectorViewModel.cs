@@ -12,9 +12,7 @@ namespace BrileRia.ViewModel.CooktopManagerVM
         private IPresenter _cooktopPresenter;
         private bool _selected;
         private Assistant _assistant;
-#if START_SCREEN
         private readonly StartScreenViewModel _startScreenViewModel;
-#endif
 
         public BaseCooktop Cooktop { get => _cooktopPresenter.Cooktop; }
 

@@ -35,9 +35,7 @@ namespace BrileRia.ViewModel.MainVM
 
     private readonly INavigationService _navigationService;
     private readonly ISystemService _systemService;
-#if START_SCREEN
     private readonly StartScreenViewModel _startScreenViewModel;
-#endif
 
     // Needed for Settings easter egg
     private DateTime _lastClick = DateTime.MinValue;
@@ -48,16 +46,12 @@ namespace BrileRia.ViewModel.MainVM
     [MethodImpl(MethodImplOptions.NoInlining)]
     public MainMenuViewModel(INavigationService navigationService, 
       ISystemService systemService
-#if START_SCREEN
       , StartScreenViewModel startScreenViewModel
-#endif
       )
     {
       _navigationService = navigationService;
       _systemService = systemService;
-#if START_SCREEN
       _startScreenViewModel = startScreenViewModel;
-#endif
 
       Messenger.Default.Register<RestClientMessage.Language>(
         this, HandleRestClientMessageLanguage);
@@ -107,12 +101,10 @@ namespace BrileRia.ViewModel.MainVM
         new MainMenuEntry(I18nString.GetInstance().Get("menu_stove", "Stove"), 
           "Stove_Firetering.png", 
           () => _navigationService.NavigateTo(nameof(StoveViewModel)), "MenuStove"),
-#if START_SCREEN
-        new MainMenuEntry(MainMenu.StartPage,
+        new MainMenuEntry(I18nString.GetInstance().Get("menu_start_page", "Start page"),
           "StartPage.jpg", 
           () => _startScreenViewModel.Show(true), 
           "MenuStartPage"),
-#endif
         new MainMenuEntry(I18nString.GetInstance().Get("menu_feedback", "Feedback"), "", () => 
         {
           var restService = DependencyService.Get<IRestService>() as RestService;

@@ -31,5 +31,17 @@ namespace BrileRia.ViewModel.MainVM
             FormerStartScreenState = _currentStartScreenState;
             CurrentStartScreenState = state;
         }
+
+        /// <summary>
+        /// Shows the start screen: opens the main page unless it is on top, back at its start (the recipe and
+        /// base recipe cells) when <paramref name="atStart"/> is set.
+        /// </summary>
+        public void Show(bool atStart)
+        {
+            if (atStart)
+                PressedStartScreen(StartScreenState.Start);
+            if (_navigationService.CurrentPageId != ViewModelLocator.MainPageKey)
+                _navigationService.NavigateTo(ViewModelLocator.MainPageKey);
+        }
     }
 }

@@ -353,9 +353,7 @@ namespace BrileRia.ViewModel.MainVM
 			// Track Screen (Firebase)
 			_analyticsService.TrackPageView(ViewModelLocator.CooktopManagerPageKey);
 			 
-#if COOKTOP_MANAGER
-            var vm = ViewModelLocator.CooktopManager;
-#endif
+            var vm = ViewModelLocator.Instance.CooktopManager;
             _dispatcherService.BeginInvokeOnMainThread(() =>
             {
 				_navigationService.NavigateTo(ViewModelLocator.CooktopManagerPageKey);

@@ -1,5 +1,7 @@
 using System.Threading.Tasks;
+#if ANDROID_DEBUG_LOG
 using BrileRia.Config;
+#endif
 using BrileRia.Lib.PlatformCheck;
 using BrileRia.Services;
 using BrileRia.Views.SettingsView;
@@ -18,8 +20,11 @@ namespace BrileRia.ViewModel.MainVM
 
         public string Text
         {
+            get => _textboxText;
             set
             {
+                    _textboxText = value;
+#if ANDROID_DEBUG_LOG // another app's debug page: shares its Android log
                     _textboxText = "";
                     
                     if (_restService.IsInvalidURL() || !_restService.CanConnect(Config.Config.URL))
@@ -40,6 +45,7 @@ namespace BrileRia.ViewModel.MainVM
                     {
                         _systemService.ShareTextWithAndroid(_textboxText);
                     });
+#endif
                 
             }
         }

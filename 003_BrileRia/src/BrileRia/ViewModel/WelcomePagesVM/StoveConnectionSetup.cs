@@ -37,9 +37,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
         private const int ServiceDiscoveryTimeout = 30;
         private const int ServiceDiscoveryTimeoutSeconds = 1;
         private readonly IMainThreadDispatcherService _dispatcher;
-#if START_SCREEN
         private readonly MainVM.StartScreenViewModel _startScreenViewModel;
-#endif
         private readonly List<string> DialogIcons = new List<string>();
         private I18nString _initialDialogMessage;
         private I18nString _title;

@@ -7,12 +7,8 @@ using System.Globalization;
 using BrileRia.ViewModel.CooktopManagerVM;
 using BrileRia.ViewModel.MainVM;
 using BrileRia.ViewModel.SettingsVM;
-#if WELCOME_PAGES
 using BrileRia.ViewModel.WelcomePagesVM;
-#endif
-#if FEEDBACK_PAGES
 using BrileRia.ViewModel.FeedbackVM;
-#endif
 #if COOKTOP_MODELS
 using BrileRia.Model.Actuators;
 #endif
@@ -95,32 +91,37 @@ namespace BrileRia.ViewModel
             SimpleIoc.Default.Register<StartScreenViewModel>();
             SimpleIoc.Default.Register<StartBaseRecipeViewModel>();
             SimpleIoc.Default.Register<StartRecipeViewModel>();
+            SimpleIoc.Default.Register<FeedbackViewModel>();
+            SimpleIoc.Default.Register<TextViewModel>();
+            SimpleIoc.Default.Register<WebViewModel>();
+            SimpleIoc.Default.Register<MainMenuViewModel>();
+            SimpleIoc.Default.Register<WelcomePagesViewModel>();
+            SimpleIoc.Default.Register<SettingsViewModel>();
+            SimpleIoc.Default.Register<ServerDialogViewModel>();
+            SimpleIoc.Default.Register<CooktopManagerViewModel>();
+            SimpleIoc.Default.Register<CooktopSelectorViewModel>();
+            SimpleIoc.Default.Register<CooktopDialogViewModel>();
         }
+
+        /// <summary>
+        /// The locator the view models and views share.
+        /// </summary>
+        public static ViewModelLocator Instance { get; } = new ViewModelLocator();
 
         public StartScreenViewModel StartScreen => SimpleIoc.Default.GetInstance<StartScreenViewModel>();
         public StartBaseRecipeViewModel StartBaseRecipe => SimpleIoc.Default.GetInstance<StartBaseRecipeViewModel>();
         public StartRecipeViewModel StartRecipe => SimpleIoc.Default.GetInstance<StartRecipeViewModel>();
-#if SETTINGS_PAGES
         public SettingsViewModel Settings => SimpleIoc.Default.GetInstance<SettingsViewModel>();
-#endif
-#if MAIN_MENU
         public MainMenuViewModel MainMenu => SimpleIoc.Default.GetInstance<MainMenuViewModel>();
-#endif
         public LaunchViewModel Launch => SimpleIoc.Default.GetInstance<LaunchViewModel>();
         public RecipeFilterViewModel RecipeFilter => SimpleIoc.Default.GetInstance<RecipeFilterViewModel>();
-#if WELCOME_PAGES
         public WelcomePagesViewModel WelcomePages => SimpleIoc.Default.GetInstance<WelcomePagesViewModel>();
-#endif
-#if COOKTOP_MANAGER
         public CooktopManagerViewModel CooktopManager => SimpleIoc.Default.GetInstance<CooktopManagerViewModel>();
         public CooktopSelectorViewModel CooktopSelector => SimpleIoc.Default.GetInstance<CooktopSelectorViewModel>();
         public CooktopDialogViewModel CooktopDialog => SimpleIoc.Default.GetInstance<CooktopDialogViewModel>();
-#endif
-#if FEEDBACK_PAGES
         public FeedbackViewModel Feedback => SimpleIoc.Default.GetInstance<FeedbackViewModel>();
         public TextViewModel Text => SimpleIoc.Default.GetInstance<TextViewModel>();
         public WebViewModel Web => SimpleIoc.Default.GetInstance<WebViewModel>(); 
-#endif
 
         public static bool UseDesignTimeData { get; } =
             CultureInfo.CurrentCulture.Name.StartsWith("de");

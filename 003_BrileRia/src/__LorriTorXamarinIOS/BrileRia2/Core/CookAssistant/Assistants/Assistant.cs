@@ -1,6 +1,4 @@
-#if APP_CENTER
 using Microsoft.AppCenter.Analytics;
-#endif
 using System;
 using System.Collections.Generic;
 using System.Linq;
