@@ -4,10 +4,16 @@ using System.Linq;
 using System.Threading.Tasks;
 using BrileRia.Services;
 using BrileRia.Storage;
+using BrileRia.ViewModel;
 using BrileRia.ViewModel.MainVM;
 using BrileRia.ViewModel.RecipeVM;
+using BrileRia.Platform.Views;
+using BrileRia.Storage.Settings;
 using BrileRia.Views.Components;
+using BrileRia.Views.Dialogs;
+using Xamarin.Forms;
 using GalaSoft.MvvmLight.Ioc;
+using RecipeDatabaseClient.Cooking.Parameters.Builder;
 using RecipeDatabaseClient.Cooking.Scenario;
 using RecipeDatabaseClient.Models;
 using RecipeDatabaseClient.RecipePresentation;
@@ -71,11 +77,12 @@ namespace Tests.RecipePage
             return await opened.Task;
         }
 
-        private static async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenRecipesAsync(RecipeServerFixture server)
+        private static async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenRecipesAsync(RecipeServerFixture server,
+            StartScreenViewModel.StartScreenCell cell = StartScreenViewModel.StartScreenCell.Recipes)
         {
             var (start, filter) = await StartScreenTests.OpenMainAsync(server);
             var loaded = StartScreenTests.Loaded(filter.RecipeLoader);
-            start.OnStartCellClicked(StartScreenViewModel.StartScreenCell.Recipes);
+            start.OnStartCellClicked(cell);
             await loaded;
             return (start, filter);
         }
@@ -98,6 +105,8 @@ namespace Tests.RecipePage
             Assert.Equal(new[] { "300g", "200g", "1l" }, Ingredients(page).Select(entry => entry.TitleAux));
             Assert.Equal(2, sections[2].Sections.Single().Entries.Count);
             Assert.IsType<TimerScenario>(sections[2].Sections.Single().CookScenario);
+            Assert.Equal("Utensils:", page.Collection.Accessories.Title);
+            Assert.Equal("Soup ladle", page.Collection.Accessories.Entries.Single().Title);
             Assert.Equal(new[] { "Duromatic Comfort", "Duromatic cooker" }, chooser.Listed.Select(cookware => cookware.Label));
             Assert.Equal("Duromatic Comfort", chooser.DisplayedValue);
 
@@ -109,6 +118,8 @@ namespace Tests.RecipePage
             await built;
             Assert.Equal(4, page.LastSelectedPersonsAmount);
             Assert.Equal(new[] { "600g", "400g", "2l" }, Ingredients(page).Select(entry => entry.TitleAux));
+            var cookSetup = page.Collection.Categories.Single(category => category.Title == "Cooking").Sections.Single().CookScenario.CookSetup;
+            Assert.Equal((2f, 4f), (cookSetup.PersonsOriginal, cookSetup.PersonsCalculated));
 
             chooser.ChoseCookwareEvent(chooser.Listed[1]);
             Assert.Equal("Duromatic cooker", chooser.DisplayedValue);
@@ -118,6 +129,93 @@ namespace Tests.RecipePage
             Assert.NotSame(page, reopened);
             Assert.Equal("Duromatic cooker", again.SelectedItem.Label);
             Assert.Equal("Duromatic cooker", reopened.ChosenCookware.Label);
+        }
+
+        private class ParameterView : IParameterView
+        {
+            public string DisplayedValue { get; set; }
+        }
+
+        /// <summary>
+        /// The page's parameter entry, as its view shows it: the cook time changed, saved, and shown again when the recipe
+        /// is opened later.
+        /// </summary>
+        [Fact]
+        public async Task ACustomParameterIsKeptForTheRecipe()
+        {
+            var (start, filter) = await OpenRecipesAsync(_server);
+            var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
+            var page = await OpenAsync(start, filter, "Vegetable soup", new Chooser());
+            Section Cooking(RecipeViewModel recipePage) => recipePage.Collection.Categories.Single(category => category.Title == "Cooking").Sections.Single();
+            var entryOpened = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+            navigation.NavigateToEvent += (sender, args) =>
+            {
+                if (args.UpcomingPage.PageKey == "ParameterEntryView")
+                    entryOpened.TrySetResult();
+            };
+
+            page.OnSectionEntryClicked(Cooking(page).Parameters.Single());
+            await entryOpened.Task;
+            var parameter = (Parameter)navigation.CurrentPage.Parameter;
+            parameter.Quantity = 1500;
+            var view = new ParameterView();
+            page.SaveAndUpdateParameter(parameter, view);
+            Assert.Equal("1500 s", view.DisplayedValue);
+
+            navigation.NavigateBack();
+            navigation.NavigateBack();
+            navigation.NavigateBack();
+            var reopened = await OpenAsync(start, filter, "Vegetable soup", new Chooser());
+            Assert.Equal(1500, Cooking(reopened).Parameters.Single().Quantity);
+            Assert.Equal(25, Cooking(reopened).CookScenario.GetTotalMinutes());
+            Repository.Instance.SetRecipeCustomParameter(page.Recipe.Id.ToString(), "3", new Dictionary<DiscreteParameter, double>());
+        }
+
+        /// <summary>
+        /// A base recipe's page: its cutting-style rows, a pot added for the chosen one, its legal help; the recipe page
+        /// left takes in no other recipe's detail.
+        /// </summary>
+        [Fact]
+        public async Task ABaseRecipesCuttingStylesPotAndHelp()
+        {
+            var (start, filter) = await OpenRecipesAsync(_server, StartScreenViewModel.StartScreenCell.BaseRecipes);
+            var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
+            var kept = Pots.All().ToList();
+            kept.ForEach(Repository.Instance.Pots.DeletePot);
+            var page = await OpenAsync(start, filter, "Basic tomato sauce", new Chooser());
+            var setups = ((CollectionBaseRecipe)page.Collection).CookSetups;
+            Assert.Equal(new[] { "Simmered", "Reduced" }, setups.Select(setup => setup.RecipePartEntity.RecipePart));
+
+            var built = Built(page);
+            page.BaseRecipeViewModel.OnCuttingStyleRowSelected(new Row(), setups[1]);
+            await built;
+            Assert.Equal("Reduced", page.RecipeTitle);
+
+            page.BaseRecipeViewModel.ChosenCuttingStyleRow = new Row();
+            var dialog = (Dialog)DependencyService.Get<IDialog>();
+            Assert.Equal(("Reduced", "Add pot"), (dialog.Title, dialog.ButtonTitle));
+            built = Built(page);
+            dialog.PressButton();
+            await built;
+            Assert.Single(Pots.All());
+            Pots.All().ToList().ForEach(Repository.Instance.Pots.DeletePot);
+            kept.ForEach(Repository.Instance.Pots.AddPot);
+
+            page.BaseRecipeViewModel.OnInfoButtonClicked();
+            Assert.Equal(ViewModelLocator.WebPageKey, navigation.CurrentPageId);
+            Assert.EndsWith("/help/lorritor_app/pages/recipe_details/specification_details/legal_help", (string)navigation.CurrentPage.Parameter);
+
+            navigation.NavigateBack();
+            navigation.NavigateBack();
+            Assert.Empty(start.RecipeViewModelStack);
+            var detail = page.RecipeDetail;
+            Assert.NotSame(detail, (await OpenAsync(start, filter, "Basic tomato sauce", new Chooser())).RecipeDetail);
+            Assert.Same(detail, page.RecipeDetail);
+        }
+
+        private class Row : ICuttingStyleRow
+        {
+            public bool Selected { get; set; }
         }
     }
 }

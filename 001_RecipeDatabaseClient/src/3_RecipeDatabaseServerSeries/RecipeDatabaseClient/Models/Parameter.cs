@@ -7,7 +7,7 @@ namespace RecipeDatabaseClient.Models
     /// <summary>
     /// Class to declare a parameter, it's value and the necessary labels according to the language setting in the app.
     /// </summary>
-    public class Parameter : BaseModel
+    public class Parameter : BaseModel, ISectionEntry
     {
         /// <summary>
         /// The varius ways a parameter can be visisble in the UI.
@@ -120,6 +120,12 @@ namespace RecipeDatabaseClient.Models
         public Cookware Cookware { get; set; }
 
         public ParameterType Type => Cookware != null ? ParameterType.SupportedCookware : ParameterType.Cooking;
+
+        public string Title => ParameterLabel;
+
+        public string TitleAux => $"{Quantity} {QuantityUnit}";
+
+        public SectionEntryInfo Info => null;
 
         public enum SteamReleaseState { Passiv = 0, Manual = 1, Fast = 2, Na = -1 }
 

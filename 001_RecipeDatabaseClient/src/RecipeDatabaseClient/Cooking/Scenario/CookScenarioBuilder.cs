@@ -77,8 +77,8 @@ namespace RecipeDatabaseClient.Cooking.Scenario
 
             Scenario.Parameters = parameters;
             Scenario.CookSetup = _cookSetup;
-            Scenario.PersonsOriginal = _cookSetup.RecipeEntity?.Persons ?? 0;
-            Scenario.PersonsCalculated = _cookSetup.RecipeEntity?.PersonsCalculated ?? 0;
+            Scenario.PersonsOriginal = _cookSetup.PersonsOriginal;
+            Scenario.PersonsCalculated = _cookSetup.PersonsCalculated;
             Scenario.Cookwares = cookwares;
             Scenario.Cookware = Cookware;
             Scenario.CookwareVariation = Cookware?.Variations?.FirstOrDefault();

@@ -38,6 +38,8 @@ namespace RecipeDatabaseClient.RecipePresentation
             RecipeEntity = entity;
 
             RecipePartEntityNumber = entityPartNumber;
+            PersonsOriginal = entity?.Persons ?? 0;
+            PersonsCalculated = entity?.PersonsCalculated ?? 0;
 
             if (parameters != null)
             {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using RecipeDatabaseClient.Constants;
 using RecipeDatabaseClient.Models;
@@ -34,7 +35,10 @@ public class CollectionRecipe
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected virtual void LoadAccessories(ITranslationProvider i18nProvider, Recipe recipe, RecipeEntity recipeEntity) { }
+    protected virtual void LoadAccessories(ITranslationProvider i18nProvider, Recipe recipe, RecipeEntity recipeEntity)
+    {
+        Accessories = recipeEntity.Accessories?.Count > 0 ? new Section(recipeEntity.Accessories.Cast<ISectionEntry>().ToList(), i18nProvider.Accessories) : null;
+    }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public virtual void LoadRecipe(ITranslationProvider i18nProvider, Recipe recipe, RecipeEntity recipeEntity)
@@ -64,4 +68,9 @@ public class CollectionRecipe
         [MethodImpl(MethodImplOptions.NoInlining)]
         private set;
     }
+
+    /// <summary>
+    /// The section of the utensils the recipe's entity needs, titled "Utensils:"; <c>null</c> if it needs none.
+    /// </summary>
+    public Section Accessories { get; private set; }
 }

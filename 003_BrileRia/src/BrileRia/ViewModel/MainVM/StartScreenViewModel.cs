@@ -149,6 +149,7 @@ namespace BrileRia.ViewModel.MainVM
 		public override void Cleanup()
 		{
 			base.Cleanup();
+			RecipeViewModelStack.ForEach(recipeViewModel => recipeViewModel.Cleanup());
 			Messenger.Default.Unregister<RestClientMessage.NetworkActivity>(this);
 #if COOK_ASSISTANTS
 			Messenger.Default.Unregister<AssistantMessage>(this);
@@ -628,6 +629,12 @@ namespace BrileRia.ViewModel.MainVM
 		{
 			//Log Navigation Event to Firebase
 			_analyticsService.TrackNavigateBackTo(e.UpcomingPage?.PageKey);
+			// The recipe page left stops taking in recipe details
+			if (e.PreviousPage?.PageKey == ViewModelLocator.RecipePageKey && RecipeViewModelStack.Count > 0)
+			{
+				RecipeViewModelStack[^1].Cleanup();
+				RecipeViewModelStack.RemoveAt(RecipeViewModelStack.Count - 1);
+			}
 			
 #if RECIPE_STEPS
           	BaseViewModel vm = ViewModelLocator.ResolveViewModel(e.Page!.ID);

@@ -36,6 +36,10 @@ namespace BrileRia.ViewModel.RecipeVM
 #endif
 	using Views.Components;
 	using GalaSoft.MvvmLight.Ioc;
+	using Data;
+	using I18n;
+	using Storage;
+	using Views.Dialogs;
 
 	/// <summary>
 	/// ViewModel that Extends <see cref="RecipeViewModel"/> with properties and methods necessary for the "BaseRecipe View"
@@ -107,27 +111,30 @@ namespace BrileRia.ViewModel.RecipeVM
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnAddPotClicked()
 		{
-#if OTHER_APP_POTS
 			bool navigate = false;
-			if (!SettingsHelper.Instance.PotChosen())
+			if (!Pots.All().Any())
 			{
-				if (SettingsHelper.Instance.SetupChosen())
+				if (ChosenCookSetup != null)
 				{
 					// don't navigate, only recommend
 					RecommendPot();
 				}
 				else
 				{
+#if OTHER_APP_POTS
 					// open pot chooser that will automatically arrive in "BaseRecipe"
 					_startScreenViewModel.TriggerChooseCookwareWithoutSetup();
 					navigate = true;
+#endif
 				}
 			}
+#if OTHER_APP_POTS
 			else if (!IsPotTypeCorrect(_recipeViewModel.RecipeDetail, SettingsHelper.Instance.PotSetting.Pot) && SettingsHelper.Instance.SetupChosen())
 			{
 				// don't navigate, only recommend
 				RecommendPot();
 			}
+#endif
 			else
 			{
 				// go to "WorkingStep"
@@ -136,10 +143,19 @@ namespace BrileRia.ViewModel.RecipeVM
 
 			if (navigate)
 			{
-				_navigationService.NavigateTo(ViewNavigation.BaseRecipe_To_WorkingStep);
+				_recipeViewModel.SelectedCookSetupBaseRecipe = ChosenCookSetup;
 			}
-#endif
 			}
+
+		/// <summary>
+		/// Recommends a pot for the chosen cook setup; the user's "Add pot" adds one to the pots and goes on with it.
+		/// </summary>
+		private void RecommendPot()
+		{
+			DialogService.ShowMessage(ChosenCookSetup.RecipePartEntity.RecipePart, I18nString.GetInstance().Get("MSG_RECOMMEND_POT", "Add a pot to cook this in."),
+				I18nString.GetInstance().Get("Global_AddPot_Label", "Add pot"), I18nString.GetInstance().Get("Global_Back_Label", "Back"),
+				() => { Repository.Instance.Pots.AddPot(new Pot()); OnAddPotClicked(); }, null, true, true);
+		}
 
 		/// <summary>
 		/// Called when the user selects a <see cref="CuttingStyleRow"/> in the "BaseRecipe" view.
@@ -177,6 +193,10 @@ namespace BrileRia.ViewModel.RecipeVM
 		{
 #if OTHER_APP_HELP
 			_recipeViewModel.MyRequestedHelpEvent(this, new RequestHelpEventArgs("lorritor_app/pages/recipe_details/specification_details/legal_help", ShowBackButton: true));
+#else
+			var help = SimpleIoc.Default.GetInstance<WebViewModel>();
+			help.Link = $"{CloudStorage.HomeAddress}/{CloudStorage.HelpPageUrl}/lorritor_app/pages/recipe_details/specification_details/legal_help";
+			_navigationService.NavigateTo(ViewModelLocator.WebPageKey, help.Link);
 #endif
 		}
 

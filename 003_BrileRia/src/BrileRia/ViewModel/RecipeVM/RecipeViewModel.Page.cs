@@ -125,6 +125,21 @@ namespace BrileRia.ViewModel.RecipeVM
         }
 
         /// <summary>
+        ///     Gives the parameters of the recipe's parts the quantities kept for them (its custom parameters).
+        /// </summary>
+        private void LoadCustomParameters()
+        {
+            foreach (var custom in Repository.Instance.RecipeCustomParameters.Where(custom => custom.RecipeEntityID == Recipe.Id.ToString()).ToList())
+            {
+                var parts = RecipeDetail.RecipeEntities.SelectMany(entity => entity.RecipePartEntities).Where(part => part.Order.ToString() == custom.RecipePartOrder);
+                foreach (var parameter in parts.SelectMany(part => part.Parameters).Where(parameter => parameter.ParameterIdentification == custom.ParameterType))
+                {
+                    parameter.Quantity = (float)custom.Quantity;
+                }
+            }
+        }
+
+        /// <summary>
         ///     Keeps the chosen cookware as the recipe's.
         /// </summary>
         private void SelectedCookwareChangeEvent()

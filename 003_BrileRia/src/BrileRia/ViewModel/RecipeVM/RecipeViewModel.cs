@@ -373,7 +373,7 @@ namespace BrileRia.ViewModel.RecipeVM
         {
             _willBeDisposed = true;
             _navigationService.NavigateToEvent -= OnNavigateTo;
-            _cookwareChooserHandler.Cleanup();
+            _cookwareChooserHandler?.Cleanup();
             base.Cleanup();
         }
 
@@ -542,15 +542,17 @@ namespace BrileRia.ViewModel.RecipeVM
         {
             _navigationService.NavigateTo("EntryView", entry);
 
-#if OTHER_PARAMETER_TYPES
             switch (entry)
             {
                 case Parameter par:
+#if OTHER_PARAMETER_TYPES
                     if (par.Data.Any())
+#endif
                     {
                         Task.Run(() =>
                         {
                             var recipeParameters = new List<RecipeDatabaseClient.Cooking.Parameters.Builder.AbstractParameter>();
+#if OTHER_PARAMETER_TYPES
                             var parameterInfos = new List<ParameterInfo>();
 
                             // Calculate parameter for all settigns of the parameter (in the recipe)
@@ -589,10 +591,14 @@ namespace BrileRia.ViewModel.RecipeVM
                                 }
                                 recipeParameters.Add(parameterBuilder.Register().Build());
                             }
+#else
+                            recipeParameters.Add(new ParameterBuilder().GetParameter(par));
+#endif
                             // As soon as this Run Task completed, the entry view will contain all parameters. Since this View is shown already, the parameter will not show up.
 
-                            _mainThreadDispatcher.Execute(() =>
+                            _mainThreadDispatcher.BeginInvokeOnMainThread(() =>
                             {
+#if OTHER_PARAMETER_TYPES
                                 var dataList = new List<Data>();
                                 for (var i = 0; i < recipeParameters.Count; i++)
                                 {
@@ -613,12 +619,17 @@ namespace BrileRia.ViewModel.RecipeVM
                                     par,
                                     p => p?.IsInitialized ?? false
                                 );
+#else
+                                if (recipeParameters[0] != null)
+                                {
+                                    _navigationService.NavigateTo("ParameterEntryView", par);
+                                }
+#endif
                             });
                         });
                     }
                     break;
             }
-#endif
         }
 
         /// <summary>
@@ -955,6 +966,7 @@ _mainThreadDispatcher.BeginInvokeOnMainThread(() =>
                 // v Finally set the recipe to the one which was loaded v 
                 _recipeDetailViewIsBuilding = true;
                 Recipe = RecipeDetail.Recipe;
+                LoadCustomParameters();
                 Collection = Recipe.BaseRecipe ? new CollectionBaseRecipe(_categoryTitleProvider, Recipe) : new CollectionRecipe(_categoryTitleProvider, Recipe);
 
 #if OTHER_RECIPE_MODEL
@@ -1194,7 +1206,7 @@ _mainThreadDispatcher.BeginInvokeOnMainThread(() =>
             var section = Collection.Categories.SelectMany(category => category.Sections).First(s => s.Parameters.Contains(parameter));
             var cookParameter = (DiscreteParameter)new ParameterBuilder().GetParameter(parameter);
             Repository.Instance.SetRecipeCustomParameter(Recipe.Id.ToString(), section.OrderNumber.ToString(), new Dictionary<DiscreteParameter, double> { { cookParameter, parameter.Quantity ?? 0 } });
-            parameterView.DisplayedValue = $"{parameter.Quantity} {parameter.QuantityUnit}";
+            parameterView.DisplayedValue = parameter.TitleAux;
 #endif
         }
 
