@@ -14,6 +14,7 @@ using BrileRia.ViewModel.SettingsVM;
 using BrileRia.Views.Dialogs;
 using GalaSoft.MvvmLight.Ioc;
 using RecipeDatabaseClient.Filters;
+using Tests.Storage;
 using Xamarin.Forms;
 using Xunit;
 
@@ -78,6 +79,7 @@ namespace Tests.Settings
             var pot = Assert.Single(Pots.All());
             var row = settings.Settings[settings.Settings.Count - 2];
             Assert.Equal(new[] { "Pot 1" }, row.Setting.ContentData.Keys);
+            Assert.Single(RepositoryTests.Reload().Pots.NestedSettings);
 
             // the user chooses the pot in its row and deletes it
             row.Index = 0;
@@ -86,6 +88,7 @@ namespace Tests.Settings
             Assert.Equal(("Pot 1", "Delete this pot?"), (dialog.Title, dialog.Message));
             dialog.PressButton();
             Assert.Empty(Pots.All());
+            Assert.Empty(RepositoryTests.Reload().Pots.NestedSettings);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Loader;
 using BrileRia.Storage;
 using Xunit;
@@ -26,6 +27,16 @@ namespace Tests.Storage
             var type = context.LoadFromAssemblyPath(typeof(Repository).Assembly.Location).GetType(typeof(Repository).FullName);
             type.GetMethod(nameof(Repository.Init)).Invoke(null, new object[] { root, null });
             return type.GetProperty(nameof(Repository.Instance)).GetValue(null);
+        }
+
+        /// <summary>
+        /// The Repository a new process starts with on the data folder of the tests' Repository.
+        /// </summary>
+        internal static dynamic Reload()
+        {
+            var folder = (string)typeof(Repository).GetField("_pathRootDataDirectory", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(Repository.Instance);
+            return StartRepository(Path.GetDirectoryName(folder));
         }
 
         [Fact]

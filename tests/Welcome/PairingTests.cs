@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -12,6 +13,7 @@ using BrileRia.ViewModel.WelcomePagesVM;
 using BrileRia.Views.Dialogs;
 using GalaSoft.MvvmLight.Ioc;
 using HobController.Communication;
+using Tests.Storage;
 using Xamarin.Forms;
 using Xunit;
 
@@ -52,7 +54,12 @@ namespace Tests.Welcome
                 var device = await stored.Task.WaitAsync(TimeSpan.FromSeconds(30));
                 Assert.Equal((hob.Identifier, hob.SerialNumber), (device.PeripheralIdentifier, device.SerialNumber));
                 Assert.Equal(("CTI4T64", hob.SerialNumber), (Repository.Instance.Stove.Value, Repository.Instance.StoveSerialNumber.Value));
-                Assert.Equal("Your cooktop is connected.", dialog.Message);
+                Assert.True(SpinWait.SpinUntil(() => dialog.Message == "Your cooktop is connected.", TimeSpan.FromSeconds(5)));
+
+                // the next start has the hob
+                var reloaded = RepositoryTests.Reload();
+                Assert.Equal("CTI4T64", (string)reloaded.Stove.Value);
+                Assert.Contains(hob.SerialNumber, ((IEnumerable)reloaded.EgoHobDevices).Cast<dynamic>().Select(d => (string)d.SerialNumber));
             }
             finally
             {

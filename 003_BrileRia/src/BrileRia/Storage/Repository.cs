@@ -285,6 +285,11 @@ namespace BrileRia.Storage
             Save(_pathDuromaticComfortDeviceFile, _duromaticComfortDevices);
         }
 
+        void SaveEgoHobDevices()
+        {
+            Save(_pathEgoHobDeviceFile, _egoHobDevices);
+        }
+
         void SaveRecipeCookwareFavorites()
         {
             Save(_pathRecipeCookwareFavoriteFile, _recipeCookwareFavorites);
@@ -331,6 +336,15 @@ namespace BrileRia.Storage
             if (!DuromaticComfortDevices.Any(registered => registered == device))
                 DuromaticComfortDevices.Add(device);
             device.PropertyChanged += DuromaticComfortDevicePropertyChanged;
+        }
+
+        /// <summary>
+        /// Keeps the paired hob's device and saves the devices.
+        /// </summary>
+        public void RegisterEgoHobDevice(EgoHobDevice device)
+        {
+            EgoHobDevices.Add(device);
+            SaveEgoHobDevices();
         }
 
         public void RegisterOrUpdateRecipeCookwareFavorite(string recipeId, string cookwareId)

@@ -3,6 +3,7 @@ using System.Linq;
 using BrileRia.I18n;
 using RecipeDatabaseClient.Models;
 using System.Collections.ObjectModel;
+using Newtonsoft.Json;
 
 namespace BrileRia.Storage.Settings
 {
@@ -36,12 +37,27 @@ namespace BrileRia.Storage.Settings
         {
             NestedSettings.Add(pot);
             RegisterSetting(pot);
+            OnPropertyChanged(nameof(Value));
         }
 
         public void DeletePot(Pot pot)
         {
             UnRegisterSetting(pot);
             NestedSettings.Remove(pot);
+            OnPropertyChanged(nameof(Value));
+        }
+
+        /// <summary>
+        /// The stored form of the pots: the values of the pots as JSON; set, it adds the pots stored.
+        /// </summary>
+        public override string Value
+        {
+            get => JsonConvert.SerializeObject(NestedSettings.Select(pot => pot.Value));
+            set
+            {
+                foreach (var potValue in JsonConvert.DeserializeObject<List<string>>(value) ?? new List<string>())
+                    AddPot(new Pot { Value = potValue });
+            }
         }
 
         public Pot PotWith(string name) => NestedSettings.FirstOrDefault(pot => pot.GetName() == name);

@@ -397,7 +397,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
             Repository.Instance.Stove.Value = o["ModelNumber"].Value<string>();
             Repository.Instance.StoveSerialNumber.Value = o["Id"].Value<string>();
-            Repository.Instance.EgoHobDevices.Add(new EgoHobDevice
+            Repository.Instance.RegisterEgoHobDevice(new EgoHobDevice
             {
                 Id = BrileRia.Device.DeviceId.PSA12,
                 PeripheralName = _device.PeripheralName,
