@@ -78,6 +78,7 @@ namespace BrileRia.Start
             DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
             DependencyService.Register<IAudioService>(new AudioService());
             DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
+            DependencyService.Register<IVideoService>(new VideoService());
 
             ViewModelLocator.Cleanup();
             SimpleIoc.Default.Reset();

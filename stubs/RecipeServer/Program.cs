@@ -150,6 +150,14 @@ namespace RecipeServer
                     return Results.Text(receivedDeviceStatus.ToJsonString(), "application/json");
             });
 
+            // Videos: those whose identification starts with the prefix asked for, of the language, topic and versions asked for, the latest first.
+            app.MapGet("/video/", (HttpRequest request) => Page(request, Load(dataFolder, "videos.json", request)
+                .Where(video => ((string)video["identification"]).StartsWith(request.Query["identification_startswith"].ToString())
+                    && (!request.Query.ContainsKey("language") || request.Query["language"] == (string)video["language"])
+                    && (!request.Query.ContainsKey("topic") || request.Query["topic"] == (string)video["topic"])
+                    && (int)video["version"] >= (int.TryParse(request.Query["min_version"], out var version) ? version : 0))
+                .OrderByDescending(video => (int)video["version"]).ToList()));
+
             app.MapGet("/{list}/", (HttpRequest request, string list) =>
                 Lists.TryGetValue(list, out var file)
                     ? Page(request, FilterMessages(Load(dataFolder, file, request), Load(dataFolder, "cookware.json", request), request.Query).ToList())

@@ -94,7 +94,7 @@ namespace Tests.Assistants
             return screen;
         }
 
-        private static async Task Until(Func<bool> condition)
+        internal static async Task Until(Func<bool> condition)
         {
             for (var waited = 0; !condition() && waited < 200; waited++)
                 await Task.Delay(50);

@@ -29,7 +29,7 @@ namespace Tests.RecipePage
             _server = server;
         }
 
-        private class Chooser : ICookwareChooser
+        internal class Chooser : ICookwareChooser
         {
             public List<Cookware> Listed { get; private set; } = new List<Cookware>();
             public Action<Cookware> ChoseCookwareEvent { get; set; }
@@ -57,7 +57,7 @@ namespace Tests.RecipePage
         /// <summary>
         /// Clicks the recipe in the start screen's list and, as the page's view does, gives the page its chooser.
         /// </summary>
-        private static async Task<RecipeViewModel> OpenAsync(StartScreenViewModel start, RecipeFilterViewModel filter, string label, Chooser chooser)
+        internal static async Task<RecipeViewModel> OpenAsync(StartScreenViewModel start, RecipeFilterViewModel filter, string label, Chooser chooser)
         {
             var opened = new TaskCompletionSource<RecipeViewModel>(TaskCreationOptions.RunContinuationsAsynchronously);
             start.OnRecipeClicked(filter.AllRecipes.ToList().FindIndex(recipe => recipe.Label == label));
@@ -71,7 +71,7 @@ namespace Tests.RecipePage
             return await opened.Task;
         }
 
-        private static async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenRecipesAsync(RecipeServerFixture server)
+        internal static async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenRecipesAsync(RecipeServerFixture server)
         {
             var (start, filter) = await StartScreenTests.OpenMainAsync(server);
             var loaded = StartScreenTests.Loaded(filter.RecipeLoader);

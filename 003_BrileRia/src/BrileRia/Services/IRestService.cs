@@ -70,5 +70,11 @@ namespace BrileRia.Services
         /// <see cref="BrileRia.Messages.RestClientMessage.RecipeDownload"/> message.
         /// </summary>
         Task<RecipeDetail> LoadRecipeDetail(Recipe recipe, int persons);
+
+        /// <summary>
+        /// Loads the videos whose identification starts with the prefix, of the language and topic, from the version on;
+        /// the latest version first.
+        /// </summary>
+        Task<PagedResult<Video>> GetVideoStartsWithLatestVersionAsync(string identificationPrefix, string language, string topic, int minimumVersion, int pageSize);
     }
 }

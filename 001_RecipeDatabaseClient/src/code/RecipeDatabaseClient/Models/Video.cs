@@ -31,6 +31,15 @@ namespace RecipeDatabaseClient.Models
             get; [MethodImpl(MethodImplOptions.NoInlining)] set;
         }
 
+        /// <summary>
+        /// Version of the video; a newer video of the same identification has a higher one.
+        /// </summary>
+        [JsonProperty("version")]
+        public int Version
+        {
+            get; [MethodImpl(MethodImplOptions.NoInlining)] set;
+        }
+
         #endregion
 
         #endregion

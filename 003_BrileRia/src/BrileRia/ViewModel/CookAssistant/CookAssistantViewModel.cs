@@ -11,6 +11,8 @@ namespace BrileRia.ViewModel.CookAssistantVM
     using BrileRia.ViewModel.RecipeVM;
     using BrileRia.Views.Controls;
     using RecipeDatabaseClient.Models;
+    using GalaSoft.MvvmLight.Ioc;
+    using Xamarin.Forms;
 
     public class CookAssistantViewModel : BaseViewModel
     {
@@ -22,12 +24,14 @@ namespace BrileRia.ViewModel.CookAssistantVM
         private Action _logAction;
 
         public override string PageKey => "CookAssistantVM";
+#if FRAMEWORK_CONSTANTS // the other app's title and images
         public override I18nString PageTitle => FrameworkConstants.CookAssistantPageTitle;
         public Uri BackgroundBigImageUrl => FrameworkConstants.CookAssistantBackgroundBigImageUrl;
+#endif
 
         public Assistant Assistant { get; private set; }
 
-        public I18nString Title => I18n.Loc.Of("Assistent");
+        public I18nString Title => I18nString.GetInstance().Get("Assistent", "Assistant");
 
         public CookAssistantViewModel(StartScreenViewModel start, RecipeViewModel recipeViewModel,
                                       IRestService restService, IMainThreadDispatcherService mainThreadDispatcherService,
@@ -38,6 +42,19 @@ namespace BrileRia.ViewModel.CookAssistantVM
             _restService = restService;
             _mainThreadDispatcherService = mainThreadDispatcherService;
             _videoService = videoService;
+        }
+
+        /// <summary>
+        /// The view model of the assistant's page for the recipe page shown last, with the registered services,
+        /// initialized with the assistant.
+        /// </summary>
+        public static CookAssistantViewModel Create(Assistant assistant)
+        {
+            var start = SimpleIoc.Default.GetInstance<StartScreenViewModel>();
+            var viewModel = new CookAssistantViewModel(start, start.RecipeViewModelStack.LastOrDefault(), SimpleIoc.Default.GetInstance<IRestService>(),
+                                                       SimpleIoc.Default.GetInstance<IMainThreadDispatcherService>(), DependencyService.Get<IVideoService>());
+            viewModel.Init(assistant);
+            return viewModel;
         }
 
         public void Init(Assistant assistant)
@@ -118,9 +135,9 @@ namespace BrileRia.ViewModel.CookAssistantVM
                                 else
                                 {
                                     // Show notification that there is no video available
-                                    _mainThreadDispatcherService.DispatchOnMainThread(async () => await _recipeViewModel.NavigationService.ServeMessage(
-                                        new[] { Loc.NoVideosAvailableForAssistantInfo }, new[] { Loc.OkButtonType },
-                                        Views.Dialogs.DialogType.Error, closeButtonType: Loc.OkButtonType));
+                                    _mainThreadDispatcherService.BeginInvokeOnMainThread(async () => await _recipeViewModel.NavigationService.ServeMessage(
+                                        new[] { I18nString.GetInstance().Get("NoVideosAvailableForAssistantInfo", "There is no video for the assistant.") }, new[] { I18nString.GetInstance().StringForKey("ok_button", "OK") },
+                                        Views.Dialogs.DialogType.Error, closable: true));
                                 }
                             });
         }

@@ -61,9 +61,7 @@ namespace BrileRia.ViewModel.MainVM
 		private readonly RecipeFilterViewModel _recipeFilter;
 		private readonly IMainThreadDispatcherService _dispatcherService;
 		private readonly ISystemService _systemService;
-#if COOK_ASSISTANTS
 		private readonly List<Assistant> _runningAssistants;
-#endif
 		private readonly IFirebaseAnalyticsService _analyticsService;
 			
 		public List<RecipeViewModel> RecipeViewModelStack;
@@ -100,7 +98,6 @@ namespace BrileRia.ViewModel.MainVM
 		{
 			set { _currentStartScreenState = value; }
 		}
-#if COOK_ASSISTANTS
 		public bool IsAnyAssistantActive =>  _runningAssistants.Count > 0;
 		public int NumberOfRunningAssistants => _runningAssistants.Count;
 
@@ -111,7 +108,6 @@ namespace BrileRia.ViewModel.MainVM
 		        _runningAssistants.Remove(assistant);
 	        }
         }
-#endif
 		
 		public StartScreenViewModel(IRestService restService, INavigationService navigationService, 
 			RecipeFilterViewModel filterViewModel, IMainThreadDispatcherService dispatcherService,
@@ -123,7 +119,7 @@ namespace BrileRia.ViewModel.MainVM
 			_systemService = systemService;
 			_analyticsService = analyticsService;
 			Messenger.Default.Register<RestClientMessage.NetworkActivity>(this, HandleRestClientMessageActivity);
-#if COOK_ASSISTANTS
+#if COOKTOP_MODELS // the zones of another app's hob
 			Messenger.Default.Register<AssistantMessage>(this, HandleAssistantMessage);
 #endif
 
@@ -135,9 +131,7 @@ namespace BrileRia.ViewModel.MainVM
 #endif
 
 			_recipeFilter = filterViewModel;
-#if COOK_ASSISTANTS
 			_runningAssistants = new List<Assistant>() ;
-#endif
             RecipeViewModelStack = new List<RecipeViewModel> ();
 
 			PressedStartScreen(StartScreenState.Start);
@@ -150,7 +144,7 @@ namespace BrileRia.ViewModel.MainVM
 		{
 			base.Cleanup();
 			Messenger.Default.Unregister<RestClientMessage.NetworkActivity>(this);
-#if COOK_ASSISTANTS
+#if COOKTOP_MODELS // the zones of another app's hob
 			Messenger.Default.Unregister<AssistantMessage>(this);
 #endif
 			_navigationService.NavigateBackToEvent -= HandleOnDidNavigateBackTo;
@@ -356,7 +350,7 @@ namespace BrileRia.ViewModel.MainVM
 		#endregion
 		#region Assistant
 		
-#if COOK_ASSISTANTS
+#if RECIPE_DATABASE // the assistant's recipe in another app's local recipe database, its timer views and page controller
 		public void GoToRecipe(CookAssistantViewModel assistantViewModel)
 		{
 			// Set corresponding page								
@@ -607,7 +601,7 @@ namespace BrileRia.ViewModel.MainVM
 				NetworkActivity = false;
 		}
 
-#if COOK_ASSISTANTS
+#if COOKTOP_MODELS // the zones of another app's hob
 		private void HandleAssistantMessage(AssistantMessage msg)
 		{
 			var viewModel = RecipeViewModelStack.FindLast(item => item.ZoneId == msg.ZoneInfo.ZoneId);
@@ -899,7 +893,7 @@ namespace BrileRia.ViewModel.MainVM
         #endregion
 		#region Notifications
 		
-#if COOK_ASSISTANTS
+#if OTHER_APP_NOTIFICATIONS // another app's timer views, help screens and page controller
 		public void AssistantNotificationClicked(NotificationType t, Assistant sAssistant, String assistantStrId, NotificationAction action, int? messageId, int? errorMessgeId)
 		{
 			//Reset Assistant Notification

@@ -36,6 +36,7 @@ namespace BrileRia.ViewModel.RecipeVM
 #endif
 	using Views.Components;
 	using GalaSoft.MvvmLight.Ioc;
+	using BrileRia.Core.CookAssistant;
 
 	/// <summary>
 	/// ViewModel that Extends <see cref="RecipeViewModel"/> with properties and methods necessary for the "BaseRecipe View"
@@ -224,6 +225,8 @@ namespace BrileRia.ViewModel.RecipeVM
 						return;
 					}
 			}
+#else
+			_recipeViewModel.DoLoadAssistant(new AssistantSelector().Select((chosenCookSetup ?? ChosenCookSetup)?.Scenario ?? _scenario));
 #endif
 		}
 

@@ -766,9 +766,9 @@ namespace BrileRia.ViewModel.RecipeVM
         /// Navigates to the <see cref="ProceedRecipeView"/> with the given <see cref="Assistant"/> and sends it via <see cref="SendAssistantAction"/>. 
         /// </summary>
         /// <param name="assistant"></param>
-#if OTHER_APP_ASSISTANT_SENDER
-        private void DoLoadAssistant(Assistant assistant)
+        internal void DoLoadAssistant(Assistant assistant)
         {
+#if OTHER_APP_ASSISTANT_SENDER
 #pragma warning disable IDE0067 // Objekte verwerfen, bevor Bereich verloren geht
             using var sender = new SendAssistantAction(Settings.ElektraApiUrl);
 #pragma warning restore IDE0067 // Objekte verwerfen, bevor Bereich verloren geht
@@ -797,10 +797,12 @@ namespace BrileRia.ViewModel.RecipeVM
             {
                 _systemService.OpenEdit(SystemEditAction.RemoveLastPotInfo);
             }
-            NavigationService.NavigateToWithData(nameof(ProceedRecipeView), assistant);
-            sender.SendAssistant(assistant);
-        }
 #endif
+            NavigationService.NavigateTo(ViewModelLocator.CookAssistantPageKey, CookAssistantVM.CookAssistantViewModel.Create(assistant));
+#if OTHER_APP_ASSISTANT_SENDER
+            sender.SendAssistant(assistant);
+#endif
+        }
 
         /// <summary>
         ///     Callback of the <see cref="IRestService"/>. If the recipe detail is downloaded, the <see cref="RecipeDetail"/> is set and the the <see cref="RecipeDetailViewIsBuilding"/> flag is true.

@@ -258,6 +258,12 @@ namespace BrileRia.Model
             return detail;
         }
 
+        /// <inheritdoc/>
+        public Task<PagedResult<Video>> GetVideoStartsWithLatestVersionAsync(string identificationPrefix, string language, string topic, int minimumVersion, int pageSize)
+        {
+            return _client.GetPagedResult<Video>(new VideoFilter(identificationPrefix, language, topic, minimumVersion), pageSize, _currentRoot.Video, true, CancellationToken.None);
+        }
+
 
 
     }

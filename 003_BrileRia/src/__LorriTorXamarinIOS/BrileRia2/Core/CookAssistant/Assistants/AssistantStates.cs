@@ -64,9 +64,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
             CurrentState.State = state;
             if (Presenter != null)
             {
-                Presenter.UpperButtonIsEnabled = state != AssistantStateEnum.Idle;
-                Presenter.LowerButtonIsEnabled = state == AssistantStateEnum.Ready;
-                Presenter.StopButtonIsEnabled = state == AssistantStateEnum.Timer || state == AssistantStateEnum.Standby;
+                EnableButtons(Presenter, state);
             }
 
             if (updateUI)
@@ -124,6 +122,23 @@ namespace BrileRia.Core.CookAssistant.Assistants
         {
             SwitchToState(AssistantStateEnum.Idle, true);
             Terminate();
+        }
+
+        /// <summary>
+        /// A presenter for the assistant's page, its buttons enabled for the current state.
+        /// </summary>
+        public IPresenter NewPresenter()
+        {
+            var presenter = new AssistantPresenter(this);
+            EnableButtons(presenter, CurrentState.State);
+            return presenter;
+        }
+
+        static void EnableButtons(IPresenter presenter, AssistantStateEnum state)
+        {
+            presenter.UpperButtonIsEnabled = state != AssistantStateEnum.Idle;
+            presenter.LowerButtonIsEnabled = state == AssistantStateEnum.Ready;
+            presenter.StopButtonIsEnabled = state == AssistantStateEnum.Timer || state == AssistantStateEnum.Standby;
         }
 
         protected void OnWishUpdateUI()
