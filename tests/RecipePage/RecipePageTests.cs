@@ -35,7 +35,7 @@ namespace Tests.RecipePage
             _server = server;
         }
 
-        private class Chooser : ICookwareChooser
+        internal class Chooser : ICookwareChooser
         {
             public List<Cookware> Listed { get; private set; } = new List<Cookware>();
             public Action<Cookware> ChoseCookwareEvent { get; set; }
@@ -63,7 +63,7 @@ namespace Tests.RecipePage
         /// <summary>
         /// Clicks the recipe in the start screen's list and, as the page's view does, gives the page its chooser.
         /// </summary>
-        private static async Task<RecipeViewModel> OpenAsync(StartScreenViewModel start, RecipeFilterViewModel filter, string label, Chooser chooser)
+        internal static async Task<RecipeViewModel> OpenAsync(StartScreenViewModel start, RecipeFilterViewModel filter, string label, Chooser chooser)
         {
             var opened = new TaskCompletionSource<RecipeViewModel>(TaskCreationOptions.RunContinuationsAsynchronously);
             start.OnRecipeClicked(filter.AllRecipes.ToList().FindIndex(recipe => recipe.Label == label));
@@ -77,7 +77,7 @@ namespace Tests.RecipePage
             return await opened.Task;
         }
 
-        private static async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenRecipesAsync(RecipeServerFixture server,
+        internal static async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenRecipesAsync(RecipeServerFixture server,
             StartScreenViewModel.StartScreenCell cell = StartScreenViewModel.StartScreenCell.Recipes)
         {
             var (start, filter) = await StartScreenTests.OpenMainAsync(server);

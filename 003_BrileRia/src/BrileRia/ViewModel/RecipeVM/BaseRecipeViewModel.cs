@@ -40,6 +40,7 @@ namespace BrileRia.ViewModel.RecipeVM
 	using I18n;
 	using Storage;
 	using Views.Dialogs;
+	using BrileRia.Core.CookAssistant;
 
 	/// <summary>
 	/// ViewModel that Extends <see cref="RecipeViewModel"/> with properties and methods necessary for the "BaseRecipe View"
@@ -244,6 +245,8 @@ namespace BrileRia.ViewModel.RecipeVM
 						return;
 					}
 			}
+#else
+			_recipeViewModel.DoLoadAssistant(new AssistantSelector().Select((chosenCookSetup ?? ChosenCookSetup)?.Scenario ?? _scenario));
 #endif
 		}
 
