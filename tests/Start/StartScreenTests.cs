@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Threading;
 using System.Threading.Tasks;
 using BrileRia;
 using BrileRia.Services;
@@ -99,6 +101,18 @@ namespace Tests.Start
             var page = (await opened.Task).UpcomingPage;
             Assert.Equal(ViewModelLocator.RecipePageKey, page.PageKey);
             Assert.Same(filter.AllRecipes[4], page.Parameter);
+
+            // the recipe's image, loaded through the client's cache, is the page's dish image
+            BrileRia.ViewModel.RecipeVM.RecipeViewModel recipePage = null;
+            SimpleIoc.Default.GetInstance<IMainThreadDispatcherService>().RunOnMainThread(() => recipePage = start.RecipeViewModelStack.Last());
+            var image = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+            recipePage.PropertyChanged += (sender, args) => { if (recipePage.DishImage != null) image.TrySetResult(); };
+            if (recipePage.DishImage == null)
+                await image.Task;
+            using var dish = new MemoryStream();
+            await (await ((Xamarin.Forms.StreamImageSource)recipePage.DishImage).Stream(CancellationToken.None)).CopyToAsync(dish);
+            using var http = new HttpClient();
+            Assert.Equal(await http.GetByteArrayAsync(filter.AllRecipes[4].ImageBig.Url), dish.ToArray());
         }
 
         [Fact]

@@ -215,7 +215,7 @@ public class Client : IDisposable
     #endregion
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public Client(Uri serverUrl = null)
+    public Client(Uri serverUrl = null, string cacheRoot = null)
     {
         _serverConnections = new Dictionary<ServerOrigin, ServerConnection>
         {
@@ -249,7 +249,7 @@ public class Client : IDisposable
             Timeout = TimeSpan.FromSeconds(60)
         };
 
-        _fileCache = new LruFileCache();
+        _fileCache = cacheRoot == null ? new LruFileCache() : new LruFileCache(cacheRoot, LruFileCache.DefaultMaxSize, new LruFileCacheHandler());
 
         FeedbackEndpoint = $"{BaseUrl.ToString().TrimEnd('/')}/release/main";
         FeedbackToken = $"?sharingtoken={SharingToken}";

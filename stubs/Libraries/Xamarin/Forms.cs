@@ -1,8 +1,10 @@
 // Stand-in for Xamarin.Forms (not served by any registry; the app runs without Xamarin here):
-// DependencyService, Device and MessagingCenter, the members BrileRia calls.
+// DependencyService, Device, MessagingCenter and ImageSource, the members BrileRia calls.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Xamarin.Forms
@@ -142,5 +144,27 @@ namespace Xamarin.Forms
             lock (_subscriptions)
                 _subscriptions.RemoveAll(s => s.Subscriber == subscriber && s.Message == message && s.Sender == senderType && s.Args == argsType);
         }
+    }
+
+    /// <summary>
+    /// The source of an image a view shows.
+    /// </summary>
+    public abstract class ImageSource
+    {
+        /// <summary>
+        /// An image read from the stream the factory returns, each time the image is loaded.
+        /// </summary>
+        public static ImageSource FromStream(Func<Stream> stream)
+        {
+            return new StreamImageSource { Stream = token => Task.Run(stream, token) };
+        }
+    }
+
+    /// <summary>
+    /// An image read from a stream.
+    /// </summary>
+    public class StreamImageSource : ImageSource
+    {
+        public Func<CancellationToken, Task<Stream>> Stream { get; set; }
     }
 }

@@ -21,6 +21,12 @@ namespace RecipeDatabaseClient.Models
         /// </summary>
         public Recipe Recipe => this;
 
+        /// <summary>
+        /// The recipe's image, as loaded through the client.
+        /// </summary>
+        [JsonIgnore]
+        public System.IO.Stream File { get; set; }
+
         public class RecipeEntityEmptyException : Exception
         {
             public Cookware Cookware;

@@ -26,7 +26,7 @@ namespace RecipeDatabaseClient.LRUCache
             private set => _orderedKeys = value;
         }
 
-        private const long DefaultMaxSize = 50L * 1024 * 1024;
+        internal const long DefaultMaxSize = 50L * 1024 * 1024;
 
         public LruFileCache()
             : this(Path.Combine(Path.GetTempPath(), "RecipeDatabaseClient", "filecache"), DefaultMaxSize, new LruFileCacheHandler())

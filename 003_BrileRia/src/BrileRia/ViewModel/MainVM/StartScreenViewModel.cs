@@ -746,10 +746,8 @@ namespace BrileRia.ViewModel.MainVM
 			
 			// Set as active recipe
 			viewModel.IsActiveRecipe = true;
-#if OTHER_APP_IMAGES
 			viewModel.ImageFile = null;
 			viewModel.DishImage = null;
-#endif
 
 			_dispatcherService.Run( ()=> DownloadRecipe(recipe, viewModel, cookware));
 		}
@@ -785,11 +783,12 @@ namespace BrileRia.ViewModel.MainVM
 				// Overscroll image
 #if OTHER_APP_PAGE_CONTROLLER
 				this.Controller.RecipePageController.WarningBarMsgID = this.WarningBarMsgID; // Update pageController			
+#endif
 				
 				viewModel.ImageFile ??= new MemoryStream();
 				detail.File.CopyTo(viewModel.ImageFile);
+				viewModel.ImageFile.Position = 0;
 				viewModel.DishImage = Xamarin.Forms.ImageSource.FromStream(() => viewModel.ImageFile);
-#endif
 
 				_dispatcherService.BeginInvokeOnMainThread(() =>
 				{

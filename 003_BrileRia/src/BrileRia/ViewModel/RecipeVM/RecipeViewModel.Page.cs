@@ -18,6 +18,7 @@ namespace BrileRia.ViewModel.RecipeVM
     public partial class RecipeViewModel
     {
         private Cookware _chosenCookware;
+        private Xamarin.Forms.ImageSource _dishImage;
 
         /// <summary>
         ///     A recipe page opened from the start screen with the cookware the recipes are filtered with; the services are
@@ -48,6 +49,20 @@ namespace BrileRia.ViewModel.RecipeVM
         ///     The cookware chosen for the recipe, the one its food is set for.
         /// </summary>
         public Cookware ChosenCookware => _chosenCookware;
+
+        /// <summary>
+        ///     The recipe's image as loaded with its detail.
+        /// </summary>
+        public System.IO.MemoryStream ImageFile { get; set; }
+
+        /// <summary>
+        ///     The recipe's image the page shows, read from <see cref="ImageFile"/>.
+        /// </summary>
+        public Xamarin.Forms.ImageSource DishImage
+        {
+            get => _dishImage;
+            set => Set(ref _dishImage, value);
+        }
 
         /// <summary>
         ///     Shows the recipe with its detail, as downloaded for the persons of its first entity.

@@ -121,7 +121,7 @@ namespace BrileRia.Model
         public async Task InitializeAsync()
         {
             CleanUp();
-            _client = new Client(string.IsNullOrEmpty(BaseUrl) ? null : new Uri(BaseUrl));
+            _client = new Client(string.IsNullOrEmpty(BaseUrl) ? null : new Uri(BaseUrl), System.IO.Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "filecache"));
             _client.ClientStateChanged += RecipeDBClientStateChanged;
 
             _currentRoot = JsonConvert.DeserializeObject<Root>(await _client.GetFile(_client.BaseUrl, CancellationToken.None));
@@ -199,7 +199,7 @@ namespace BrileRia.Model
         {
             try
             {
-                using var client = new Client(string.IsNullOrEmpty(BaseUrl) ? null : new Uri(BaseUrl));
+                using var client = new Client(string.IsNullOrEmpty(BaseUrl) ? null : new Uri(BaseUrl), System.IO.Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "filecache"));
                 return client.GetFile(client.BaseUrl, CancellationToken.None).Wait(TimeSpan.FromSeconds(10));
             }
             catch (AggregateException)
@@ -248,6 +248,7 @@ namespace BrileRia.Model
         public async Task<RecipeDetail> LoadRecipeDetail(Recipe recipe, int persons)
         {
             var detail = await _client.GetRecipe(recipe, persons, CancellationToken.None);
+            detail.File = await _client.GetImage(detail.Image);
             _recipeDetails[recipe.Id.ToString()] = detail;
             GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new BrileRia.Messages.RestClientMessage.RecipeDownload
             {
