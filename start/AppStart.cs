@@ -81,6 +81,7 @@ namespace BrileRia.Start
             DependencyService.Register<ILocalNotificationService>(new LocalNotificationService());
             DependencyService.Register<IAudioService>(new AudioService());
             DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
+            DependencyService.Register<TimeProvider>(TimeProvider.System);
 
             ViewModelLocator.Cleanup();
             SimpleIoc.Default.Reset();

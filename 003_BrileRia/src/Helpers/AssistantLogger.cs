@@ -20,5 +20,10 @@ namespace BrileRia.Helpers
     public static class Logging
     {
         public static void Log(string message) => AssistantLogger.Instance().Log(message);
+
+        /// <summary>
+        /// Logs a value of the cook controller assistant (the name its log calls take).
+        /// </summary>
+        public static void Trace(object message) => Log(message?.ToString());
     }
 }

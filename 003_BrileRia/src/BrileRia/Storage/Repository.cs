@@ -85,6 +85,7 @@ namespace BrileRia.Storage
             _pathRootDataDirectory = Path.Combine(root, DataSubDirectory);
             if (!Directory.Exists(_pathRootDataDirectory))
                 Directory.CreateDirectory(_pathRootDataDirectory);
+            LogPath = log ?? Path.Combine(_pathRootDataDirectory, "log");
             _pathSettingsFile = Path.Combine(_pathRootDataDirectory, SettingsFilename);
             _pathKeyValueFile = Path.Combine(_pathRootDataDirectory, KeyValueFilename);
             _pathDuromaticComfortDeviceFile = Path.Combine(_pathRootDataDirectory, DuromaticComfortDeviceFilename);
@@ -443,6 +444,7 @@ namespace BrileRia.Storage
             // Create hierarchy of directories and files if not already existing
             if (!Directory.Exists(_pathRootDataDirectory))
                 Directory.CreateDirectory(_pathRootDataDirectory);
+            Directory.CreateDirectory(LogPath);
         }
 
         public TestMode TestMode { get; private set; }

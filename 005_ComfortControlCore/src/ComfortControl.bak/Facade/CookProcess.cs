@@ -356,6 +356,9 @@ namespace ComfortControl.Facade
             Pause = 5,
             Offline = 6,
             End = 7,
+            Preheat = 8,
+            PreheatTimeout = 9,
+            Block = 10,
         }
     }
 }

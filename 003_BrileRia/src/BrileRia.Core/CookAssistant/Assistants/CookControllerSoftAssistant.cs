@@ -15,15 +15,21 @@ namespace BrileRia.Core.CookAssistant.Assistants {
 
 		protected override void LoadInstructions(bool guidedCooking) {
 			// Load all steps
+#if OTHER_APP_FRAMEWORK
 			_instructions = ((CookControllerSoftInstructions)InstructionFactory.CreateInstructions(CookingScenario.CookScenario));
 			_instructions.Initialize(CookingScenario.CookScenario);
 			_instructions.GuidedCooking = guidedCooking;
 			_instructions.PropertyChanged += _instructions_PropertyChanged;
+#else
+			_instructions = (CookControllerSoftInstructions)InstructionFactory.CreateInstructions(_scenario);
+#endif
 		}
 
 		protected override void HandlePowerOff() {
+#if OTHER_APP_FRAMEWORK
 			_instructions.SetState(CookInstructions.CookState.Cooloff);
 			OnWishForceState(NotifyState.Sleep);
+#endif
 		}
 
 		public override void SetNewCookTime(TimeSpan cookTime) { }
@@ -32,10 +38,12 @@ namespace BrileRia.Core.CookAssistant.Assistants {
 
 		protected override void GetSavedTemperature() { }
 
+#if OTHER_APP_FRAMEWORK
 		private void OnPickedNewCookTime(TimeSpan ts, bool update) {
 			if (update) { PickedTimerValue = ts; }
 			_instructions.SelectedCookTime = ts;
 			OnWishForceState(NotifyState.Cook);
 		}
+#endif
 	}
 }

@@ -5,29 +5,57 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+#if OTHER_APP_FRAMEWORK
 using SettingService;
+#endif
 using RecipeDatabaseClient.Cooking.Scenario;
+#if OTHER_APP_FRAMEWORK
 using RecipeDatabaseClient.Cooking.Program;
 using RecipeDatabaseClient.Cooking.Stages;
+#endif
 using RecipeDatabaseClient.Models;
+#if OTHER_APP_FRAMEWORK
 using RecipeDatabaseClient.ServiceProvider;
+#endif
+#if OTHER_APP_FRAMEWORK
 using BrileRia.Core.Application;
+#endif
 using BrileRia.Core.CookAssistant.Instructions;
+#if OTHER_APP_FRAMEWORK
 using BrileRia.Core.CookAssistant.ManualCookProcess;
+#endif
+#if OTHER_APP_FRAMEWORK
 using BrileRia.Resources;
+#endif
 using BrileRia.Communication;
+#if OTHER_APP_FRAMEWORK
 using BrileRia.Communication.BluetoothManager;
+#endif
 using BrileRia.Communication.DuromaticComfort;
+#if OTHER_APP_FRAMEWORK
 using BrileRia.Communication.DuromaticComfortMessage;
+#endif
 using BrileRia.Storage;
+#if OTHER_APP_FRAMEWORK
 using BrileRia.Core.CookAssistant.GuidedCookProcess;
 using BrileRia.Views;
+#endif
 using BrileRia.Views.Dialogs;
 using Controller = ComfortControl.Facade;
 using ComfortControl.Facade.ControllerEvents;
+#if OTHER_APP_FRAMEWORK
 using ComfortControl.Facade.ThermometerEvents;
+#endif
+#if OTHER_APP_FRAMEWORK
 using ComfortControl.ControllerCommands;
+#endif
 using ComfortControl.Facade;
+using BrileRia.Helpers;
+using BrileRia.Model;
+using RecipeDatabaseClient.Cooking.Cookware;
+using Xamarin.Forms;
+using LogManager = BrileRia.Helpers.Logging;
+using CookInstructions = BrileRia.Core.CookAssistant.Instructions.CookInstructions;
 
 namespace BrileRia.Core.CookAssistant.Assistants
 {
@@ -72,7 +100,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
                 LogControllerErrorMessage(message);
 
                 // Assign helpful cook controller error message text
-                if (GCDataStorage.Instance.IsNetAvailable)
+                if (_restService.IsInternetAvailable())
                 {
                     await AssignCookControllerErrorMessage(message.MessageId);
                 }
@@ -81,13 +109,15 @@ namespace BrileRia.Core.CookAssistant.Assistants
                     LogManager.Trace("CookControllerAssistant.HandleError() - Net is not available");
                     AssignCookControllerErrorMessage();
                 }
-                LogManager.Trace("CookControllerAssistant.HandleError() - GC error msg ID: " + RuntimeData.AssistantContext.ControllerErrorMessage.Id);
+                LogManager.Trace("CookControllerAssistant.HandleError() - GC error msg ID: " + ControllerErrorMessage.Id);
 
-                ShowError(RuntimeData.AssistantContext.ControllerErrorMessage, showHelpFirst: true);
+                ShowError(ControllerErrorMessage, showHelpFirst: true);
+#if OTHER_APP_FRAMEWORK
                 if (RuntimeData.AssistantContext.ControllerErrorMessage.TroubleshootingMessageId > 0)
                 {
                     _mainView.ControllerStatusView.ViewModel.ButtonValue = (Localized.mControllerErrorSolved, () => { ControllerFeedbackErrorSolved(message.MessageId); });
                 }
+#endif
 
                 // Send feedback to cook controller (do not display "connected" instruction when feedback is successful)
                 ControllerFeedbackOk();
@@ -97,14 +127,14 @@ namespace BrileRia.Core.CookAssistant.Assistants
                 LogManager.Trace("-. Exception: " + e);
 
                 AssignCookControllerErrorMessage();
-                ShowError(RuntimeData.AssistantContext.ControllerErrorMessage);
+                ShowError(ControllerErrorMessage);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowError(CookControllerErrorMessage errorMessage, bool showHelpFirst = false)
         {
-            err("CookControllerAssistant.ShowError()");
+            Logging.Log("CookControllerAssistant.ShowError()");
 
             if (_firstConnection)
             {
@@ -119,16 +149,23 @@ namespace BrileRia.Core.CookAssistant.Assistants
             bool hasHelp = string.IsNullOrEmpty(errorMessage.Help) == false;
             if (showHelpFirst && hasHelp)
             {
+#if OTHER_APP_FRAMEWORK
                 _instructions?.HelpInstruction.SetInstruction(errorMessage.Help);
+#else
+                _currentHelpMessage = errorMessage.Help;
+#endif
 
                 // A help instruction shall be displayed before fault dialog
+#if OTHER_APP_FRAMEWORK
                 if (errorMessage.TroubleshootingMessageId > 0)
                 {
                     _mainView.ControllerStatusView.ViewModel.ButtonValue = (Localized.mControllerErrorSolved, () => { ControllerFeedbackErrorSolved(errorMessage.Id); });
                 }
+#endif
                 return;
             }
 
+#if OTHER_APP_FRAMEWORK
             var dialogButtonType = hasHelp ? DialogButtonType.OkCancel : DialogButtonType.OkOnly;
 
             // Cook controller incorrect behavior error
@@ -192,6 +229,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
                             },
                             secondButtonAccessibilityLabel: "Stop", firstButtonAccessibilityLabel: "Continue");
             _errorDialog.Show();
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -212,7 +250,9 @@ namespace BrileRia.Core.CookAssistant.Assistants
                 LogManager.Trace("-. End delay");
                 await Task.Delay(TimeSpan.FromSeconds(10.0));
                 LogManager.Trace("-. Message.Ok()");
+#if OTHER_APP_FRAMEWORK
                 _comfortManager.Message.Ok();
+#endif
                 LogManager.Trace("-. Message sent");
             });
         }
@@ -221,6 +261,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
         public async void ControllerFeedbackErrorSolved(int errorMessageId)
         {
             LogManager.Trace("CookControllerAssistant.ControllerFeedbackErrorSolved(errorMessageId = " + errorMessageId + ")");
+#if OTHER_APP_FRAMEWORK
             if (GCDataStorage.Instance.IsNetAvailable)
             {
                 await Task.Delay(TimeSpan.FromSeconds(5));
@@ -251,10 +292,13 @@ namespace BrileRia.Core.CookAssistant.Assistants
                 _comfortManager.Message.OkAfterError();
 
             });
+#endif
         }
         #region Inheriting classes
 
+#if CLASSIC_PRESENTERS
         protected override float AnimationDuration => 1.5f;
+#endif
 
         #region instructions
 
@@ -277,12 +321,17 @@ namespace BrileRia.Core.CookAssistant.Assistants
         {
             LogManager.Trace("CookControllerAssistant.Initialize(scenario) - Scenario: " + scenario);
             
+#if OTHER_APP_FRAMEWORK
             LogManager.Trace("CookControllerAssistant.Initialize(scenario) - Cooking state: " + scenario.State);
+#endif
 
             state = State.Stopped;
+#if OTHER_APP_FRAMEWORK
             InAnimation = InAnimationType.Fade;
             OutAnimation = OutAnimationType.Fade;
+#endif
 
+#if OTHER_APP_FRAMEWORK
             // Remove station screens (error & help)
             if (_statusManager != null)
             {
@@ -290,51 +339,84 @@ namespace BrileRia.Core.CookAssistant.Assistants
                 _statusManager.HelpView.ViewModel.StatusHidden = true;
                 _statusManager.Update();
             }
+#endif
 
             state = State.None;
 
             _scenario = scenario as CookControllerScenario;
+#if OTHER_APP_FRAMEWORK
             _cookProcess = new CachingCookProcess(new CookParameters(_scenario.UseBaseTemperature, _scenario.GuidedCooking,
                                                                      _scenario.VHotwatercore, _scenario.VBasetemperature));
             LogManager.Trace("CookControllerAssistant.Initialize(scenario) Hot water core: " + _scenario.VHotwatercore);
+#else
+            _restService = DependencyService.Get<BrileRia.Services.IRestService>();
+            _cookProcess = new CachingCookProcess(Repository.Instance.StoveParameters, new CookParameterBuilder(_scenario).Build(), HandleControllerEvent)
+            {
+                TimeProvider = DependencyService.Get<TimeProvider>()
+            };
+            _cookProcess.EnableLogging(GetType().Assembly.GetName().Version?.ToString(), System.IO.Path.Combine(Repository.Instance.LogPath, $"cook_{DateTime.Now:yyMMddHHmmss}.csv"));
+            if (CooktopControl != null)
+            {
+                CooktopControl.CookProcess = _cookProcess;
+            }
+#endif
 
+#if OTHER_APP_FRAMEWORK
             UserCookTime = RuntimeData.UserCookTime;
+#endif
 
             InitializeBluetooth();
 
-            LoadInstructions(_scenario.GuidedCooking);
+            LoadInstructions(GuidedCooking);
 
+#if OTHER_APP_FRAMEWORK
             _comfortConnectionTimeoutDetectionAttempt = 0;
             BluetoothManager.Instance.AddDelegate(this);
             _cookProcess.DuromaticComfortManager = _comfortManager;
+#endif
 
+#if OTHER_APP_FRAMEWORK
             _cookProcess.Delegate = (process, evt) =>
             {
                 HandleControllerEvent(process, evt);
             };
+#endif
 
             _cookProcess.Start();
 
             state = State.Running;
 
+#if OTHER_APP_FRAMEWORK
             App.KeepScreenOn = true;
+#endif
 
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void InitializeBluetooth()
         {
+#if OTHER_APP_FRAMEWORK
             var deviceStore = DataStorage.Instance.DeviceStore;
 
             LogManager.Trace("CookControllerAssistant.InitializeBluetooth() Store device name: " + deviceStore.ConnectedDuromaticComfortDevice.UnitId);
 
             _comfortManager = BluetoothStack.Instance.SetupWithUserConfiguration(deviceStore.ConnectedDuromaticComfortDevice);
+#else
+            _comfortManager = _scenario.Cookware is DurothermHotpan ? new HotPanComfortManager(this) : new DuromaticComfortManager(this);
+            _comfortManager.Initialize();
+#endif
 
             if (_comfortManager != null)
             {
+#if OTHER_APP_FRAMEWORK
                 _comfortManager.Delegate = this;
+#endif
 
+#if OTHER_APP_FRAMEWORK
                 _comfortManager.Connect();
+#else
+                _comfortManager.StartScanning();
+#endif
             }
         }
 
@@ -344,23 +426,31 @@ namespace BrileRia.Core.CookAssistant.Assistants
         {
             CookControllerInstructions instructions = null;
 
+#if OTHER_APP_FRAMEWORK
             instructions = _scenario.CreateCookControllerInstructions(this);
+#else
+            instructions = new CookControllerInstructions(guidedCooking);
+#endif
 
             if (instructions != null)
             {
+#if OTHER_APP_FRAMEWORK
                 if (guidedCooking == false)
                 {
                     instructions.FinalCookProcess = _scenario.FinalCookProcess;
                     instructions.Time = _scenario.Duration;
                     instructions.UseBaseTemperature = _scenario.UseBaseTemperature;
                 }
+#endif
                 _instructions = instructions;
+#if OTHER_APP_FRAMEWORK
                 _instructions.Instruction?.SetHelpButton();
+#endif
 
             }
             else
             {
-                GCError("CookControllerAssistant.LoadInstructions() - Failed alloc.");
+                Logging.Log("CookControllerAssistant.LoadInstructions() - Failed alloc.");
             }
         }
 
@@ -372,13 +462,21 @@ namespace BrileRia.Core.CookAssistant.Assistants
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void OnUpperButtonClicked()
         {
+#if OTHER_APP_FRAMEWORK
             _ccInstructions.Instruction?.OnUpperButtonPressed();
+#else
+            _cookProcess.OnInstructionButtonClicked();
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void OnLowerButtonClicked()
         {
+#if OTHER_APP_FRAMEWORK
             _ccInstructions.Instruction?.OnLowerButtonPressed();
+#else
+            _cookProcess.OnErrorButtonClicked(0);
+#endif
         }
         #endregion
 
@@ -389,6 +487,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
             {
                 _cookProcess.StopClicked();
             }
+#if OTHER_APP_FRAMEWORK
             if (_comfortManager != null)
             {
                 if (_comfortManager.Connection.State == ComfortControl.Conn.State.Error)
@@ -424,21 +523,27 @@ namespace BrileRia.Core.CookAssistant.Assistants
             {
                 LogManager.Trace("CookControllerAssistant.Stop() - _comfortManager is null");
             }
+#else
+            Disconnect();
+#endif
 
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Terminate()
         {
-            err("CookControllerAssistant.Terminate()");
+            Logging.Log("CookControllerAssistant.Terminate()");
             if (state == State.Terminated)
             {
                 return;
             }
             state = State.Terminated;
 
+#if OTHER_APP_FRAMEWORK
             LogCookAssistantStop();
+#endif
 
+#if OTHER_APP_FRAMEWORK
             DuromaticComfortManager.DisconnectionReason = DuromaticComfortManager.DisconnectionReasonType.User;
             _comfortManager?.Disconnect();
 
@@ -447,14 +552,22 @@ namespace BrileRia.Core.CookAssistant.Assistants
             _mainView.ControllerStatusView.ViewModel.MiniClockStatus.State = Views.MiniClockView.MiniClockState.Terminated;
             _mainView.ControllerStatusView.ViewModel.ButtonValue = (String.Empty, null);
             DataStorage.Instance.GCDataStorage.RecipeOnCooking = null;
+#else
+            _comfortManager?.Disconnect(_comfortManager.LastConnectedDuromaticDevice);
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnClose()
         {
             // redudant: defined in terminate()
+#if OTHER_APP_FRAMEWORK
             _comfortManager?.Disconnect();
+#else
+            _comfortManager?.Disconnect(_comfortManager.LastConnectedDuromaticDevice);
+#endif
 
+#if OTHER_APP_FRAMEWORK
             if (DataStorage.Instance.AuthenticationStore.IsUserAuthenticated == false)
             {
                 // came from Internal recipe screen and no user so no recipe before
@@ -467,6 +580,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
             }
 
             App.KeepScreenOn = false;
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -482,6 +596,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
                     _cookProcess.EndByUser(CookProcess.StopReason.Cancel);
                 });
 
+#if OTHER_APP_FRAMEWORK
                 _ = Task.Run(() =>
                  {
 
@@ -498,6 +613,9 @@ namespace BrileRia.Core.CookAssistant.Assistants
                  {
                      InvokeMain(async () => DisplayStopConfirmationDialog(stopCooking, _scenario.GuidedCooking));
                  }, TaskScheduler.FromCurrentSynchronizationContext());
+#else
+                stopCooking();
+#endif
             }
             else
             {
@@ -516,20 +634,24 @@ namespace BrileRia.Core.CookAssistant.Assistants
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnSetupNewCookTime()
         {
+#if OTHER_APP_FRAMEWORK
             _scenario.Duration = (UserCookTime.Value.TotalSeconds > 0 ) ? UserCookTime.Value : _scenario.Duration;
+#endif
 
-            LoadInstructions(_scenario.GuidedCooking);
+            LoadInstructions(GuidedCooking);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void GetSavedTemperature()
         {
+#if OTHER_APP_FRAMEWORK
             var temperature = DataStorage.Instance.PersistanceStorage.LastRegularTemperature;
 
             if( temperature > 0 )
             {
                 _ccInstructions.UpdateRegularTemperature(temperature);
             }
+#endif
         }
         #endregion
 
@@ -561,16 +683,25 @@ namespace BrileRia.Core.CookAssistant.Assistants
                 HandleProgress(progress);
                 LogManager.Trace("-. progress event: " + progress);
             }
+            else if (evt is Power power)
+            {
+                CooktopControl?.OnNewControllerPowerLevelEvent(power);
+            }
+            else if (evt is ControllerState controllerState)
+            {
+                HandleState(controllerState);
+            }
         }
 
         #region POWER OFF explanation and screen:
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void HandlePowerOff()
         {
-            err("CookControllerAssistant.HandlePowerOff()");
+            Logging.Log("CookControllerAssistant.HandlePowerOff()");
         }
         #endregion
 
+#if OTHER_APP_FRAMEWORK
         #region Thermometer state
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ThermometerFinish()
@@ -594,12 +725,17 @@ namespace BrileRia.Core.CookAssistant.Assistants
                 return _hobSetupDialog != null;
             }
         }
+#endif
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Disconnect()
         {
+#if OTHER_APP_FRAMEWORK
             BluetoothManager.Instance.RemoveDelegate(this);
             _comfortManager?.Disconnect();
+#else
+            _comfortManager?.Disconnect(_comfortManager.LastConnectedDuromaticDevice);
+#endif
         }
 
         public CookControllerInstructions CookControllerInstructions => _ccInstructions;
@@ -608,6 +744,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LogCookAssistantStop()
         {
+#if OTHER_APP_FRAMEWORK
             var props = new Dictionary<string, string>();
             if (_scenario != null && _scenario.Program != null && _scenario.Program.Base != null && _scenario.Program.Recipe != null)
             {
@@ -631,6 +768,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
             }
             var valueStr = string.Format($"[{cookSpan.TotalSeconds.ToString("f0")}s][{hinSpan.TotalSeconds.ToString("f0")}s][{keepSpan.TotalSeconds.ToString("f0")}s]");
             Logging.Analytics.TrackEvent("CookAssistant", props, valueStr);
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -650,9 +788,11 @@ namespace BrileRia.Core.CookAssistant.Assistants
         {
             if (formerId != messageId && formerId >= 0)
             {
+#if OTHER_APP_FRAMEWORK
                 Logging.Analytics.TrackEvent(eventName, new Dictionary<string, string> {
                 { eventDistinct, $"{messageId}" }
               });
+#endif
                 formerId = messageId;
             }
         }
@@ -673,6 +813,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void BluetoothHardwareEnabled(bool enabled)
         {
+#if OTHER_APP_FRAMEWORK
             if (enabled == false)
             {
                 InvokeMain(async () =>
@@ -682,6 +823,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
                 LogManager.Trace("-. Cook Controller Assistant: BLE Hardware Disabled");
             }
             else
+#endif
             {
                 StartComfortConnectionTimeoutDetection();
                 LogManager.Trace("-. BLE Hardware Enabled");
@@ -697,13 +839,17 @@ namespace BrileRia.Core.CookAssistant.Assistants
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ServiceDiscoveryFinished(BluetoothDevice device)
         {
+#if OTHER_APP_FRAMEWORK
             _comfortConnectionTimeoutDetectionAttempt = 0;
+#endif
             LogManager.Trace("CookControllerAssistant.ServiceDiscoveryFinished()");
+#if OTHER_APP_FRAMEWORK
             InvokeMain( async () =>
             {
                 await HideConnectionBanner();
                 HideComfortConnectionTimeoutSheet();
             });
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -714,6 +860,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
             {
                 return;
             }
+#if OTHER_APP_FRAMEWORK
             HideComfortConnectionTimeoutSheet();
 
             // Remove banner if any
@@ -795,6 +942,9 @@ namespace BrileRia.Core.CookAssistant.Assistants
                     LogManager.Trace(task.Exception.InnerException.StackTrace);
                 }
             }, TaskContinuationOptions.OnlyOnFaulted);
+#else
+            _cookProcess.OnConnectionLost();
+#endif
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -813,12 +963,18 @@ namespace BrileRia.Core.CookAssistant.Assistants
         public void DiscoveredDevice(BluetoothDevice device)
         {
             LogManager.Trace("CookControllerAssistant.DiscoveredDevice()");
+            if (device.State == BluetoothManager.PeripheralState.Disconnected)
+            {
+                _comfortManager.StopScanning();
+                _comfortManager.Connect(device);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void NewRssi(BluetoothDevice device, int rssi)
         {
             LogManager.Trace("CookControllerAssistant.NewRssi() - rssi: " + rssi);
+#if OTHER_APP_FRAMEWORK
             var reception = DataStorage.Instance.DeviceStore.GetReceptionFromDeviceId(device.Identifier);
             if (reception != null)
             {
@@ -827,8 +983,12 @@ namespace BrileRia.Core.CookAssistant.Assistants
                     UpdateRssi(reception);
                 }
             }
+#else
+            _cookProcess.OnNewRssi(rssi);
+#endif
         }
 
+#if OTHER_APP_FRAMEWORK
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateRssi(Reception reception)
         {
@@ -839,11 +999,13 @@ namespace BrileRia.Core.CookAssistant.Assistants
             }
             _mainView.ControllerStatusView.ViewModel.ComfortStatus.Percentage = reception.InPercent;
         }
+#endif
         #endregion
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StartComfortConnectionTimeoutDetection()
         {
+#if OTHER_APP_FRAMEWORK
             LogManager.Trace("CookControllerAssistant.StartComfortConnectionTimeoutDetection() - State: " + state);
             LogManager.Trace("CookControllerAssistant.StartComfortConnectionTimeoutDetection() - DuromaticComfortManager.DisconnectionReason: " + DuromaticComfortManager.DisconnectionReason);
             if (BluetoothManager.Instance.SelectedBluetoothDevice == null || DataStorage.Instance.GCDataStorage.RecipeOnCooking == null)
@@ -875,8 +1037,10 @@ namespace BrileRia.Core.CookAssistant.Assistants
                     _comfortConnectionTimeoutDetectionTimer.Interval = StartConnectionTimerInterval.TotalMilliseconds;
                 }
             }
+#endif
         }
 
+#if OTHER_APP_FRAMEWORK
         [MethodImpl(MethodImplOptions.NoInlining)]
         private async Task OnDashboardBackButtonClicked()
         {
@@ -1004,5 +1168,6 @@ namespace BrileRia.Core.CookAssistant.Assistants
             _mainView.ControllerStatusView.ViewModel.MiniClockStatus.Time = ts;
             await Task.CompletedTask;
         }
+#endif
     }
 }

@@ -6,18 +6,30 @@ using System.Threading;
 using System.Threading.Tasks;
 using ComfortControl.Facade.ControllerEvents;
 using HobController.Communication;
+#if OTHER_COOKTOP_APP
 using HobController.Communication.BluetoothServices;
+#endif
 using HobController.Control;
+#if OTHER_COOKTOP_APP
 using BrileRia.Core.Analytics;
+#endif
 using BrileRia.Core.CookAssistant.Assistants;
 using BrileRia.Core.CookAssistant.Instructions;
 using BrileRia.Core.Cooktop;
 using BrileRia.Services;
+#if OTHER_COOKTOP_APP
 using BrileRia.Utils;
+#endif
+#if OTHER_COOKTOP_APP
 using BrileRia.ViewModel.MainVM;
+#endif
+#if OTHER_COOKTOP_APP
 using BrileRia.ViewModel.WelcomePagesVM;
+#endif
 using BrileRia.Views.Dialogs;
+#if OTHER_COOKTOP_APP
 using Newtonsoft.Json;
+#endif
 
 #endregion
 
@@ -25,6 +37,7 @@ namespace BrileRia.Core.CookAssistant
 {
     public partial class CooktopControlGuided : CooktopControl
     {
+#if OTHER_COOKTOP_APP
         private static bool _allowErrorNotification = true;
         private IDialog _hobErrorDialog;
 
@@ -238,10 +251,14 @@ namespace BrileRia.Core.CookAssistant
             NotificationRouter.RouteNotification(t, text, sound);
         }
 
+#endif
         private void AddHobControlEventHandlers()
         {
+#if OTHER_COOKTOP_APP
             Logger.Debug("AddHobControlEventHandlers");
+#endif
 
+#if OTHER_COOKTOP_APP
             _hobControl.NewCookState += OnCookStateChanged;
             _hobControl.NewSensorLevel += OnSensorLevelChanged;
             _hobControl.NewStatusMessage += OnStatusMessageReceived;
@@ -257,14 +274,23 @@ namespace BrileRia.Core.CookAssistant
             _hobControl.SetZonesAreaRelevanceInfo();
 
             HobStatusChanged(this, _hobStatus);
+#else
+            _hobControl.OnSensorLevelChanged += OnSensorLevelChanged;
+            _hobControl.OnDiscreteLevelChanged += OnDiscreteLevelChanged;
+            _hobControl.OnPotOnAreaChanged += OnPotOnAreaChanged;
+            _hobControl.OnNewRssiRead += OnNewRssiRead;
+#endif
         }
 
         private void RemoveHobControlEventHandlers()
         {
+#if OTHER_COOKTOP_APP
             Logger.Debug("RemoveHobControlEventHandlers");
+#endif
 
             if(_hobControl != null)
             {
+#if OTHER_COOKTOP_APP
                 _hobControl.NewControlAreaStatus -= OnControlAreaChanged;
                 _hobControl.NewCookState -= OnCookStateChanged;
                 _hobControl.NewSensorLevel -= OnSensorLevelChanged;
@@ -273,11 +299,20 @@ namespace BrileRia.Core.CookAssistant
                 _hobControl.NewRssiRead -= OnNewRssiRead;
                 _hobControl.ModelNumberRead -= OnModelNumberRead;
                 _hobControl.SerialNumberRead -= OnSerialNumberRead;
+#else
+                _hobControl.OnSensorLevelChanged -= OnSensorLevelChanged;
+                _hobControl.OnDiscreteLevelChanged -= OnDiscreteLevelChanged;
+                _hobControl.OnPotOnAreaChanged -= OnPotOnAreaChanged;
+                _hobControl.OnNewRssiRead -= OnNewRssiRead;
+#endif
             }
 
+#if OTHER_COOKTOP_APP
             RemoveAdapterStateChangedHandler(OnAdapterStateChanged);
+#endif
         }
 
+#if OTHER_COOKTOP_APP
         private void OnModelNumberRead(object sender, string modelNumber)
         {
             AssignedCooktop?.UpdateHobModelNumber(modelNumber);
@@ -288,11 +323,17 @@ namespace BrileRia.Core.CookAssistant
             AssignedCooktop?.UpdateHobSerialNumber(serialNumber);
         }
 
+#endif
         private void OnSensorLevelChanged(object sender, int percent)
         {
+#if OTHER_COOKTOP_APP
             CurGuidedTemperature = percent;
+#else
+            CookProcess?.OnPowerPercentFeedback(percent);
+#endif
         }
 
+#if OTHER_COOKTOP_APP
         private void OnControlAreaChanged(object sender, ControlAreaStatus status)
         {
             if(_disposing)
@@ -458,8 +499,10 @@ namespace BrileRia.Core.CookAssistant
             }
         }
 
+#endif
         private async void OnPotOnAreaChanged(object sender, bool potOnArea)
         {
+#if OTHER_COOKTOP_APP
             try
             {
                 if (_disposing || IsPotOnArea == potOnArea)
@@ -490,8 +533,12 @@ namespace BrileRia.Core.CookAssistant
                 Logger.Error(ex);
                 AppCenterAnalytics.TrackException(ex);
             }
+#else
+            CookProcess?.OnPotOnCooktopChanged(potOnArea);
+#endif
         }
 
+#if OTHER_COOKTOP_APP
         private void HobStatusChanged(object sender, HobStatus status)
         {
             try
@@ -522,11 +569,17 @@ namespace BrileRia.Core.CookAssistant
             }
         }
 
+#endif
         private void OnNewRssiRead(object sender, int e)
         {
+#if OTHER_COOKTOP_APP
             AssignedCooktop.Rssi = e;
+#else
+            CookProcess?.OnNewCooktopRssi(e);
+#endif
         }
 
+#if OTHER_COOKTOP_APP
         private async void OnStatusMessageReceived(object sender, StatusMessage message)
         {
             try
@@ -938,8 +991,10 @@ public bool? IsInterrupted
             AssignedCooktop.SaveGuidedCooktopModel();
         }
 
+#endif
         public override async void OnNewControllerPowerLevelEvent(Power powerEvent)
         {
+#if OTHER_COOKTOP_APP
             if (powerEvent == Power.On && InHobSetup)
             {
                 StartNextState();
@@ -962,9 +1017,11 @@ public bool? IsInterrupted
                 return;
             }
 
+#endif
             base.OnNewControllerPowerLevelEvent(powerEvent);
         }
 
+#if OTHER_COOKTOP_APP
         public override async void OnGuidedCookingInterruptionNotificationClicked()
         {
             if (CurrentInterruption == HobControl.CookingState.PowerBreakdown)
@@ -983,6 +1040,7 @@ public bool? IsInterrupted
             base.OnGuidedCookingInterruptionNotificationClicked();
         }
 
+#endif
         public override void Dispose()
         {
             if (_disposing)
@@ -990,7 +1048,9 @@ public bool? IsInterrupted
                 return;
             }
 
+            _disposing = true;
             base.Dispose();
+#if OTHER_COOKTOP_APP
             _interruptionDialog?.HideDialog();
             _userInterventionDialog?.HideDialog();
             _timeoutCancelToken?.Cancel();
@@ -1007,10 +1067,14 @@ public bool? IsInterrupted
             }
 
             Logger.Debug("Dispose... RemoveHobControlEventHandlers");
+#endif
             RemoveHobControlEventHandlers();
+#if OTHER_COOKTOP_APP
             _timeoutCancelToken = null;
+#endif
         }
 
+#if OTHER_COOKTOP_APP
         // Called from views who want to know the current state
         protected CookControllerAssistant CookControllerAssistant => IsCooking ? AssignedCooktop.CookControllerAssistant : _hobService.AssignedCooktop.CookControllerAssistant;
 
@@ -1211,5 +1275,6 @@ public bool? IsInterrupted
 
             _userInterventionDialog = null;
         }
+#endif
     }
 }

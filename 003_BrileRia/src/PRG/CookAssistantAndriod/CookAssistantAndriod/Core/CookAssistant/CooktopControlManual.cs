@@ -2,7 +2,9 @@
 
 using System.Runtime.CompilerServices;
 using HobController.Control;
+#if OTHER_COOKTOP_APP
 using BrileRia.Core.Analytics;
+#endif
 using BrileRia.Core.CookAssistant.Assistants;
 using BrileRia.Core.CookAssistant.Instructions;
 using BrileRia.Core.Cooktop;
@@ -13,9 +15,15 @@ namespace BrileRia.Core.CookAssistant
 {
     public class CooktopControlManual : CooktopControl
     {
+        public CooktopControlManual(Assistant assistant)
+            : base(assistant)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override async void OnDidSelectZone(Zone zone)
         {
+#if OTHER_COOKTOP_APP
             try
             {
                 _hobService.AssignedCooktop.Zones.Add(zone);
@@ -24,14 +32,17 @@ namespace BrileRia.Core.CookAssistant
                 var cc = _hobService.AssignedCooktop.CookControllerAssistant;
                 var i = cc.CurrentInstruction is ZoneOffInstruction ? new StartSearchingState() : cc.CurrentInstruction;
                 await _hobService.AssignedCooktop.CookControllerAssistant.HandleSetupTransition(i);
+#endif
 
                 base.OnDidSelectZone(zone);
+#if OTHER_COOKTOP_APP
             }
             catch (System.Exception ex)
             {
                 Logger.Error(ex);
                 AppCenterAnalytics.TrackException(ex);
             }
+#endif
         }
     }
 }

@@ -1432,9 +1432,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
 
         #endregion
 
-#if COOK_CONTROLLER
-        public CooktopControl CooktopControl { [MethodImpl(MethodImplOptions.NoInlining)] private get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
-#endif
+        public CooktopControl CooktopControl { [MethodImpl(MethodImplOptions.NoInlining)] protected get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
         public Zone SelectedZone { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 

@@ -2,7 +2,10 @@ using RecipeDatabaseClient.Cooking.Parameters;
 using System;
 using System.Collections.Generic;
 using ComfortControl.Facade;
+#if OTHER_APP_FRAMEWORK
 using BrileRia.Core.CookAssistant.Instructions.CookAssistant.Instructions;
+#endif
+using static BrileRia.Core.CookAssistant.Instructions.CookAnimations;
 using RecipeDatabaseClient.Models;
 using State = ComfortControl.Facade.CookProcess.State;
 using CCInstructions = ComfortControl.Facade.CookInstructions;
@@ -37,7 +40,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 "Cooking process can only",
                 "be tracked when Bluetooth",
                 "connected!",
-                Instruction.Animation.DCLidOpen);
+                Animation.DCLidOpen);
             var pressed = new BluetoothInstruction("Boil at high heat",
                 TimeSpan.FromSeconds(15),
                 new[]
@@ -50,7 +53,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 "Cooking process can only",
                 "be tracked when Bluetooth",
                 "connected!",
-                Instruction.Animation.DCLidOpen);
+                Animation.DCLidOpen);
             var heatUp = new BluetoothInstruction("Heating up",
                 null,
                 new[]
@@ -62,7 +65,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 },
                 "",
                 "Waiting for valve locking…",
-                Instruction.Animation.DCHeatingUp);
+                Animation.DCHeatingUp);
             var pressureBuildUp = new BluetoothInstruction("Boil at high heat",
                 TimeSpan.FromMinutes(15),
                 new[]
@@ -72,7 +75,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 },
                 "Waiting for pressure build-up…",
                 "",
-                Instruction.Animation.DCHeatingUp);
+                Animation.DCHeatingUp);
             var boiling = new BluetoothInstruction("Boiling",
                 TimeSpan.FromMinutes(15),
                 new[]
@@ -82,7 +85,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 },
                 "Waiting for boiling…",
                 "",
-                Instruction.Animation.DCCooking);
+                Animation.DCCooking);
             var takeInUnder = new BluetoothInstruction("Take in under",
                 TimeSpan.FromMinutes(10),
                 new[]
@@ -94,7 +97,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 },
                 "",
                 "New recipe comes up automatically...",
-                Instruction.Animation.DCCooking);
+                Animation.DCCooking);
             var softCooking = new BluetoothInstruction("Soft-cooking",
                 TimeSpan.FromMinutes(1),
                 new[]
@@ -104,7 +107,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 },
                 "Cooking time is tracked",
                 "",
-                Instruction.Animation.DCCooking);
+                Animation.DCCooking);
             var end = new BluetoothInstruction("Cooking time is over",
                 null,
                 new[]
@@ -116,7 +119,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 },
                 "",
                 "",
-                Instruction.Animation.DCDishing);
+                Animation.DCDishing);
 
             //  Only add a delay after pressing the button if the user wanted to track the cooking process.
             if (GuidedCooking)
@@ -130,7 +133,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     },
                     "Waiting for communication with",
                     "the Pressure Cooker Stovetop…",
-                    Instruction.Animation.DCCooking,
+                    Animation.DCCooking,
                     State.Preheat
                 )
                 { Instruction = { NextInstruction = pressed } }.Instruction;
@@ -149,7 +152,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                     "Wait for Hob and Pot to connect again!"
                 },
                 "Waiting for Hob",
-                Instruction.Animation.SandClockAnimated);
+                Animation.SandClockAnimated);
 
             ComfortConnectingInstruction = new CookControllerInstruction(
                 "Boil in front of unlocked lid",
@@ -161,7 +164,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 },
                 "",
                 "",
-                Instruction.Animation.DCLidOpen,
+                Animation.DCLidOpen,
                 State.Preheat);
 
             ComfortConnectingDelayInstruction = new CookControllerInstruction(
@@ -173,7 +176,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 },
                 "",
                 "",
-                Instruction.Animation.DCLidOpen,
+                Animation.DCLidOpen,
                 State.PreheatTimeout);
 
             ComfortWaitingInstruction = new CookControllerInstruction(
@@ -185,7 +188,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 },
                 "",
                 "",
-                Instruction.Animation.DCPressButton,
+                Animation.DCPressButton,
                 State.Preheat);
             _all = new List<CookInstruction>
             {
@@ -200,6 +203,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
 
         public override List<CookInstruction> AllInstructions => _all;
 
+#if OTHER_APP_FRAMEWORK
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetAnimation(Instruction currentInstruction, Instruction nextInstruction, CookControllerOrdinaryMessage.InstructionAnimation animation)
         {
@@ -218,12 +222,13 @@ namespace BrileRia.Core.CookAssistant.Instructions
                 instruction.Image = image?.Image;
         }
 
+#endif
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void SetLowerText(Instruction instruction, State state)
         {
             if (state != State.Block)
                 return;
-            if (instruction.CurrentAnimation == Instruction.Animation.DCLidOpen)
+            if (instruction.CurrentAnimation == Animation.DCLidOpen)
                 instruction.LowerText = "Waiting for stove to heat up…";
             else
                 instruction.LowerText = "Waiting for rice recipe…";
@@ -239,7 +244,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
             string[] descriptions,
             string currentInfo,
             string lowerText,
-            Instruction.Animation animation,
+            Animation animation,
             State state)
             : base(
                 CookState.WaitingController,
@@ -255,7 +260,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
             string[] descriptions,
             string currentInfo,
             string lowerText,
-            Instruction.Animation animation,
+            Animation animation,
             State state)
             : base(
                 CookState.WaitingController,

@@ -1,6 +1,9 @@
 using RecipeDatabaseClient.Cooking.Parameters;
 using ComfortControl.Facade;
+#if OTHER_APP_FRAMEWORK
 using BrileRia.Core.CookAssistant.Instructions.CookAssistant.Instructions;
+#endif
+using static BrileRia.Core.CookAssistant.Instructions.CookAnimations;
 using State = ComfortControl.Facade.CookProcess.State;
 using CCInstructions = ComfortControl.Facade.CookInstructions;
 using System.Runtime.CompilerServices;
@@ -20,7 +23,7 @@ namespace BrileRia.Core.CookAssistant.Instructions
         {
             if (state != State.Block)
                 return;
-            if (instruction.CurrentAnimation == Instruction.Animation.DCLidOpen)
+            if (instruction.CurrentAnimation == Animation.DCLidOpen)
                 instruction.LowerText = "Waiting for stove to heat up…";
             else
                 instruction.LowerText = "Waiting for cooking controller…";

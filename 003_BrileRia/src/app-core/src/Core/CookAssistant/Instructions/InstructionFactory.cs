@@ -12,6 +12,8 @@ namespace BrileRia.Core.CookAssistant.Instructions
         {
             switch (scenario)
             {
+                case CookControllerSoftScenario _:
+                    return new CookControllerSoftInstructions(false);
                 case DuromaticScenario duromatic:
                     return new DuromaticInstructions(duromatic.PressureRelease, duromatic.PressureLevel);
                 case TimerScenario _:

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BrileRia.Core.CookAssistant.Assistants;
-#if COOK_CONTROLLER
+#if OTHER_APP_FRAMEWORK
 using BrileRia.Core.CookAssistant.Controls;
 #endif
 using BrileRia.Core.Cooktop;
@@ -22,10 +22,8 @@ namespace BrileRia.Core.CookAssistant
                 { typeof(DuromaticScenario), typeof(DuromaticAssistant) },
                 { typeof(BoilCookingScenario), typeof(BoilCookingAssistant) },
                 { typeof(BoilSoftCookingScenario), typeof(BoilSoftCookingAssistant) },
-#if COOK_CONTROLLER
                 { typeof(CookControllerScenario), typeof(CookControllerAssistant) },
                 { typeof(CookControllerSoftScenario), typeof(CookControllerSoftAssistant) },
-#endif
             };
         }
 

@@ -2,18 +2,27 @@ using ComfortControl.Facade;
 using BrileRia.Core.Cooktop;
 using BrileRia.Core.CookAssistant.Assistants;
 using ComfortControl.Facade.ControllerEvents;
+#if OTHER_COOKTOP_APP
 using BrileRia.CookWizard;
 using BrileRia.Navigation;
 using DataModel.Cooktop;
 using DataModel.States;
+#endif
 using GalaSoft.MvvmLight;
 using BrileRia.Core.CookAssistant.Instructions;
 using BrileRia.Services;
+#if OTHER_COOKTOP_APP
 using BrileRia.Services.Logger;
+#endif
 using BrileRia.ViewModel;
 using BrileRia.Views.Dialogs;
+#if OTHER_COOKTOP_APP
 using BrileRia.Views.Views;
 using Notification = BrileRia.Views.Models.Notification;
+#endif
+using HobController.Communication;
+using HobController.Control;
+using Xamarin.Forms;
 
 namespace BrileRia.Core.CookAssistant
 {
@@ -30,12 +39,55 @@ namespace BrileRia.Core.CookAssistant
 
         public CachingCookProcess CookProcess
         {
-            set { _cookProcess = value; }
+            protected get { return _cookProcess; }
+            set { _cookProcess = value; ChooseControlArea(); }
         }
 
         protected CooktopControl(Assistant assistant)
         {
             Assistant = assistant;
+            MainThreadDispatcher = DependencyService.Get<IMainThreadDispatcherService>();
+            _hobService = DependencyService.Get<IHobService>();
+            _hobControl = new HobControl(_hobService);
+            _hobControl.Initialize();
+        }
+
+        /// <summary>
+        /// The hob the power requests go to, and its control of the zone chosen.
+        /// </summary>
+        protected IHobService _hobService;
+        protected HobControl _hobControl;
+
+        /// <summary>
+        /// The zone chosen: the hob's levels are set on its control area.
+        /// </summary>
+        public virtual void OnDidSelectZone(Zone zone)
+        {
+            _hobControl.SelectControlArea((byte)zone.ZoneIndex);
+        }
+
+        /// <summary>
+        /// Once cooking starts, the zone the assistant was put on is chosen.
+        /// </summary>
+        protected virtual void ChooseControlArea()
+        {
+            if (Assistant.SelectedZone != null)
+            {
+                OnDidSelectZone(Assistant.SelectedZone);
+            }
+        }
+
+        /// <summary>
+        /// The controller's power request: the zone's level.
+        /// </summary>
+        public virtual void OnNewControllerPowerLevelEvent(Power powerEvent)
+        {
+            _hobControl.SetDiscreteLevel((byte)powerEvent.PowerLevel, 0, 0);
+        }
+
+        public virtual void Dispose()
+        {
+            _hobControl.Dispose();
         }
     }
 }

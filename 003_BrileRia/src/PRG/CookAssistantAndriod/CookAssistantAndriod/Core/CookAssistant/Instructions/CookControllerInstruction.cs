@@ -96,5 +96,22 @@ namespace BrileRia.Core.CookAssistant
             CurrentAnimation = animation;
             Animation = animation;
         }
+
+        public Instruction(string title, TimeSpan? duration, string[] lines, string currentInfo, string lowerText)
+            : this()
+        {
+            Title = title;
+            Duration = duration;
+            Lines = lines;
+            StateText = currentInfo;
+            LowerText = lowerText;
+            InstructionText = string.Join("\n", lines);
+        }
+
+        public Instruction(string title, Instruction secondInstruction, string[] lines, string currentInfo, string lowerText)
+            : this(title, (TimeSpan?)null, lines, currentInfo, lowerText)
+        {
+            NextInstruction = secondInstruction;
+        }
     }
 }
