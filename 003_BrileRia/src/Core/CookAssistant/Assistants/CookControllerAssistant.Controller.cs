@@ -54,9 +54,16 @@ namespace BrileRia.Core.CookAssistant.Assistants
         protected void InvokeMain(Action action) => MainThreadDispatcher.BeginInvokeOnMainThread(action);
 
         /// <summary>
-        /// The cookware of the recipe, whose cook-controller messages the server has.
+        /// The cookware of the recipe (as the server lists it), whose cook-controller messages the server has.
         /// </summary>
-        private Cookware Cookware => _scenario.CookSetup?.SupportedCookwares?.FirstOrDefault();
+        private Cookware Cookware
+        {
+            get
+            {
+                var cookware = _scenario.CookSetup?.SupportedCookwares?.FirstOrDefault();
+                return ((RestService)_restService).AllCookwares?.FirstOrDefault(c => c.Id == cookware?.Id) ?? cookware;
+            }
+        }
 
         private async Task HandleTemperature(BrileRia.Storage.BluetoothDevice device, float temperatureCelsius)
         {

@@ -40,7 +40,14 @@ namespace BrileRia.Core.CookAssistant
         public CachingCookProcess CookProcess
         {
             protected get { return _cookProcess; }
-            set { _cookProcess = value; ChooseControlArea(); }
+            set
+            {
+                _cookProcess = value;
+                if (_hobConnected)
+                {
+                    ChooseControlArea();
+                }
+            }
         }
 
         protected CooktopControl(Assistant assistant)
@@ -49,7 +56,22 @@ namespace BrileRia.Core.CookAssistant
             MainThreadDispatcher = DependencyService.Get<IMainThreadDispatcherService>();
             _hobService = DependencyService.Get<IHobService>();
             _hobControl = new HobControl(_hobService);
+            _hobControl.OnSerialNumberRead += OnHobRead;
             _hobControl.Initialize();
+        }
+
+        private bool _hobConnected;
+
+        /// <summary>
+        /// The hob is connected and read: the zone can be chosen (choosing it stops the search for the hob).
+        /// </summary>
+        private void OnHobRead(object sender, string serialNumber)
+        {
+            _hobConnected = true;
+            if (_cookProcess != null)
+            {
+                ChooseControlArea();
+            }
         }
 
         /// <summary>
