@@ -30,7 +30,7 @@ namespace Tests.CookAssistant
         private readonly TestClock _clock = new TestClock();
         private readonly SimulatedHobService _hob;
         private readonly DuromaticComfortService _lid;
-        private readonly (string, int, double, double) _lidSettings;
+        private readonly IDuromaticComfortService _appLid;
         private readonly bool _addedPrefix;
         private CooktopControl _control;
 
@@ -40,10 +40,10 @@ namespace Tests.CookAssistant
             AppStart.LaunchAsync(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()), server.BaseUrl.ToString()).Wait();
             DependencyService.Register<TimeProvider>(_clock);
             _hob = (SimulatedHobService)DependencyService.Get<IHobService>();
-            _lid = (DuromaticComfortService)DependencyService.Get<IDuromaticComfortService>();
-            // the recipe's pot: a Durotherm Hotpan with its lid
-            _lidSettings = (_lid.Name, _lid.IntervalMs, _lid.HeatCapacityJoulesPerKelvin, _lid.LossWattsPerKelvin);
-            (_lid.Name, _lid.IntervalMs, _lid.HeatCapacityJoulesPerKelvin, _lid.LossWattsPerKelvin) = ("Prod_V3_KR_HOTPAN_0042", 10, 2, 0.5);
+            // the recipe's pot: a Durotherm Hotpan with its lid, cold
+            _appLid = DependencyService.Get<IDuromaticComfortService>();
+            _lid = new DuromaticComfortService(_hob) { Name = "Prod_V3_KR_HOTPAN_0042", IntervalMs = 10, HeatCapacityJoulesPerKelvin = 2, LossWattsPerKelvin = 0.5 };
+            DependencyService.Register<IDuromaticComfortService>(_lid);
             _addedPrefix = !HobManager.DeviceNamePrefixes.Contains("EgoHob");
             if (_addedPrefix)
             {
@@ -56,7 +56,10 @@ namespace Tests.CookAssistant
         {
             _control?.Dispose();
             _hob.PlacePot(1, false);
-            (_lid.Name, _lid.IntervalMs, _lid.HeatCapacityJoulesPerKelvin, _lid.LossWattsPerKelvin) = _lidSettings;
+            _hob.PlacePot(2, false);
+            _hob.Zones[1].LevelValue = _hob.Zones[2].LevelValue = 0;
+            _lid.Dispose();
+            DependencyService.Register(_appLid);
             DependencyService.Register<TimeProvider>(TimeProvider.System);
             if (_addedPrefix)
             {
@@ -70,7 +73,7 @@ namespace Tests.CookAssistant
         private async Task<CookControllerAssistant> Start(Func<Assistant, CooktopControl> control)
         {
             var scenario = Assert.IsAssignableFrom<CookControllerScenario>(await TimerAssistantTests.ScenarioOf(_server, "Steamed broccoli"));
-            var assistant = new CookControllerAssistant { SelectedZone = Repository.Instance.Stove.Cooktop.Zones[1] };
+            var assistant = new CookControllerAssistant { SelectedZone = _hob.Zones[1].PotOnArea ? Repository.Instance.Stove.Cooktop.Zones[1] : null };
             assistant.CooktopControl = _control = control(assistant);
             assistant.Initialize(scenario);
             return assistant;
@@ -118,6 +121,37 @@ namespace Tests.CookAssistant
             assistant.OnBeforeClose(() => { });
             _control.Dispose();
             Assert.NotEmpty(Directory.GetFiles(Repository.Instance.LogPath, "cook_*.csv"));
+        }
+
+        [Fact]
+        public async Task LidLostMidCookReachesTheControllersErrorWithTheServersText()
+        {
+            var assistant = await Start(a => new CooktopControlGuided(a));
+            await Run(() => assistant.CurrentInstruction?.State == CookInstruction.CookState.Boiling, 1800);
+
+            // out of the lid's range: its temperatures no longer come
+            _lid.IntervalMs = 600000;
+            await Run(() => assistant.ControllerErrorMessage?.MessageId == 200, 1800);
+            Assert.Equal("Put the Durotherm Hotpan back on the stove.", assistant.ControllerErrorMessage.Text);
+
+            assistant.OnBeforeClose(() => { });
+        }
+
+        [Fact]
+        public async Task ManualZoneChoiceTakesTheControllersPower()
+        {
+            _hob.PlacePot(1, false);
+            _hob.PlacePot(2);
+            var assistant = await Start(a => new CooktopControlManual(a));
+            var levels = new List<int>();
+
+            // the user chooses the zone once the hob is connected
+            await Run(() => _hob.GetConnectedDevices().Count > 0, 500);
+            _control.OnDidSelectZone(Repository.Instance.Stove.Cooktop.Zones[2]);
+            await Run(() => _hob.Zones[2].LevelValue > 0, 1800);
+            Assert.Equal(0, _hob.Zones[1].LevelValue);
+
+            assistant.OnBeforeClose(() => { });
         }
     }
 }
