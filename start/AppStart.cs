@@ -79,6 +79,7 @@ namespace BrileRia.Start
             DependencyService.Register<IAudioService>(new AudioService());
             DependencyService.Register<IBackgroundTaskService>(new BackgroundTaskService());
             DependencyService.Register<IVideoService>(new VideoService());
+            DependencyService.Register<TimeProvider>(TimeProvider.System);
 
             ViewModelLocator.Cleanup();
             SimpleIoc.Default.Reset();
