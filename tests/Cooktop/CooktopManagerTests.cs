@@ -8,13 +8,13 @@ using BrileRia.Services;
 using BrileRia.Start;
 using BrileRia.Storage;
 using BrileRia.ViewModel;
+using BrileRia.ViewModel.CookAssistantVM;
 using BrileRia.ViewModel.CooktopManagerVM;
 using BrileRia.Views.Dialogs;
 using GalaSoft.MvvmLight.Ioc;
-using Tests.Assistants;
+using Tests.RecipePage;
 using Xunit;
 using static BrileRia.Core.Cooktop.Zone;
-using AssistantSelector = BrileRia.Core.CookAssistant.AssistantSelector;
 
 namespace Tests.Cooktop
 {
@@ -80,10 +80,14 @@ namespace Tests.Cooktop
         [Fact]
         public async Task TheManagerShowsTheHobModelsZonesWithTheAssistantPlacedOnOneAndAClickOnItOpensTheAssistant()
         {
-            await Launch();
+            // the assistant started from its recipe page, as the user starts it
+            var (start, filter) = await RecipePageTests.OpenRecipesAsync(_server);
+            var page = await RecipePageTests.OpenAsync(start, filter, "Vegetable soup", new RecipePageTests.Chooser());
             Repository.Instance.Stove.Value = "CTI4T64";
             var navigation = (NavigationService)SimpleIoc.Default.GetInstance<INavigationService>();
-            var assistant = new AssistantSelector().Select(await TimerAssistantTests.ScenarioOf(_server, "Vegetable soup"));
+            page.BaseRecipeViewModel.Scenario = page.Collection.Categories.SelectMany(category => category.Sections).Single(section => section.HasCookScenario).CookScenario;
+            page.BaseRecipeViewModel.OnStartCookAssistantClicked();
+            var assistant = ((CookAssistantViewModel)navigation.CurrentPage.Parameter).Assistant;
 
             var selectorView = new CooktopView { Cooktop = Repository.Instance.Stove.Cooktop };
             SimpleIoc.Default.GetInstance<CooktopSelectorViewModel>().OnCooktopDrawingViewLoaded(selectorView, assistant);
@@ -104,8 +108,8 @@ namespace Tests.Cooktop
             managerView.Click(manager.Cooktop.Zones[0]);
             Assert.Equal(before, navigation.Pages.Count);
             managerView.Click(zone);
-            Assert.Equal(CooktopManagerViewModel.CookAssistantPageKey, navigation.CurrentPage.PageKey);
-            Assert.Same(assistant, navigation.CurrentPage.Parameter);
+            Assert.Equal(ViewModelLocator.CookAssistantPageKey, navigation.CurrentPage.PageKey);
+            Assert.Same(assistant, Assert.IsType<CookAssistantViewModel>(navigation.CurrentPage.Parameter).Assistant);
             manager.Cleanup();
         }
 

@@ -8,7 +8,6 @@ using BrileRia.Platform.Views;
 using BrileRia.Services;
 using BrileRia.Start;
 using BrileRia.Storage;
-using BrileRia.Storage.Settings;
 using BrileRia.ViewModel.MainVM;
 using BrileRia.ViewModel.SettingsVM;
 using BrileRia.Views.Dialogs;
@@ -29,9 +28,9 @@ namespace Tests.Settings
             _server = server;
         }
 
-        private async Task<(SettingsViewModel, NavigationService)> Open()
+        private async Task<(SettingsViewModel, NavigationService)> Open(string data = null)
         {
-            var data = Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+            data ??= Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
             AppStart.InitData(data);
             Repository.Instance.WelcomePages.Visited = true;
             await AppStart.LaunchAsync(data, _server.BaseUrl.ToString());
@@ -51,6 +50,7 @@ namespace Tests.Settings
             try
             {
                 Assert.Equal("Settings", settings.PageTitle.ToString());
+                Assert.Equal(new[] { "Language", "Altitude" }, settings.Settings.Take(2).Select(setting => setting.SettingIndex));
                 settings.OnSettingClicked(Repository.Instance.AppLanguage);
                 Assert.Equal(new[] { "English", "Deutsch" }, settings.Settings.First(s => s.SettingIndex == "Language").Setting.ContentData.Values.Select(v => v.ToString()));
                 settings.OnSettingValueClicked(1);
@@ -66,20 +66,24 @@ namespace Tests.Settings
         }
 
         [Fact]
-        public async Task APotIsAddedAndDeleted()
+        public async Task PotsAreAddedAndDeletedOneRowEachAndShownAfterARestart()
         {
-            var (settings, _) = await Open();
+            var data = Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+            var (settings, navigation) = await Open(data);
             var dialog = (Dialog)DependencyService.Get<IDialog>();
             var updated = new SemaphoreSlim(0);
             settings.AdapterUpate = () => updated.Release();
+            string[] PotRows(SettingsViewModel page) => page.Settings.Skip(1).SkipLast(1).Select(row => string.Join(",", row.Setting.ContentData.Keys)).ToArray();
 
             settings.OnSettingClicked(Repository.Instance.Pots);
-            settings.OnSettingClicked(settings.Settings.Last());
-            Assert.True(await updated.WaitAsync(TimeSpan.FromSeconds(10)));
-            var pot = Assert.Single(Pots.All());
-            var row = settings.Settings[settings.Settings.Count - 2];
-            Assert.Equal(new[] { "Pot 1" }, row.Setting.ContentData.Keys);
-            Assert.Single(RepositoryTests.Reload().Pots.NestedSettings);
+            for (int i = 0; i < 2; i++)
+            {
+                settings.OnSettingClicked(settings.Settings.Last());
+                Assert.True(await updated.WaitAsync(TimeSpan.FromSeconds(10)));
+            }
+            Assert.Equal(new[] { "Pot 1", "Pot 2" }, PotRows(settings));
+            Assert.Equal(2, RepositoryTests.Reload().Pots.NestedSettings.Count);
+            var row = settings.Settings[1];
 
             // the user chooses the pot in its row and deletes it
             row.Index = 0;
@@ -87,8 +91,14 @@ namespace Tests.Settings
             settings.OnSettingClicked(row);
             Assert.Equal(("Pot 1", "Delete this pot?"), (dialog.Title, dialog.Message));
             dialog.PressButton();
-            Assert.Empty(Pots.All());
-            Assert.Empty(RepositoryTests.Reload().Pots.NestedSettings);
+            Assert.Equal(new[] { "Pot 1" }, PotRows(settings));
+            Assert.Single(RepositoryTests.Reload().Pots.NestedSettings);
+
+            (settings, navigation) = await Open(data);
+            settings.OnSettingClicked(Repository.Instance.Pots);
+            Assert.Equal(new[] { "Pot 1" }, PotRows(settings));
+            navigation.NavigateTo(PageKeyProvider.Settings);
+            Assert.Equal("Language", settings.Settings[0].SettingIndex);
         }
 
         [Fact]

@@ -18,11 +18,6 @@ namespace BrileRia.ViewModel.CooktopManagerVM
 
         public override string PageKey => "CooktopManagerVM";
 
-        /// <summary>
-        /// The page of a zone's assistant (CookAssistantViewModel's).
-        /// </summary>
-        public const string CookAssistantPageKey = "CookAssistantVM";
-
         public I18nString Title => I18nString.GetInstance().Get("CooktopManagerTitle", "Cooktop");
 #if FRAMEWORK_CONSTANTS // the other app's images
         public Uri BackgroundBigImageUrl => FrameworkConstants.CooktopManagerBackgroundBigImageUrl;
@@ -52,7 +47,7 @@ namespace BrileRia.ViewModel.CooktopManagerVM
         {
             if (zone.Assistant != null)
             {
-                _navigationService.NavigateTo(CookAssistantPageKey, zone.Assistant);
+                _navigationService.NavigateTo(ViewModelLocator.CookAssistantPageKey, CookAssistantVM.CookAssistantViewModel.Create(zone.Assistant));
             }
         }
 

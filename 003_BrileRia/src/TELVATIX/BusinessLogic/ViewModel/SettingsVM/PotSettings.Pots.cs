@@ -19,7 +19,8 @@ public partial class PotSettings
         _pots              = Repository.Instance.Pots;
         PotWebShopRow      = Row(FakeSettingPot.WebShopButton, "Global_PotWebShop_Label", "Pot web shop");
         AddPotRow          = Row(FakeSettingPot.AddPot, "Global_AddPot_Label", "Add pot");
-        _settingsCollection = new EnhancedObservableCollection<SettingKindDict> { PotWebShopRow, AddPotRow };
+        _settingsCollection = new EnhancedObservableCollection<SettingKindDict>();
+        BuildCollection();
     }
 
     private static SettingKindDict Row(FakeSettingPot kind, string textKey, string text)

@@ -111,31 +111,36 @@ public partial class PotSettings : ISettings {
 
     private void BuildCollection()
     {
-        // Used to construct content comboboxes of all pots
-        var dict = new EnhancedObservableDictionary<string, I18nString>();
+        // One row per pot: the rows of the pots are built anew between the web shop row and the row that adds a pot
+        _settingsCollection.Clear();
+        _settingsCollection.Add(PotWebShopRow);
+        _settingsCollection.Add(AddPotRow);
 
         foreach (var pot in Pots.All())
         {
+            // Used to construct content comboboxes of all pots
+            var dict = new EnhancedObservableDictionary<string, I18nString>();
+
             var key = pot.GetName();
             dict.Add(key, I18nString.GetInstance().StringForKey(key, key));
+
+            // Edit
+            var potRow = (SettingKindDict)_settingsCollection[_settingsCollection.Count - 1].Clone();
+
+            potRow.Setting.ContentData     = new EnhancedObservableDictionary<string, I18nString>(dict);
+            potRow.Setting.SingleButtonData = potRow.Setting.OtherMaskText;
+            potRow.Setting.SubPageType      = SettingType.List;
+            potRow.CollectionSelected       = _settingsCollection[_settingsCollection.Count - 1].Index;
+
+            var index = _settingsCollection.Count - 1;
+
+            if (index >= MaximumPots)
+            {
+                _settingsCollection.RemoveAt(index);
+            }
+
+            _settingsCollection.Insert(index < 0 ? 0 : index, potRow);
         }
-
-        // Edit
-        var potRow = (SettingKindDict)_settingsCollection[_settingsCollection.Count - 1].Clone();
-
-        potRow.Setting.ContentData     = new EnhancedObservableDictionary<string, I18nString>(dict);
-        potRow.Setting.SingleButtonData = potRow.Setting.OtherMaskText;
-        potRow.Setting.SubPageType      = SettingType.List;
-        potRow.CollectionSelected       = _settingsCollection[_settingsCollection.Count - 1].Index;
-
-        var index = _settingsCollection.Count - 1;
-
-        if (index >= MaximumPots)
-        {
-            _settingsCollection.RemoveAt(index);
-        }
-
-        _settingsCollection.Insert(index < 0 ? 0 : index, potRow);
     }
 
     public enum FakeSettingPot {

@@ -73,6 +73,7 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
             _mainSettings       = new MainSettings();
             _potSettings        = new PotSettings();
             _customSettings     = new CustomSettings();
+            SetSettings(SettingScope.Main);
 
             _navigationService.NavigateToEvent += OnNavigateToHandler;
             _navigationService.NavigateBackToEvent += OnNavigateBackToHandler;
@@ -192,6 +193,7 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
         {
             if (e.UpcomingPage.PageKey.Equals(PageKeyProvider.Settings))
             {
+                SetSettings(SettingScope.Main);
                 RaisePropertyChanged(nameof(Settings));
             }
         }
