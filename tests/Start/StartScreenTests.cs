@@ -11,10 +11,13 @@ using BrileRia.Services;
 using BrileRia.Start;
 using BrileRia.Storage;
 using BrileRia.ViewModel;
+using BrileRia.Platform.Views;
 using BrileRia.ViewModel.MainVM;
+using BrileRia.Views.Dialogs;
 using BrileRia.Views.Components;
 using GalaSoft.MvvmLight.Ioc;
 using RecipeDatabaseClient.Filters;
+using Xamarin.Forms;
 using Xunit;
 
 namespace Tests.Start
@@ -152,6 +155,11 @@ namespace Tests.Start
 
                 filter.OnFavoriteToggle();
                 Assert.Equal(new[] { favourite.Id }, filter.AllRecipes.Select(recipe => recipe.Id));
+
+                // the favourites view with only removed recipes left shows the "none found" dialog
+                Repository.Instance.UnmarkRecipeAsFavorite(favourite.Id.ToString());
+                filter.OnFilterClearClicked();
+                Assert.Equal("No favourite recipe found.", ((Dialog)DependencyService.Get<IDialog>()).Message);
             }
             finally
             {

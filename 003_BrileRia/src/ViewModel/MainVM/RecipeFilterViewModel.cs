@@ -9,6 +9,7 @@ using BrileRia.Storage.Settings;
 using BrileRia.Utils;
 using BrileRia.Views.Components;
 using BrileRia.Views.DialogWindow;
+using BrileRia.Views.Dialogs;
 using Newtonsoft.Json;
 using RecipeDatabaseClient.Dtos;
 using RecipeDatabaseClient.Filters;
@@ -295,9 +296,7 @@ namespace BrileRia.ViewModel.MainVM
               if (!skipFavoriteEmptyDialog)
               {
                 _currentFavoriteFilter = FilterTreeRootNode.CopyFilter;
-#if DIALOGS
-                new SimpleDialog(DialogWindow.Info, "", Labels.NoFavoriteFound, Labels.OK);
-#endif
+                DialogService.ShowMessage("", I18nString.GetInstance().Get("NoFavoriteFound", "No favourite recipe found."), I18nString.GetInstance().Get("ok_button", "OK"), null, null, null, false, false);
               }
               skipFavoriteEmptyDialog = false; // In this case we already showed the dialog.
               return false;
@@ -373,9 +372,7 @@ namespace BrileRia.ViewModel.MainVM
               if (!skipFavoriteEmptyDialog)
               {
                 _currentFavoriteFilter = FilterTreeRootNode.CopyFilter;
-#if DIALOGS
-                new SimpleDialog(DialogWindow.Info, "", Labels.NoFavoriteFound, Labels.OK);
-#endif
+                DialogService.ShowMessage("", I18nString.GetInstance().Get("NoFavoriteFound", "No favourite recipe found."), I18nString.GetInstance().Get("ok_button", "OK"), null, null, null, false, false);
               }
             }
           }
