@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using BrileRia.Core.CookAssistant;
 using BrileRia.Core.CookAssistant.Assistants;
@@ -9,8 +10,11 @@ using BrileRia.Core.CookAssistant.Instructions;
 using BrileRia.Communication.DuromaticComfort;
 using BrileRia.Platform.Hob;
 using BrileRia.Platform.Thermometer;
+using BrileRia.Platform.Views;
 using BrileRia.Start;
 using BrileRia.Storage;
+using BrileRia.Views.Dialogs;
+using ComfortControl.Facade;
 using HobController.Communication;
 using RecipeDatabaseClient.Cooking.Scenario;
 using Tests.Assistants;
@@ -133,6 +137,15 @@ namespace Tests.CookAssistant
             _lid.IntervalMs = 600000;
             await Run(() => assistant.ControllerErrorMessage?.MessageId == 200, 1800);
             Assert.Equal("Put the Durotherm Hotpan back on the stove.", assistant.ControllerErrorMessage.Text);
+            // the help comes first; the error's dialog names its number, and Stop pauses the cook
+            var dialog = (Dialog)DependencyService.Get<IDialog>();
+            Assert.False(dialog.IsOpen);
+            assistant.ShowError(assistant.ControllerErrorMessage);
+            Assert.Equal(("Cook controller error", "Press Continue for more details.\n\nMessage 200", "Continue", "Stop"),
+                (dialog.Title, dialog.Message, dialog.ButtonTitle, dialog.SecondaryButtonTitle));
+            dialog.PressSecondaryButton();
+            var process = (CachingCookProcess)typeof(CookControllerAssistant).GetField("_cookProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(assistant);
+            await Run(() => process.CurrentProcessState == CookProcess.State.Pause, 5);
 
             assistant.OnBeforeClose(() => { });
         }

@@ -51,6 +51,7 @@ using ComfortControl.ControllerCommands;
 #endif
 using ComfortControl.Facade;
 using BrileRia.Helpers;
+using BrileRia.I18n;
 using BrileRia.Model;
 using RecipeDatabaseClient.Cooking.Cookware;
 using Xamarin.Forms;
@@ -229,6 +230,22 @@ namespace BrileRia.Core.CookAssistant.Assistants
                             },
                             secondButtonAccessibilityLabel: "Stop", firstButtonAccessibilityLabel: "Continue");
             _errorDialog.Show();
+#else
+            var title = I18nString.GetInstance().Get("uControllerError", "Cook controller error");
+            var description = hasHelp
+                ? $"{I18nString.GetInstance().Get("mControllerErrorMoreDetails", "Press Continue for more details.")}\n\n{I18nString.GetInstance().Get("jMessage", "Message")} {errorMessage.MessageId}"
+                : (string)I18nString.GetInstance().Get("mControllerError", "The cook controller reported an error.");
+            _errorDialog = DialogService.ShowMessage(title, description, I18nString.GetInstance().Get("oContinue", "Continue"), I18nString.GetInstance().Get("oStop", "Stop"),
+                () =>
+                {
+                    _errorDialog = null;
+                    _currentHelpMessage = errorMessage.Help;
+                }, () =>
+                {
+                    // visualise error and offer user to stop cooking
+                    _cookProcess?.StopClicked();
+                    _errorDialog = null;
+                }, true, false);
 #endif
         }
 
