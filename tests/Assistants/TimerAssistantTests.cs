@@ -192,6 +192,7 @@ namespace Tests.Assistants
             Assert.Equal("Put lid on pot", assistant.CurrentInstruction.Instruction.Title);
             screen.UpperButtonClicked();
             Assert.Equal("Heat to high heat", assistant.CurrentInstruction.Instruction.Title);
+            screen.StopButtonClicked();
         }
     }
 }

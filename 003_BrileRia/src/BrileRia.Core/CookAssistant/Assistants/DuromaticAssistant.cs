@@ -1,7 +1,5 @@
 namespace BrileRia.Core.CookAssistant.Assistants {
-#if DUROMATIC_COMFORT
 	using BrileRia.Communication.DuromaticComfort;
-#endif
 	using BrileRia.Helpers;
 	using BrileRia.Core.CookAssistant.Instructions;
 	using BrileRia.Storage;

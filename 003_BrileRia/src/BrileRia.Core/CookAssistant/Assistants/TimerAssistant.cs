@@ -5,16 +5,15 @@ using BrileRia.Extensions;
 namespace BrileRia.Core.CookAssistant.Assistants
 {
 	using System;
+	using System.Collections.Generic;
 	using System.Threading;
 	using System.Threading.Tasks;
-#if DUROMATIC_COMFORT
 	using Communication.DuromaticComfort;
-#endif
 	using Instructions;
 	using RecipeDatabaseClient.Cooking.Scenario;
 	using Storage;
 
-	public class TimerAssistant : Assistant
+	public class TimerAssistant : Assistant, IDuromaticComfortManagerDelegate
 	{
 		private TimeSpan _currentTimerValue;
 		private bool _timerIsRunning;
@@ -29,6 +28,11 @@ namespace BrileRia.Core.CookAssistant.Assistants
 
 		protected TimeSpan TimerDuration { get => _timerDuration; set => _timerDuration = value; }
 
+		/// <summary>
+		/// The pot thermometer's manager: the lid found in range is connected and its temperatures shown.
+		/// </summary>
+		protected DuromaticComfortManager DuromaticComfortManager { get; private set; }
+
 		protected override CookInstructions Instructions => _instructions;
 
 
@@ -38,12 +42,10 @@ namespace BrileRia.Core.CookAssistant.Assistants
 			base.Initialize(scenario);
 
 			// initialize bluetooth
-#if DUROMATIC_COMFORT
 			DuromaticComfortManager = new DuromaticComfortManager(this);
 
 			DuromaticComfortManager.Initialize();
 			DuromaticComfortManager.StartScanning();
-#endif
 
 			// Load all steps
 			InitializeTimerAssistant(scenario);
@@ -128,18 +130,12 @@ namespace BrileRia.Core.CookAssistant.Assistants
 
 			StopTimer();
 
-#if DUROMATIC_COMFORT
 			DuromaticComfortManager.StopScanning();
 			DuromaticComfortManager.Dispose();
-#endif
 		}
 
 		protected override void OnClose() {
-#if DUROMATIC_COMFORT
-			DuromaticComfortManager.Disconnect(LastConnectedDevice);
-#else
-			base.OnClose();
-#endif
+			DuromaticComfortManager.Disconnect(DuromaticComfortManager.LastConnectedDuromaticDevice);
 		}
 
 		public override void OnNewPresenterInstance(IPresenter presenter) {
@@ -239,5 +235,37 @@ namespace BrileRia.Core.CookAssistant.Assistants
 			SwitchToState(AssistantStateEnum.Timer, true);
 			StartTimer((int)_currentTimerValue.TotalSeconds);
 		}
+
+		/// <summary>
+		/// The lid's temperature: the view shows it.
+		/// </summary>
+		public void NewTemperature(BluetoothDevice device, float temperatureCelsius) {
+			CurrentThermometerValues = new ThermometerValueSet { CurrentTemperature = (int)temperatureCelsius };
+			OnWishUpdateUI();
+		}
+
+		/// <summary>
+		/// A lid in range: connected, the scan ends.
+		/// </summary>
+		public void DiscoveredDevice(BluetoothDevice device) {
+			if (device.State == Communication.BluetoothManager.PeripheralState.Disconnected) {
+				DuromaticComfortManager.StopScanning();
+				DuromaticComfortManager.Connect(device);
+			}
+		}
+
+		public void BluetoothHardwareEnabled(bool enabled) => AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.BluetoothHardwareEnabled: {enabled}");
+
+		public void DiscoveredDeviceBest(BluetoothDevice device) => AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.DiscoveredDeviceBest");
+
+		public void DiscoveredDevices(List<BluetoothDevice> newDevices, List<BluetoothDevice> storedDevices) => AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.DiscoveredDevices: {newDevices.Count}");
+
+		public void Connected(BluetoothDevice device) => AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.Connected");
+
+		public void ServiceDiscoveryFinished(BluetoothDevice device) => AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.ServiceDiscoveryFinished");
+
+		public void Disconnected(BluetoothDevice device) => AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.Disconnected");
+
+		public void NewRssi(BluetoothDevice device, int rssi) => AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.NewRssi: {rssi}");
 	}
 }

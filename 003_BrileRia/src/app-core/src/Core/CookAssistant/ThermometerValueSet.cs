@@ -32,6 +32,8 @@ namespace BrileRia.Core.CookAssistant
         public int? CurrentTemperature
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get => _currentTemperature;
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set => _currentTemperature = value;
         }
 

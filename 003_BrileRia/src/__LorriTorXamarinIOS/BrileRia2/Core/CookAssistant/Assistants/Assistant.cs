@@ -1455,6 +1455,8 @@ namespace BrileRia.Core.CookAssistant.Assistants
         public ThermometerValueSet CurrentThermometerValues
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get => _currentThermometerValues;
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _currentThermometerValues = value;
