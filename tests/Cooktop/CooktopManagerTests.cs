@@ -107,6 +107,7 @@ namespace Tests.Cooktop
             Assert.Equal(CooktopManagerViewModel.CookAssistantPageKey, navigation.CurrentPage.PageKey);
             Assert.Same(assistant, navigation.CurrentPage.Parameter);
             manager.Cleanup();
+            assistant.Stop();
         }
 
         [Fact]
