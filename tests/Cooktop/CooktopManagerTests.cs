@@ -111,6 +111,7 @@ namespace Tests.Cooktop
             Assert.Equal(ViewModelLocator.CookAssistantPageKey, navigation.CurrentPage.PageKey);
             Assert.Same(assistant, Assert.IsType<CookAssistantViewModel>(navigation.CurrentPage.Parameter).Assistant);
             manager.Cleanup();
+            assistant.Stop();
         }
 
         [Fact]
