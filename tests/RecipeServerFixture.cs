@@ -17,6 +17,11 @@ namespace Tests
 
         public Uri BaseUrl { get; }
 
+        /// <summary>
+        /// A new, empty data folder for one start of the app.
+        /// </summary>
+        public static string NewDataFolder() => Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+
         public RecipeServerFixture() : this(null)
         {
         }

@@ -26,7 +26,7 @@ namespace Tests.Assistants
         public DuromaticThermometerTests(RecipeServerFixture server)
         {
             _server = server;
-            AppStart.InitData(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()));
+            AppStart.InitData(RecipeServerFixture.NewDataFolder());
             AppStart.Register(server.BaseUrl.ToString());
             _hob = (SimulatedHobService)DependencyService.Get<IHobService>();
             _appLid = DependencyService.Get<IDuromaticComfortService>();

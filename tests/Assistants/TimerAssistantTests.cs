@@ -33,7 +33,7 @@ namespace Tests.Assistants
         public TimerAssistantTests(RecipeServerFixture server)
         {
             _server = server;
-            AppStart.InitData(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()));
+            AppStart.InitData(RecipeServerFixture.NewDataFolder());
             AppStart.Register(server.BaseUrl.ToString());
         }
 

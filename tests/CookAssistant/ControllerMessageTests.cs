@@ -23,7 +23,7 @@ namespace Tests.CookAssistant
         [Fact]
         public async Task ControllerMessageOfACookwareIsFetchedByIdThenServedFromTheCache()
         {
-            await AppStart.LaunchAsync(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()), _server.BaseUrl.ToString());
+            await AppStart.LaunchAsync(RecipeServerFixture.NewDataFolder(), _server.BaseUrl.ToString());
             var service = (RestService)DependencyService.Get<IRestService>();
             var comfort = service.AllCookwares.Single(cookware => cookware.Identification == "duromatic_comfort");
 

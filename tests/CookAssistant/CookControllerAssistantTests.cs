@@ -41,7 +41,7 @@ namespace Tests.CookAssistant
         public CookControllerAssistantTests(RecipeServerFixture server)
         {
             _server = server;
-            AppStart.LaunchAsync(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()), server.BaseUrl.ToString()).Wait();
+            AppStart.LaunchAsync(RecipeServerFixture.NewDataFolder(), server.BaseUrl.ToString()).Wait();
             DependencyService.Register<TimeProvider>(_clock);
             _hob = (SimulatedHobService)DependencyService.Get<IHobService>();
             // the recipe's pot: a Durotherm Hotpan with its lid, cold

@@ -28,7 +28,7 @@ namespace Tests.CookAssistant
         [Fact]
         public async Task LidTemperatureRisesWithThePowerOfTheZoneThePotStandsOnAndFallsWithout()
         {
-            AppStart.InitData(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()));
+            AppStart.InitData(RecipeServerFixture.NewDataFolder());
             AppStart.Register("http://127.0.0.1:9/");
             var hob = (SimulatedHobService)DependencyService.Get<IHobService>();
             var lid = (DuromaticComfortService)DependencyService.Get<IDuromaticComfortService>();

@@ -29,7 +29,7 @@ namespace Tests.Cooktop
         public CooktopManagerTests(RecipeServerFixture server)
         {
             _server = server;
-            AppStart.InitData(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()));
+            AppStart.InitData(RecipeServerFixture.NewDataFolder());
             _stove = new[] { Repository.Instance.Stove.Value, Repository.Instance.StoveZones.Value, Repository.Instance.StoveLevels.Value };
         }
 
@@ -75,7 +75,7 @@ namespace Tests.Cooktop
             }
         }
 
-        private Task Launch() => AppStart.LaunchAsync(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()), _server.BaseUrl.ToString());
+        private Task Launch() => AppStart.LaunchAsync(RecipeServerFixture.NewDataFolder(), _server.BaseUrl.ToString());
 
         [Fact]
         public async Task TheManagerShowsTheHobModelsZonesWithTheAssistantPlacedOnOneAndAClickOnItOpensTheAssistant()

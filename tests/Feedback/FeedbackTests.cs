@@ -29,7 +29,7 @@ namespace Tests.SendFeedback
 
         internal static NavigationService Navigation => (NavigationService)SimpleIoc.Default.GetInstance<INavigationService>();
 
-        internal static string NewDataFolder() => Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+        internal static string NewDataFolder() => RecipeServerFixture.NewDataFolder();
 
         internal static string WaitForMessage()
         {

@@ -20,7 +20,7 @@ namespace Tests.Launch
             _server = server;
         }
 
-        private static string NewDataFolder() => Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+        private static string NewDataFolder() => RecipeServerFixture.NewDataFolder();
 
         [Fact]
         public async Task FirstStartOpensTheWelcomePagesThenMainWithTheServersRecipes()
@@ -87,7 +87,7 @@ namespace Tests.Launch
         [Fact]
         public async Task AServerThatRefusesTheSharingTokenReachesTheNotAuthorizedBranch()
         {
-            var screen = await AppStart.LaunchAsync(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()), _server.BaseUrl.ToString());
+            var screen = await AppStart.LaunchAsync(RecipeServerFixture.NewDataFolder(), _server.BaseUrl.ToString());
 
             Assert.Equal(AppStart.NotAuthorizedScreen, screen.Name);
             Assert.Equal(AppResources.NotAuthorized, screen.Message);

@@ -28,7 +28,7 @@ namespace Tests.Menu
         [Fact]
         public async Task EachEntryOpensItsPageAndHelpOpensTheManualOfTheStoveKindInTheAppLanguage()
         {
-            await AppStart.LaunchAsync(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()), _server.BaseUrl.ToString());
+            await AppStart.LaunchAsync(RecipeServerFixture.NewDataFolder(), _server.BaseUrl.ToString());
             var menu = SimpleIoc.Default.GetInstance<MainMenuViewModel>();
             var navigation = (NavigationService)SimpleIoc.Default.GetInstance<INavigationService>();
             var system = (SystemService)SimpleIoc.Default.GetInstance<ISystemService>();
@@ -69,7 +69,7 @@ namespace Tests.Menu
         [Fact]
         public async Task FiveQuickClicksOnTheLogoOpenTheSettings()
         {
-            await AppStart.LaunchAsync(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()), _server.BaseUrl.ToString());
+            await AppStart.LaunchAsync(RecipeServerFixture.NewDataFolder(), _server.BaseUrl.ToString());
             var menu = SimpleIoc.Default.GetInstance<MainMenuViewModel>();
             var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
 

@@ -30,7 +30,7 @@ namespace Tests.Settings
 
         private async Task<(SettingsViewModel, NavigationService)> Open(string data = null)
         {
-            data ??= Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+            data ??= RecipeServerFixture.NewDataFolder();
             AppStart.InitData(data);
             Repository.Instance.WelcomePages.Visited = true;
             await AppStart.LaunchAsync(data, _server.BaseUrl.ToString());
@@ -68,7 +68,7 @@ namespace Tests.Settings
         [Fact]
         public async Task PotsAreAddedAndDeletedOneRowEachAndShownAfterARestart()
         {
-            var data = Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+            var data = RecipeServerFixture.NewDataFolder();
             var (settings, navigation) = await Open(data);
             var dialog = (Dialog)DependencyService.Get<IDialog>();
             var updated = new SemaphoreSlim(0);

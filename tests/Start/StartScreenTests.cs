@@ -45,7 +45,7 @@ namespace Tests.Start
         /// </summary>
         internal static async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenMainAsync(RecipeServerFixture server)
         {
-            var data = Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+            var data = RecipeServerFixture.NewDataFolder();
             AppStart.InitData(data);
             Repository.Instance.WelcomePages.Visited = true;
             Assert.Equal(AppStart.MainScreen, (await AppStart.LaunchAsync(data, server.BaseUrl.ToString())).Name);

@@ -30,7 +30,7 @@ namespace Tests.Welcome
 
         private (WelcomePagesViewModel, SimulatedHobService, Dialog) Start()
         {
-            AppStart.InitData(Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString()));
+            AppStart.InitData(RecipeServerFixture.NewDataFolder());
             AppStart.Register(_server.BaseUrl.ToString());
             Repository.Instance.AppLanguage.Value = "en";
             Repository.Instance.Stove.Value = "Manual";

@@ -38,7 +38,7 @@ namespace Tests.Welcome
         [Fact]
         public async Task AFirstStartGoesThroughTheWelcomePagesSavesTheChoicesAndTheNextStartOpensMain()
         {
-            var data = Path.Combine(Path.GetTempPath(), "brileria-tests", Guid.NewGuid().ToString());
+            var data = RecipeServerFixture.NewDataFolder();
             AppStart.InitData(data);
             Repository.Instance.WelcomePages.Visited = false;
             Repository.Instance.AppLanguage.Value = "en";
