@@ -31,12 +31,13 @@ namespace Tests.CookAssistant
             AppStart.InitData(RecipeServerFixture.NewDataFolder());
             AppStart.Register("http://127.0.0.1:9/");
             var hob = (SimulatedHobService)DependencyService.Get<IHobService>();
-            var lid = (DuromaticComfortService)DependencyService.Get<IDuromaticComfortService>();
-            lid.IntervalMs = 20;
-            lid.HeatCapacityJoulesPerKelvin = 100;
+            // a lid of its own: an assistant of an earlier test may still be scanning for the app's
+            var appLid = DependencyService.Get<IDuromaticComfortService>();
+            DependencyService.Register<IDuromaticComfortService>(new DuromaticComfortService(hob) { IntervalMs = 20, HeatCapacityJoulesPerKelvin = 100 });
             hob.PlacePot(1);
 
             _manager = new DuromaticComfortManager(this);
+            DependencyService.Register(appLid);
             _manager.Initialize();
             _manager.StartScanning();
             var device = await _connected.Task.WaitAsync(TimeSpan.FromSeconds(15));

@@ -116,12 +116,17 @@ namespace BrileRia.Model
         private bool _initialized;
 
         /// <summary>
+        /// A client of the server at BaseUrl, keeping its file cache in the app's data folder.
+        /// </summary>
+        private Client CreateClient() => new Client(string.IsNullOrEmpty(BaseUrl) ? null : new Uri(BaseUrl), System.IO.Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "filecache"));
+
+        /// <summary>
         /// Connects to the web service and loads its API root, the regions, all cookware and all tags.
         /// </summary>
         public async Task InitializeAsync()
         {
             CleanUp();
-            _client = new Client(string.IsNullOrEmpty(BaseUrl) ? null : new Uri(BaseUrl), System.IO.Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "filecache"));
+            _client = CreateClient();
             _client.ClientStateChanged += RecipeDBClientStateChanged;
 
             _currentRoot = JsonConvert.DeserializeObject<Root>(await _client.GetFile(_client.BaseUrl, CancellationToken.None));
@@ -199,7 +204,7 @@ namespace BrileRia.Model
         {
             try
             {
-                using var client = new Client(string.IsNullOrEmpty(BaseUrl) ? null : new Uri(BaseUrl), System.IO.Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "filecache"));
+                using var client = CreateClient();
                 return client.GetFile(client.BaseUrl, CancellationToken.None).Wait(TimeSpan.FromSeconds(10));
             }
             catch (AggregateException)
