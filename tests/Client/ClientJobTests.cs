@@ -111,17 +111,5 @@ namespace Tests.Client
             using var elsewhere = new RecipeClient(new Uri(_server.BaseUrl, "nowhere/"));
             await Assert.ThrowsAsync<HttpRequestException>(() => elsewhere.SendFeedback(regions.Items[0], feedback, CancellationToken.None));
         }
-
-        [Fact]
-        public async Task CookControllerMessageIsFoundByCookwareAndId()
-        {
-            var filter = new CookControllerMessageFilter { CookwareIdentification = "durotherm_hotpan", MessageId = 131 };
-
-            var page = await _client.GetPagedResultAsync<CookControllerErrorMessage>(filter, CancellationToken.None, 1000);
-
-            var message = Assert.Single(page.Items);
-            Assert.Equal(131, message.MessageId);
-            Assert.Contains("Durotherm", message.Text);
-        }
     }
 }

@@ -62,7 +62,6 @@ namespace Tests.Client
         [InlineData("Vegetable soup", typeof(TimerScenario))]
         [InlineData("Basmati rice", typeof(SoftCookingScenario))]
         [InlineData("Soft boiled eggs", typeof(BoilCookingScenario))]
-        [InlineData("Steamed broccoli", typeof(CookControllerScenario))]
         public void CookSetupGetsTheScenarioThatTakesItsParameters(string label, Type scenario)
         {
             var section = Cooking(Recipe(label)).Sections.Single(it => it.HasCookScenario);

@@ -1,12 +1,9 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using BrileRia.Resx;
 using BrileRia.Start;
 using BrileRia.Storage;
-using BrileRia.ViewModel.MainVM;
-using RecipeDatabaseClient.Filters;
 using Xunit;
 
 namespace Tests.Launch
@@ -36,23 +33,6 @@ namespace Tests.Launch
             var next = await AppStart.LaunchAsync(data, _server.BaseUrl.ToString());
             Assert.Equal(AppStart.MainScreen, next.Name);
             Assert.Contains(next.Recipes, recipe => recipe.Label == "Vegetable soup");
-        }
-
-        [Fact]
-        public async Task RecipePagesFollowTheServersNextLinks()
-        {
-            await AppStart.LaunchAsync(NewDataFolder(), _server.BaseUrl.ToString());
-            using var loader = new RecipeLoader();
-            var filter = new BaseFilter();
-
-            await loader.LoadRecipesAsync(filter, 4);
-            Assert.Equal(4, loader.Recipes.Count);
-            Assert.NotNull(loader.CurrentPage.Next);
-
-            await loader.LoadRecipesAsync(filter, 4);
-            Assert.Equal(loader.CurrentPage.Count, loader.Recipes.Count);
-            Assert.Null(loader.CurrentPage.Next);
-            Assert.Equal(loader.Recipes.Count, loader.Recipes.Select(recipe => recipe.Id).Distinct().Count());
         }
 
         [Fact]

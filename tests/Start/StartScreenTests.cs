@@ -86,15 +86,24 @@ namespace Tests.Start
         {
             var (start, filter) = await OpenMainAsync(_server);
             var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
+            filter.RecipesPageSize = 2;
+            int loading = 0;
+            filter.RecipeLoader.RecipesLoading += (sender, started) => Interlocked.Add(ref loading, started ? 1 : -1);
 
-            var loaded = Loaded(filter.RecipeLoader);
+            // the click's own list update asks for the next page when the first came back before it ran:
+            // the scroll starts when the click's loads have ended (two pages of three at most)
             start.OnStartCellClicked(StartScreenViewModel.StartScreenCell.Recipes);
-            await loaded;
-            Assert.Equal(4, filter.AllRecipes.Count);
-
-            loaded = Loaded(filter.RecipeLoader);
-            start.OnCollectionLoaded();
-            await loaded;
+            SimpleIoc.Default.GetInstance<IMainThreadDispatcherService>().RunOnMainThread(() => { });
+            Assert.True(SpinWait.SpinUntil(() => loading == 0, TimeSpan.FromSeconds(10)));
+            Assert.NotNull(filter.RecipeLoader.CurrentPage.Next);
+            do
+            {
+                var loaded = Loaded(filter.RecipeLoader);
+                start.OnCollectionLoaded();
+                await loaded;
+            }
+            while (filter.RecipeLoader.CurrentPage.Next != null);
+            Assert.Equal(6, filter.AllRecipes.Select(recipe => recipe.Id).Distinct().Count());
             Assert.Equal(6, filter.AllRecipes.Count);
             Assert.DoesNotContain(filter.AllRecipes, recipe => recipe.BaseRecipe);
 

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using RecipeDatabaseClient.Filters;
 
 namespace RecipeDatabaseClient.Helpers
@@ -32,16 +31,6 @@ namespace RecipeDatabaseClient.Helpers
         {
             if (value == null)
                 throw new ArgumentNullException(nameof(value));
-        }
-    }
-
-    public static class RecipeLogger
-    {
-        public const string RecipeDbError = "RecipeDbError";
-
-        public static void Log(string category, string message)
-        {
-            Trace.WriteLine(message, category);
         }
     }
 }

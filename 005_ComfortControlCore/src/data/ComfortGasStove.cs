@@ -13,8 +13,6 @@ namespace ComfortControl
         public override void InitConstants()
         {
             base.InitConstants();
-            // the flame heats the pot walls too: more overshoot after reducing
-            Core.factorConst.COEFF_GRAD_TEMP_OVERSHOOT_S_PCS = 12;
 #if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
             MISF_MIN = 0.5f;            //ulterior detection misfunction factor for low gradient;
             valve_lower_bound = 73F;

@@ -19,9 +19,6 @@ namespace ComfortControl
         public override void InitConstants()
         {
             base.InitConstants();
-            // the glass ceramic plate stays hot: overshoot and slow reaction to new levels
-            Core.factorConst.COEFF_GRAD_TEMP_OVERSHOOT_S_PCS = 25;
-            Core.timeConst.TIME_NEW_POWER_DELAY = 30;
 #if DM_FIRMWARE // members of the DM firmware this code comes from, which this code base does not have
             dms2n = 0.35f;
             dmm2n = 0.4f;

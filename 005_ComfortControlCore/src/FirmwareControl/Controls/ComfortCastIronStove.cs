@@ -28,9 +28,6 @@ namespace ComfortControl
             tempGradPoint = 0;
 
             base.InitConstants();
-            // the cast iron plate stores much heat: large overshoot, very slow reaction
-            Core.factorConst.COEFF_GRAD_TEMP_OVERSHOOT_S_PCS = 40;
-            Core.timeConst.TIME_NEW_POWER_DELAY = 60;
         }
 
         public override void SetProcessData(CookProcessData cpd)

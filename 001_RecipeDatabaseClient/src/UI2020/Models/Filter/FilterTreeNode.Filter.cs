@@ -47,19 +47,6 @@ namespace RecipeDatabaseClient.Filters
         }
 
         /// <summary>
-        /// Checks the nodes checked in the selected branches and makes the filter of them.
-        /// </summary>
-        public bool Apply(FilterTreeNode selectedBranches, ref BaseFilter filter, object context)
-        {
-            var selected = new List<FilterTreeNode>();
-            selectedBranches?.AddChecked(selectedBranches, selected, false);
-            filter = new BaseFilter { FilterParams = { PersistentFilter = CopyFilter?.FilterParams.PersistentFilter } };
-            filter.FilterParams.UserFilters.Items = selected.Where(node => node.Item != null).Select(node => node.Item).Distinct().ToList();
-            Apply(filter, context, false);
-            return true;
-        }
-
-        /// <summary>
         /// Checks the nodes of the tags and cookware the filter holds and keeps the filter.
         /// </summary>
         public void Apply(BaseFilter newFilter, object context, bool notify = true)

@@ -19,11 +19,6 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
         private static readonly Dictionary<int, WelcomePage> Pages = new Dictionary<int, WelcomePage>();
 
-        public static string ConnecteHobAction { get; set; }
-        public static string ConnecteHob2Action { get; set; }
-        public static string StartButtonAction { get; set; }
-        public static string Cookware2Action { get; set; }
-
         public static WelcomePage WelcomePage1 => Page(1, WelcomePage.Page.Welcome, WelcomePageType.Welcome, "WelcomeSlide-Welcome", "Welcome");
         public static WelcomePage WelcomePage2 => Page(2, WelcomePage.Page.Language, WelcomePageType.Language, "WelcomeSlide-Language", "Choose your language", Repository.Instance.AppLanguage);
         public static WelcomePage WelcomePage3 => Page(3, WelcomePage.Page.Notification, WelcomePageType.Notification, "WelcomeSlide-Notification", "Allow notifications");

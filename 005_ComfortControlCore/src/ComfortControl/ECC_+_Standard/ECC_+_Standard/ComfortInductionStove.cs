@@ -14,8 +14,6 @@ namespace ComfortControl
         public override void InitConstants()
         {
             base.InitConstants();
-            // induction reacts at once: little heat stored below the pot
-            Core.factorConst.COEFF_GRAD_TEMP_OVERSHOOT_S_PCS = 8;
         }
     }
 }
