@@ -38,12 +38,13 @@ namespace Tests.Start
         private class ImageBar : IImageBar
         {
             public int Value { get; set; } = -1;
+            public Action<int> SelectedAction { get; set; }
         }
 
         /// <summary>
         /// Launches to main and loads the start screen's filter tree as its view does.
         /// </summary>
-        internal static async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenMainAsync(RecipeServerFixture server)
+        internal static async Task<(StartScreenViewModel Start, RecipeFilterViewModel Filter)> OpenMainAsync(RecipeServerFixture server, IImageBar difficulty = null, IImageBar duration = null)
         {
             var data = RecipeServerFixture.NewDataFolder();
             AppStart.InitData(data);
@@ -55,7 +56,7 @@ namespace Tests.Start
             filter.RecipesPageSize = 4;
             var treeLoaded = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
             filter.SetTreeUpdateAction(() => treeLoaded.TrySetResult());
-            filter.OnFilterLoaded(new ImageBar(), new ImageBar());
+            filter.OnFilterLoaded(difficulty ?? new ImageBar(), duration ?? new ImageBar());
             await treeLoaded.Task;
             return (locator.StartScreen, filter);
         }
@@ -121,7 +122,8 @@ namespace Tests.Start
         [Fact]
         public async Task SearchTextAndTagNarrowTheList()
         {
-            var (start, filter) = await OpenMainAsync(_server);
+            var (difficulty, duration) = (new ImageBar(), new ImageBar());
+            var (start, filter) = await OpenMainAsync(_server, difficulty, duration);
 
             Node(filter, "Soup").Checked = true;
             var loaded = Loaded(filter.RecipeLoader);
@@ -130,6 +132,25 @@ namespace Tests.Start
 
             Assert.Equal(new[] { "Vegetable soup" }, filter.AllRecipes.Select(recipe => recipe.Label));
             Assert.Equal("Soup", filter.FilterTitle);
+
+            // with no tag checked the search text, difficulty and duration (the bars tapped) filter alone
+            Node(filter, "Soup").Checked = false;
+            loaded = Loaded(filter.RecipeLoader);
+            filter.OnSearchTextChanged("o");
+            await loaded;
+            Assert.Equal(6, filter.RecipeLoader.CurrentPage.Count);
+            loaded = Loaded(filter.RecipeLoader);
+            difficulty.SelectedAction(1);
+            await loaded;
+            Assert.Equal(new[] { "Beef stew", "Boiled potatoes" }, filter.AllRecipes.Select(recipe => recipe.Label));
+            loaded = Loaded(filter.RecipeLoader);
+            filter.OnSearchTextChanged("");
+            await loaded;
+            Assert.Equal(new[] { "Beef stew", "Boiled potatoes" }, filter.AllRecipes.Select(recipe => recipe.Label));
+            loaded = Loaded(filter.RecipeLoader);
+            duration.SelectedAction(1);
+            await loaded;
+            Assert.Equal(new[] { "Boiled potatoes" }, filter.AllRecipes.Select(recipe => recipe.Label));
         }
 
         [Fact]

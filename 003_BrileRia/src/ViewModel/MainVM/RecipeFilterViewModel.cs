@@ -114,6 +114,8 @@ namespace BrileRia.ViewModel.MainVM
     {
       _difficulty = difficulty;
       _duration = duration;
+      difficulty.SelectedAction = DifficultySelected;
+      duration.SelectedAction = DurationSelected;
       if (FilterTreeRootNode == null)
       {
         _currentFilter = new BaseFilter { FilterParams = { PersistentFilter = new FilterParams() } };
@@ -320,7 +322,7 @@ namespace BrileRia.ViewModel.MainVM
         }
       }
 
-      if (AnyFilterActive = FilterTreeRootNode.IsFilterActive)
+      if (AnyFilterActive = FilterTreeRootNode.IsFilterActive || search || _currentDifficulty != DefaultFilter.Difficulty || _currentDuration != DefaultFilter.Duration)
       {
         BaseFilter filter = null;
         if (favoriteButtonCheck)

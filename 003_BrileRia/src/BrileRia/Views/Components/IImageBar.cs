@@ -9,5 +9,10 @@ namespace BrileRia.Views.Components
         /// The index selected, -1 for none.
         /// </summary>
         int Value { get; set; }
+
+        /// <summary>
+        /// Called with the index the user taps.
+        /// </summary>
+        System.Action<int> SelectedAction { get; set; }
     }
 }
