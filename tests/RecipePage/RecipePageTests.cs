@@ -137,15 +137,18 @@ namespace Tests.RecipePage
         }
 
         /// <summary>
-        /// The page's parameter entry, as its view shows it: the cook time changed, saved, and shown again when the recipe
-        /// is opened later.
+        /// The page's parameter entry, as its view shows it: the part's boil time and soft time changed, saved, and shown
+        /// again when the recipe is opened later.
         /// </summary>
         [Fact]
         public async Task ACustomParameterIsKeptForTheRecipe()
         {
             var (start, filter) = await OpenRecipesAsync(_server);
             var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
-            var page = await OpenAsync(start, filter, "Vegetable soup", new Chooser());
+            var loaded = StartScreenTests.Loaded(filter.RecipeLoader);
+            start.OnCollectionLoaded();
+            await loaded;
+            var page = await OpenAsync(start, filter, "Boiled potatoes", new Chooser());
             Section Cooking(RecipeViewModel recipePage) => recipePage.Collection.Categories.Single(category => category.Title == "Cooking").Sections.Single();
             var entryOpened = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
             navigation.NavigateToEvent += (sender, args) =>
@@ -154,21 +157,23 @@ namespace Tests.RecipePage
                     entryOpened.TrySetResult();
             };
 
-            page.OnSectionEntryClicked(Cooking(page).Parameters.Single());
+            page.OnSectionEntryClicked(Cooking(page).Parameters[0]);
             await entryOpened.Task;
             var parameter = (Parameter)navigation.CurrentPage.Parameter;
-            parameter.Quantity = 1500;
+            parameter.Quantity = 420;
             var view = new ParameterView();
             page.SaveAndUpdateParameter(parameter, view);
+            Cooking(page).Parameters[1].Quantity = 1500;
+            page.SaveAndUpdateParameter(Cooking(page).Parameters[1], view);
             Assert.Equal("1500 s", view.DisplayedValue);
 
             navigation.NavigateBack();
             navigation.NavigateBack();
             navigation.NavigateBack();
-            var reopened = await OpenAsync(start, filter, "Vegetable soup", new Chooser());
-            Assert.Equal(1500, Cooking(reopened).Parameters.Single().Quantity);
-            Assert.Equal(25, Cooking(reopened).CookScenario.GetTotalMinutes());
-            Repository.Instance.SetRecipeCustomParameter(page.Recipe.Id.ToString(), "3", new Dictionary<DiscreteParameter, double>());
+            var reopened = await OpenAsync(start, filter, "Boiled potatoes", new Chooser());
+            Assert.Equal(new float?[] { 420, 1500 }, Cooking(reopened).Parameters.Select(p => p.Quantity));
+            Assert.Equal(32, Cooking(reopened).CookScenario.GetTotalMinutes());
+            Repository.Instance.SetRecipeCustomParameter(page.Recipe.Id.ToString(), "1", new Dictionary<DiscreteParameter, double>());
         }
 
         /// <summary>
@@ -182,14 +187,17 @@ namespace Tests.RecipePage
             var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
             var kept = Pots.All().ToList();
             kept.ForEach(Repository.Instance.Pots.DeletePot);
-            var page = await OpenAsync(start, filter, "Basic tomato sauce", new Chooser());
+            var chooser = new Chooser();
+            var page = await OpenAsync(start, filter, "Basic tomato sauce", chooser);
             var setups = ((CollectionBaseRecipe)page.Collection).CookSetups;
             Assert.Equal(new[] { "Simmered", "Reduced" }, setups.Select(setup => setup.RecipePartEntity.RecipePart));
+            Assert.Equal("Duromatic Comfort", chooser.DisplayedValue);
 
+            // the cutting style chosen shows its cookware in the chooser
             var built = Built(page);
             page.BaseRecipeViewModel.OnCuttingStyleRowSelected(new Row(), setups[1]);
             await built;
-            Assert.Equal("Reduced", page.RecipeTitle);
+            Assert.Equal(("Reduced", "Duromatic cooker"), (page.RecipeTitle, chooser.DisplayedValue));
 
             page.BaseRecipeViewModel.ChosenCuttingStyleRow = new Row();
             var dialog = (Dialog)DependencyService.Get<IDialog>();

@@ -289,19 +289,17 @@ namespace BrileRia.ViewModel.RecipeVM
                         // Setting Recipe Title and SubTitle
                         RecipeTitle = value.RecipePartEntity.RecipePart;
                         SubTitle = value.RecipePartEntity.CategoryLabel;
-#if OTHER_APP_POTS
 
 
-                        if (_cookwareChooserHandler.isDisplayed == false) // Default Cookware of the new cookbasesetup
+                        if (_cookwareChooserHandler.CookwareChooserVisible == false) // Default Cookware of the new cookbasesetup
                         {
-                            var defaultCookware = value.GetDefaultCookware();
+                            var defaultCookware = value.Cookware;
                             if (defaultCookware != null)
                             {
                                 SelectedCookware = defaultCookware;
-                                _cookwareChooser.DisplayedValue = defaultCookware.DisplayString;
+                                _cookwareChooser.DisplayedValue = defaultCookware.Text;
                             }
                         }
-#endif
                     });
                 }
             }
@@ -1206,8 +1204,8 @@ _mainThreadDispatcher.BeginInvokeOnMainThread(() =>
             }).ToList();
 #else
             var section = Collection.Categories.SelectMany(category => category.Sections).First(s => s.Parameters.Contains(parameter));
-            var cookParameter = (DiscreteParameter)new ParameterBuilder().GetParameter(parameter);
-            Repository.Instance.SetRecipeCustomParameter(Recipe.Id.ToString(), section.OrderNumber.ToString(), new Dictionary<DiscreteParameter, double> { { cookParameter, parameter.Quantity ?? 0 } });
+            var cookParameters = section.Parameters.Select(new ParameterBuilder().GetParameter).OfType<DiscreteParameter>();
+            Repository.Instance.SetRecipeCustomParameter(Recipe.Id.ToString(), section.OrderNumber.ToString(), cookParameters.ToDictionary(cookParameter => cookParameter, cookParameter => cookParameter.Quantity));
             parameterView.DisplayedValue = parameter.TitleAux;
 #endif
         }
