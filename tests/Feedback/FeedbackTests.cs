@@ -14,6 +14,7 @@ using BrileRia.ViewModel.FeedbackVM;
 using GalaSoft.MvvmLight.Ioc;
 using RecipeDatabaseClient.Models;
 using Tests.Launch;
+using Tests.RecipePage;
 using Xunit;
 
 namespace Tests.SendFeedback
@@ -57,16 +58,22 @@ namespace Tests.SendFeedback
         [Fact]
         public async Task FeedbackOnARecipeGoesBackToTheRecipe()
         {
-            await AppStart.LaunchAsync(NewDataFolder(), _server.BaseUrl.ToString());
+            var (start, filter) = await RecipePageTests.OpenRecipesAsync(_server);
+            var page = await RecipePageTests.OpenAsync(start, filter, "Vegetable soup", new RecipePageTests.Chooser());
+            page.OnRecipeFeedback();
             var feedbackViewModel = SimpleIoc.Default.GetInstance<FeedbackViewModel>();
-            var recipeEntity = new RecipeEntity();
-            feedbackViewModel.RecipeEntity = recipeEntity;
 
             feedbackViewModel.SendFeedback("Anna", "anna@example.org", "Too salty");
 
             WaitForMessage();
             Assert.Equal("RecipePage", Navigation.CurrentPageId);
-            Assert.Same(recipeEntity, ((Dictionary<string, object>)Navigation.CurrentPage.Parameter)["recipeEntity"]);
+            Assert.Same(page.RecipeEntity, ((Dictionary<string, object>)Navigation.CurrentPage.Parameter)["recipeEntity"]);
+
+            // a later feedback without a recipe goes back to the settings
+            Navigation.Messages.Clear();
+            feedbackViewModel.SendFeedback("Anna", "anna@example.org", "Clear menu");
+            WaitForMessage();
+            Assert.Equal("SettingsPage", Navigation.CurrentPageId);
         }
     }
 

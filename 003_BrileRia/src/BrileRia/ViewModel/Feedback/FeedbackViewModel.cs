@@ -96,6 +96,12 @@ namespace BrileRia.ViewModel.FeedbackVM
                 }
 
                 this.LogFeedbackSent();
+                if (t.Result.ToLowerInvariant().Contains("success"))
+                {
+                    // the recipe was this feedback's: a later one without a recipe goes back to the settings
+                    _recipe = null;
+                    _recipeEntity = null;
+                }
             });
         }
 

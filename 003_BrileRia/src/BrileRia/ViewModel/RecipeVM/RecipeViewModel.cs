@@ -529,6 +529,8 @@ namespace BrileRia.ViewModel.RecipeVM
             {
                 recipe = RecipeDetail.Recipe;
             }
+            ViewModelLocator.Instance.Feedback.Recipe = recipe;
+            ViewModelLocator.Instance.Feedback.RecipeEntity = RecipeEntity;
             _navigationService.NavigateTo(ViewModelLocator.FeedbackPageKey, recipe);
         }
 
