@@ -120,6 +120,11 @@ namespace BrileRia.Start
             try
             {
                 var navigation = SimpleIoc.Default.GetInstance<INavigationService>();
+                ViewModelLocator.Instance.Settings.RestartWelcomePages = () =>
+                {
+                    Repository.Instance.WelcomePages.Visited = false;
+                    navigation.NavigateTo(WelcomePagesScreen);
+                };
                 SimpleIoc.Default.GetInstance<LaunchViewModel>().InitializeRestClient(
                     () => Open(navigation, opened, MainScreen),
                     () => Open(navigation, opened, WelcomePagesScreen));

@@ -95,8 +95,9 @@ namespace Tests.Settings
             Assert.Single(RepositoryTests.Reload().Pots.NestedSettings);
 
             (settings, navigation) = await Open(data);
+            Repository.Instance.Pots.AddPot(new BrileRia.Storage.Settings.Pot()); // added on a recipe page
             settings.OnSettingClicked(Repository.Instance.Pots);
-            Assert.Equal(new[] { "Pot 1" }, PotRows(settings));
+            Assert.Equal(new[] { "Pot 1", "Pot 2" }, PotRows(settings));
             navigation.NavigateTo(PageKeyProvider.Settings);
             Assert.Equal("Language", settings.Settings[0].SettingIndex);
         }
@@ -104,21 +105,18 @@ namespace Tests.Settings
         [Fact]
         public async Task TheVersionOpensTheServerDialogAndTheWelcomePagesRestartUnlessTheyAreOpen()
         {
-            var (settings, navigation) = await Open();
+            var data = RecipeServerFixture.NewDataFolder();
+            var (settings, navigation) = await Open(data);
             settings.OnVersionClicked();
             Assert.Equal(PageKeyProvider.ServerDialog, navigation.CurrentPageId);
             Assert.Same(SimpleIoc.Default.GetInstance<IRestService>(), SimpleIoc.Default.GetInstance<ServerDialogViewModel>().RestService);
             navigation.NavigateBack();
 
-            int restarts = 0;
-            settings.RestartWelcomePages = () =>
-            {
-                restarts++;
-                navigation.NavigateTo(PageKeyProvider.WelcomePage);
-            };
+            // the start's restart: the welcome pages are marked not visited and opened, once
             settings.OnRestartWelcomePagesClicked();
             settings.OnRestartWelcomePagesClicked();
-            Assert.Equal((1, AppStart.WelcomePagesScreen), (restarts, navigation.CurrentPageId));
+            Assert.Equal((1, AppStart.WelcomePagesScreen), (navigation.Pages.Count(page => page.PageKey == PageKeyProvider.WelcomePage), navigation.CurrentPageId));
+            Assert.Equal(AppStart.WelcomePagesScreen, (await AppStart.LaunchAsync(data, _server.BaseUrl.ToString())).Name);
         }
     }
 }

@@ -109,7 +109,7 @@ public partial class PotSettings : ISettings {
 
     #region Local Methods
 
-    private void BuildCollection()
+    public void BuildCollection()
     {
         // One row per pot: the rows of the pots are built anew between the web shop row and the row that adds a pot
         _settingsCollection.Clear();

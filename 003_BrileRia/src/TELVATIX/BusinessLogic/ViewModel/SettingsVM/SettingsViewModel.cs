@@ -104,6 +104,8 @@ namespace BrileRia.ViewModel.SettingsVM { public class SettingsViewModel : BaseV
                 // the pots row of the main page opens the pots; a row of the pots is the pot settings' own
                 if (_potSettings.AllSettings.Contains(setting))
                     _potSettings.OnSettingClicked(setting);
+                else
+                    _potSettings.BuildCollection();
             }
             else if (setting.Setting.SubPageType.Equals(SettingType.Content))
             {
