@@ -2,11 +2,13 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using BrileRia.Model;
 using BrileRia.Platform.Hob;
 using BrileRia.Platform.Views;
+using BrileRia.Services;
 using BrileRia.Start;
 using BrileRia.Storage;
 using BrileRia.ViewModel.WelcomePagesVM;
@@ -44,6 +46,7 @@ namespace Tests.Welcome
         public async Task SettingUpTheCooktopFindsTheHobAndStoresIt()
         {
             var (welcome, hob, dialog) = Start();
+            await DependencyService.Get<IRestService>().InitializeAsync(); // the launch's client, which posts the hob status
             var stored = new TaskCompletionSource<EgoHobDevice>(TaskCreationOptions.RunContinuationsAsynchronously);
             Repository.Instance.EgoHobDevices.CollectionChanged += (s, e) => stored.TrySetResult((EgoHobDevice)e.NewItems[0]);
 
@@ -55,6 +58,10 @@ namespace Tests.Welcome
                 Assert.Equal((hob.Identifier, hob.SerialNumber), (device.PeripheralIdentifier, device.SerialNumber));
                 Assert.Equal(("CTI4T64", hob.SerialNumber), (Repository.Instance.Stove.Value, Repository.Instance.StoveSerialNumber.Value));
                 Assert.True(SpinWait.SpinUntil(() => dialog.Message == "Your cooktop is connected.", TimeSpan.FromSeconds(5)));
+                // the hob status posted on the Stove change has the serial number
+                using var http = new HttpClient();
+                Assert.True(SpinWait.SpinUntil(() => http.GetStringAsync(new Uri(_server.BaseUrl, "device/")).Result
+                    .Contains($"\"stove\":\"CTI4T64\",\"serialNumber\":\"{hob.SerialNumber}\""), TimeSpan.FromSeconds(10)));
 
                 // the next start has the hob
                 var reloaded = RepositoryTests.Reload();

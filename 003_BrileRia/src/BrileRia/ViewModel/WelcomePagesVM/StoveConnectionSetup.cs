@@ -395,8 +395,9 @@ namespace BrileRia.ViewModel.WelcomePagesVM
             if (o["Id"].Type == JTokenType.Null)
                 return;
 
-            Repository.Instance.Stove.Value = o["ModelNumber"].Value<string>();
+            // the serial number first: the Stove change posts the hob status
             Repository.Instance.StoveSerialNumber.Value = o["Id"].Value<string>();
+            Repository.Instance.Stove.Value = o["ModelNumber"].Value<string>();
             Repository.Instance.RegisterEgoHobDevice(new EgoHobDevice
             {
                 Id = BrileRia.Device.DeviceId.PSA12,
