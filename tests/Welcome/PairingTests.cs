@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -45,7 +46,8 @@ namespace Tests.Welcome
         {
             var (welcome, hob, dialog) = Start();
             var stored = new TaskCompletionSource<EgoHobDevice>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Repository.Instance.EgoHobDevices.CollectionChanged += (s, e) => stored.TrySetResult((EgoHobDevice)e.NewItems[0]);
+            NotifyCollectionChangedEventHandler onStored = (s, e) => stored.TrySetResult((EgoHobDevice)e.NewItems[0]);
+            Repository.Instance.EgoHobDevices.CollectionChanged += onStored;
 
             welcome.OnSetupCooktopClicked();
             Assert.Equal(("Set Up Cooktop", "Searching for your cooktop. Stop the setup?"), (dialog.Title, dialog.Message));
@@ -63,6 +65,7 @@ namespace Tests.Welcome
             }
             finally
             {
+                Repository.Instance.EgoHobDevices.CollectionChanged -= onStored;
                 Repository.Instance.Stove.Value = "Manual";
             }
         }

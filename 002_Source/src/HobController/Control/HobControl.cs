@@ -401,6 +401,9 @@ namespace HobController.Control
                 this._scanningCancelToken.Cancel();
                 this._scanningCancelToken = null;
 			}
+
+			// no more reports of the hob service: another control may connect to the hob
+			_hobManager.Dispose();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

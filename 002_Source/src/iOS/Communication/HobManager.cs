@@ -206,6 +206,7 @@ namespace HobController.Communication
 
         public void Connect(HobDevice device)
         {
+            _deviceOfInterest = device;
             _hobService.Connect(device);
         }
 
@@ -454,6 +455,10 @@ namespace HobController.Communication
 
         private void OnPeripheralDisconnected(object sender, HobDevice e)
         {
+            if (e != _deviceOfInterest)
+            {
+                return; // the hob of another manager (e.g. of the cook before) let go
+            }
             if (_scanBatchReportingToken != null && !_scanBatchReportingToken.IsCancellationRequested)
             {
                 _scanBatchReportingToken.Cancel();
