@@ -46,7 +46,7 @@ namespace Tests.Cooktop
         /// <summary>
         /// The drawing of the cooktop: a test clicks its zones.
         /// </summary>
-        private class CooktopView : IPresenter
+        internal class CooktopView : IPresenter
         {
             public BaseCooktop Cooktop { get; set; }
 

@@ -29,6 +29,7 @@ namespace BrileRia.ViewModel.CooktopManagerVM
         {
             _cooktopPresenter = cooktopPresenter;
             _assistant = assistant;
+            _selected = false;
             // initial update of cooktop state
             Cooktop.UpdateLedState();
             _cooktopPresenter.ZoneClicked += CooktopPresenterZoneClicked;
@@ -40,6 +41,7 @@ namespace BrileRia.ViewModel.CooktopManagerVM
             _selected = true;
             _cooktopPresenter.ZoneClicked -= CooktopPresenterZoneClicked;
             _assistant.SelectedZone = clickedZone;
+            _assistant.CooktopControl?.OnDidSelectZone(clickedZone);
             clickedZone.Assistant = _assistant;
             clickedZone.State = Zone.ZoneState.SelectedToCook;
             Cooktop.UpdateLedState();

@@ -8,6 +8,7 @@ using BrileRia.Storage;
 using ComfortControl.Facade;
 using ComfortControl.Facade.ControllerEvents;
 using RecipeDatabaseClient.Models;
+using static BrileRia.Core.Cooktop.Zone;
 
 namespace BrileRia.Core.CookAssistant.Assistants
 {
@@ -136,11 +137,31 @@ namespace BrileRia.Core.CookAssistant.Assistants
                     step = CookInstruction.CookState.End;
                     break;
             }
+            var zone = SelectedZone;
+            if (zone != null && step != null && step != CookInstruction.CookState.Initial)
+            {
+                zone.State = step == CookInstruction.CookState.End ? ZoneState.CookingFinished : ZoneState.ComfortCooking;
+            }
             var instruction = step == null ? null : Instructions?.AllInstructions.FirstOrDefault(i => i.State == step);
             if (instruction != null && instruction != CurrentInstruction)
             {
                 CurrentInstruction = instruction;
                 OnWishUpdateUI();
+            }
+        }
+
+        /// <summary>
+        /// The assistant ended: the hob let go, the zone free for the next assistant.
+        /// </summary>
+        private void FreeZone()
+        {
+            CooktopControl?.Dispose();
+            var zone = SelectedZone;
+            SelectedZone = null;
+            if (zone != null)
+            {
+                zone.Assistant = null;
+                zone.State = ZoneState.FreeToUse;
             }
         }
 

@@ -571,6 +571,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
             DataStorage.Instance.GCDataStorage.RecipeOnCooking = null;
 #else
             _comfortManager?.Disconnect(_comfortManager.LastConnectedDuromaticDevice);
+            FreeZone();
 #endif
         }
 

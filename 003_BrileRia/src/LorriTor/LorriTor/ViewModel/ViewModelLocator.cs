@@ -24,6 +24,7 @@ namespace BrileRia.ViewModel
         public const string RecipePageKey = "RecipePage";
         public const string CookAssistantPageKey = "CookAssistantPage";
         public const string CooktopManagerPageKey = "CooktopManagerPage";
+        public const string CooktopSelectorPageKey = "CooktopSelectorPage";
         public const string FeedbackPageKey = "FeedbackPage";
         public const string TextPageKey = "TextPage";
         public const string WebPageKey = "WebPage";

@@ -277,6 +277,7 @@ namespace BrileRia.Core.CookAssistant
 #else
             _hobControl.OnSensorLevelChanged += OnSensorLevelChanged;
             _hobControl.OnDiscreteLevelChanged += OnDiscreteLevelChanged;
+            _hobControl.OnControlAreaChanged += OnControlAreaChanged;
             _hobControl.OnPotOnAreaChanged += OnPotOnAreaChanged;
             _hobControl.OnNewRssiRead += OnNewRssiRead;
 #endif
@@ -302,6 +303,7 @@ namespace BrileRia.Core.CookAssistant
 #else
                 _hobControl.OnSensorLevelChanged -= OnSensorLevelChanged;
                 _hobControl.OnDiscreteLevelChanged -= OnDiscreteLevelChanged;
+                _hobControl.OnControlAreaChanged -= OnControlAreaChanged;
                 _hobControl.OnPotOnAreaChanged -= OnPotOnAreaChanged;
                 _hobControl.OnNewRssiRead -= OnNewRssiRead;
 #endif

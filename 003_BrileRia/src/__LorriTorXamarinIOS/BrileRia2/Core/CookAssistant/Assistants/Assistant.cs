@@ -1430,7 +1430,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
 
         #endregion
 
-        public CooktopControl CooktopControl { [MethodImpl(MethodImplOptions.NoInlining)] protected get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        public CooktopControl CooktopControl { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
         public Zone SelectedZone { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 

@@ -5,6 +5,7 @@ using BrileRia.Core.CookAssistant.Assistants;
 using BrileRia.Core.CookAssistant.Controls;
 #endif
 using BrileRia.Core.Cooktop;
+using BrileRia.Storage;
 using RecipeDatabaseClient.Cooking.Scenario;
 
 namespace BrileRia.Core.CookAssistant
@@ -29,6 +30,7 @@ namespace BrileRia.Core.CookAssistant
 
         /// <summary>
         /// The assistant of the scenario's kind, initialized with the scenario; null for a kind without one.
+        /// A cook controller's power goes to the hob: the paired hob guided, else a hob whose zone the user sets.
         /// </summary>
         public Assistant Select(AbstractScenario scenario)
         {
@@ -38,6 +40,10 @@ namespace BrileRia.Core.CookAssistant
             }
 
             var assistant = (Assistant)Activator.CreateInstance(assistantType);
+            if (assistant is CookControllerAssistant)
+            {
+                assistant.CooktopControl = Repository.Instance.EgoHobDevices.Count > 0 ? new CooktopControlGuided(assistant) : new CooktopControlManual(assistant);
+            }
             assistant.Initialize(scenario);
             return assistant;
         }

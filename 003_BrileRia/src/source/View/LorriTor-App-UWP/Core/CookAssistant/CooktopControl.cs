@@ -1,3 +1,4 @@
+using System;
 using ComfortControl.Facade;
 using BrileRia.Core.Cooktop;
 using BrileRia.Core.CookAssistant.Assistants;
@@ -14,6 +15,7 @@ using BrileRia.Services;
 #if OTHER_COOKTOP_APP
 using BrileRia.Services.Logger;
 #endif
+using BrileRia.Storage;
 using BrileRia.ViewModel;
 using BrileRia.Views.Dialogs;
 #if OTHER_COOKTOP_APP
@@ -86,16 +88,36 @@ namespace BrileRia.Core.CookAssistant
         public virtual void OnDidSelectZone(Zone zone)
         {
             _hobControl.SelectControlArea((byte)zone.ZoneIndex);
+            _zoneSelected = true;
+            if (_powerEvent != null)
+            {
+                OnNewControllerPowerLevelEvent(_powerEvent);
+            }
         }
 
         /// <summary>
-        /// Once cooking starts, the zone the assistant was put on is chosen.
+        /// The controller's last power request, kept until a zone is chosen to take it.
+        /// </summary>
+        private Power _powerEvent;
+        private bool _zoneSelected;
+
+        /// <summary>
+        /// The controller's levels (0 to the stove's levels) are shares of the zone's power, which the hob takes in percent.
+        /// </summary>
+        protected static int Levels => Repository.Instance.StoveParameters.PowerLevels;
+
+        /// <summary>
+        /// Once cooking starts, the zone the assistant was put on is chosen; without one the user chooses it in the zone chooser.
         /// </summary>
         protected virtual void ChooseControlArea()
         {
             if (Assistant.SelectedZone != null)
             {
                 OnDidSelectZone(Assistant.SelectedZone);
+            }
+            else
+            {
+                MainThreadDispatcher.BeginInvokeOnMainThread(() => DependencyService.Get<INavigationService>().NavigateTo(ViewModelLocator.CooktopSelectorPageKey, Assistant));
             }
         }
 
@@ -104,7 +126,11 @@ namespace BrileRia.Core.CookAssistant
         /// </summary>
         public virtual void OnNewControllerPowerLevelEvent(Power powerEvent)
         {
-            _hobControl.SetDiscreteLevel((byte)powerEvent.PowerLevel, 0, 0);
+            _powerEvent = powerEvent;
+            if (_zoneSelected)
+            {
+                _hobControl.SetDiscreteLevel((byte)Math.Round(powerEvent.PowerLevel * (double)HobRestrictions.MaxPercent / Levels), 0, 0);
+            }
         }
 
         public virtual void Dispose()
