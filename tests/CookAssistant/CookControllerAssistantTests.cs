@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using BrileRia.Core.CookAssistant.Assistants;
 using BrileRia.Communication.DuromaticComfort;
@@ -256,6 +257,28 @@ namespace Tests.CookAssistant
             await Choose(assistant, 2);
             await Run(() => _hob.Zones[2].LevelValue == process.CurrentPowerLevel * HobRestrictions.MaxPercent / Repository.Instance.StoveParameters.PowerLevels, 5);
             Assert.Equal(0, _hob.Zones[1].LevelValue);
+        }
+
+        [Fact]
+        public async Task APotTooSmallForTheRecipeShowsTheDialog()
+        {
+            var page = await OpenPage(paired: true);
+            var before = Navigation.Pages.Count;
+            // for 4 the broccoli fills 80 % of the 3 l Hotpan
+            for (var persons = 2; persons < 4; persons++)
+            {
+                var built = RecipePageTests.Built(page);
+                page.OnIncrementPersonsClicked();
+                await built;
+            }
+            ChooseCookSetup(page);
+
+            page.BaseRecipeViewModel.OnStartCookAssistantClicked();
+            var dialog = (Dialog)DependencyService.Get<IDialog>();
+            Assert.Equal(("Attention", "The pot is too small for this recipe.", "OK"), (dialog.Title, dialog.Message, dialog.ButtonTitle));
+            Assert.Equal(before, Navigation.Pages.Count);
+            // the hob control made for the cook that did not start has let go: it does not connect to the hob
+            Assert.False(SpinWait.SpinUntil(() => _hob.GetConnectedDevices().Count > 0, TimeSpan.FromSeconds(4)));
         }
 
         private static void ChooseCookSetup(RecipeViewModel page) =>

@@ -49,7 +49,7 @@ namespace Tests.RecipePage
         /// <summary>
         /// Completes when the page has built the recipe detail it loads.
         /// </summary>
-        private static Task Built(RecipeViewModel page)
+        internal static Task Built(RecipeViewModel page)
         {
             var built = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
             page.PropertyChanged += (sender, args) =>

@@ -41,6 +41,7 @@ namespace BrileRia.ViewModel.RecipeVM
 	using Storage;
 	using Views.Dialogs;
 	using BrileRia.Core.CookAssistant;
+	using BrileRia.Core.CookAssistant.Assistants;
 
 	/// <summary>
 	/// ViewModel that Extends <see cref="RecipeViewModel"/> with properties and methods necessary for the "BaseRecipe View"
@@ -246,7 +247,15 @@ namespace BrileRia.ViewModel.RecipeVM
 					}
 			}
 #else
-			_recipeViewModel.DoLoadAssistant(new AssistantSelector().Select((chosenCookSetup ?? ChosenCookSetup)?.Scenario ?? _scenario));
+			try
+			{
+				_recipeViewModel.DoLoadAssistant(new AssistantSelector().Select((chosenCookSetup ?? ChosenCookSetup)?.Scenario ?? _scenario));
+			}
+			catch (CookParameterBuilder.PotTooSmallException)
+			{
+				DialogService.ShowMessage(I18nString.GetInstance().Get("alert_attention", "Attention"), I18nString.GetInstance().Get(Texts.Dialog.Body.CookProcessErrorPotTooSmall, "The pot is too small for this recipe."),
+					I18nString.GetInstance().Get("ok_button", "OK"), null, null, null, false, false);
+			}
 #endif
 		}
 

@@ -44,7 +44,15 @@ namespace BrileRia.Core.CookAssistant
             {
                 assistant.CooktopControl = Repository.Instance.EgoHobDevices.Count > 0 ? new CooktopControlGuided(assistant) : new CooktopControlManual(assistant);
             }
-            assistant.Initialize(scenario);
+            try
+            {
+                assistant.Initialize(scenario);
+            }
+            catch
+            {
+                assistant.CooktopControl?.Dispose();
+                throw;
+            }
             return assistant;
         }
     }
