@@ -204,6 +204,7 @@ namespace Tests.CookAssistant
             // the controller's messages with the server's texts
             Assert.Equal("Turn the heat down: the Durotherm Hotpan simmers.", assistant.ControllerMessage.Text);
             Assert.Contains(assistant.CookControllerInstructions, step => step.Instruction.LowerText == assistant.ControllerMessage.Text);
+            // the cooktop manager shows the zone cooking, then finished, then free
             Assert.Equal(new[] { ZoneState.SelectedToCook, ZoneState.ComfortCooking, ZoneState.CookingFinished }, zoneStates.Distinct());
 
             // a second cook, started while the first still holds the hob: the first closed, the app opens the
@@ -211,7 +212,6 @@ namespace Tests.CookAssistant
             Navigation.NavigateBack();
             var second = Cook(page);
             assistant.OnBeforeClose(() => { });
-            // the cooktop manager shows the zone cooking, then finished, then free
             Assert.Equal((ZoneState.FreeToUse, null), (zone.State, zone.Assistant));
             Assert.NotEmpty(Directory.GetFiles(Repository.Instance.LogPath, "cook_*.csv"));
             manager.Cleanup();
