@@ -37,7 +37,7 @@ namespace RecipeDatabaseClient.Models
 
         public string Title => IngredientHtml;
 
-        public string TitleAux => Ingredient.Amount + Ingredient.Unit;
+        public string TitleAux => Ingredient?.Amount + Ingredient?.Unit;
 
         public SectionEntryInfo Info => SectionEntryInfo.Ingredient;
 
