@@ -75,7 +75,7 @@ namespace RecipeDatabaseClient.Models
                 {
                     return null;
                 }
-                return (float)Math.Ceiling((decimal)_quantity / 10) /  0.1f;
+                return (float)(Math.Ceiling((decimal)_quantity * 10) / 10);
             }
 
             set
@@ -85,7 +85,7 @@ namespace RecipeDatabaseClient.Models
                 {
                     return;
                 }
-                _quantity = (float?)Math.Ceiling((decimal)value / 10) / 0.1f;
+                _quantity = (float?)(Math.Ceiling((decimal)value * 10) / 10);
             }
         }
 
