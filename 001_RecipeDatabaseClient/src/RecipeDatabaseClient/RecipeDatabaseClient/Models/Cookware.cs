@@ -62,7 +62,7 @@ namespace RecipeDatabaseClient.Models
 
         public Guid? ParentId => null;
 
-        public int TreeId => Convert.ToInt32(this.Id);
+        public int TreeId => this.Id.GetHashCode();
 
         public bool IsComfortType => false;
 
