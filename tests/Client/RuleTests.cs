@@ -34,7 +34,7 @@ namespace Tests.Client
             Assert.Equal("recipeentity__supported_cookware=3&recipeentity__supported_cookware=0", cookware.ToQueryString());
             Assert.Equal("cookware=1", messages.ToQueryString());
             Assert.Equal("difficulty=Medium&difficulty_max=Difficult", difficulty.ToQueryString());
-            Assert.Equal("tags=rice", tag.ToQueryString());
+            Assert.Equal("tags=soup&tags=rice", tag.ToQueryString());
             Assert.Equal("favorites=a&favorites=b", favorites.ToQueryString());
             Assert.Equal("search=s%C3%BCppe%20%26%20more", new SearchText("süppe & more").ToQueryString());
         }

@@ -6,7 +6,7 @@ namespace RecipeDatabaseClient.Filters
     public class FilterTag : BaseFilter
     {
         private const string QueryParam = "tags";
-        private readonly bool _multipleAllowed;
+        private readonly bool _multipleAllowed = true;
 
         protected override bool Multiple
         {
