@@ -288,7 +288,7 @@ namespace RecipeDatabaseClient.Filters
                 }
             }
 
-            if (!node._checked)
+            if (!node._checked || checkedNodes.Contains(node))
                 return;
             checkedNodes.Add(node);
             if (!takeParents)
@@ -311,7 +311,7 @@ namespace RecipeDatabaseClient.Filters
                 }
             }
 
-            if (node._collapsed)
+            if (node._collapsed || visibleNodes.Contains(node))
                 return;
             visibleNodes.Add(node);
         }
