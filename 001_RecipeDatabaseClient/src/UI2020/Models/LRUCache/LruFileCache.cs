@@ -134,9 +134,11 @@ namespace RecipeDatabaseClient.LRUCache
         public void Remove(string key)
         {
             string str = null;
+            var keyDirectory = Path.Combine(_root, _fileHandler.GenerateDirPathFromIdentifier(key));
+            if (!Directory.Exists(keyDirectory))
+                return;
             foreach (
-                var str1 in Directory.GetFiles(
-                    Path.Combine(_root, _fileHandler.GenerateDirPathFromIdentifier(key))))
+                var str1 in Directory.GetFiles(keyDirectory))
             foreach (var key2 in _entries.Keys)
                 if (string.Compare(_entries[key2].Path, str1, StringComparison.Ordinal) == 0)
                 {
@@ -146,6 +148,10 @@ namespace RecipeDatabaseClient.LRUCache
 
             if (string.IsNullOrEmpty(str))
                 return;
+            var removed = _entries[str];
+            if (File.Exists(removed.Path))
+                File.Delete(removed.Path);
+            _currentSize -= removed.Size;
             _entries.Remove(str);
             _orderedKeys.Remove(str);
             Store();
