@@ -69,6 +69,8 @@ namespace HobController.Control
 			{
 				foreach (WriteLevelTask task in _levelWriteTasks.GetConsumingEnumerable())
 				{
+					try
+					{
 					switch (task.TaskKind)
 					{
 						case WriteLevelTask.Kind.Sensor:
@@ -84,6 +86,11 @@ namespace HobController.Control
 						case WriteLevelTask.Kind.Finish:
 							this._levelWriteCancelToken.Cancel();
 							break;
+					}
+					}
+					catch (Exception ex)
+					{
+						Console.WriteLine($"-=-=-=-=-=-=-= Level Write Error: {ex} -=-=-=-=-=-=-= ");
 					}
 				}
 
@@ -183,6 +190,7 @@ namespace HobController.Control
 		public void Disconnected(HobDevice device)
 		{
 			CurrentCookingState = CookingState.InterruptionDisconnected;
+			isConnecting = false;
 			if (_rssiReaderCancelToken != null)
 				_rssiReaderCancelToken.Cancel();
 
@@ -355,9 +363,12 @@ namespace HobController.Control
 			if (this._scanningCancelToken != null)
             {
 				// setup cancelation for finding a device 
+                var scanToken = this._scanningCancelToken;
                 Task.Run(async () => 
                 {
                     await Task.Delay(TimeSpan.FromSeconds(RestartScanningSeconds));
+                    if (scanToken.IsCancellationRequested)
+                        return;
                     this.Cancel();
                     this._scanningCancelToken = null;
 
