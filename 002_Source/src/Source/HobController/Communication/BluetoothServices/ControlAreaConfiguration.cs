@@ -255,7 +255,7 @@ namespace HobController.Communication.BluetoothServices
             this.shape = (ControlAreaConfiguration.AreaShape)data[index++];
             int num = data[index++];
             this.capabilities = new ControlAreaConfiguration.AreaCapability[num];
-            if (data.Length < 10 + (num * 2))
+            if (data.Length < 9 + (num * 2))
             {
                 return;
             }
