@@ -156,12 +156,13 @@ namespace BrileRia.Core.CookAssistant.Assistants
 		protected void Resume() {
 			AssistantLogger.Instance().Log($"{nameof(TimerAssistant)}.Resume");
 
-			if (_instructionBeforePause != null) {
+			if (_instructionBeforePause != null && _currentTimerValue <= TimeSpan.Zero) {
 				NextInstruction(_instructionBeforePause);
 				_instructionBeforePause = null;
 				return;
 			}
 
+			_instructionBeforePause = null;
 			ResumeTimer();
 		}
 
