@@ -104,10 +104,14 @@ namespace Tests.Cooktop
             Assert.Equal(new[] { 1, 2, 3, 4 }, manager.Cooktop.Zones.Select(z => z.ZoneNumber));
             Assert.Same(assistant, manager.Cooktop.Zones[2].Assistant);
 
+            // the manager opens the zone's assistant on the main thread
+            var dispatcher = SimpleIoc.Default.GetInstance<IMainThreadDispatcherService>();
             var before = navigation.Pages.Count;
             managerView.Click(manager.Cooktop.Zones[0]);
+            dispatcher.RunOnMainThread(() => { });
             Assert.Equal(before, navigation.Pages.Count);
             managerView.Click(zone);
+            dispatcher.RunOnMainThread(() => { });
             Assert.Equal(ViewModelLocator.CookAssistantPageKey, navigation.CurrentPage.PageKey);
             Assert.Same(assistant, Assert.IsType<CookAssistantViewModel>(navigation.CurrentPage.Parameter).Assistant);
             manager.Cleanup();

@@ -55,7 +55,7 @@ namespace BrileRia.ViewModel.CooktopManagerVM
         {
             // Update through the UI thread, since the event is fired from a background thread.
             DependencyService.Get<IMainThreadDispatcherService>().BeginInvokeOnMainThread(() => Cooktop.UpdateLedState());
-            OnTableEntrySelected(zone);
+            DependencyService.Get<IMainThreadDispatcherService>().BeginInvokeOnMainThread(() => OnTableEntrySelected(zone));
         }
 
         private void CleanUpHandlers()
