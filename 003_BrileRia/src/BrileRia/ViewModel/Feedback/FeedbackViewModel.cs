@@ -60,19 +60,23 @@ namespace BrileRia.ViewModel.FeedbackVM
 
             _restService.PostFeedback(feedback).ContinueWith(async (t) =>
             {
-                if (t.Result.ToLowerInvariant().Contains("success"))
+                if (t.IsCompletedSuccessfully && t.Result.ToLowerInvariant().Contains("success"))
                 {
-                    if (_recipeEntity == null)
+                    var recipeEntity = _recipeEntity;
+                    _dispatcher.BeginInvokeOnMainThread(() =>
                     {
-                        _navigationService.NavigateTo("SettingsPage");
-                    }
-                    else
-                    {
-                        _navigationService.NavigateTo("RecipePage", new Dictionary<string, object>
+                        if (recipeEntity == null)
                         {
-                            { "recipeEntity", this._recipeEntity },
-                        });
-                    }
+                            _navigationService.NavigateTo("SettingsPage");
+                        }
+                        else
+                        {
+                            _navigationService.NavigateTo("RecipePage", new Dictionary<string, object>
+                            {
+                                { "recipeEntity", recipeEntity },
+                            });
+                        }
+                    });
 
 
                     if (answer)
@@ -96,7 +100,7 @@ namespace BrileRia.ViewModel.FeedbackVM
                 }
 
                 this.LogFeedbackSent();
-                if (t.Result.ToLowerInvariant().Contains("success"))
+                if (t.IsCompletedSuccessfully && t.Result.ToLowerInvariant().Contains("success"))
                 {
                     // the recipe was this feedback's: a later one without a recipe goes back to the settings
                     _recipe = null;
