@@ -32,6 +32,7 @@ using BrileRia.ViewModel.CooktopManagerVM;
 using BrileRia.Views.CookAssistantView;
 using BrileRia.Views.RecipeView;
 using BrileRia.Views.SettingsView.Messages;
+using BrileRia.Views.Dialogs;
 using Messenger = GalaSoft.MvvmLight.Messaging.Messenger;
 using BrileRia.Storage;
 using RecipeDatabaseClient.Filters;
@@ -719,7 +720,7 @@ namespace BrileRia.ViewModel.MainVM
 				//lost connection Timeout 10 seconds
 				if (!_restService.IsServerAvailable())
 				{
-					LogErrorLoadingRecipe(recipe, cookware);
+					LogErrorLoadingRecipe(recipe, cookware?.FirstOrDefault());
 					Log.Debug(nameof(ViewModel.RecipeVM.RecipeViewModel), "Server not available");
 					_dispatcherService.BeginInvokeOnMainThread(() =>
 						DialogService.ShowDialog(I18NService.Instance.Translate(nameof(
@@ -732,7 +733,7 @@ namespace BrileRia.ViewModel.MainVM
 				//Restart app procedure if there is a play services error
 				if(!_restService.IsPlayServiceAvailable())
 				{
-					LogErrorLoadingRecipe(recipe, cookware);
+					LogErrorLoadingRecipe(recipe, cookware?.FirstOrDefault());
 					Log.Error("Error loading recipe: 02");
 					_dispatcherService.BeginInvokeOnMainThread(() =>
 						DialogService.ShowDialog(I18NService.Instance.Translate(nameof(
@@ -819,7 +820,13 @@ namespace BrileRia.ViewModel.MainVM
 					this.Controller.RecipePageController.IsLoading = false;
 #endif
 				});
-			});
+			}).ContinueWith(t =>
+			{
+				Debug.WriteLine(t.Exception);
+				LogErrorLoadingRecipe(recipe, cookware?.FirstOrDefault());
+				_dispatcherService.BeginInvokeOnMainThread(() =>
+					DefaultDialog.ShowNoInternetConnection(() => DownloadRecipe(recipe, viewModel, cookware)));
+			}, TaskContinuationOptions.OnlyOnFaulted);
 		}
 
         private void UpdateCookManagerIcon(string pageKey)
