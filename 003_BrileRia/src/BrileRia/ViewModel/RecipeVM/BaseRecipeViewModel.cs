@@ -134,7 +134,10 @@ namespace BrileRia.ViewModel.RecipeVM
 			else if (!IsPotTypeCorrect(_recipeViewModel.RecipeDetail, SettingsHelper.Instance.PotSetting.Pot) && SettingsHelper.Instance.SetupChosen())
 			{
 				// don't navigate, only recommend
-				RecommendPot();
+				if (ChosenCookSetup != null)
+				{
+					RecommendPot();
+				}
 			}
 #endif
 			else
