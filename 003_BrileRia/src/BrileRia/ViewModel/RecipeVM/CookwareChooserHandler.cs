@@ -83,11 +83,10 @@ namespace BrileRia.ViewModel.RecipeVM
 					.FilterBySize(_recipeDetail.IsForCookingAssistant())
 					.OrderBy(c => ((Pot)c).Size)
 					.ToList(); // order by size
-				Cookware cookwareToSelect = (cookwares.FirstOrDefault(c => ((Pot)c).Size == ((Pan)obj).Size) ?? obj); // select corresponding size, then the given pan, then the smallest pot
-				OnCookwareSelected(cookwareToSelect);
-				return;
+				Cookware cookwareToSelect = (cookwares.FirstOrDefault(c => ((Pot)c).Size == ((Pot)obj).Size) ?? obj); // select corresponding size, then the given pan, then the smallest pot
+				obj = cookwareToSelect;
 			}
-			else if (_viewModel == null)
+			if (_viewModel == null)
 			{
 				// cookware should be updated on every page of the workflow
 				GlobalState.SelectedCookware = obj as Pot;
