@@ -301,6 +301,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
                     TryToSwitchOnBluetoothAdapter();
                     break;
                 case SetupState.BluetoothOff:
+                    TryToSwitchOnBluetoothAdapter();
                     break;
                 case SetupState.Scanning:
                     Connect();
