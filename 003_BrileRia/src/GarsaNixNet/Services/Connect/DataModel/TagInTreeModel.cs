@@ -19,6 +19,7 @@ namespace BrileRia.Model
                 if (_thisTag != value)
                 {
                     _thisTag = value;
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ThisTag)));
                     
                 }
             }
@@ -38,6 +39,7 @@ namespace BrileRia.Model
                 if (_parrent != value)
                 {
                     _parrent = value;
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Parent)));
                     
                 }
             }
@@ -55,6 +57,7 @@ namespace BrileRia.Model
                 if (_root != value)
                 {
                     _root = value;
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Root)));
 
                 }
             }
@@ -72,6 +75,7 @@ namespace BrileRia.Model
                 if (_sub_tags != value)
                 {
                     _sub_tags = value;
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(SubTags)));
                 }
             }
         }
