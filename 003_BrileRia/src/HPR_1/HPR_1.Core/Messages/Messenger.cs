@@ -39,10 +39,9 @@ namespace BrileRia.Messages {
 
     [DebuggerHidden]
     private void ObjectSend<TMessage>(TMessage message) {
-      System.Threading.Tasks.Task.Run(() => {
-        Console.WriteLine($"Send message {message.GetType()}  {message} with content");
-        base.Send(message);
-      });
+      Console.WriteLine($"Send message {message.GetType()}  {message} with content");
+      _mainDispatcher ??= Xamarin.Forms.DependencyService.Get<IMainThreadDispatcherService>();
+      _mainDispatcher.RunOnMainThread(() => base.Send(message));
     }
   }
 }
