@@ -135,7 +135,7 @@ namespace BrileRia.ViewModel.MainVM
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void HandleRestClientMessageLanguage(RestClientMessage.Language obj)
     {
-      Recipes.Clear();
+      Reset();
     }
   }
 }
