@@ -24,6 +24,9 @@ namespace GalaSoft.MvvmLight
 
     public class ViewModelBase : ObservableObject
     {
+        // no designer hosts this program
+        public static bool IsInDesignModeStatic => false;
+
         private Messaging.IMessenger _messengerInstance;
 
         public Messaging.IMessenger MessengerInstance

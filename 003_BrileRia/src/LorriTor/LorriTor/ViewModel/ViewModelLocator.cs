@@ -125,7 +125,7 @@ namespace BrileRia.ViewModel
         public WebViewModel Web => SimpleIoc.Default.GetInstance<WebViewModel>(); 
 
         public static bool UseDesignTimeData { get; } =
-            CultureInfo.CurrentCulture.Name.StartsWith("de");
+            GalaSoft.MvvmLight.ViewModelBase.IsInDesignModeStatic;
 
         public static void Cleanup()
         {
