@@ -22,7 +22,8 @@ namespace BrileRia.ViewModel.CooktopManagerVM
 
         public override void Cleanup()
         {
-            _cooktopPresenter.ZoneClicked -= CooktopPresenterZoneClicked;
+            if (_cooktopPresenter != null)
+                _cooktopPresenter.ZoneClicked -= CooktopPresenterZoneClicked;
         }
 
         public void OnCooktopDrawingViewLoaded(IPresenter cooktopPresenter, Assistant assistant)
