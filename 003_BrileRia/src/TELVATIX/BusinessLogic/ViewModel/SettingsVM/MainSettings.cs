@@ -48,8 +48,7 @@ namespace BrileRia.ViewModel.SettingsVM { public class MainSettings : ISettings 
                             Cultur.Set(SettingsProvider.LangaugeString(keys[setting.Index]));
 #endif
 
-                            _updateUI -= _updateUI;
-                            _updateUI =  () =>
+                            Action refillSettings = () =>
                                          {
                                              AllSettings.Clear();
 
@@ -58,6 +57,7 @@ namespace BrileRia.ViewModel.SettingsVM { public class MainSettings : ISettings 
                                                  AllSettings.Add(set);
                                              }
                                          };
+                            refillSettings();
                             break;
 
                         case "NotificationSound":
