@@ -6,12 +6,15 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using BrileRia.I18n;
+using BrileRia.Services;
 using BrileRia.Storage;
 using BrileRia.Storage.Settings;
 using BrileRia.Utils;
 using BrileRia.ViewModel.WelcomePagesVM.ContentView;
 
 using Newtonsoft.Json;
+
+using Xamarin.Forms;
 
 #endregion
 
@@ -71,11 +74,11 @@ public partial class PotSettings : ISettings {
 
         if (setting.Setting.SubKey == null)
         {
-            new Task(async () =>
+            Task.Run(async () =>
             {
                 var pot = await PotDetails(null);
-                HandleAddOrEdit(pot);
-            }).Start();
+                DependencyService.Get<IMainThreadDispatcherService>().BeginInvokeOnMainThread(() => HandleAddOrEdit(pot));
+            });
         }
         else
         {
@@ -84,11 +87,11 @@ public partial class PotSettings : ISettings {
             if (pot != null)
             {
                 PotActions(pot);
-                new Task(async () =>
+                Task.Run(async () =>
                 {
                     var newPot = await PotDetails(pot);
-                    HandleAddOrEdit(newPot);
-                }).Start();
+                    DependencyService.Get<IMainThreadDispatcherService>().BeginInvokeOnMainThread(() => HandleAddOrEdit(newPot));
+                });
             }
             else
             {
