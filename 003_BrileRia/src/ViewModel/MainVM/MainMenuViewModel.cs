@@ -127,6 +127,7 @@ namespace BrileRia.ViewModel.MainVM
         new MainMenuEntry(I18nString.GetInstance().Get("menu_help", "Help"), "menu_help.png", 
           OnHelpClicked, "MenuHelp"),
       };
+      RaisePropertyChanged(nameof(MainMenuEntries));
     }
 
     //-----------------------------------------------------------------------------
