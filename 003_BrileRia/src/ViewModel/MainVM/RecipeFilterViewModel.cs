@@ -75,7 +75,15 @@ namespace BrileRia.ViewModel.MainVM
     public bool FilterVisible { get => _filterVisible; private set => Set(ref _filterVisible, value); }
     public string FilterTitle { get => _filterTitle; private set => Set(ref _filterTitle, value); }
     public bool FilterActive { get => _filterActive; private set => Set(ref _filterActive, value); }
-    public bool FavoriteVisible { get => _favoriteVisible; private set => Set(ref _favoriteVisible, value); }
+    public bool FavoriteVisible
+    {
+      get => _favoriteVisible;
+      private set
+      {
+        if (Set(ref _favoriteVisible, value))
+          RaisePropertyChanged(nameof(AllRecipes));
+      }
+    }
     public bool RecipesLoading { get => _recipesLoading; private set => Set(ref _recipesLoading, value); }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -182,7 +190,8 @@ namespace BrileRia.ViewModel.MainVM
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnFavoriteToggle()
     {
-      if (FavoriteVisible = Repository.Instance.RecipeFavorites.Any())
+      // filtered when the favourites are shown, and when they are switched off over the recipes that loading them emptied
+      if ((FavoriteVisible = !FavoriteVisible && Repository.Instance.RecipeFavorites.Any()) || !Recipes.Any())
       {
         FilterRecipes(favoriteButtonCheck: true);
       }
@@ -206,8 +215,10 @@ namespace BrileRia.ViewModel.MainVM
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void ResetFilter()
     {
-      _difficulty.Value = ImageBarAllOff;
-      _duration.Value = ImageBarAllOff;
+      if (_difficulty != null)
+        _difficulty.Value = ImageBarAllOff;
+      if (_duration != null)
+        _duration.Value = ImageBarAllOff;
       _currentSearchText = "";
       _textInputDebouncer.StopToken();
       _currentDifficulty = DefaultFilter.Difficulty;
@@ -329,7 +340,7 @@ namespace BrileRia.ViewModel.MainVM
         {
           // For favorites we don't need to extract the filterparameters from the filter tree.
           // We extract the current persistent filter.
-          filter = _currentFavoriteFilter;
+          filter = _currentFavoriteFilter ?? _currentFilter;
         }
         else
         {
