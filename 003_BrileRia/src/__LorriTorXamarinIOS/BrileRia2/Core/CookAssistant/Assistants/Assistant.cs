@@ -441,10 +441,7 @@ namespace BrileRia.Core.CookAssistant.Assistants
                     return;
                 }
     
-                Device.BeginInvokeOnMainThread(() =>
-                {
-                    FreeSelectedZone();
-                });
+                FreeSelectedZone();
             }
 
             if (this.Scenario != null)
@@ -480,19 +477,22 @@ namespace BrileRia.Core.CookAssistant.Assistants
 
             if (_notificationBackgroundTasks != null && _notificationBackgroundTasks.Count > 0)
             {
-                var backgroundTask = _notificationBackgroundTasks.LastOrDefault();
-                BackgroundTaskService.CancelBackgroundTask(backgroundTask.Value);
+                foreach (var backgroundTask in _notificationBackgroundTasks.ToList())
+                {
+                    BackgroundTaskService.CancelBackgroundTask(backgroundTask.Value);
 
-                _notificationBackgroundTasks.Remove(backgroundTask.Key);
+                    _notificationBackgroundTasks.Remove(backgroundTask.Key);
+                }
             }
 
             if (_backgroundTasks != null && _backgroundTasks.Count > 0)
             {
-                var backgroundTask = _backgroundTasks.LastOrDefault();
+                foreach (var backgroundTask in _backgroundTasks.ToList())
+                {
+                    BackgroundTaskService.CancelBackgroundTask(backgroundTask);
 
-                BackgroundTaskService.CancelBackgroundTask(backgroundTask);
-
-                _backgroundTasks.Remove(backgroundTask);
+                    _backgroundTasks.Remove(backgroundTask);
+                }
             }
 
             _terminated = true;
@@ -776,10 +776,17 @@ namespace BrileRia.Core.CookAssistant.Assistants
                                 break;
 
                             case ThermometerValueTemperatureType.AbsoluteFahrenheit:
-                                this.TargetTemperature = (int)this.CurrentInstruction.TargetTemperature.Value;
+                                this.TargetTemperature = (int)TemperatureUnit.FahrenheitToCelcius(
+                                    this.CurrentInstruction.TargetTemperature.Value);
                                 this.CurrentTemperature = (int)(this.CurrentInstruction.TargetTemperature != null
                                     ? this.CurrentInstruction.TargetTemperature.Value
                                     : 0);
+                                break;
+
+                            case ThermometerValueTemperatureType.Unknown:
+                                // unknown temp f.e. rice cocker, there the temp is ignored
+                                this.TargetTemperature = null;
+                                this.CurrentTemperature = null;
                                 break;
 
                             default:
@@ -934,7 +941,8 @@ namespace BrileRia.Core.CookAssistant.Assistants
                                 break;
 
                             case ThermometerValueTemperatureType.AbsoluteFahrenheit:
-                                this.TargetTemperature = (int)this.CurrentInstruction.TargetTemperature.Value;
+                                this.TargetTemperature = (int)TemperatureUnit.FahrenheitToCelcius(
+                                    this.CurrentInstruction.TargetTemperature.Value);
                                 this.CurrentTemperature = (int)(this.CurrentInstruction.TargetTemperature != null
                                     ? this.CurrentInstruction.TargetTemperature.Value
                                     : 0);
@@ -1023,6 +1031,12 @@ namespace BrileRia.Core.CookAssistant.Assistants
                                     currentValues.Temperature.Value);
                                 this.CurrentTemperature = (int)TemperatureUnit.FahrenheitToCelcius(
                                     currentValues.Temperature.Value);
+                                break;
+
+                            case ThermometerValueTemperatureType.Unknown:
+                                // unknown temp f.e. rice cocker, there the temp is ignored
+                                this.TargetTemperature = null;
+                                this.CurrentTemperature = null;
                                 break;
 
                             default:
@@ -1355,7 +1369,10 @@ namespace BrileRia.Core.CookAssistant.Assistants
                 {
                     recipePresenter.BlinkTimerClock = value;
 
-                    recipePresenter.TimerTooltipText = "recipe_finished_title".Translate();
+                    if (value)
+                    {
+                        recipePresenter.TimerTooltipText = "recipe_finished_title".Translate();
+                    }
 
                     if (this.CurrentInstruction != null
                         && !string.IsNullOrEmpty(this.CurrentInstruction.Description)
@@ -1371,28 +1388,32 @@ namespace BrileRia.Core.CookAssistant.Assistants
                     if (Presenter is CookAssistantPresenter c)
                     {
                         c.ClassicSubAssistantPresenter.BlinkTimerClock = value;
-                        c.ClassicSubAssistantPresenter.TimerTooltipText = "recipe_finished_title".Translate();
+                        if (value)
+                            c.ClassicSubAssistantPresenter.TimerTooltipText = "recipe_finished_title".Translate();
                         c.ClassicSubAssistantPresenter.InnerMedium.IsVisible = value ? false : this.CurrentInstruction?.InnerMedium.Name != null;
                         c.ClassicSubAssistantPresenter.OuterMedium.IsVisible = value ? false : this.CurrentInstruction?.OuterMedium.Name != null;
                     }
                     else if (Presenter is SimplifiedCookAssistantPresenter scp)
                     {
                         scp.ClassicSubAssistantPresenter.BlinkTimerClock = value;
-                        scp.ClassicSubAssistantPresenter.TimerTooltipText = "recipe_finished_title".Translate();
+                        if (value)
+                            scp.ClassicSubAssistantPresenter.TimerTooltipText = "recipe_finished_title".Translate();
                         scp.ClassicSubAssistantPresenter.InnerMedium.IsVisible = value ? false : this.CurrentInstruction?.InnerMedium.Name != null;
                         scp.ClassicSubAssistantPresenter.OuterMedium.IsVisible = value ? false : this.CurrentInstruction?.OuterMedium.Name != null;
                     }
                     else if (Presenter is CustomClassicAssistantPresenter cap)
                     {
                         cap.BlinkTimerClock = value;
-                        cap.TimerTooltipText = "recipe_finished_title".Translate();
+                        if (value)
+                            cap.TimerTooltipText = "recipe_finished_title".Translate();
                         cap.InnerMedium.IsVisible = value ? false : this.CurrentInstruction?.InnerMedium.Name != null;
                         cap.OuterMedium.IsVisible = value ? false : this.CurrentInstruction?.OuterMedium.Name != null;
                     }
                     else if (Presenter is CustomClassicSubAssistantPresenter ccsap)
                     {
                         ccsap.BlinkTimerClock = value;
-                        ccsap.TimerTooltipText = "recipe_finished_title".Translate();
+                        if (value)
+                            ccsap.TimerTooltipText = "recipe_finished_title".Translate();
                         ccsap.InnerMedium.IsVisible = value ? false : this.CurrentInstruction?.InnerMedium.Name != null;
                         ccsap.OuterMedium.IsVisible = value ? false : this.CurrentInstruction?.OuterMedium.Name != null;
                     }
