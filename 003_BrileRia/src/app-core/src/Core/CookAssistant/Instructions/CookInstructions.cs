@@ -28,8 +28,9 @@ namespace BrileRia.Core.CookAssistant.Instructions
             try
             {
                 var oldInstruction = AllInstructions[index];
-                AllInstructions[index] = newInstruction;
-                newInstruction.Instruction.NextInstruction = oldInstruction.Instruction;
+                AllInstructions.Insert(index + 1, newInstruction);
+                newInstruction.Instruction.NextInstruction = oldInstruction.Instruction.NextInstruction;
+                oldInstruction.Instruction.NextInstruction = newInstruction.Instruction;
             }
             catch (Exception e)
             {
