@@ -11,7 +11,7 @@ namespace BrileRia.iOS.Core
             [Export("audioPlayerDidFinishPlaying:successfully:")]
             public void FinishedPlaying(AVAudioPlayer player, bool flag)
             {
-                _audioPlayer.Dispose();
+                player.Dispose();
             }
         }
 
