@@ -10,6 +10,8 @@ namespace BrileRia.iOS.Services
     {
         private const string OutputVolumeKeyPath = "outputVolume";
 
+        private AVAudioPlayer _player;
+
         public event EventHandler<float> VolumeChanged;
 
         public bool IsPlaying { get; }
@@ -65,7 +67,7 @@ namespace BrileRia.iOS.Services
                 var music = Path.Combine(library, fileName + ".mp3");
                 var url = NSUrl.FromFilename(music);
 
-                var player = AVAudioPlayer.FromUrl(url);
+                var player = _player = AVAudioPlayer.FromUrl(url);
 #pragma warning disable CS0618 // Type or member is obsolete
                 player.Volume = CurrentVolume;
 #pragma warning restore CS0618 // Type or member is obsolete
