@@ -63,7 +63,7 @@ namespace BrileRia.iOS.Services
             while (_cancelTokens[taskId].IsCancellationRequested == false)
                 _cancelTokens[taskId].Cancel();
 
-            UIApplication.SharedApplication.EndBackgroundTask(taskId);
+            UIApplication.SharedApplication.EndBackgroundTask((nint)taskId);
             _runningTasks.Remove(taskId);
         }
     }
