@@ -472,7 +472,7 @@ namespace BrileRia.iOS.Services
 
                 if (cbUuId == (int)CharacteristicIds.CooktopStatusMessages)
                 {
-                    peripheral.ReadValue(characteristic);
+                    CookingLogging.Log($"{logMessage}Status message received", CookingLogging.LoggingCategories.Connection, LogSeverity.Debug);
                 }
                 else if (cbUuId == (int)CharacteristicIds.CooktopHobConfiguration)
                 {
