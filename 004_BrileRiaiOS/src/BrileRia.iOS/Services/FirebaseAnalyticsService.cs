@@ -46,7 +46,7 @@ namespace BrileRia.iOS.Services
 
         public void SetUserProperty(string key, string value)
         {
-            LogEvent(key, new Dictionary<object, object>() { { key, value } });
+            Analytics.SetUserProperty(value, key);
         }
     }
 }
