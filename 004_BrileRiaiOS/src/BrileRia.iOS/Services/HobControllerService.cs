@@ -124,7 +124,7 @@ namespace BrileRia.iOS.Services
                 }
             });
             // Send Sleep command
-            peripheral.WriteValue(new NSData("0x000000", NSDataBase64DecodingOptions.None), duromaticPeripheralData.SleepCharacteristic, CBCharacteristicWriteType.WithResponse);
+            peripheral.WriteValue(NSData.FromArray(new[] { DuromaticComfortManager.SleepCharacteristicWriteValue }), duromaticPeripheralData.SleepCharacteristic, CBCharacteristicWriteType.WithResponse);
         }
 
         public void EnableTemperatureReadings(IBluetoothDevice device, bool enable)
@@ -317,11 +317,11 @@ namespace BrileRia.iOS.Services
                         }
 
                         var advertismentByteArray = new byte[]{advIndicationByte[advIndicationPacketLength - 1 - i - 6],
+                        advIndicationByte[advIndicationPacketLength - i - 6],
                         advIndicationByte[advIndicationPacketLength - i - 5],
                         advIndicationByte[advIndicationPacketLength - i - 4],
                         advIndicationByte[advIndicationPacketLength - i - 3],
-                        advIndicationByte[advIndicationPacketLength - i - 2],
-                        advIndicationByte[advIndicationPacketLength - i - 1]};
+                        advIndicationByte[advIndicationPacketLength - i - 2]};
 
                         macInHex = advertismentByteArray.ByteArrayToString();
                         break;
@@ -374,7 +374,7 @@ namespace BrileRia.iOS.Services
 
             public override void ConnectedPeripheral(CBCentralManager central, CBPeripheral peripheral)
             {
-                (PeripheralDelegate as DuromaticComfortPeripheralDelegate).DiscoveredService(peripheral, null);
+                peripheral.DiscoverServices();
             }
             #endregion
         }
@@ -398,10 +398,10 @@ namespace BrileRia.iOS.Services
             #endregion
 
             #region Public Properties
-            public new CBService ThermometerService { set => _thermometerService = value; }
-            public new CBService SleepService { set => _sleepService = value; }
-            public new CBCharacteristic ThermometerCharacteristic { set => _thermometerCharacterisitc = value; }
-            public new CBCharacteristic SleepCharacteristic { set => _sleepCharacterisitc = value; }
+            public new CBService ThermometerService { get => _thermometerService; set => _thermometerService = value; }
+            public new CBService SleepService { get => _sleepService; set => _sleepService = value; }
+            public new CBCharacteristic ThermometerCharacteristic { get => _thermometerCharacterisitc; set => _thermometerCharacterisitc = value; }
+            public new CBCharacteristic SleepCharacteristic { get => _sleepCharacterisitc; set => _sleepCharacterisitc = value; }
             #endregion
         }
         #endregion
