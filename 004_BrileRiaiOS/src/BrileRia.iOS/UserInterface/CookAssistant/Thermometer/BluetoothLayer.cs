@@ -69,6 +69,8 @@ namespace BrileRia.iOS.UserInterface.CookAssistant.Thermometer
 		private void CopyProperties(BluetoothLayer other)
 		{
 			_currentReception = other._currentReception;
+			_animatableReception = other._animatableReception;
+			_bluetoothActive = other._bluetoothActive;
 			_receptionInactiveColor = other._receptionInactiveColor;
 			_receptionColor = other._receptionColor;
 		}
