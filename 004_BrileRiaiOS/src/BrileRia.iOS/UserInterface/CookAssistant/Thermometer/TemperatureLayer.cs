@@ -109,6 +109,11 @@ namespace BrileRia.iOS.UserInterface.CookAssistant.Thermometer
 		private void CopyProperties(TemperatureLayer other)
 		{
 			_currentTemperature = other._currentTemperature;
+			_targetTemperature = other._targetTemperature;
+			_color = other._color;
+			_currentTemperatureColor = other._currentTemperatureColor;
+			_targetTemperatureColor = other._targetTemperatureColor;
+			_currentUnit = other._currentUnit;
 		}
 
 		private void CalculcateAngles()
@@ -158,7 +163,8 @@ namespace BrileRia.iOS.UserInterface.CookAssistant.Thermometer
 				if (arcIsPastMaximum)
 					color = new CGColor(color, 0.7f);
 
-				if (Array.IndexOf(LargeDashes[_currentUnit], (_currentUnit == TemperatureUnit.Unit.Fahrenheit) ? invertI + 32 : invertI) > -1)
+				var dashDegree = invertI * DashStep[_currentUnit] + (_currentUnit == TemperatureUnit.Unit.Fahrenheit ? 32 : 0);
+				if (Array.IndexOf(LargeDashes[_currentUnit], dashDegree) > -1)
 				{
 					ctx.SetStrokeColor(color);
 					ctx.SetLineWidth(_thicknessLargeDash);
@@ -166,8 +172,7 @@ namespace BrileRia.iOS.UserInterface.CookAssistant.Thermometer
 						angle + _dashAngle - _dashDrawAngle, false);
 					ctx.StrokePath();
 
-					var degree = new NSAttributedString((_currentUnit == TemperatureUnit.Unit.Fahrenheit && invertI != DashStep[_currentUnit]
-						? invertI + 32 : invertI).ToString(), UIFont.FromName(DegreeLabelFontName, _degreeLabelFontSize), UIColor.FromCGColor(color));
+					var degree = new NSAttributedString(dashDegree.ToString(), UIFont.FromName(DegreeLabelFontName, _degreeLabelFontSize), UIColor.FromCGColor(color));
 					var lineHeight = degree.Size.Height / 1.25F;
 					var textBounds = degree.Size;
 
