@@ -9,6 +9,9 @@ namespace BrileRia.iOS.UserInterface.Feedback
     [Register("FeedbackViewController")]
     public class FeedbackViewController : UIViewController
     {
+        private NSObject _keyboardWillShowObserver;
+        private NSObject _keyboardWillHideObserver;
+
         #region Overrides
 
         public override void ViewDidLoad()
@@ -25,6 +28,9 @@ namespace BrileRia.iOS.UserInterface.Feedback
             SendButton.SetTitle(NSBundle.MainBundle.GetLocalizedString("Feedback:submit"), UIControlState.Normal);
 
             SendButton.TouchUpInside += OnSendButtonClicked;
+
+            _keyboardWillShowObserver = UIKeyboard.Notifications.ObserveWillShow(HandleKeyboardWillShow);
+            _keyboardWillHideObserver = UIKeyboard.Notifications.ObserveWillHide(HandleKeyboardWillHide);
         }
         #endregion
 
@@ -33,6 +39,11 @@ namespace BrileRia.iOS.UserInterface.Feedback
             SendButton.TouchUpInside -= OnSendButtonClicked;
 
             Messenger.Default.Unregister(this);
+
+            _keyboardWillShowObserver?.Dispose();
+            _keyboardWillShowObserver = null;
+            _keyboardWillHideObserver?.Dispose();
+            _keyboardWillHideObserver = null;
 
             base.Dispose(disposing);
         }
