@@ -62,7 +62,10 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
             }
 
             this.BarRightView.Hidden = true;
-            this.BarRightView.Subviews.FirstOrDefault()?.RemoveFromSuperview();
+            foreach (var subview in this.BarRightView.Subviews)
+            {
+                subview.RemoveFromSuperview();
+            }
             this.BarRightView.Hidden = false;
 
             SetHeaderFavoriteButton();
@@ -106,7 +109,7 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
                     var tagView = this.CreateAddHeaderTagView(tag);
                     tagView.Frame = new CGRect(new CGPoint(0, 0), new CGSize(width, 25));
                     tagView.WidthAnchor.ConstraintEqualTo(width).Active = true;
-                    this.BarRightView.AddArrangedSubview(tagView);
+                    ((UIStackView)this.BarRightView).AddArrangedSubview(tagView);
                     tagView.TintColor = DurationContainerView.TintColor;
                     tagView.BackgroundColor = UIColor.White;
                     tagView.UpdateCornerRadius();
@@ -126,7 +129,7 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
                 scrollView.ShowsVerticalScrollIndicator = false;
                 scrollView.AddSubview(scroll);
 
-                this.BarRightView.AddArrangedSubview(scrollView);
+                ((UIStackView)this.BarRightView).AddArrangedSubview(scrollView);
 
                 // Leading anchor is not enough. The inner views are bigger then the container and when clicking they has a shadow.
                 scrollView.LeadingAnchor.ConstraintEqualTo(this.BarRightView.LeadingAnchor, 0).Active = true;
