@@ -52,7 +52,7 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
                 {
                     if (item is UIImageView)
                     {
-                        DifficultyDurationStackView.RemoveArrangedSubview(item);
+                        item.RemoveFromSuperview();
                     }
                 }
             }
@@ -124,7 +124,7 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
                 }
             }
 
-            this.TagFilterStackView.RemoveArrangedSubview(this.TagFilterStackView.ArrangedSubviews.FirstOrDefault());
+            this.TagFilterStackView.ArrangedSubviews.FirstOrDefault()?.RemoveFromSuperview();
             this.TagFilterStackView.AddArrangedSubview(stackTetrarchie);
             this.TagFilterStackView.LayoutIfNeeded();
         }
