@@ -25,6 +25,7 @@ namespace BrileRia.iOS.UserInterface.Recipe
 			
 			Layer.ShadowOpacity = 0.0f;
 
+			if (_selectedButton)
 			Animate(0.2, 0, UIViewAnimationOptions.CurveEaseInOut,
 				() =>
 				{
