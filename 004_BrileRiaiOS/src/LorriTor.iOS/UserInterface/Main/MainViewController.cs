@@ -98,6 +98,7 @@ namespace BrileRia.iOS.UserInterface.Main
         {
             CommonServices.FragmentNavigationService.RootNavigationController.View.RemoveFromSuperview();
             CommonServices.FragmentNavigationService.RootNavigationController = null;
+            Locator.NavigationService.WillNavigateTo -= OnWillNavigateTo;
 
             if (MenuButton != null)
             {

@@ -1,4 +1,5 @@
 using System.CodeDom.Compiler;
+using System.ComponentModel;
 using UIKit;
 using Foundation;
 using GalaSoft.MvvmLight.Helpers;
@@ -166,12 +167,15 @@ namespace BrileRia.iOS.UserInterface.CooktopManager
     [Register("CooktopManagerTableViewController")]
     public class CooktopManagerTableViewController : UITableViewController
     {
+        private PropertyChangedEventHandler _desktopModeChangedHandler;
+
         #region Overrides
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);
 
             Messenger.Default.Unregister(this);
+            MainViewModel.Instance.PropertyChanged -= _desktopModeChangedHandler;
         }
 
         public override void ViewDidLoad()
@@ -180,7 +184,7 @@ namespace BrileRia.iOS.UserInterface.CooktopManager
 
             Messenger.Default.Register<CooktopMessage>(this, HandleCooktopMessage);
 
-            MainViewModel.Instance.PropertyChanged += (sender, args) => {
+            MainViewModel.Instance.PropertyChanged += _desktopModeChangedHandler = (sender, args) => {
 
                 if(args.PropertyName == nameof(MainViewModel.DesktopMode))
                 {
