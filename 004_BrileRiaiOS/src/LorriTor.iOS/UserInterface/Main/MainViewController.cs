@@ -43,6 +43,13 @@ namespace BrileRia.iOS.UserInterface.Main
 
         }
 
+        public override void ViewWillDisappear(bool animated)
+        {
+            base.ViewWillDisappear(animated);
+            MenuButton.TouchUpInside -= MenuButtonTouchUpInside;
+            CooktopManagerButton.TouchUpInside -= CooktopManagerButtonTouchUpInside;
+        }
+
         public override void ViewDidAppear(bool animated)
         {
             base.ViewDidAppear(animated);
