@@ -341,7 +341,7 @@ namespace BrileRia.iOS.UserInterface.Recipe
         private void HandleAssistantMessage(AssistantMessage msg)
         {
             try {
-                if (msg.Type == AssistantExtensions.GetAssistant().Type) {
+                if (msg.Type == AssistantExtensions.GetAssistant()?.Type) {
                     if (msg.Added) {
                         UIView.Animate(0.5, delegate {
                             EnoughForLabel.Alpha = 0;
@@ -1011,7 +1011,7 @@ namespace BrileRia.iOS.UserInterface.Recipe
                         Let(it => it.ItemSelectedHandler = (item, _) => {
                             InvokeOnMainThread(() => {
                                 TryLoadRecipeForRecipeEntity(foundingEntity).
-                                    Let(it => it.ContinueWith(task => {
+                                    Let(it => it.ContinueWith(task => InvokeOnMainThread(() => {
                                         UIView.Animate(0.4, delegate {
 
                                             var navController = BrileRia.iOS.UserInterface.Home.VisibleRecipesPageViewController.SharedInstance.NewRecipeNavigationController;
@@ -1032,7 +1032,7 @@ namespace BrileRia.iOS.UserInterface.Recipe
                                             }
                                             navController?.HideMoreButtonView();
                                         });
-                                    }));
+                                    })));
                             });
                         });
                 }
