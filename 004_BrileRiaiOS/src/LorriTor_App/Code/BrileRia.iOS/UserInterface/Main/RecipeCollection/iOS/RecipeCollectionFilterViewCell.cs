@@ -118,7 +118,6 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
 				backgroundScaleMarginRatio = 1f + 2f * ( float ) ( mOrientationVertical ? mButtonPanelViewWidthConstraint.Constant + Bounds.Width * 0.5f + Math.Abs( mButtonPanelToFilterVerticalViewSpacing.Constant ) : mButtonPanelViewHeightConstraint.Constant + Bounds.Height * 0.5f + Math.Abs( mButtonPanelToFilterHorizontalViewSpacing.Constant ) ) / ( float ) ( mOrientationVertical ? mWebView.Bounds.Width : mWebView.Bounds.Height );
 			}
 
-			backgroundScaleMarginRatio = 1f;
 
 
 			if ( ( ( mFilterBackgroundCollectionView as RecipeCollectionFilterWebBackgroundCollectionView ).BackgroundView as FilterWebBackgroundView ).BackgroundSizeMargin == 1f )
@@ -141,7 +140,7 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
 
 		protected virtual void BuildTreeOnAddNode( FilterTreeNode node, TreeNodeView view )
 		{
-			view.ExpandedByDefault = node.Collapsed;
+			view.ExpandedByDefault = !node.Collapsed;
 
 			if ( node.LevelIndex == 1 )
 				view.HeightConstraint = 50;
@@ -165,7 +164,7 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
 				else
 					view.OptionHeightConstraint = 30 / 10 * 13;
 			}
-			else if ( ( FilterNode.Children.Count( ) > 0 ) && node.LevelIndex == 0 )
+			else if ( !( FilterNode is null ) && ( FilterNode.Children.Count( ) > 0 ) && node.LevelIndex == 0 )
 			{
 				TreeChildNodes<TreeNodeView>( ).Add( view );
 
@@ -201,7 +200,10 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
 
 				if ( view.OptionHeightConstraint.HasValue )
                 {
-					TreeView.OptionHeightConstraint -= view.OptionHeightConstraint.Value;
+					if ( childNode.Collapsed )
+						TreeView.OptionHeightConstraint -= view.OptionHeightConstraint.Value;
+					else
+						TreeView.OptionHeightConstraint += view.OptionHeightConstraint.Value;
                 }
 
 				if ( childNode.Collapsed )
@@ -285,8 +287,11 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
 
 					TreeNodeView viewNode = nodeView.TreeChildViewForNode( child );
 
-					viewNode.mCheckBoxButton.SetState( CheckBoxButton.CheckBoxStateChecked, false );
-					viewNode.mCheckBoxLabel.Text = viewNode.AttributedLabel( ).Value;
+					if ( !( viewNode is null ) )
+					{
+						viewNode.mCheckBoxButton.SetState( CheckBoxButton.CheckBoxStateChecked, false );
+						viewNode.mCheckBoxLabel.Text = viewNode.AttributedLabel( ).Value;
+					}
 
 					state = true;
 				}
@@ -311,6 +316,9 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
 						continue;
 
 					if ( descendant.checkBoxState != TreeNodeCheckBoxState.Checked )
+						continue;
+
+					if ( viewNode is null )
 						continue;
 
 					viewNode.mCheckBoxButton.SetState( CheckBoxButton.CheckBoxStateChecked, false );
