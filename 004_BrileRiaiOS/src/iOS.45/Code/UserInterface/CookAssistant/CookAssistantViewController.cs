@@ -258,7 +258,7 @@ namespace BrileRia.iOS.UserInterface.CookAssistant
                 default:
                     newWidth = 18.0f * (View.Frame.Height / 16);
                     newHeight = 8.0f * (View.Frame.Width / 9);
-                    webView.Frame = new CGRect(NavigationController.NavigationBar.Frame.Width ,NavigationController.NavigationBar.Frame.Height, newWidth, newHeight);
+                    webView.Frame = new CGRect(0, NavigationController?.NavigationBar.Frame.Height ?? 0, newWidth, newHeight);
                     webView.LoadHtmlString(videoHtml, null);
                 WebViewContainerView.AddSubview(webView);
                     break;
