@@ -247,9 +247,9 @@ namespace BrileRia.iOS.UserInterface.CooktopManager
 
                 CalculateZone(Frame, ratio, zone, out nfloat x, out nfloat y, out nfloat radius);
 
-                if (point.X <= x + 5 && point.X >= x - 5)
+                if (point.X <= x + radius && point.X >= x - radius)
                 {
-                    if (point.Y <= y + 5 && point.Y >= y - 5)
+                    if (point.Y <= y + radius && point.Y >= y - radius)
                     {
                         _zoneClicked?.Invoke(CooktopImage, zone);
                     }
