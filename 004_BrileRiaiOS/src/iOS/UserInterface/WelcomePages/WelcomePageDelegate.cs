@@ -14,7 +14,7 @@ namespace BrileRia.iOS.UserInterface.WelcomePages
             set
             {
                 UIView.Animate(
-                    500,
+                    0.5,
                     0,
                     UIViewAnimationOptions.CurveEaseOut,
                     () => { _control.CurrentPage = (int)value; },
@@ -32,7 +32,7 @@ namespace BrileRia.iOS.UserInterface.WelcomePages
 
         public WelcomePageDelegate(UIPageControl control)
         {
-
+            _control = control;
         }
 
         public override void WillTransition(UIPageViewController pageViewController, UIViewController[] pendingViewControllers)
@@ -43,9 +43,9 @@ namespace BrileRia.iOS.UserInterface.WelcomePages
         {
             lock (_viewModel.PageIndexLock)
             {
-                if (finished)
+                if (completed)
                 {
-                    CurrentVisiblePage = previousViewControllers
+                    CurrentVisiblePage = pageViewController.ViewControllers
                         .Cast<WelcomePageView>()
                         .Select(previousViewController => previousViewController.ViewModel)
                         .First();
