@@ -6,7 +6,7 @@ namespace ComfortControl
     public class ComfortHotpanPan : ComfortPan
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ComfortHotpanPan(ComfortStove inner) : base()
+        public ComfortHotpanPan(ComfortStove inner) : base(inner)
         {
 
         }
