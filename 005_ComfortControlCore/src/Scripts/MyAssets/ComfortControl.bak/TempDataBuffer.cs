@@ -159,6 +159,8 @@ namespace ComfortControl
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Stop()
 		{
+			lock(lockTimerExecution)
+			{
 			isStarted = false;
 			controllerStarted = false;
 
@@ -184,6 +186,7 @@ namespace ComfortControl
 			}
 
 			controller = null;
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
