@@ -71,12 +71,14 @@ namespace Tests.Client
             var release = Assert.IsType<PressureRelease>(builder.GetParameter(new Parameter { ParameterIdentification = "haus_relase", ParameterValueLabel = "<2>" }));
             var hotStart = Assert.IsType<HotStart>(builder.GetParameter(new Parameter { ParameterIdentification = "hot_start", ParameterValueLabel = "<1>" }));
             var unknownValue = Assert.IsType<FoodAddPoint>(builder.GetParameter(new Parameter { ParameterIdentification = "food_add", ParameterValueLabel = "<9>" }));
+            var volume = Assert.IsType<VolumeFactor>(builder.GetParameter(new Parameter { ParameterIdentification = "volume_factor", Quantity = 1.5f }));
 
             Assert.Equal(TimeSpan.FromMinutes(6), time.Time);
             Assert.Equal("s", time.UnitLabel);
             Assert.Equal(PressureReleaseKind.Slow, release.Value);
             Assert.False(hotStart.Value);
             Assert.Equal(FoodAddPointEnum.BeforeReach, unknownValue.Value);
+            Assert.Equal(1.5, volume.Quantity);
             Assert.Null(builder.GetParameter(new Parameter { ParameterIdentification = "steam_fast" }));
         }
     }
