@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using BrileRia.Platform.Hob;
 using HobController.Communication;
@@ -40,6 +41,7 @@ namespace Tests.Hob
             try
             {
                 control.Initialize();
+                var scanTime = Task.Delay(TimeSpan.FromSeconds(11));
 
                 // found by the scan, connected, and its zones read
                 Assert.Equal(hob.SerialNumber, Next(serials));
@@ -50,12 +52,21 @@ namespace Tests.Hob
                 Assert.True(Next(pots));
                 Assert.True(Next(areas).PotOnArea);
 
+                // a write that fails (a level given by its normal level alone) leaves the writes after it going
+                control.SetDiscreteLevel(normal: 6);
                 control.SetDiscreteLevel(normal: 6, boost: 0, warming: 0);
                 var reported = Next(areas);
                 Assert.Equal(1, reported.AreaId);
                 Assert.Equal(ControlArea.LevelType.Normalized, reported.Level);
                 Assert.Equal(6, reported.LevelValue);
                 Assert.Equal(6, hob.Zones[1].LevelValue);
+
+                // past the ten seconds the scan had to find a hob, a level the hob takes does not cancel the cooking
+                scanTime.Wait();
+                control.SetDiscreteLevel(normal: 7, boost: 0, warming: 0);
+                Assert.Equal(7, Next(areas).LevelValue);
+                Thread.Sleep(1500);
+                Assert.NotEqual(HobControl.CookingState.Cancelled, control.CurrentCookingState);
 
                 // the pot taken off the powered zone: the hob starts the extended control's off timer
                 hob.PlacePot(1, false);
