@@ -185,6 +185,10 @@ namespace Tests.Start
 
                 filter.OnFavoriteToggle();
                 Assert.Equal(new[] { favourite.Id }, filter.AllRecipes.Select(recipe => recipe.Id));
+                // toggled again, the recipes are listed again
+                filter.OnFavoriteToggle();
+                Assert.Contains(filter.AllRecipes, recipe => recipe.Id != favourite.Id);
+                filter.OnFavoriteToggle();
 
                 // the favourites view with only removed recipes left shows the "none found" dialog
                 Repository.Instance.UnmarkRecipeAsFavorite(favourite.Id.ToString());
