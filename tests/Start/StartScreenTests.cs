@@ -129,6 +129,33 @@ namespace Tests.Start
         }
 
         [Fact]
+        public async Task ARecipeGoneFromTheServerShowsTheConnectionDialogWhoseRetryTriesAgain()
+        {
+            var (start, filter) = await OpenMainAsync(_server);
+            var loaded = Loaded(filter.RecipeLoader);
+            start.OnStartCellClicked(StartScreenViewModel.StartScreenCell.Recipes);
+            await loaded;
+            var dialog = (Dialog)DependencyService.Get<IDialog>();
+            var shown = new SemaphoreSlim(0);
+            EventHandler onShown = (sender, args) => shown.Release();
+            dialog.Shown += onShown;
+            try
+            {
+                filter.AllRecipes[0].Url = new Uri(_server.BaseUrl, "recipe/gone/");
+                start.OnRecipeClicked(0);
+                Assert.True(await shown.WaitAsync(TimeSpan.FromSeconds(10)));
+                Assert.Equal(("No internet connection.", "Retry"), (dialog.Message, dialog.ButtonTitle));
+                dialog.PressButton();
+                Assert.True(await shown.WaitAsync(TimeSpan.FromSeconds(10)));
+            }
+            finally
+            {
+                dialog.Shown -= onShown;
+                dialog.PressSecondaryButton();
+            }
+        }
+
+        [Fact]
         public async Task SearchTextAndTagNarrowTheList()
         {
             var (difficulty, duration) = (new ImageBar(), new ImageBar());
