@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using BrileRia.Core.CookAssistant;
@@ -122,6 +123,23 @@ namespace Tests.Assistants
             Assert.False(screen.UpperButtonIsEnabled);
             await Until(() => notifications.Scheduled.Any(n => n.Type == NotificationType.TimerDone && n.Body == "Cooking time is over"));
             await Until(() => screen.Shown.Contains("Cooking time is over"));
+        }
+
+        [Fact]
+        public async Task AResumedTimerGoesOnWithTheTimeLeft()
+        {
+            var assistant = Assert.IsType<TimerAssistant>(new AssistantSelector().Select(await ScenarioOf("Vegetable soup")));
+            var screen = Open(assistant, 3);
+            var timeLeft = typeof(TimerAssistant).GetField("_currentTimerValue", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            screen.LowerButtonClicked();
+            await Until(() => (TimeSpan)timeLeft.GetValue(assistant) == TimeSpan.FromSeconds(2));
+            screen.UpperButtonClicked();
+            screen.UpperButtonClicked();
+            await Task.Delay(300);
+            Assert.Equal(AssistantStateEnum.Timer, assistant.CurrentState.State);
+            Assert.True((TimeSpan)timeLeft.GetValue(assistant) <= TimeSpan.FromSeconds(2));
+            await Until(() => assistant.CurrentState.State == AssistantStateEnum.Idle);
         }
 
         [Fact]
