@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using BrileRia.Model;
@@ -16,6 +17,7 @@ using BrileRia.ViewModel.WelcomePagesVM;
 using BrileRia.Views.Dialogs;
 using GalaSoft.MvvmLight.Ioc;
 using HobController.Communication;
+using Tests.Assistants;
 using Tests.Storage;
 using Xamarin.Forms;
 using Xunit;
@@ -73,6 +75,29 @@ namespace Tests.Welcome
             finally
             {
                 Repository.Instance.EgoHobDevices.CollectionChanged -= onStored;
+                Repository.Instance.Stove.Value = "Manual";
+            }
+        }
+
+        [Fact]
+        public async Task ASetupStartedWithBluetoothOffGoesOnOnceBluetoothIsSwitchedOn()
+        {
+            Start();
+            var setup = new StoveConnectionSetup();
+            var stored = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            setup.StoveStored += (sender, success) => stored.TrySetResult(success);
+            var state = typeof(StoveConnectionSetup).GetField("_state", BindingFlags.NonPublic | BindingFlags.Instance);
+            try
+            {
+                // the platform reports the adapter off, then, once the user has switched it on, on
+                setup.AdapterStateChanged(BluetoothAdapterState.PoweredOff);
+                setup.DoStart("Searching for your cooktop. Stop the setup?", "Set Up Cooktop");
+                await TimerAssistantTests.Until(() => (StoveConnectionSetup.SetupState)state.GetValue(setup) == StoveConnectionSetup.SetupState.BluetoothOff);
+                setup.AdapterStateChanged(BluetoothAdapterState.PoweredOn);
+                Assert.True(await stored.Task.WaitAsync(TimeSpan.FromSeconds(30)));
+            }
+            finally
+            {
                 Repository.Instance.Stove.Value = "Manual";
             }
         }
