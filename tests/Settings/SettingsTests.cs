@@ -45,8 +45,10 @@ namespace Tests.Settings
         {
             var (settings, navigation) = await Open();
             using var loader = new RecipeLoader();
-            await loader.LoadRecipesAsync(new BaseFilter(), RecipeLoader.DefaultPageSize);
-            Assert.NotEmpty(loader.Recipes);
+            var filter = new BaseFilter();
+            await loader.LoadRecipesAsync(filter, 2);
+            var firstPage = loader.Recipes.Select(recipe => recipe.Id).ToList();
+            Assert.NotEmpty(firstPage);
             try
             {
                 Assert.Equal("Settings", settings.PageTitle.ToString());
@@ -58,6 +60,9 @@ namespace Tests.Settings
                 Assert.Equal(("de", "Einstellungen"), (Repository.Instance.AppLanguage.Value, settings.PageTitle.ToString()));
                 Assert.Equal(PageKeyProvider.Settings, navigation.CurrentPageId);
                 Assert.Empty(loader.Recipes);
+                // the same filter loads from the first page again
+                await loader.LoadRecipesAsync(filter, 2);
+                Assert.Equal(firstPage, loader.Recipes.Select(recipe => recipe.Id));
             }
             finally
             {
