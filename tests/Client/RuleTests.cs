@@ -34,7 +34,7 @@ namespace Tests.Client
             Assert.Equal("recipeentity__supported_cookware=3&recipeentity__supported_cookware=0", cookware.ToQueryString());
             Assert.Equal("cookware=1", messages.ToQueryString());
             Assert.Equal("difficulty=Medium&difficulty_max=Difficult", difficulty.ToQueryString());
-            Assert.Equal("tags=rice", tag.ToQueryString());
+            Assert.Equal("tags=soup&tags=rice", tag.ToQueryString());
             Assert.Equal("favorites=a&favorites=b", favorites.ToQueryString());
             Assert.Equal("search=s%C3%BCppe%20%26%20more", new SearchText("süppe & more").ToQueryString());
         }
@@ -71,12 +71,14 @@ namespace Tests.Client
             var release = Assert.IsType<PressureRelease>(builder.GetParameter(new Parameter { ParameterIdentification = "haus_relase", ParameterValueLabel = "<2>" }));
             var hotStart = Assert.IsType<HotStart>(builder.GetParameter(new Parameter { ParameterIdentification = "hot_start", ParameterValueLabel = "<1>" }));
             var unknownValue = Assert.IsType<FoodAddPoint>(builder.GetParameter(new Parameter { ParameterIdentification = "food_add", ParameterValueLabel = "<9>" }));
+            var volume = Assert.IsType<VolumeFactor>(builder.GetParameter(new Parameter { ParameterIdentification = "volume_factor", Quantity = 1.5f }));
 
             Assert.Equal(TimeSpan.FromMinutes(6), time.Time);
             Assert.Equal("s", time.UnitLabel);
             Assert.Equal(PressureReleaseKind.Slow, release.Value);
             Assert.False(hotStart.Value);
             Assert.Equal(FoodAddPointEnum.BeforeReach, unknownValue.Value);
+            Assert.Equal(1.5, volume.Quantity);
             Assert.Null(builder.GetParameter(new Parameter { ParameterIdentification = "steam_fast" }));
         }
     }

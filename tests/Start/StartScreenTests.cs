@@ -129,6 +129,33 @@ namespace Tests.Start
         }
 
         [Fact]
+        public async Task ARecipeGoneFromTheServerShowsTheConnectionDialogWhoseRetryTriesAgain()
+        {
+            var (start, filter) = await OpenMainAsync(_server);
+            var loaded = Loaded(filter.RecipeLoader);
+            start.OnStartCellClicked(StartScreenViewModel.StartScreenCell.Recipes);
+            await loaded;
+            var dialog = (Dialog)DependencyService.Get<IDialog>();
+            var shown = new SemaphoreSlim(0);
+            EventHandler onShown = (sender, args) => shown.Release();
+            dialog.Shown += onShown;
+            try
+            {
+                filter.AllRecipes[0].Url = new Uri(_server.BaseUrl, "recipe/gone/");
+                start.OnRecipeClicked(0);
+                Assert.True(await shown.WaitAsync(TimeSpan.FromSeconds(10)));
+                Assert.Equal(("No internet connection.", "Retry"), (dialog.Message, dialog.ButtonTitle));
+                dialog.PressButton();
+                Assert.True(await shown.WaitAsync(TimeSpan.FromSeconds(10)));
+            }
+            finally
+            {
+                dialog.Shown -= onShown;
+                dialog.PressSecondaryButton();
+            }
+        }
+
+        [Fact]
         public async Task SearchTextAndTagNarrowTheList()
         {
             var (difficulty, duration) = (new ImageBar(), new ImageBar());
@@ -185,6 +212,10 @@ namespace Tests.Start
 
                 filter.OnFavoriteToggle();
                 Assert.Equal(new[] { favourite.Id }, filter.AllRecipes.Select(recipe => recipe.Id));
+                // toggled again, the recipes are listed again
+                filter.OnFavoriteToggle();
+                Assert.Contains(filter.AllRecipes, recipe => recipe.Id != favourite.Id);
+                filter.OnFavoriteToggle();
 
                 // the favourites view with only removed recipes left shows the "none found" dialog
                 Repository.Instance.UnmarkRecipeAsFavorite(favourite.Id.ToString());
