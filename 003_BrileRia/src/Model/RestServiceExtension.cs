@@ -16,7 +16,7 @@ using System.Threading.Tasks;
 
 namespace BrileRia.Model
 {
-    internal static class RestServicetExtension
+    internal static class RestServiceExtension
     {
         internal static async Task<T> EvaluateControllerMessageWithPagedResult<T>(this RestService service, int messageId, Cookware cookware) where T : CookControllerMessage
         {
