@@ -253,88 +253,88 @@ namespace HobController.Communication.BluetoothServices
             this.positionX = data[index++];
             this.positionY = data[index++];
             this.shape = (ControlAreaConfiguration.AreaShape)data[index++];
-            int num = data[index++];
-            this.capabilities = new ControlAreaConfiguration.AreaCapability[num];
-            if (data.Length < 9 + (num * 2))
+            int capabilityCount = data[index++];
+            this.capabilities = new ControlAreaConfiguration.AreaCapability[capabilityCount];
+            if (data.Length < 9 + (capabilityCount * 2))
             {
                 return;
             }
 
-            int num2 = 0;
-            while (num2 < num)
+            int capabilityIndex = 0;
+            while (capabilityIndex < capabilityCount)
             {
-                int num3 = BitConverter.ToUInt16(data, index);
+                int capabilityCode = BitConverter.ToUInt16(data, index);
                 index += 2;
-                if (num3 == 0)
+                if (capabilityCode == 0)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Warming;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Warming;
                 }
-                else if (num3 == 1)
+                else if (capabilityCode == 1)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Booster;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Booster;
                 }
-                else if (num3 == 4)
+                else if (capabilityCode == 4)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Timer;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Timer;
                 }
-                else if (num3 == 5)
+                else if (capabilityCode == 5)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Grill;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Grill;
                 }
-                else if (num3 == 6)
+                else if (capabilityCode == 6)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.SimmerMode;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.SimmerMode;
                 }
-                else if (num3 == 7)
+                else if (capabilityCode == 7)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.MeltingMode;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.MeltingMode;
                 }
-                else if (num3 == 8)
+                else if (capabilityCode == 8)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.SauceMode;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.SauceMode;
                 }
-                else if (num3 == 9)
+                else if (capabilityCode == 9)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.ChefMode;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.ChefMode;
                 }
-                else if (num3 == 10)
+                else if (capabilityCode == 10)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Bridge;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Bridge;
                 }
-                else if (num3 == 11)
+                else if (capabilityCode == 11)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.FastCook;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.FastCook;
                 }
-                else if (num3 == 12)
+                else if (capabilityCode == 12)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Sensor;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Sensor;
                 }
-                else if (num3 == 65537)
+                else if (capabilityCode == 65537)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Warming1;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Warming1;
                 }
-                else if (num3 == 65538)
+                else if (capabilityCode == 65538)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Warming2;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Warming2;
                 }
-                else if (num3 == 65539)
+                else if (capabilityCode == 65539)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Warming3;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Warming3;
                 }
-                else if (num3 == 131073)
+                else if (capabilityCode == 131073)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Booster1;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Booster1;
                 }
-                else if (num3 == 131074)
+                else if (capabilityCode == 131074)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Booster2;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Booster2;
                 }
-                else if (num3 == 131075)
+                else if (capabilityCode == 131075)
                 {
-                    this.capabilities[num2] = ControlAreaConfiguration.AreaCapability.Booster3;
+                    this.capabilities[capabilityIndex] = ControlAreaConfiguration.AreaCapability.Booster3;
                 }
 
-                num2++;
+                capabilityIndex++;
             }
         }
     }
