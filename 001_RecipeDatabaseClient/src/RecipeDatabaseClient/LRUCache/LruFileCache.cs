@@ -78,9 +78,9 @@ namespace RecipeDatabaseClient.LRUCache
 
         private void MoveToFirst(int index)
         {
-            var str = _orderedKeys[index];
+            var key = _orderedKeys[index];
             _orderedKeys.RemoveAt(index);
-            _orderedKeys.Insert(0, str);
+            _orderedKeys.Insert(0, key);
         }
 
         /// <summary>
@@ -133,27 +133,27 @@ namespace RecipeDatabaseClient.LRUCache
 
         public void Remove(string key)
         {
-            string str = null;
+            string foundKey = null;
             var keyDirectory = Path.Combine(_root, _fileHandler.GenerateDirPathFromIdentifier(key));
             if (!Directory.Exists(keyDirectory))
                 return;
             foreach (
-                var str1 in Directory.GetFiles(keyDirectory))
-            foreach (var key2 in _entries.Keys)
-                if (string.Compare(_entries[key2].Path, str1, StringComparison.Ordinal) == 0)
+                var filePath in Directory.GetFiles(keyDirectory))
+            foreach (var entryKey in _entries.Keys)
+                if (string.Compare(_entries[entryKey].Path, filePath, StringComparison.Ordinal) == 0)
                 {
-                    str = key2;
+                    foundKey = entryKey;
                     break;
                 }
 
-            if (string.IsNullOrEmpty(str))
+            if (string.IsNullOrEmpty(foundKey))
                 return;
-            var removed = _entries[str];
+            var removed = _entries[foundKey];
             if (File.Exists(removed.Path))
                 File.Delete(removed.Path);
             _currentSize -= removed.Size;
-            _entries.Remove(str);
-            _orderedKeys.Remove(str);
+            _entries.Remove(foundKey);
+            _orderedKeys.Remove(foundKey);
             Store();
         }
 
