@@ -37,7 +37,7 @@ namespace Tests.Cook
                     break;
                 }
                 _now = next.Due.Value;
-                next.Due = next.Period > TimeSpan.Zero ? _now + next.Period : (DateTimeOffset?)null;
+                next.Due = next.Period > TimeSpan.Zero ? _now + next.Period : null;
                 next.Callback(next.State);
             }
             _now = end;
@@ -61,7 +61,7 @@ namespace Tests.Cook
 
             public bool Change(TimeSpan dueTime, TimeSpan period)
             {
-                Due = dueTime == Timeout.InfiniteTimeSpan ? (DateTimeOffset?)null : _clock._now + dueTime;
+                Due = dueTime == Timeout.InfiniteTimeSpan ? null : _clock._now + dueTime;
                 Period = period == Timeout.InfiniteTimeSpan ? TimeSpan.Zero : period;
                 return true;
             }

@@ -34,7 +34,7 @@ namespace BrileRia.Model
             if (page.IsValid)
             {
                 service._cachedControllerMessages[cookware.Identification] = new ObservableCollection<CookControllerMessage>(page.Items);
-                return page.Items.FirstOrDefault() as T;
+                return page.Items.FirstOrDefault();
             }
             return null;
         }

@@ -35,16 +35,16 @@ namespace ComfortControl
             }
             Link(stove, core);
 
-            ComfortPan pan = PotTypeOf(cp) == PotType.Hotpan ? new ComfortHotpanPan(stove) : (ComfortPan)new ComfortTelladexPan(stove);
+            ComfortPan pan = PotTypeOf(cp) == PotType.Hotpan ? new ComfortHotpanPan(stove) : new ComfortTelladexPan(stove);
             Link(pan, stove);
 
-            ComfortControl control = sp.Control == ControlKind.Automatic ? new ComfortAutoControl(pan) : (ComfortControl)new ComfortManualControl(pan);
+            ComfortControl control = sp.Control == ControlKind.Automatic ? new ComfortAutoControl(pan) : new ComfortManualControl(pan);
             Link(control, pan);
 
             FoodKind food = cp != null ? cp.FoodKind : FoodKind.liquid;
             ComfortFood outer = food == FoodKind.pasty || food == FoodKind.big_in_liquid
                 ? new ComfortMiscellaneousFood(control)
-                : (ComfortFood)new ComfortStandardFood(control);
+                : new ComfortStandardFood(control);
             Link(outer, control);
 
             for (Comfort layer = outer; layer != null; layer = layer == core ? null : layer.Inner)

@@ -74,7 +74,7 @@ namespace ComfortControl
 			this.sampleTime = sampleTime;
 
 			// sampleTimeInMinutes
-			sampleTimeInMinutes = (double)(sampleTime / 60000.0);
+			sampleTimeInMinutes = sampleTime / 60000.0;
 
 			// reset estimation values
 			m = 0; c = 0;
