@@ -1069,7 +1069,6 @@ namespace ComfortControl
 
         public override void SM_ExecuteState_SteamingEnter()
         {
-            Cooling cooling = cProc.cookProcessData.CoolingBehaviour;
             shell.ChangePowerLevel(cPow.powerLevelOffStove);
             cTemp.tempBeforeSteaming = cTemp.currentTemp;
             cTime.steamingStartTime = (int)cTime.time;
