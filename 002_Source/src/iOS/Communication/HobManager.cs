@@ -55,7 +55,7 @@ namespace HobController.Communication
 
         /// <param name="maxLevelRetries">How many retries should occur until a level adjusting attempt is concered failed?</param>
         /// <param name="scanningDurationMs">How long should the scanning occur before the retrieved device will be presented through the delegate?</param>
-        public HobManager(IHobManagerDelegate managerDelegate, IHobService hobService, int maxLevelRetries = 2, int scanningDurationMs = 2000, List<string> deviceNames = null)
+        public HobManager(IHobManagerDelegate managerDelegate, IHobService hobService, int maxLevelRetries = MaxLevelSetRetries, int scanningDurationMs = ScanningDurationMs, List<string> deviceNames = null)
         {
             _maxLevelSetRetries = maxLevelRetries;
             _scanningDurationMs = scanningDurationMs;
@@ -486,7 +486,7 @@ namespace HobController.Communication
             if (e.Uuid == EgoCooktopServiceProfile.ControlAreaStatusCharacteristicUUID.ToLowerInvariant())
             {
                 ControlAreaStatus status = new ControlAreaStatus(e.Data);
-                // set the last received status in case we need to do a write (issue #14)
+                // set the last received status in case we need to do a write
                 e.Device.SetAreaStatus(status, status.AreaId);
                 // try release the signaling in case someone waits on the control area status response
                 SignalNewLevel(e.Device, status);
