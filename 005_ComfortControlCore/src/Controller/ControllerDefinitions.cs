@@ -236,11 +236,11 @@ namespace ComfortControl
         /// </summary>
         DRY_START = 18,
         /// <summary>
-        /// state where the dry start is triggered early (HPCFORECAST-31)
+        /// state where the dry start is triggered early
         /// </summary>
         TEMP_STAGN_BELOW_DRY = 39,
         /// <summary>
-        /// state where the burnt-on is triggered early (HPCFORECAST-31)
+        /// state where the burnt-on is triggered early
         /// </summary>
         TEMP_STAGN_BELOW_BURN = 71,
         /// <summary>
@@ -248,7 +248,7 @@ namespace ComfortControl
         /// </summary>
         TEMP_STAGN_VALVE_DRY = 135,
         /// <summary>
-        /// state where the burnt-on is triggered after valve opening (HPCFORECAST-31)
+        /// state where the burnt-on is triggered after valve opening
         /// </summary>
         TEMP_STAGN_VALVE_BURN = 263,
         /// <summary>

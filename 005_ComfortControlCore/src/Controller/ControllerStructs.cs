@@ -594,7 +594,7 @@ namespace ComfortControl
         public float TEMP_FALL_OPENING;
         public float TEMP_FALL_MAYBE_OPENING;
         /// <summary>
-        /// min. time in s that is kept as minimum threshold (HPCFORECAST-31)
+        /// min. time in s that is kept as minimum threshold
         /// </summary>
         public int TIME_RECOVER_AFTER_DRY;
 
@@ -804,7 +804,7 @@ namespace ComfortControl
         public float tempBeforeOffline;
 
         /// <summary>
-        /// target temperature after summing up the steps until detected overboil (HPCFORECAST-127)
+        /// target temperature after summing up the steps until detected overboil
         /// </summary>
         public double lockedTargetTemp;
         /// <summary>
