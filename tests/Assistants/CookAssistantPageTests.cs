@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests.Assistants
 {
     /// <summary>
-    /// The cook-assistant page (J8) started from a recipe page opened on the start screen, through the start's
+    /// The cook-assistant page started from a recipe page opened on the start screen, through the start's
     /// registration against the recipe server stand-in; the test plays the page's view.
     /// </summary>
     public class CookAssistantPageTests : IClassFixture<RecipeServerFixture>

@@ -25,7 +25,7 @@ using RecipeClient = RecipeDatabaseClient.Client;
 namespace Tests.Assistants
 {
     /// <summary>
-    /// The timer cook assistants (J8): from a recipe's scenario to its assistant, driven as the assistant screen does.
+    /// The timer cook assistants: from a recipe's scenario to its assistant, driven as the assistant screen does.
     /// </summary>
     public class TimerAssistantTests : IClassFixture<RecipeServerFixture>
     {

@@ -34,7 +34,7 @@ using static BrileRia.Core.Cooktop.Zone;
 namespace Tests.CookAssistant
 {
     /// <summary>
-    /// The cook controller assistant (J10) over the hob (J11), started from the recipe page as the user starts it:
+    /// The cook controller assistant over the hob, started from the recipe page as the user starts it:
     /// the guided recipe cooked with the lid's temperatures on the zone the user chooses in the zone chooser the app
     /// opens; the cook process's clock is moved by the test.
     /// </summary>

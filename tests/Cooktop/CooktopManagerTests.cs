@@ -19,7 +19,7 @@ using static BrileRia.Core.Cooktop.Zone;
 namespace Tests.Cooktop
 {
     /// <summary>
-    /// The cooktop manager (J12): the cooktop of the Stove setting, its zones, the assistants on them.
+    /// The cooktop manager: the cooktop of the Stove setting, its zones, the assistants on them.
     /// </summary>
     public class CooktopManagerTests : IClassFixture<RecipeServerFixture>, IDisposable
     {

@@ -61,7 +61,7 @@ namespace Tests.Menu
                 "https://www.brileria.example/help/docs/Benutzerhandbuch_Timer_de.pdf",
             }, system.OpenedUrls);
 
-            // the text page (J15) shows the text it was given
+            // the text page shows the text it was given
             ViewModelLocator.Instance.Text.Text = "Terms of use";
             Assert.Equal("Terms of use", ViewModelLocator.Instance.Text.Text);
         }

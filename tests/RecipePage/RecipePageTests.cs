@@ -23,7 +23,7 @@ using Xunit;
 namespace Tests.RecipePage
 {
     /// <summary>
-    /// The recipe page (J7) opened from the start screen, through the start's registration against the recipe server
+    /// The recipe page opened from the start screen, through the start's registration against the recipe server
     /// stand-in; the test plays the page's view.
     /// </summary>
     public class RecipePageTests : IClassFixture<RecipeServerFixture>

@@ -23,7 +23,7 @@ using Xunit;
 namespace Tests.Start
 {
     /// <summary>
-    /// The start screen after main opened (J4 browse, J5 search and filter, J6 favourites), through the start's
+    /// The start screen after main opened (browse, search and filter, favourites), through the start's
     /// registration against the recipe server stand-in; the test plays the view.
     /// </summary>
     public class StartScreenTests : IClassFixture<RecipeServerFixture>
