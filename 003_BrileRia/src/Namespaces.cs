@@ -1,4 +1,4 @@
-// Namespaces that the files import and whose types are not in this part (yet): declared so that the imports resolve.
+// Namespaces that the files import and whose types are not in this part: declared so that the imports resolve.
 namespace BrileRia.Core.AppOfflineState { }
 namespace BrileRia.ExceptionHandling { }
 namespace BrileRia.Notification { }
