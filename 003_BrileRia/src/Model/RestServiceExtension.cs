@@ -16,7 +16,7 @@ using System.Threading.Tasks;
 
 namespace BrileRia.Model
 {
-    internal static class RestServicetExtension
+    internal static class RestServiceExtension
     {
         internal static async Task<T> EvaluateControllerMessageWithPagedResult<T>(this RestService service, int messageId, Cookware cookware) where T : CookControllerMessage
         {
@@ -34,7 +34,7 @@ namespace BrileRia.Model
             if (page.IsValid)
             {
                 service._cachedControllerMessages[cookware.Identification] = new ObservableCollection<CookControllerMessage>(page.Items);
-                return page.Items.FirstOrDefault() as T;
+                return page.Items.FirstOrDefault();
             }
             return null;
         }
