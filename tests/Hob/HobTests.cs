@@ -41,6 +41,8 @@ namespace Tests.Hob
             try
             {
                 control.Initialize();
+                // a write before a zone is chosen fails, and leaves the writes after it going
+                control.SetDiscreteLevel(normal: 5, boost: 0, warming: 0);
                 var scanTime = Task.Delay(TimeSpan.FromSeconds(11));
 
                 // found by the scan, connected, and its zones read
@@ -52,9 +54,8 @@ namespace Tests.Hob
                 Assert.True(Next(pots));
                 Assert.True(Next(areas).PotOnArea);
 
-                // a write that fails (a level given by its normal level alone) leaves the writes after it going
+                // a level given by its normal level alone is written
                 control.SetDiscreteLevel(normal: 6);
-                control.SetDiscreteLevel(normal: 6, boost: 0, warming: 0);
                 var reported = Next(areas);
                 Assert.Equal(1, reported.AreaId);
                 Assert.Equal(ControlArea.LevelType.Normalized, reported.Level);

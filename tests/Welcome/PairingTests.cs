@@ -103,6 +103,27 @@ namespace Tests.Welcome
         }
 
         [Fact]
+        public async Task AHobConnectedByAnotherAppWhileTheSetupSearchesIsStoredOnceTheScanEnds()
+        {
+            var (welcome, hob, _) = Start();
+            var stored = new TaskCompletionSource<EgoHobDevice>(TaskCreationOptions.RunContinuationsAsynchronously);
+            NotifyCollectionChangedEventHandler onStored = (s, e) => stored.TrySetResult((EgoHobDevice)e.NewItems[0]);
+            Repository.Instance.EgoHobDevices.CollectionChanged += onStored;
+            try
+            {
+                welcome.OnSetupCooktopClicked();
+                // connected to the phone, the hob no longer advertises to the setup's scan
+                hob.Connect(new HobDevice { PeripheralIdentifier = hob.Identifier, PeripheralName = hob.Name });
+                Assert.Equal(hob.SerialNumber, (await stored.Task.WaitAsync(TimeSpan.FromSeconds(30))).SerialNumber);
+            }
+            finally
+            {
+                Repository.Instance.EgoHobDevices.CollectionChanged -= onStored;
+                Repository.Instance.Stove.Value = "Manual";
+            }
+        }
+
+        [Fact]
         public void WithNoHobInRangeTheSetupKeepsSearchingUntilTheUserStopsIt()
         {
             var (welcome, hob, dialog) = Start();

@@ -79,7 +79,7 @@ namespace HobController.Control
 							break;
 
 						case WriteLevelTask.Kind.Discrete:
-							var okDiscrete = await _hobManager.SetDiscreteLevelAsync(_hob, _areaId.Value, task.Normal.Value, task.Boost.Value, task.Warming.Value);
+							var okDiscrete = await _hobManager.SetDiscreteLevelAsync(_hob, _areaId.Value, task.Normal ?? 0, task.Boost ?? 0, task.Warming ?? 0);
 							OnDidSetLevel(okDiscrete);
 							break;
 

@@ -1083,7 +1083,7 @@ namespace BrileRia.ViewModel.MainVM
 				});
 
 
-				if (!showHelpMessageFirst)
+				if (showHelpMessageFirst)
 				{
 					assistant.CookControllerViewModel?.ShowCookControllerHelpMessage(msg);
 				}

@@ -220,7 +220,7 @@ namespace BrileRia.ViewModel.WelcomePagesVM
 
         public void Connected(HobDevice device)
         {
-            if (device != null)
+            if (device != null && device.PeripheralIdentifier == _device?.PeripheralIdentifier)
             {
 #if OTHER_HOB_GENERATION
                 device.ApplyLedMode(LedMode.CLICK);
@@ -368,7 +368,8 @@ namespace BrileRia.ViewModel.WelcomePagesVM
                     {
                         Debug.WriteLine("Connected to known stove!");
 
-                        _state = SetupState.Connected;
+                        _device = _hobService.GetConnectedDevices().First();
+                        _state = SetupState.Connecting;
 
                         Microsoft.AppCenter.Analytics.Analytics.TrackEvent("BLUETOOTH_STOVE_KNOWN");
                     }

@@ -26,7 +26,7 @@ namespace BrileRia.iOS.UserInterface.Main
             Locator.NavigationService.WillNavigateTo += OnWillNavigateTo;
 
             ChildContainerView.AddSubview(CommonServices.FragmentNavigationService.RootNavigationController.View);
-            MenuContainerView.RemoveFromSuperview();
+            MenuContainerView.Hidden = true;
             SearchBarInit();
             
             Messenger.Default.RegisterWithLog<RestClientMessage.Language>(this, HandleLanguageChanged);
@@ -71,6 +71,7 @@ namespace BrileRia.iOS.UserInterface.Main
                 menuViewController.MenuHandler = new MenuHandler();
                 menuViewController.MenuHandler.DisplayMenuAction = () =>
                 {
+                    MenuContainerView.Hidden = false;
                     MenuContainerView.AddSubview(segue.DestinationViewController.View);
                     MenuContainerView.LayoutIfNeeded();
                     MenuLeftConstraint.Constant = 0;
@@ -85,7 +86,7 @@ namespace BrileRia.iOS.UserInterface.Main
                     UIView.Animate(0.3, () =>
                     {
                         MenuContainerView.LayoutIfNeeded();
-                    }, MenuContainerView.RemoveFromSuperview);
+                    }, () => MenuContainerView.Hidden = true);
                 };
             }
 

@@ -33,6 +33,7 @@ namespace BrileRia.iOS.UserInterface.WelcomePages
         public WelcomePageDelegate(UIPageControl control)
         {
             _control = control;
+            _viewModel = ViewModelLocator.SharedInstance.WelcomePagesVM;
         }
 
         public override void WillTransition(UIPageViewController pageViewController, UIViewController[] pendingViewControllers)

@@ -375,7 +375,7 @@ namespace BrileRia.Core.CookAssistant
 
                 if (oldState != args.State)
                 {
-                    if (oldState == HobControl.CookingState.Running && _lastInterruptionState != HobControl.CookingState.Cancelled)
+                    if (oldState == HobControl.CookingState.Running && args.State != HobControl.CookingState.Cancelled)
                     {
                         lock (this)
                         {
@@ -593,7 +593,7 @@ namespace BrileRia.Core.CookAssistant
 
                 Logger.Debug($"*** OnStatusMessageReceived: message {message}");
 
-                if (!CheckGuidedPot && InHobSetup)
+                if (CheckGuidedPot && InHobSetup)
                 {
                     StartNextState();
                     return;
@@ -767,6 +767,7 @@ namespace BrileRia.Core.CookAssistant
                 }
 
                 StartScreenViewModel.DismissBluetoothDialog -= OnDismiss;
+                StartScreenViewModel.CancelBluetoothDialog -= OnCancel;
             }
 
             void OnCancel(object sender, EventArgs e)
@@ -777,6 +778,7 @@ namespace BrileRia.Core.CookAssistant
                 CancelSetup();
                 ShowHobErrorMessage(Resources.Localizations.Get(@"GuidedCooking_ConnectionProblemTroubleShooting"));
                 StartScreenViewModel.CancelBluetoothDialog -= OnCancel;
+                StartScreenViewModel.DismissBluetoothDialog -= OnDismiss;
             }
 
             StartScreenViewModel.DismissBluetoothDialog += OnDismiss;

@@ -99,6 +99,7 @@ namespace BrileRia.iOS.UserInterface.CookAssistant.Thermometer
 			base.DrawInContext(ctx);
 
 			CalculateValues();
+			DrawWhiteRect(ctx);
 			DrawUpperText(ctx);
 			DrawLine(ctx);
 			DrawLowerText(ctx);
@@ -169,7 +170,6 @@ namespace BrileRia.iOS.UserInterface.CookAssistant.Thermometer
 			ctx.SetStrokeColor(_color.CGColor);
 			ctx.SetLineWidth(_lineHeight);
 
-			DrawWhiteRect(ctx);
 			ctx.SetLineJoin(CGLineJoin.Round);
 
 			ctx.MoveTo(CenterX - 1.5F * _progressRadiusOuter, _upperTextY + _fontSizeUpper + _paddingHeight);

@@ -346,16 +346,12 @@ namespace BrileRia.iOS.UserInterface.Main.RecipeCollection
 
 			foreach ( UIView view in mStackView.Subviews )
 			{
-				( view as TreeNodeView )?.Dispose( );
-
 				view.RemoveFromSuperview( );
 
 				if ( view.Subviews.Any( ) )
 				{
 					foreach ( UIView subview in view.Subviews )
 					{
-						( subview as TreeNodeView )?.Dispose( );
-
 						subview.RemoveFromSuperview( );
 
 						subview.Dispose( );
