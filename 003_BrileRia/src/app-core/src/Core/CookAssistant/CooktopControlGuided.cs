@@ -593,7 +593,7 @@ namespace BrileRia.Core.CookAssistant
 
                 Logger.Debug($"*** OnStatusMessageReceived: message {message}");
 
-                if (CheckGuidedPot && InHobSetup)
+                if (InHobSetup)
                 {
                     StartNextState();
                     return;
